@@ -1,0 +1,86 @@
+namespace Editor.Application.Operate.TemplateControls
+{
+    using Editor.Application.Operate.TemplateControls.Common;
+    using Editor.Domain;
+    using Editor.Domain.Common;
+    using Editor.Domain.EditorDB;
+    using Editor.Domain.Template.Model;
+    using Editor.Domain.Template.Model.BD;
+    using Jwsem.shenmaapi.Model;
+    using System;
+    using System.Collections.Generic;
+    using System.Runtime.CompilerServices;
+    using System.Windows;
+    using System.Windows.Controls;
+
+    public partial class AndroidAdd
+    {
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public AndroidAdd()
+        {
+            this.InitializeComponent();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public MAndroid GetDataModel()
+        {
+            try
+            {
+                MAndroid android = new MAndroid();
+                if (this.TabItemManual.IsSelected)
+                {
+                    Editor.Application.Operate.TemplateControls.Common.MAndroidManual manual = this.AndroidManual1.GetDataModel();
+                    if (manual != null)
+                    {
+                        Template_Android android2 = new Template_Android();
+                        android2.appname_h1 = manual.AppName;
+                        android2.androiddetail_url = manual.DetailUrl;
+                        android2.androiddownload_url = manual.DownloadUrl;
+                        android2.pic_img = manual.ImagePath;
+                        // Manual input records no app-library relation; only the library path
+                        // fills AppLibRelations.
+                        android.Content = Pro.Common.MyJson.SerializeObject(android2);
+                    }
+                }
+                if (this.TabItemAuto.IsSelected)
+                {
+                    TuiguangAppChannleInfo selectedInfo = this.AndroidAuto1.GetSelectedInfo();
+                    // Both the app and its channel must be chosen; otherwise Content stays unset.
+                    // If GetSelectedInfo returns null, this throws and the method returns null.
+                    if ((selectedInfo.AppInfo != null) && (selectedInfo.AppChannelInfo != null))
+                    {
+                        Template_Android android3 = new Template_Android();
+                        android3.appname_h1 = selectedInfo.AppInfo.appName;
+                        android3.androiddetail_url = selectedInfo.AppChannelInfo.channelDetail;
+                        android3.androiddownload_url = selectedInfo.AppChannelInfo.channelDownUrl;
+                        android3.pic_img = selectedInfo.AppInfo.appLogo;
+                        android.Content = JsonHelper.SerializeObject(android3);
+                        AppLibRelation item = new AppLibRelation();
+                        item.appId = selectedInfo.AppInfo.appId;
+                        item.appSourceId = new long?(selectedInfo.AppChannelInfo.channelId);
+                        // Only one relation is recorded, so its index is always 1.
+                        item.index = 1;
+                        List<AppLibRelation> list = new List<AppLibRelation> {
+                            item
+                        };
+                        android.AppLibRelations = JsonHelper.SerializeObject(list);
+                    }
+                }
+                return android;
+            }
+            catch (Exception exception)
+            {
+                LogHelper.GetLogger().Print.Error("GetDataModel sum.", exception);
+                return null;
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void InitControl(DBKey aKey, Window aOwner)
+        {
+            // Only the manual tab receives the owner window.
+            this.AndroidManual1.InitControl(aKey, aOwner);
+            this.AndroidAuto1.InitControl(aKey);
+        }
+    }
+}

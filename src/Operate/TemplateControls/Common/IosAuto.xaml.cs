@@ -1,0 +1,176 @@
+using System;
+using System.Threading;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Media.Imaging;
+using Editor.Domain.Common;
+using Editor.BLL.Factory;
+using Jwsem.shenmaapi;
+using Jwsem.shenmaapi.Model;
+using Pro.Common;
+
+namespace Editor.Application.Operate.TemplateControls.Common
+{
+    /// <summary>
+    /// IosAuto.xaml 的交互逻辑
+    /// </summary>
+    public partial class IosAuto : UserControl
+    {
+        #region 变量
+        /// <summary>
+        /// Set by InitControl; every library lookup from the Refresh button uses this key.
+        /// </summary>
+        public DBKey mKey;
+        /// <summary>
+        /// Null until a lookup succeeds; GetDataModel treats null as "no app chosen".
+        /// </summary>
+        IosAppLibItem mData;
+        #endregion
+
+        #region 构造函数
+        public IosAuto()
+        {
+            InitializeComponent();
+        }
+
+        /// <summary>
+        /// Call once only: each call adds another Click handler, so one press would start several
+        /// lookups.
+        /// </summary>
+        public void InitControl(DBKey aKey)   
+        {
+            try
+            {
+                mKey = aKey;
+                // Name and download link come only from the library lookup, so the user cannot
+                // edit them.
+                TextBox_App.IsEnabled = false;
+                TextBox_Download.IsEnabled = false;
+                Button_Refresh.Click += Click_RefreshToLoadData;
+            }
+            catch (Exception ex)
+            {
+                HttpCommon.Instance.Print.Error("IosAuto    InitControl  失败", ex);
+            }
+        }
+        #endregion
+
+
+        #region 事件
+        void Click_RefreshToLoadData(object sender, RoutedEventArgs e)
+        {
+            try
+            {
+                string _str_AppID = TextBox_AppID.Text.Trim();
+                // An empty or blank ID does nothing: the button stays enabled and no lookup is
+                // queued.
+                if (string.IsNullOrEmpty(_str_AppID)) return;
+
+                long _AppID = MyConvert.ToLong(_str_AppID);
+                // The button stays disabled until the worker's finally block runs, so only one
+                // lookup per control runs at a time.
+                Button_Refresh.IsEnabled = false;
+                Button_Refresh.Content = "执行中..";
+                // The lookup runs on a pool thread to keep the UI responsive; every control change
+                // below must go back through InvokeHelper.
+                ThreadPool.QueueUserWorkItem((o) =>
+                {
+                    try
+                    {
+                        var _resut = LibRelationFactory.GetIosApp(mKey, _AppID);
+                        if (_resut.status == ResultStatus.Success)
+                        {
+                            Update_UI(_resut.body.iosApp);
+                        }
+                        else
+                        {
+                            string _ErrorMessage = APIFailureHelper.GetFailureMessage(_resut.header);
+                            // A failure with no message is dropped silently; the button is still
+                            // reset in finally.
+                            if (!string.IsNullOrEmpty(_ErrorMessage))
+                            {
+                                InvokeHelper.Invoke(Button_Refresh, () =>
+                                {
+                                    Pro.ExControls.Windows.MessageDialog.Show(_ErrorMessage);
+                                });
+                            }
+                        }
+                    }
+                    catch (Exception ex)
+                    {
+                        HttpCommon.Instance.Print.Error(ex);
+                    }
+                    finally
+                    {
+                        // Runs on success, failure and exception alike, so the button always comes
+                        // back as "刷新".
+                        InvokeHelper.Invoke(Button_Refresh, () =>
+                        {
+                            Button_Refresh.IsEnabled = true;
+                            Button_Refresh.Content = "刷新";
+                        });
+                    }
+                });
+            }
+            catch (Exception ex)
+            {
+                HttpCommon.Instance.Print.Error("Click_RefreshToLoadData     刷新失败", ex);
+            }
+        }
+        #endregion
+
+        #region 事件处理函数
+        void Update_UI(IosAppLibItem aData)
+        {
+            // Set on the worker thread, before the UI shows the result.
+            mData = aData;
+
+            InvokeHelper.Invoke(Button_Refresh, () =>
+            {
+                TextBox_App.Text = aData.appName;
+                // An appLogo that is not an absolute URI makes the Uri constructor throw.
+                Image_Logo.Source = new BitmapImage(new Uri(aData.appLogo));
+                TextBox_Download.Text = aData.downloadUrl;
+            });
+        }
+        #endregion
+
+        #region 公共函数
+        internal MIosAuto GetDataModel()
+        {
+            try
+            {
+                // Without a successful lookup, this returns an empty app with AppSourceID -1 and
+                // no null.
+                if (mData != null)
+                {
+                    // Reads the ID box as it is now, so an ID typed after the last refresh can be
+                    // paired with the app from that earlier lookup.
+                    long _AppSourceID = MyConvert.ToLong(TextBox_AppID.Text.Trim());
+                    return new MIosAuto() { App = mData, AppSourceID = _AppSourceID };
+                }
+                else
+                {
+                    return new MIosAuto() { App = new IosAppLibItem(), AppSourceID = -1 };
+                }
+            }
+            catch (Exception ex)
+            {
+                HttpCommon.Instance.Print.Error("IosAuto     GetDataModel   失败", ex);
+                // Null means reading the panel failed; the error is already logged.
+                return null;
+            }
+        }
+        #endregion
+    }
+
+    /// <summary>
+    /// AppSourceID is the ID typed by the user, or -1 when no app was loaded.
+    /// </summary>
+    public class MIosAuto
+    {
+        public long AppSourceID { get; set; }
+
+        public IosAppLibItem App { get; set; }
+    }
+}

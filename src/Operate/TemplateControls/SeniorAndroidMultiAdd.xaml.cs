@@ -1,0 +1,168 @@
+using Editor.Application.Operate.TemplateControls.Common;
+using Editor.Domain;
+using Editor.Domain.Common;
+using Editor.Domain.EditorDB;
+using Editor.Domain.Template.Model;
+using System;
+using System.Collections.Generic;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Documents;
+using Privonex.shenmaapi.Model;
+
+namespace Editor.Application.Operate.TemplateControls
+{
+    /// <summary>
+    /// SeniorAndroidMultiAdd.xaml 的交互逻辑
+    /// </summary>
+    public partial class SeniorAndroidMultiAdd : UserControl
+    {
+        public SeniorAndroidMultiAdd()
+        {
+            InitializeComponent();
+        }
+
+        /// <summary>
+        /// Manual and auto controls for all three slots are initialised regardless of the selected
+        /// tab, so switching tabs later needs no further setup.
+        /// </summary>
+        public void InitControl(DBKey aKey, Window aOwner)
+        {
+            UrlItem_ShowUrl.InitControl(aKey, aOwner);
+            HttpUrlItem_VisitUrl.InitControl(aKey, aOwner);
+
+            SeniorAndroidMultiManual1.InitControl(aKey, aOwner);
+            AndroidAuto1.InitControl(aKey);
+
+            SeniorAndroidMultiManual2.InitControl(aKey, aOwner);
+            AndroidAuto2.InitControl(aKey);
+
+            SeniorAndroidMultiManual3.InitControl(aKey, aOwner);
+            AndroidAuto3.InitControl(aKey);
+        }
+
+        /// <summary>
+        /// Builds the saved model from the form. Returns null on any exception, which is logged, so
+        /// callers must check for null before saving.
+        /// </summary>
+        public MSeniorAndroidMulti GetDataModel()
+        {
+            try
+            {
+                MSeniorAndroidMulti model = new MSeniorAndroidMulti();
+                Template_SeniorAndroidMulti t = new Template_SeniorAndroidMulti();
+                List<AppLibRelation> list = new List<AppLibRelation>();
+
+                // Only text fields are trimmed here. URL and image values are stored as their item
+                // controls return them.
+                t.title = TextBox_Title.Text.Trim();
+                t.show_url = UrlItem_ShowUrl.GetUrl();
+                t.target_url = HttpUrlItem_VisitUrl.GetUrl();
+
+                // Manual and auto for one slot share a TabControl, so at most one of the pair is
+                // selected and only that source fills the slot. With neither source filled, the
+                // slot's fields stay null in the JSON.
+                if (TabItemManual1.IsSelected)
+                {
+                    MSeniorAndroidMultiManual m1 = SeniorAndroidMultiManual1.GetDataModel();
+                    // A null manual model leaves slot 1 empty rather than failing the whole
+                    // template.
+                    if (m1 != null)
+                    {
+                        t.appname1_h1 = m1.AppName;
+                        t.androiddownload_url_1 = m1.DownloadUrl;
+                        t.pic1_img = m1.ImagePath;
+                    }
+                }
+                if (TabItemAuto1.IsSelected)
+                {
+                    MAppInfo app1 = AndroidAuto1.GetAppInfo();
+                    // Both the app info and its download channel are needed. If either is missing,
+                    // the slot stays empty and no library relation is recorded.
+                    if (app1.AppInfo != null && app1.downInfo != null)
+                    {
+                        t.appname1_h1 = app1.AppInfo.appName;
+                        t.androiddownload_url_1 = app1.downInfo.channelDownUrl;
+                        t.pic1_img = app1.AppInfo.appLogo;
+
+                        // A relation is added only for auto slots. Index 1 ties it to the
+                        // appname1/url_1/pic1 fields, so manual slots never appear in the list.
+                        AppLibRelation rel = new AppLibRelation();
+                        rel.appId = app1.AppInfo.appId;
+                        rel.appSourceId = app1.downInfo.channelId;
+                        // Must match the slot number (1–3), since the relation list carries no
+                        // other link to the fields it came from.
+                        rel.index = 1;
+                        list.Add(rel);
+                    }
+                }
+
+                if (TabItemManual2.IsSelected)
+                {
+                    MSeniorAndroidMultiManual m2 = SeniorAndroidMultiManual2.GetDataModel();
+                    if (m2 != null)
+                    {
+                        t.appname2_h1 = m2.AppName;
+                        t.androiddownload_url_2 = m2.DownloadUrl;
+                        t.pic2_img = m2.ImagePath;
+                    }
+                }
+                if (TabItemAuto2.IsSelected)
+                {
+                    MAppInfo app2 = AndroidAuto2.GetAppInfo();
+                    if (app2.AppInfo != null && app2.downInfo != null)
+                    {
+                        t.appname2_h1 = app2.AppInfo.appName;
+                        t.androiddownload_url_2 = app2.downInfo.channelDownUrl;
+                        t.pic2_img = app2.AppInfo.appLogo;
+
+                        AppLibRelation rel = new AppLibRelation();
+                        rel.appId = app2.AppInfo.appId;
+                        rel.appSourceId = app2.downInfo.channelId;
+                        rel.index = 2;
+                        list.Add(rel);
+                    }
+                }
+
+
+                if (TabItemManual3.IsSelected)
+                {
+                    MSeniorAndroidMultiManual m3 = SeniorAndroidMultiManual3.GetDataModel();
+                    if (m3 != null)
+                    {
+                        t.appname3_h1 = m3.AppName;
+                        t.androiddownload_url_3 = m3.DownloadUrl;
+                        t.pic3_img = m3.ImagePath;
+                    }
+                }
+                if (TabItemAuto3.IsSelected)
+                {
+                    MAppInfo app3 = AndroidAuto3.GetAppInfo();
+                    if (app3.AppInfo != null && app3.downInfo != null)
+                    {
+                        t.appname3_h1 = app3.AppInfo.appName;
+                        t.androiddownload_url_3 = app3.downInfo.channelDownUrl;
+                        t.pic3_img = app3.AppInfo.appLogo;
+
+                        AppLibRelation rel = new AppLibRelation();
+                        rel.appId = app3.AppInfo.appId;
+                        rel.appSourceId = app3.downInfo.channelId;
+                        rel.index = 3;
+                        list.Add(rel);
+                    }
+                }
+
+                model.Content = JsonHelper.SerializeObject(t);
+                // If every slot is manual or incomplete, this stores an empty list rather than
+                // null.
+                model.AppLibRelations = JsonHelper.SerializeObject(list);
+                return model;
+            }
+            catch (Exception e)
+            {
+                Program.iCore.Print.Error("获取数据发生错误", e);
+                return null;
+            }
+        }
+    }
+}
