@@ -1,5 +1,7 @@
+using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
+using Editor.Application.Center;
 
 namespace Editor.Application.MainWindow
 {
@@ -16,6 +18,16 @@ namespace Editor.Application.MainWindow
             InitializeComponent();
         }
 
+        /// <summary>The list tabs, one per kind of item.</summary>
+        public IEnumerable<CenterList> Lists
+        {
+            get
+            {
+                return new CenterList[] { PlanPanel, GroupPanel, KeywordPanel, IdeaPanel, AndroidPanel, IosPanel, PhonePanel, SublinkPanel, HighlightPanel,
+                    SeniorCssPanel, SeniorAndroidPanel, SeniorImgLinkPanel, SeniorGoldenPanel, SeniorAndroidMultiPanel, SeniorBoothPanel,
+                    SeniorBannerPanel, SeniorBookingPanel, SeniorDetailPanel, SeniorHunterPanel, SeniorIosPanel, SeniorIosMultiPanel };
+            }
+        }
 
     }
 }

@@ -1,4 +1,5 @@
 using System.Windows;
+using Editor.Application.Manager;
 
 namespace Editor.Application.MainWindow
 {
@@ -10,6 +11,7 @@ namespace Editor.Application.MainWindow
         public EditorWindow()
         {
             InitializeComponent();
+            MainManager.Initialize(this);
         }
     }
 }
