@@ -68,3 +68,22 @@ namespace Pro.Common
         }
     }
 }
+
+namespace Pro.Common
+{
+    using Editor.Domain.Common;
+
+    /// <summary>The maker's JSON helper: the same reading and writing as the program's JsonHelper.</summary>
+    public static class MyJson
+    {
+        public static string SerializeObject(object aValue)
+        {
+            return JsonHelper.SerializeObject(aValue);
+        }
+
+        public static T Deserialize<T>(string aJson)
+        {
+            return JsonHelper.Deserialize<T>(aJson);
+        }
+    }
+}

@@ -1,6 +1,7 @@
 // Stand-in for the maker's common library (Pro.Common): the pop-up window that the
 // program's dialogs use as their XAML root. A plain WPF Window with dialog defaults.
 using System.Windows;
+using Editor.Domain.Logging;
 
 namespace Pro.ExControls.Windows
 {
@@ -27,6 +28,12 @@ namespace Pro.ExControls.Windows
                     Owner = main;
                 }
             }
+        }
+
+        /// <summary>The log that windows built on this one write to: the program's logger.</summary>
+        protected LogSource log
+        {
+            get { return LogSource.Default; }
         }
     }
 }
