@@ -47,5 +47,53 @@ namespace Editor.Application.Properties
                 return resourceMan;
             }
         }
+
+        internal static string String_Downloading
+        {
+            get
+            {
+                return ResourceManager.GetString("String_Downloading", resourceCulture);
+            }
+        }
+
+        internal static string String_LoadDataFial
+        {
+            get
+            {
+                return ResourceManager.GetString("String_LoadDataFial", resourceCulture);
+            }
+        }
+
+        internal static string String_LoadResourceFial
+        {
+            get
+            {
+                return ResourceManager.GetString("String_LoadResourceFial", resourceCulture);
+            }
+        }
+
+        internal static string String_RefreshData
+        {
+            get
+            {
+                return ResourceManager.GetString("String_RefreshData", resourceCulture);
+            }
+        }
+
+        internal static string String_RefreshResourcesFial
+        {
+            get
+            {
+                return ResourceManager.GetString("String_RefreshResourcesFial", resourceCulture);
+            }
+        }
+
+        internal static string String_ValueChangeFial
+        {
+            get
+            {
+                return ResourceManager.GetString("String_ValueChangeFial", resourceCulture);
+            }
+        }
     }
 }
