@@ -221,4 +221,11 @@ namespace Editor.Domain.CommEnum
         Yesterday,
         LastWeek,
     }
+
+    /// <summary>The edition of the product the user has.</summary>
+    public enum EProductUserType
+    {
+        Standard,
+        MasterEdit,
+    }
 }
