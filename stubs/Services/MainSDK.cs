@@ -14,12 +14,6 @@ namespace Privonex.MainSDK
         {
             return null;
         }
-
-        /// <summary>The account with the given id, named by its id (the service's account list is not available).</summary>
-        public static ResGetAccList GetAccountByID(long aAccountId)
-        {
-            return new ResGetAccList { AccID = aAccountId, AccName = aAccountId.ToString() };
-        }
     }
 }
 
@@ -35,13 +29,6 @@ namespace Privonex.MainSDK.Models
         TryV2,
         Purchased,
         Free
-    }
-
-    public class ResGetAccList
-    {
-        public long AccID { get; set; }
-
-        public string AccName { get; set; }
     }
 
     /// <summary>A permission record: user type, current date, the licence's begin and end dates, product details.</summary>
