@@ -3,6 +3,7 @@ using Editor.Application.Accounts;
 using Editor.Application.Center;
 using Editor.Application.CustomControls.CustomTreeView;
 using Editor.Application.MainWindow;
+using Editor.Domain;
 using Editor.Domain.CommEnum;
 using Editor.Domain.Common;
 
@@ -44,6 +45,7 @@ namespace Editor.Application.Manager
             }
             aAccountId = window.AccountId;
             CurrentDBKey = new DBKey() { DBType = EDBType.SQLite3, Key = aAccountId.ToString() };
+            MainModel.DBMeta.OM.Key = CurrentDBKey;
             _ParentType = EDataType.Account;
             _ParentUuid = -1L;
             _TitleHelper.ToSetTile(window.AccountName);
