@@ -7,7 +7,6 @@ using System.Windows.Threading;
 
 using Editor.Application.Manager;
 using Editor.Application.Accounts;
-using Editor.Domain.Profiles;
 using Editor.Domain.Common;
 
 namespace Editor.Application.MainWindow

@@ -3,8 +3,6 @@ using Editor.Application.Res;
 using Editor.Domain.CommEnum;
 using Editor.Domain.Common;
 using Editor.Domain.Config;
-using Editor.Domain.Models;
-using Editor.Domain.ViewModel;
 using Privonex.MainSDK;
 using Privonex.MainSDK.Models;
 using Privonex.MainSDK.Models.DetailPermission;

@@ -228,4 +228,13 @@ namespace Editor.Domain.CommEnum
         Standard,
         MasterEdit,
     }
+
+    /// <summary>The app platforms whose images the licence may limit.</summary>
+    public enum EPlatformType
+    {
+        Play7723,
+        Bandia,
+        ShujubaoZhushou,
+        ShujubaoIOS,
+    }
 }
