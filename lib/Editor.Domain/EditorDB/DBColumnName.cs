@@ -9,6 +9,9 @@ namespace Editor.Domain.EditorDB
         /// <summary>The JSON content of a creative.</summary>
         public const string Content = "Content";
 
+        /// <summary>1 marks a row that is in the recycle bin; every item table has it.</summary>
+        public const string IsDeleted = "IsDeleted";
+
         public static class MAccount
         {
             public const string UUID = "UUID";

@@ -1,0 +1,128 @@
+using System.Collections.Generic;
+using Editor.Domain.CommEnum;
+using Editor.Domain.Common;
+using Editor.Domain.EditorDB;
+using Editor.Domain.SQL.Model;
+
+namespace Editor.BLL.EditorDB
+{
+    // The kinds of item. Each names its model, table, UUID column and parent; the operations are
+    // those of EditorBusiness. Column names: DBColumnName; tables: Schema.sql.
+
+    public class BPlan : EditorBusiness<MPlan, BPlan>
+    {
+        public BPlan() : base("Plan", EDataType.Plan, DBColumnName.MPlan.UUID, EDataType.Account, null) { }
+
+        /// <summary>The plans a tree search shows by themselves; with no search, every plan.</summary>
+        public static List<SqlWhere> GetPlanSearchWheres(TreeViewSearchTask aTask)
+        {
+            return GetSearchWheres(aTask);
+        }
+    }
+
+    public class BGroup : EditorBusiness<MGroup, BGroup>
+    {
+        public BGroup() : base("Group", EDataType.Group, DBColumnName.MGroup.UUID, EDataType.Plan, DBColumnName.MGroup.PlanUUID) { }
+
+        /// <summary>The groups a tree search finds (their plans are shown too); with no search, none.</summary>
+        public static List<SqlWhere> GetGroupSearchWheres(TreeViewSearchTask aTask)
+        {
+            return GetSearchWheres(aTask);
+        }
+    }
+
+    public class BKeyword : EditorBusiness<MKeyword, BKeyword>
+    {
+        public BKeyword() : base("Keyword", EDataType.Keyword, DBColumnName.MKeyword.UUID, EDataType.Group, DBColumnName.MKeyword.GroupUUID) { }
+    }
+
+    public class BIdea : EditorBusiness<MIdea, BIdea>
+    {
+        public BIdea() : base("Idea", EDataType.Idea, DBColumnName.MIdea.UUID, EDataType.Group, DBColumnName.MIdea.GroupUUID) { }
+    }
+
+    public class BAndroid : EditorBusiness<MAndroid, BAndroid>
+    {
+        public BAndroid() : base("Android", EDataType.Android, DBColumnName.MAndroid.UUID, EDataType.Group, DBColumnName.MAndroid.GroupUUID) { }
+    }
+
+    public class BIos : EditorBusiness<MIos, BIos>
+    {
+        public BIos() : base("Ios", EDataType.Ios, DBColumnName.MIos.UUID, EDataType.Group, DBColumnName.MIos.GroupUUID) { }
+    }
+
+    public class BPhone : EditorBusiness<MPhone, BPhone>
+    {
+        public BPhone() : base("Phone", EDataType.Phone, DBColumnName.MPhone.UUID, EDataType.Group, DBColumnName.MPhone.GroupUUID) { }
+    }
+
+    public class BSublink : EditorBusiness<MSublink, BSublink>
+    {
+        public BSublink() : base("Sublink", EDataType.Sublink, DBColumnName.MSublink.UUID, EDataType.Group, DBColumnName.MSublink.GroupUUID) { }
+    }
+
+    public class BHighlight : EditorBusiness<MHighlight, BHighlight>
+    {
+        public BHighlight() : base("Highlight", EDataType.Highlight, DBColumnName.MHighlight.UUID, EDataType.Group, DBColumnName.MHighlight.GroupUUID) { }
+    }
+
+    public class BSeniorCss : EditorBusiness<MSeniorCss, BSeniorCss>
+    {
+        public BSeniorCss() : base("SeniorCss", EDataType.SeniorCss, DBColumnName.MSeniorCss.UUID, EDataType.Group, DBColumnName.MSeniorCss.GroupUUID) { }
+    }
+
+    public class BSeniorAndroid : EditorBusiness<MSeniorAndroid, BSeniorAndroid>
+    {
+        public BSeniorAndroid() : base("SeniorAndroid", EDataType.SeniorAndroid, DBColumnName.MSeniorAndroid.UUID, EDataType.Group, DBColumnName.MSeniorAndroid.GroupUUID) { }
+    }
+
+    public class BSeniorImgLink : EditorBusiness<MSeniorImgLink, BSeniorImgLink>
+    {
+        public BSeniorImgLink() : base("SeniorImgLink", EDataType.SeniorImgLink, DBColumnName.MSeniorImgLink.UUID, EDataType.Group, DBColumnName.MSeniorImgLink.GroupUUID) { }
+    }
+
+    public class BSeniorGolden : EditorBusiness<MSeniorGolden, BSeniorGolden>
+    {
+        public BSeniorGolden() : base("SeniorGolden", EDataType.SeniorGolden, DBColumnName.MSeniorGolden.UUID, EDataType.Group, DBColumnName.MSeniorGolden.GroupUUID) { }
+    }
+
+    public class BSeniorAndroidMulti : EditorBusiness<MSeniorAndroidMulti, BSeniorAndroidMulti>
+    {
+        public BSeniorAndroidMulti() : base("SeniorAndroidMulti", EDataType.SeniorAndroidMulti, DBColumnName.MSeniorAndroidMulti.UUID, EDataType.Group, DBColumnName.MSeniorAndroidMulti.GroupUUID) { }
+    }
+
+    public class BSeniorBooth : EditorBusiness<MSeniorBooth, BSeniorBooth>
+    {
+        public BSeniorBooth() : base("SeniorBooth", EDataType.SeniorBooth, DBColumnName.MSeniorBooth.UUID, EDataType.Group, DBColumnName.MSeniorBooth.GroupUUID) { }
+    }
+
+    public class BSeniorBanner : EditorBusiness<MSeniorBanner, BSeniorBanner>
+    {
+        public BSeniorBanner() : base("SeniorBanner", EDataType.SeniorBanner, DBColumnName.MSeniorBanner.UUID, EDataType.Group, DBColumnName.MSeniorBanner.GroupUUID) { }
+    }
+
+    public class BSeniorBooking : EditorBusiness<MSeniorBooking, BSeniorBooking>
+    {
+        public BSeniorBooking() : base("SeniorBooking", EDataType.SeniorBooking, DBColumnName.MSeniorBooking.UUID, EDataType.Group, DBColumnName.MSeniorBooking.GroupUUID) { }
+    }
+
+    public class BSeniorDetail : EditorBusiness<MSeniorDetail, BSeniorDetail>
+    {
+        public BSeniorDetail() : base("SeniorDetail", EDataType.SeniorDetail, DBColumnName.MSeniorDetail.UUID, EDataType.Group, DBColumnName.MSeniorDetail.GroupUUID) { }
+    }
+
+    public class BSeniorHunter : EditorBusiness<MSeniorHunter, BSeniorHunter>
+    {
+        public BSeniorHunter() : base("SeniorHunter", EDataType.SeniorHunter, DBColumnName.MSeniorHunter.UUID, EDataType.Group, DBColumnName.MSeniorHunter.GroupUUID) { }
+    }
+
+    public class BSeniorIos : EditorBusiness<MSeniorIos, BSeniorIos>
+    {
+        public BSeniorIos() : base("SeniorIos", EDataType.SeniorIos, DBColumnName.MSeniorIos.UUID, EDataType.Group, DBColumnName.MSeniorIos.GroupUUID) { }
+    }
+
+    public class BSeniorIosMulti : EditorBusiness<MSeniorIosMulti, BSeniorIosMulti>
+    {
+        public BSeniorIosMulti() : base("SeniorIosMulti", EDataType.SeniorIosMulti, DBColumnName.MSeniorIosMulti.UUID, EDataType.Group, DBColumnName.MSeniorIosMulti.GroupUUID) { }
+    }
+}
