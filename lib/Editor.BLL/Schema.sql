@@ -371,3 +371,26 @@ CREATE TABLE "SeniorIosMulti" (
     "IsDeleted" INTEGER NOT NULL DEFAULT 0
 );
 CREATE INDEX "SeniorIosMulti_Group" ON "SeniorIosMulti" ("GroupUUID");
+
+-- The account report, as the ad platform's report API gives it: one row a day, keyword, search word and region.
+CREATE TABLE "AccountReport" (
+    "ReportDate" TEXT NOT NULL,
+    "Keyword" TEXT,
+    "Queryword" TEXT,
+    "Region" TEXT,
+    "Impressions" INTEGER NOT NULL DEFAULT 0,
+    "Clicks" INTEGER NOT NULL DEFAULT 0,
+    "Cost" REAL NOT NULL DEFAULT 0
+);
+CREATE INDEX "AccountReport_Date" ON "AccountReport" ("ReportDate");
+
+-- The editor report: one row a day for each item, named by its kind and its id on the platform.
+CREATE TABLE "EditorReport" (
+    "ReportDate" TEXT NOT NULL,
+    "ItemType" TEXT NOT NULL,
+    "ItemId" INTEGER NOT NULL,
+    "Impressions" INTEGER NOT NULL DEFAULT 0,
+    "Clicks" INTEGER NOT NULL DEFAULT 0,
+    "Cost" REAL NOT NULL DEFAULT 0
+);
+CREATE INDEX "EditorReport_Date" ON "EditorReport" ("ReportDate", "ItemType");

@@ -16,7 +16,7 @@ namespace Editor.Application.Accounts
         public AccountWindow()
         {
             InitializeComponent();
-            ListBox_Accounts.ItemsSource = BAccount.GetAccounts()
+            ListBox_Accounts.ItemsSource = BAccount.GetAccountList()
                 .Select(x => new CommonControlItem() { Id = x.ID, Text = x.Name + " (" + x.ID + ")", Value = x.Name }).ToList();
             Button_Open.Click += (s, e) => Open(ListBox_Accounts.SelectedItem as CommonControlItem);
             ListBox_Accounts.MouseDoubleClick += (s, e) => Open(ListBox_Accounts.SelectedItem as CommonControlItem);

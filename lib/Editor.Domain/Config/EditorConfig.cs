@@ -30,6 +30,29 @@ namespace Editor.Domain.Config
             set { _DataFolder = value; }
         }
 
+        /// <summary>The environment variable that names the folder the ad platform's stand-in serves from.</summary>
+        public const string PlatformFolderVariable = "EDITOR_PLATFORM_FOLDER";
+
+        private static string _PlatformFolder;
+
+        /// <summary>
+        /// The folder whose files the ad platform's API stand-in serves (reports, apps): the
+        /// EDITOR_PLATFORM_FOLDER environment variable, else "Platform" under the program's folder.
+        /// </summary>
+        public static string PlatformFolder
+        {
+            get
+            {
+                if (_PlatformFolder == null)
+                {
+                    string folder = Environment.GetEnvironmentVariable(PlatformFolderVariable);
+                    _PlatformFolder = string.IsNullOrWhiteSpace(folder) ? Path.Combine(AppContext.BaseDirectory, "Platform") : folder;
+                }
+                return _PlatformFolder;
+            }
+            set { _PlatformFolder = value; }
+        }
+
         public static EProductUserType ProductUserType { get; set; } = EProductUserType.Standard;
 
         /// <summary>How long (ms) the search boxes wait after the last key before they search.</summary>

@@ -4,6 +4,7 @@ using System.Linq;
 using Editor.Domain.Common;
 using Pro.Common;
 using Editor.BLL;
+using Factory = Editor.BLL.Factory;
 using Editor.BLL.EditorDB;
 using Editor.Domain.CommEnum;
 using System.Threading;

@@ -1,0 +1,52 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using Editor.Domain.CommEnum;
+using Editor.Domain.Common;
+using Jwsem.shenmaapi;
+
+namespace Editor.BLL.Report
+{
+    /// <summary>
+    /// The editor report: each item's figures for a range, downloaded from the ad platform into the
+    /// account's database and read back beside the centre lists.
+    /// </summary>
+    public class BEditorReport
+    {
+        private readonly TaskCommand _Task;
+
+        public BEditorReport(TaskCommand aTask)
+        {
+            _Task = aTask;
+        }
+
+        /// <summary>
+        /// Fills the range from the platform; a range already held is kept unless aForce asks again.
+        /// False when cancelled.
+        /// </summary>
+        public bool Download(DateTime aStart, DateTime aEnd, bool aForce)
+        {
+            if (!aForce && ReportStore.Read(_Task.Key, "SELECT 1 FROM \"EditorReport\" WHERE \"ReportDate\" BETWEEN $start AND $end LIMIT 1", aStart, aEnd).Rows.Count > 0)
+            {
+                return true;
+            }
+            var rows = ReportService.GetEditorReport(long.Parse(_Task.Key.Key), aStart, aEnd);
+            return ReportStore.Replace(_Task, "EditorReport", "", aStart, aEnd, rows,
+                new[] { "ReportDate", "ItemType", "ItemId", "Impressions", "Clicks", "Cost" },
+                r => new object[] { ReportStore.Day(r.Date), r.ItemType, r.ItemId, r.Impressions, r.Clicks, r.Cost });
+        }
+
+        /// <summary>The figures of one kind's items over the range, by the item's platform id.</summary>
+        public static Dictionary<long, object[]> ReadFigures(DBKey aKey, EDataType aKind, DateTime aStart, DateTime aEnd)
+        {
+            var figures = new Dictionary<long, object[]>();
+            DataTable table = ReportStore.Read(aKey, "SELECT \"ItemId\", SUM(\"Impressions\"), SUM(\"Clicks\"), ROUND(SUM(\"Cost\"), 2) FROM \"EditorReport\""
+                + " WHERE \"ReportDate\" BETWEEN $start AND $end AND \"ItemType\" = $kind GROUP BY \"ItemId\"", aStart, aEnd, aKind.ToString());
+            foreach (DataRow row in table.Rows)
+            {
+                figures[Convert.ToInt64(row[0])] = new object[] { row[1], row[2], row[3] };
+            }
+            return figures;
+        }
+    }
+}
