@@ -17,6 +17,7 @@ namespace Editor.Application
         public App()
         {
             Instance = this;
+            _Services[typeof(Pro.Common.Interface.ILog)] = new Pro.Common.Interface.LogService();
             DispatcherUnhandledException += App_DispatcherUnhandledException;
         }
 

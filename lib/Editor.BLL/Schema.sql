@@ -384,10 +384,10 @@ CREATE TABLE "AccountReport" (
 );
 CREATE INDEX "AccountReport_Date" ON "AccountReport" ("ReportDate");
 
--- The editor report: one row a day for each item, named by its kind and its id on the platform.
+-- The editor report: one row a day for each item, named by its kind (EDataType) and its id on the platform.
 CREATE TABLE "EditorReport" (
     "ReportDate" TEXT NOT NULL,
-    "ItemType" TEXT NOT NULL,
+    "ItemType" INTEGER NOT NULL,
     "ItemId" INTEGER NOT NULL,
     "Impressions" INTEGER NOT NULL DEFAULT 0,
     "Clicks" INTEGER NOT NULL DEFAULT 0,

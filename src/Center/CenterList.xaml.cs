@@ -17,7 +17,7 @@ namespace Editor.Application.Center
     /// </summary>
     public partial class CenterList : UserControl
     {
-        private readonly Func<DBKey, EDataType, long, DataTable> _Reader;
+        private readonly Func<DBKey, EDataType, long, DateTime, DateTime, DataTable> _Reader;
         private int _LoadVersion;
 
         public CenterList()
@@ -25,7 +25,7 @@ namespace Editor.Application.Center
             InitializeComponent();
         }
 
-        protected CenterList(EDataType aKind, Func<DBKey, EDataType, long, DataTable> aReader) : this()
+        protected CenterList(EDataType aKind, Func<DBKey, EDataType, long, DateTime, DateTime, DataTable> aReader) : this()
         {
             Kind = aKind;
             _Reader = aReader;
@@ -42,6 +42,11 @@ namespace Editor.Application.Center
         public EDataType ParentType { get; private set; }
 
         public long ParentUuid { get; private set; }
+
+        /// <summary>The range of the editor report whose figures the rows show.</summary>
+        public static DateTime ReportStart { get; set; } = DateTime.Today.AddDays(-7);
+
+        public static DateTime ReportEnd { get; set; } = DateTime.Today;
 
         /// <summary>
         /// Reads the rows on a worker thread and shows them; a newer load wins over an older one.
@@ -64,7 +69,7 @@ namespace Editor.Application.Center
             {
                 try
                 {
-                    var table = _Reader(aKey, aParentType, aParentUuid);
+                    var table = _Reader(aKey, aParentType, aParentUuid, ReportStart, ReportEnd);
                     Dispatcher.Invoke(() =>
                     {
                         if (version == _LoadVersion)

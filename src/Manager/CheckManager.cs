@@ -718,8 +718,12 @@ namespace Editor.Application.Manager
 
                     // The list is trimmed to its first CC ids before the caller gets it back, so
                     // it can go on with the allowed part; with CC 50 and 80 ids, ids 0 to 49
-                    // remain. The false return still tells the caller the limit was hit.
-                    aUuidList = aUuidList.GetRange(0, _Details.CC);
+                    // remain. With no details there is no count to trim to. The false return still
+                    // tells the caller the limit was hit.
+                    if (_Details != null)
+                    {
+                        aUuidList = aUuidList.GetRange(0, _Details.CC);
+                    }
                     return false;
                 }
 

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using Editor.Application.Accounts;
 using Editor.Application.Center;
+using Editor.Application.Command;
 using Editor.Application.CustomControls.CustomTreeView;
 using Editor.Application.MainWindow;
 using Editor.Domain;
@@ -30,6 +31,22 @@ namespace Editor.Application.Manager
             _TitleHelper = new AccountTitleHelper(aWindow.Title_Account);
             _AccountHelper = new CenterAccountHelper(aWindow.Grid_Center.AccountPanel);
             aWindow.Tree_Account.NodeSelected += Tree_NodeSelected;
+            aWindow.Grid_Center.DateFrame_ReportRange.DateChanged += (s, e) => ToEditorReport(false);
+            aWindow.Grid_Center.Button_ReportRefresh.Click += (s, e) => ToEditorReport(true);
+        }
+
+        /// <summary>
+        /// Gets the editor report of the chosen range for the open account (again, when forced) and
+        /// shows its figures in the centre.
+        /// </summary>
+        private static void ToEditorReport(bool aForce)
+        {
+            CenterList.ReportStart = _Window.Grid_Center.DateFrame_ReportRange.StartDate;
+            CenterList.ReportEnd = _Window.Grid_Center.DateFrame_ReportRange.EndDate;
+            if (CurrentDBKey != null)
+            {
+                ReportCommand.Editor_Report(CurrentDBKey, CenterList.ReportStart, CenterList.ReportEnd, aForce);
+            }
         }
 
         /// <summary>

@@ -20,6 +20,7 @@ namespace Editor.Tests
         static TestData()
         {
             EditorConfig.DataFolder = Path.Combine(Path.GetTempPath(), "editor-tests-" + Guid.NewGuid().ToString("N"));
+            EditorConfig.PlatformFolder = Path.Combine(EditorConfig.DataFolder, "platform");
         }
 
         public static DBKey NewAccount(string aName)

@@ -33,20 +33,42 @@ namespace Editor.BLL.Report
             var rows = ReportService.GetEditorReport(long.Parse(_Task.Key.Key), aStart, aEnd);
             return ReportStore.Replace(_Task, "EditorReport", "", aStart, aEnd, rows,
                 new[] { "ReportDate", "ItemType", "ItemId", "Impressions", "Clicks", "Cost" },
-                r => new object[] { ReportStore.Day(r.Date), r.ItemType, r.ItemId, r.Impressions, r.Clicks, r.Cost });
+                r => new object[] { ReportStore.Day(r.Date), (int)Enum.Parse<EDataType>(r.ItemType), r.ItemId, r.Impressions, r.Clicks, r.Cost });
         }
 
-        /// <summary>The figures of one kind's items over the range, by the item's platform id.</summary>
-        public static Dictionary<long, object[]> ReadFigures(DBKey aKey, EDataType aKind, DateTime aStart, DateTime aEnd)
+        /// <summary>
+        /// Adds the report's figures over the range to a list of one kind's rows, matched by the
+        /// item's platform id (aIdColumn); rows with none get empty figures.
+        /// </summary>
+        public static void AddFigures(DataTable aRows, DBKey aKey, EDataType aKind, string aIdColumn, DateTime aStart, DateTime aEnd)
         {
-            var figures = new Dictionary<long, object[]>();
+            var figures = new Dictionary<long, DataRow>();
             DataTable table = ReportStore.Read(aKey, "SELECT \"ItemId\", SUM(\"Impressions\"), SUM(\"Clicks\"), ROUND(SUM(\"Cost\"), 2) FROM \"EditorReport\""
-                + " WHERE \"ReportDate\" BETWEEN $start AND $end AND \"ItemType\" = $kind GROUP BY \"ItemId\"", aStart, aEnd, aKind.ToString());
+                + " WHERE \"ReportDate\" BETWEEN $start AND $end AND \"ItemType\" = $kind GROUP BY \"ItemId\"", aStart, aEnd, (int)aKind);
             foreach (DataRow row in table.Rows)
             {
-                figures[Convert.ToInt64(row[0])] = new object[] { row[1], row[2], row[3] };
+                figures[Convert.ToInt64(row[0])] = row;
             }
-            return figures;
+            string[] captions = { "展现", "点击", "消费" };
+            foreach (string caption in captions)
+            {
+                aRows.Columns.Add(caption, typeof(object));
+            }
+            if (aIdColumn == null)
+            {
+                return;
+            }
+            foreach (DataRow row in aRows.Rows)
+            {
+                DataRow figure;
+                if (figures.TryGetValue(Convert.ToInt64(row[aIdColumn]), out figure))
+                {
+                    for (int i = 0; i < captions.Length; i++)
+                    {
+                        row[captions[i]] = figure[i + 1];
+                    }
+                }
+            }
         }
     }
 }

@@ -70,7 +70,7 @@ namespace Editor.BLL.Report
         }
 
         /// <summary>Runs a read over the range ($start, $end, and $kind when given) and gives its rows as a table.</summary>
-        public static DataTable Read(DBKey aKey, string aSql, DateTime aStart, DateTime aEnd, string aKind = null)
+        public static DataTable Read(DBKey aKey, string aSql, DateTime aStart, DateTime aEnd, int? aKind = null)
         {
             var table = new DataTable();
             using (var conn = new SqliteConnection(DalFactory.DBManager.DBConn.GetConn(aKey)))
@@ -83,7 +83,7 @@ namespace Editor.BLL.Report
                     cmd.Parameters.AddWithValue("$end", Day(aEnd));
                     if (aKind != null)
                     {
-                        cmd.Parameters.AddWithValue("$kind", aKind);
+                        cmd.Parameters.AddWithValue("$kind", aKind.Value);
                     }
                     using (var reader = cmd.ExecuteReader())
                     {

@@ -79,13 +79,13 @@ namespace Editor.Application.CustomControls.CustomTreeView
         public void TreeLoading(object obj)
         {
             if (!EncryptProvider.IsLegal()) return;
-            LoadCompleted = false;
             Thread.Sleep(1);
 
             // The task arrives as an object, so this method can be used as a thread start or
             // thread-pool callback.
             TreeViewSearchTask loadingModel = obj as TreeViewSearchTask;
             if (null == loadingModel) return;
+            LoadCompleted = false;
 
             try
             {

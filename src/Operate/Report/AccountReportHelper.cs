@@ -44,7 +44,7 @@ namespace Editor.Application.Operate.Report
             try
             {
                 this._Control.ComboBox_ReportDate.SelectedValuePath = "Value";
-                this._Control.ComboBox_ReportDate.DisplayMemberPath = "Content";
+                this._Control.ComboBox_ReportDate.DisplayMemberPath = "Text";
                 this._Control.ComboBox_ReportDate.ItemsSource = CommonDataSource.AccountReportDateSource;
                 this._Control.ComboBox_ReportDate.SelectedIndex = 0;
                 this._Control.ComboBox_ReportDate.SelectionChanged += new SelectionChangedEventHandler(ComboBox_ReportDate_SelectionChanged);
@@ -118,8 +118,23 @@ namespace Editor.Application.Operate.Report
         {
             try
             {
-                // The lock covers reading the selection and saving the conditions. The report
-                // loads themselves run after it is released.
+                //默认
+                EReportDateType _ReportDateType = EReportDateType.LastWeek;
+
+                //日期
+                // The selection is read on the UI thread before the lock is taken, so a load from
+                // a worker never holds the lock while it waits for the UI thread.
+                InvokeHelper.InvokeOnCheck(this._Control, () =>
+                {
+                    if (this._Control.ComboBox_ReportDate.SelectedItem != null)
+                    {
+                        CommonControlItem aItem = this._Control.ComboBox_ReportDate.SelectedItem as CommonControlItem;
+                        _ReportDateType = (EReportDateType)aItem.Value;
+                    }
+                }, DispatcherPriority.Normal);
+
+                // The lock covers saving the conditions. The report loads themselves run after it
+                // is released.
                 lock (this._Control)
                 {
                     if (Manager.MainManager.CurrentDBKey == null)
@@ -130,20 +145,8 @@ namespace Editor.Application.Operate.Report
                     aKey.DBType = EDBType.SQLite3;
                     aKey.Key = Manager.MainManager.CurrentDBKey.Key;
 
-                    //默认
-                    EReportDateType _ReportDateType = EReportDateType.LastWeek;
                     DateTime ActionStart = System.DateTime.Now.AddDays(-7);
                     DateTime ActionEnd = System.DateTime.Now.AddDays(-1);
-
-                    //日期
-                    InvokeHelper.InvokeOnCheck(this._Control, () =>
-                    {
-                        if (this._Control.ComboBox_ReportDate.SelectedItem != null)
-                        {
-                            CommonControlItem aItem = this._Control.ComboBox_ReportDate.SelectedItem as CommonControlItem;
-                            _ReportDateType = (EReportDateType)aItem.Value;
-                        }
-                    }, DispatcherPriority.Normal);
                     switch (_ReportDateType)
                     {
                         case EReportDateType.Today:
@@ -232,8 +235,9 @@ namespace Editor.Application.Operate.Report
             {
                 lock (this._Control)
                 {
-                    // Resetting the dates to now makes the next LoadReportData see a change and
-                    // reload, unless the selected range ends today.
+                    // Forgetting the key makes the next LoadReportData see a change and reload,
+                    // whatever range is selected.
+                    this._ActionKey.Key = null;
                     this._ActionStart = System.DateTime.Now;
                     this._ActionEnd = System.DateTime.Now;
 
