@@ -13,13 +13,20 @@ using Xunit;
 namespace Editor.Tests
 {
     /// <summary>The account files live in a temporary data folder, one file per test.</summary>
-    public static class TestData
+    public sealed class TestData : IDisposable
     {
         private static long _NextId = 1000;
+        private readonly string _Folder = Path.Combine(Path.GetTempPath(), "editor-tests-" + Guid.NewGuid().ToString("N"));
 
-        static TestData()
+        public TestData()
         {
-            EditorConfig.DataFolder = Path.Combine(Path.GetTempPath(), "editor-tests-" + Guid.NewGuid().ToString("N"));
+            EditorConfig.DataFolder = _Folder;
+        }
+
+        public void Dispose()
+        {
+            SqliteConnection.ClearAllPools();
+            Directory.Delete(_Folder, true);
         }
 
         public static DBKey NewAccount(string aName)
@@ -43,7 +50,7 @@ namespace Editor.Tests
         }
     }
 
-    public class AccountDatabaseTests
+    public class AccountDatabaseTests : IClassFixture<TestData>
     {
         [Fact]
         public void A_new_account_gets_a_file_with_the_schema_and_is_listed_and_found()
