@@ -1,12 +1,10 @@
 using System;
 using System.Collections.Generic;
-using System.ComponentModel;
 using Editor.Domain.Common;
 using Editor.Application.Manager;
 using Editor.Domain.CommEnum;
 using Pro.Common;
 using Editor.BLL.EditorDB;
-using Editor.Domain;
 using Privonex.Tracking;
 using Privonex.Tracking.model;
 
