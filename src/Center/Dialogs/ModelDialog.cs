@@ -1,0 +1,75 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Globalization;
+using System.Reflection;
+using System.Windows;
+using System.Windows.Controls;
+using Pro.ExControls.Windows;
+
+namespace Editor.Application.Center.Dialogs
+{
+    /// <summary>The plainest dialog that fills an edit model: a text box for each of its properties.</summary>
+    public class ModelDialog<T> : PopupWindow where T : class, new()
+    {
+        private readonly List<KeyValuePair<PropertyInfo, TextBox>> _Fields = new List<KeyValuePair<PropertyInfo, TextBox>>();
+
+        private ModelDialog(string aTitle)
+        {
+            Title = aTitle;
+            SizeToContent = SizeToContent.WidthAndHeight;
+            ResizeMode = ResizeMode.NoResize;
+            var panel = new StackPanel { Margin = new Thickness(12) };
+            foreach (PropertyInfo property in typeof(T).GetProperties(BindingFlags.Public | BindingFlags.Instance))
+            {
+                panel.Children.Add(new TextBlock { Text = Caption(property) });
+                var box = new TextBox { MinWidth = 260, Margin = new Thickness(0, 2, 0, 8) };
+                panel.Children.Add(box);
+                _Fields.Add(new KeyValuePair<PropertyInfo, TextBox>(property, box));
+            }
+            var ok = new Button { Content = "确定", IsDefault = true, MinWidth = 72, Margin = new Thickness(0, 0, 8, 0) };
+            ok.Click += (s, e) => Accept();
+            var cancel = new Button { Content = "取消", IsCancel = true, MinWidth = 72 };
+            var buttons = new StackPanel { Orientation = Orientation.Horizontal, HorizontalAlignment = HorizontalAlignment.Right };
+            buttons.Children.Add(ok);
+            buttons.Children.Add(cancel);
+            panel.Children.Add(buttons);
+            Content = panel;
+        }
+
+        /// <summary>The model the dialog filled; null when it was cancelled.</summary>
+        public static T Ask(string aTitle)
+        {
+            var dialog = new ModelDialog<T>(aTitle);
+            return dialog.ShowDialog() == true ? dialog._Model : null;
+        }
+
+        private T _Model;
+
+        private static string Caption(PropertyInfo aProperty)
+        {
+            return aProperty.GetCustomAttribute<DisplayNameAttribute>()?.DisplayName ?? aProperty.Name;
+        }
+
+        private void Accept()
+        {
+            var model = new T();
+            foreach (var field in _Fields)
+            {
+                string text = field.Value.Text.Trim();
+                try
+                {
+                    field.Key.SetValue(model, Convert.ChangeType(text, field.Key.PropertyType, CultureInfo.CurrentCulture));
+                }
+                catch (Exception)
+                {
+                    MessageDialog.Show(this, "请输入有效的值：" + Caption(field.Key));
+                    field.Value.Focus();
+                    return;
+                }
+            }
+            _Model = model;
+            DialogResult = true;
+        }
+    }
+}
