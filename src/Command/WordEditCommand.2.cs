@@ -625,8 +625,8 @@ namespace Editor.Application.Command
         internal static void IosWordDelete(DBKey parentKey, List<long> aSelectedUuid, WordDeleteEditModel model)
         {
             TrackingDelete(EDataType.IIndex);
-            // IosWordDeleteWork must unpack the arguments in the same order they are passed here.
-            TaskCommand command = Manager.CommandManager.CreateCommand(parentKey, RuningManage.constHalp(95868), new Domain.Common.TaskCommand.WorkEventHandler(IosWordDeleteWork), ETaskType.Batch, true);
+            // AdvIosWordDeleteTask (.3) must unpack the arguments in the same order they are passed here.
+            TaskCommand command = Manager.CommandManager.CreateCommand(parentKey, RuningManage.constHalp(95868), new Domain.Common.TaskCommand.WorkEventHandler(AdvIosWordDeleteTask), ETaskType.Batch, true);
             if (command != null)
             {
                 // No dialog is shown unless a command was created.

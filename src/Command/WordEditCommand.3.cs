@@ -500,9 +500,7 @@ namespace Editor.Application.Command
         internal static void AdvAndroidWordDelete(DBKey _dbKey, List<long> aSelectedUuid, WordDeleteEditModel model)
         {
             TrackingDelete(EDataType.Android);
-            // AdvAndroidWordDeleteTask must exist with the (TaskCommand, object[]) signature for
-            // this delegate to bind.
-            TaskCommand _Command = Manager.CommandManager.CreateCommand(_dbKey, Constant.删除, AdvAndroidWordDeleteTask, ETaskType.Editor, true);
+            TaskCommand _Command = Manager.CommandManager.CreateCommand(_dbKey, Constant.删除, TaskAndroidWordDeleteExecute, ETaskType.Editor, true);
             if (_Command != null)
             {
                 CustomControls.CustomProgressBar.TaskProgressBar taskProgressBar = new CustomControls.CustomProgressBar.TaskProgressBar(_Command);

@@ -7,22 +7,10 @@ using Editor.Application.Common;
 using Editor.Application.Manager;
 using System.Collections.Generic;
 using LogHelpers;
-using Editor.Domain.Model;
-using Editor.Application.TreeTools;
-using Editor.Application.UIModel;
 using System.Windows.Documents;
 using Pro.PlatformShenma;
-using Pro.PlatformShenma.CommonEnum;
-using Pro.PlatformShenma.Common;
-using Editor.Domain.Common.Vo;
 using Editor.Application.CustomControls.CustomProgressBar;
-using Editor.Domain.Enamu;
-using Editor.Application.CustomControls.CustomInputDialogs;
-using Editor.Application.CustomControls.CustomInputDialogs.AdditionalInfo;
-using Editor.Application.CustomControls.CustomInputDialogs.Custom;
-using Editor.Domain.Common.Unity;
 using System.Windows;
-using Editor.Application.CustomControls.CustomInformationManagement;
 using StringProtection;
 
 namespace Editor.Application.Command
@@ -659,7 +647,7 @@ namespace Editor.Application.Command
             // Delete usage is recorded before the command is created, even if creation then fails.
             TrackingDelete(EDataType.SeniorAndroidMulti);
 
-            TaskCommand taskCommand = CommandManager.CreateCommand(aKey, StringProtection.ProtectedStrings.Get(96732), new TaskCommand.WorkEventHandler(TaskAndroidMultiWordDeleteExecute), ETaskType.SeniorLocalSrc, true);
+            TaskCommand taskCommand = CommandManager.CreateCommand(aKey, StringProtection.ProtectedStrings.Get(96732), new TaskCommand.WorkEventHandler(AndroidMultiWordDelete_DoWork), ETaskType.SeniorLocalSrc, true);
             if (taskCommand != null)
             {
                 TaskProgressBar dialog = new TaskProgressBar(taskCommand, true, false, false);

@@ -1,6 +1,5 @@
 using Editor.Application.Entities;
 using Editor.BLL.EditorDB;
-using Editor.BLL.SingletonFactory;
 using Editor.Domain.CommEnum;
 using Editor.Domain.Common;
 using System;
@@ -447,13 +446,13 @@ namespace Editor.Application.Command
             }
         }
         /// <summary>
-        /// Starts a word delete for Booking. It hands BookingWordDelete_DoWork to the command as
+        /// Starts a word delete for Booking. It hands BookingWordDeleteWork (.6) to the command as
         /// its worker, and that handler must accept the same three-element args array.
         /// </summary>
         internal static void BookingWordDelete(DBKey dbKey, List<long> aSelectedUuid, WordDeleteEditModel editModel)
         {
             TrackingDelete(EDataType.Booking);
-            var cmd = Manager.CommandManager.CreateCommand(dbKey, Msg.WORD_QUICK_DELETE, new TaskCommand.WorkEventHandler(BookingWordDelete_DoWork), ETaskType.Silent, true);
+            var cmd = Manager.CommandManager.CreateCommand(dbKey, Msg.WORD_QUICK_DELETE, new TaskCommand.WorkEventHandler(BookingWordDeleteWork), ETaskType.Silent, true);
             if (cmd != null)
             {
                 var window = new CustomControls.CustomProgressBar.TaskProgressBar(cmd, true, false, false);

@@ -184,9 +184,9 @@ namespace Editor.Application.Command {
     /// <summary>
     /// iOS-kind replace launcher. Tracking is recorded under EDataType.iOS.
     /// </summary>
-    internal static void IosWordReplace(DBKey globdbkey, List<long> globSelectedUuid, WordReplaceEditModel globmodel) {
+    internal static void SeniorIosWordReplace(DBKey globdbkey, List<long> globSelectedUuid, WordReplaceEditModel globmodel) {
       TrackingReplace(EDataType.iOS);
-      TaskCommand cmd = CommandManager.CreateCommand(globdbkey, "替换", IosWordReplaceWork, ETaskType.Task, true);
+      TaskCommand cmd = CommandManager.CreateCommand(globdbkey, "替换", SeniorIosWordReplaceWork, ETaskType.Task, true);
       if (cmd != null) {
         TaskProgressBar bar = new TaskProgressBar(cmd);
         bar.ShowDialog(new object[] { globdbkey, globSelectedUuid, globmodel });
@@ -196,7 +196,7 @@ namespace Editor.Application.Command {
     /// <summary>
     /// iOS-kind replace worker. It delegates to BSeniorIos.WordReplace.
     /// </summary>
-    private static void IosWordReplaceWork(TaskCommand command, object[] state) {
+    private static void SeniorIosWordReplaceWork(TaskCommand command, object[] state) {
       try {
         if (command.IsCancel) {
           command.Complate(null, null, "用户取消");
@@ -224,9 +224,9 @@ namespace Editor.Application.Command {
     /// <summary>
     /// iOS-kind insert launcher. The command text is 替换, the same as the replace launcher.
     /// </summary>
-    internal static void IosWordInsert(DBKey globdbkey, List<long> globSelectedUuid, WordInsertEditModel globmodel) {
+    internal static void SeniorIosWordInsert(DBKey globdbkey, List<long> globSelectedUuid, WordInsertEditModel globmodel) {
       TrackingInsert(EDataType.iOS);
-      TaskCommand cmd = CommandManager.CreateCommand(globdbkey, "替换", IosWordInsertWork, ETaskType.Task, true);
+      TaskCommand cmd = CommandManager.CreateCommand(globdbkey, "替换", SeniorIosWordInsertWork, ETaskType.Task, true);
       if (cmd != null) {
         TaskProgressBar bar = new TaskProgressBar(cmd);
         bar.ShowDialog(new object[] { globdbkey, globSelectedUuid, globmodel });
@@ -237,7 +237,7 @@ namespace Editor.Application.Command {
     /// iOS-kind insert worker. It delegates to BSeniorIos.WordInsert and reports with the replace
     /// messages.
     /// </summary>
-    private static void IosWordInsertWork(TaskCommand command, object[] state) {
+    private static void SeniorIosWordInsertWork(TaskCommand command, object[] state) {
       try {
         if (command.IsCancel) {
           command.Complate(null, null, "用户取消");
@@ -265,9 +265,9 @@ namespace Editor.Application.Command {
     /// <summary>
     /// iOS-kind delete launcher. Tracking is recorded under EDataType.iOS.
     /// </summary>
-    internal static void IosWordDelete(DBKey globdbkey, List<long> globSelectedUuid, WordDeleteEditModel globmodel) {
+    internal static void SeniorIosWordDelete(DBKey globdbkey, List<long> globSelectedUuid, WordDeleteEditModel globmodel) {
       TrackingDelete(EDataType.iOS);
-      TaskCommand cmd = CommandManager.CreateCommand(globdbkey, "删除", IosWordDeleteWork, ETaskType.Task, true);
+      TaskCommand cmd = CommandManager.CreateCommand(globdbkey, "删除", SeniorIosWordDeleteWork, ETaskType.Task, true);
       if (cmd != null) {
         TaskProgressBar bar = new TaskProgressBar(cmd);
         bar.ShowDialog(new object[] { globdbkey, globSelectedUuid, globmodel });
@@ -277,7 +277,7 @@ namespace Editor.Application.Command {
     /// <summary>
     /// iOS-kind delete worker. It delegates to BSeniorIos.WordDelete.
     /// </summary>
-    private static void IosWordDeleteWork(TaskCommand command, object[] state) {
+    private static void SeniorIosWordDeleteWork(TaskCommand command, object[] state) {
       try {
         if (command.IsCancel) {
           command.Complate(null, null, "用户取消");
@@ -384,12 +384,11 @@ namespace Editor.Application.Command {
     }
 
     /// <summary>
-    /// IosMulti delete launcher. It passes IosMultiWordDeleteWork, which must be declared elsewhere
-    /// in this partial class.
+    /// IosMulti delete launcher. It passes BgWorkDoWords_IosMulti_WordDelete (.7).
     /// </summary>
     internal static void IosMultiWordDelete(DBKey globdbkey, List<long> globSelectedUuid, WordDeleteEditModel globmodel) {
       TrackingDelete(EDataType.NewsPaper);
-      TaskCommand cmd = CommandManager.CreateCommand(globdbkey, "删除", IosMultiWordDeleteWork, ETaskType.Task, true);
+      TaskCommand cmd = CommandManager.CreateCommand(globdbkey, "删除", BgWorkDoWords_IosMulti_WordDelete, ETaskType.Task, true);
       if (cmd != null) {
         TaskProgressBar bar = new TaskProgressBar(cmd);
         bar.ShowDialog(new object[] { globdbkey, globSelectedUuid, globmodel });

@@ -1,14 +1,11 @@
 using System;
 using System.Collections.Generic;
 using Editor.Domain.Common;
-using Editor.Application.Interface.InterfaceSafe;
-using Editor.Domain.Interface.InterfaceSafe;
 using Editor.Domain.CommEnum;
 using Editor.Application.Util;
 using Editor.Application.Manager;
 using System.Windows;
 using Editor.Application.CustomControls.CustomProgressBar;
-using Editor.Application.Util.WorkEvent;
 using Pro.Common;
 using Privonex.Tracking;
 using Privonex.Tracking.model;
@@ -535,9 +532,9 @@ namespace Editor.Application.Command
         internal static void WordDeleteKeyword(DBKey a, List<Int64> aSelectedUuid, WordDeleteEditModel b)
         {
 			TrackingDelete(EDataType.Keyword);
-			// The delete model goes to LogicExecute9, with the same argument order as the other
+			// The delete model goes to KeywordWordDeleteWork (.2), with the same argument order as the other
 			// delete paths.
-			TaskCommand eCommand = CommandManager.CreateCommand(a, "\x8cfc\x8008\x800d\x8028", LogicExecute9, ETaskType.Table, true);
+			TaskCommand eCommand = CommandManager.CreateCommand(a, "\x8cfc\x8008\x800d\x8028", KeywordWordDeleteWork, ETaskType.Table, true);
             if (eCommand != null)
             {
                 TaskProgressBar progressBar = new TaskProgressBar(eCommand, true, false, false);
