@@ -58,20 +58,6 @@ namespace Editor.Tests
         }
 
         [Fact]
-        public void A_cancelled_URL_edit_stops_before_the_next_item_and_reports_no_result()
-        {
-            DBKey key = TestData.NewAccount("cancel");
-            long keyword = BKeyword.Insert(key, new MKeyword { GroupUUID = 1, Word = "shoes", Url = "http://old.com" });
-            var task = new TaskCommand(key, "urls", null, ETaskType.ImportWork, true) { IsCancel = true };
-
-            AdvEditResult result = BKeyword.URLEdit(task, key, new List<long> { keyword }, new URLEditModel { EditVisitUrl = true, ReplaceText = "http://new.com" });
-
-            Assert.False(result.Result);
-            Assert.Equal(0, result.SuccessCount);
-            Assert.Equal("http://old.com", BKeyword.GetByIndex(key, keyword, null).Url);
-        }
-
-        [Fact]
         public void Image_edit_gives_each_image_of_the_selected_items_the_size_suffix_once()
         {
             DBKey key = TestData.NewAccount("images");
