@@ -75,11 +75,12 @@ namespace Editor.Application.Command
                 DBKey sAccount = aArgs[0] as DBKey;
                 Boolean sResult = BAccount.Restore(aCmd, sAccount);
 
-                // Only the center view is refreshed for an account restore, while every other type
-                // also refreshes the tree. The refresh runs whether Restore returned true or
-                // false, so partly restored data still shows. It is skipped on cancellation and on
-                // an exception.
+                // The restored plans and groups belong in the tree too, so both views are
+                // refreshed, as for every other type. The refresh runs whether Restore returned
+                // true or false, so partly restored data still shows. It is skipped on
+                // cancellation and on an exception.
                 MainManager.ToDisplayCenter(sAccount);
+                MainManager.ToDisplayTree(sAccount);
 
                 // A false result means the restore finished with errors, not that nothing changed.
                 // That is why the views were refreshed first.
