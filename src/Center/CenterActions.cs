@@ -1,3 +1,9 @@
+using System;
+using System.Collections.Generic;
+using Editor.Application.Center.Dialogs;
+using Editor.Application.Manager;
+using Editor.Domain.Common;
+
 namespace Editor.Application.Center
 {
     /// <summary>
@@ -17,6 +23,23 @@ namespace Editor.Application.Center
             AddCopyPasteActions(aList);
             AddRestoreActions(aList);
             AddExportImportActions(aList);
+        }
+
+        /// <summary>
+        /// With rows selected, asks for the model in its plain dialog and runs the command on them.
+        /// </summary>
+        private static void RunOnSelected<T>(CenterList aList, string aTitle, Action<DBKey, List<long>, T> aCommand) where T : class, new()
+        {
+            List<long> uuids = aList.GetSelectedUuids();
+            if (aList.Key == null || !CheckManager.SelectCheck(uuids))
+            {
+                return;
+            }
+            T model = ModelDialog<T>.Ask(aTitle);
+            if (model != null)
+            {
+                aCommand(aList.Key, uuids, model);
+            }
         }
 
         static partial void AddEditActions(CenterList aList);

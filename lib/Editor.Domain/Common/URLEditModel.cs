@@ -1,3 +1,5 @@
+using System.ComponentModel;
+
 namespace Editor.Domain.Common
 {
     /// <summary>
@@ -7,11 +9,18 @@ namespace Editor.Domain.Common
     /// </summary>
     public class URLEditModel
     {
+        [DisplayName("修改访问URL（含下载、详情、子链URL）")]
         public bool EditVisitUrl { get; set; }
+
+        [DisplayName("修改显示URL")]
 
         public bool EditShowUrl { get; set; }
 
+        [DisplayName("查找（空：整个URL替换）")]
+
         public string FindText { get; set; }
+
+        [DisplayName("替换为")]
 
         public string ReplaceText { get; set; }
     }

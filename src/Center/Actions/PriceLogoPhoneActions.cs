@@ -16,32 +16,17 @@ namespace Editor.Application.Center
             switch (aList.Kind)
             {
                 case EDataType.Group:
-                    aList.AddAction("修改出价", list => ChangeSelected<PriceEditModel>(list, "修改出价", PriceEditCommand.PriceEdit));
+                    aList.AddAction("修改出价", list => RunOnSelected<PriceEditModel>(list, "修改出价", PriceEditCommand.PriceEdit));
                     break;
                 case EDataType.Keyword:
-                    aList.AddAction("修改出价", list => ChangeSelected<PriceEditModel>(list, "修改出价", PriceEditCommand.KeywordPriceEdit));
+                    aList.AddAction("修改出价", list => RunOnSelected<PriceEditModel>(list, "修改出价", PriceEditCommand.KeywordPriceEdit));
                     break;
                 case EDataType.Highlight:
-                    aList.AddAction("修改Logo", list => ChangeSelected<LogoEditModel>(list, "修改Logo", LogoEditCommand.LogoEdit));
+                    aList.AddAction("修改Logo", list => RunOnSelected<LogoEditModel>(list, "修改Logo", LogoEditCommand.LogoEdit));
                     break;
                 case EDataType.Phone:
-                    aList.AddAction("修改电话", list => ChangeSelected<PhoneEditModel>(list, "修改电话", PhoneEditCommand.PhoneEdit));
+                    aList.AddAction("修改电话", list => RunOnSelected<PhoneEditModel>(list, "修改电话", PhoneEditCommand.PhoneEdit));
                     break;
-            }
-        }
-
-        /// <summary>With rows selected, asks for the model and runs the command on them.</summary>
-        private static void ChangeSelected<T>(CenterList aList, string aTitle, Action<DBKey, List<long>, T> aCommand) where T : class, new()
-        {
-            List<long> uuids = aList.GetSelectedUuids();
-            if (!CheckManager.SelectCheck(uuids))
-            {
-                return;
-            }
-            T model = ModelDialog<T>.Ask(aTitle);
-            if (model != null)
-            {
-                aCommand(aList.Key, uuids, model);
             }
         }
     }

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Editor.Application.Command;
 using Editor.Application.Manager;
-using Editor.Application.Operate.EditPanel;
 using Editor.Domain.CommEnum;
 using Editor.Domain.Common;
 
@@ -16,7 +15,7 @@ namespace Editor.Application.Center
             Action<DBKey, List<long>, URLEditModel> edit = UrlEditOf(aList.Kind);
             if (edit != null)
             {
-                aList.AddAction("修改URL", list => RunOnSelected(list, URLEditWindow.Ask, edit));
+                aList.AddAction("修改URL", list => RunOnSelected(list, "修改URL", edit));
             }
         }
 
@@ -25,22 +24,7 @@ namespace Editor.Application.Center
             Action<DBKey, List<long>, ImageEditModel> edit = ImageEditOf(aList.Kind);
             if (edit != null)
             {
-                aList.AddAction("图片宽高", list => RunOnSelected(list, ImageEditWindow.Ask, edit));
-            }
-        }
-
-        /// <summary>With rows selected, asks for the model and runs the command on them.</summary>
-        private static void RunOnSelected<TModel>(CenterList aList, Func<TModel> aAsk, Action<DBKey, List<long>, TModel> aCommand) where TModel : class
-        {
-            List<long> uuids = aList.GetSelectedUuids();
-            if (aList.Key == null || !CheckManager.SelectCheck(uuids))
-            {
-                return;
-            }
-            TModel model = aAsk();
-            if (model != null)
-            {
-                aCommand(aList.Key, uuids, model);
+                aList.AddAction("图片宽高", list => RunOnSelected(list, "图片宽高", edit));
             }
         }
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Editor.Application.Command;
 using Editor.Application.Manager;
-using Editor.Application.Operate.WordEdit;
 using Editor.Domain.CommEnum;
 using Editor.Domain.Common;
 
@@ -22,23 +21,9 @@ namespace Editor.Application.Center
                 return;
             }
             var (replace, insert, delete) = launchers.Value;
-            aList.AddAction("词语替换", x => RunWordEdit(x, WordEditWindow.AskReplace, replace));
-            aList.AddAction("词语插入", x => RunWordEdit(x, WordEditWindow.AskInsert, insert));
-            aList.AddAction("词语删除", x => RunWordEdit(x, WordEditWindow.AskDelete, delete));
-        }
-
-        private static void RunWordEdit<T>(CenterList aList, Func<T> aAsk, Action<DBKey, List<long>, T> aLaunch) where T : class
-        {
-            List<long> uuids = aList.GetSelectedUuids();
-            if (aList.Key == null || !CheckManager.SelectCheck(uuids))
-            {
-                return;
-            }
-            T model = aAsk();
-            if (model != null)
-            {
-                aLaunch(aList.Key, uuids, model);
-            }
+            aList.AddAction("词语替换", x => RunOnSelected(x, "词语替换", replace));
+            aList.AddAction("词语插入", x => RunOnSelected(x, "词语插入", insert));
+            aList.AddAction("词语删除", x => RunOnSelected(x, "词语删除", delete));
         }
 
         private static (Action<DBKey, List<long>, WordReplaceEditModel>, Action<DBKey, List<long>, WordInsertEditModel>, Action<DBKey, List<long>, WordDeleteEditModel>)? WordLaunchers(EDataType aKind)

@@ -12,7 +12,7 @@ namespace Editor.Application.Center.Dialogs
     /// <summary>The plainest dialog that fills an edit model: a text box for each of its properties.</summary>
     public class ModelDialog<T> : PopupWindow where T : class, new()
     {
-        private readonly List<KeyValuePair<PropertyInfo, TextBox>> _Fields = new List<KeyValuePair<PropertyInfo, TextBox>>();
+        private readonly List<KeyValuePair<PropertyInfo, Control>> _Fields = new List<KeyValuePair<PropertyInfo, Control>>();
 
         private ModelDialog(string aTitle)
         {
@@ -22,10 +22,18 @@ namespace Editor.Application.Center.Dialogs
             var panel = new StackPanel { Margin = new Thickness(12) };
             foreach (PropertyInfo property in typeof(T).GetProperties(BindingFlags.Public | BindingFlags.Instance))
             {
-                panel.Children.Add(new TextBlock { Text = Caption(property) });
-                var box = new TextBox { MinWidth = 260, Margin = new Thickness(0, 2, 0, 8) };
-                panel.Children.Add(box);
-                _Fields.Add(new KeyValuePair<PropertyInfo, TextBox>(property, box));
+                Control field;
+                if (property.PropertyType == typeof(bool))
+                {
+                    field = new CheckBox { Content = Caption(property), Margin = new Thickness(0, 2, 0, 8) };
+                }
+                else
+                {
+                    panel.Children.Add(new TextBlock { Text = Caption(property) });
+                    field = new TextBox { MinWidth = 260, Margin = new Thickness(0, 2, 0, 8) };
+                }
+                panel.Children.Add(field);
+                _Fields.Add(new KeyValuePair<PropertyInfo, Control>(property, field));
             }
             var ok = new Button { Content = "确定", IsDefault = true, MinWidth = 72, Margin = new Thickness(0, 0, 8, 0) };
             ok.Click += (s, e) => Accept();
@@ -56,7 +64,13 @@ namespace Editor.Application.Center.Dialogs
             var model = new T();
             foreach (var field in _Fields)
             {
-                string text = field.Value.Text.Trim();
+                var check = field.Value as CheckBox;
+                if (check != null)
+                {
+                    field.Key.SetValue(model, check.IsChecked == true);
+                    continue;
+                }
+                string text = ((TextBox)field.Value).Text.Trim();
                 try
                 {
                     field.Key.SetValue(model, Convert.ChangeType(text, field.Key.PropertyType, CultureInfo.CurrentCulture));
