@@ -53,6 +53,29 @@ namespace Editor.Domain.Config
             set { _PlatformFolder = value; }
         }
 
+        /// <summary>The environment variable that names the download folder.</summary>
+        public const string DownloadFolderVariable = "EDITOR_DOWNLOAD_FOLDER";
+
+        private static string _DownloadFolder;
+
+        /// <summary>
+        /// The folder the exports write their files into: the EDITOR_DOWNLOAD_FOLDER environment
+        /// variable, else "Download" under the program's folder.
+        /// </summary>
+        public static string DownloadFolder
+        {
+            get
+            {
+                if (_DownloadFolder == null)
+                {
+                    string folder = Environment.GetEnvironmentVariable(DownloadFolderVariable);
+                    _DownloadFolder = string.IsNullOrWhiteSpace(folder) ? Path.Combine(AppContext.BaseDirectory, "Download") : folder;
+                }
+                return _DownloadFolder;
+            }
+            set { _DownloadFolder = value; }
+        }
+
         public static EProductUserType ProductUserType { get; set; } = EProductUserType.Standard;
 
         /// <summary>How long (ms) the search boxes wait after the last key before they search.</summary>

@@ -1,0 +1,41 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Editor.BLL.EditorDB;
+using Editor.Domain.CommEnum;
+using Editor.Domain.Common;
+
+namespace Editor.BLL.ImportExport.Import
+{
+    /// <summary>Brings the rows of an export file into an account.</summary>
+    public static class CsvImport
+    {
+        /// <summary>
+        /// Writes the file's rows, parents first: a row changes the account's row with its UUID, or
+        /// else is a new row; a new row's children in the file go under it. The result holds how
+        /// many rows were written; Result is false when the task was cancelled.
+        /// </summary>
+        public static AdvEditResult Import(TaskCommand aTask, DBKey aKey, string aPath)
+        {
+            var maps = new Dictionary<EDataType, Dictionary<long, long>>();
+            var result = new AdvEditResult { Result = true };
+            foreach (RowSection section in RowFile.Read(aPath).OrderBy(s => Array.IndexOf(RowFile.Kinds, s.Kind)))
+            {
+                IRowTable table = RowFile.GetTable(section.Kind);
+                Dictionary<long, long> parentMap, uuidMap;
+                maps.TryGetValue(table.ParentType, out parentMap);
+                if (!maps.TryGetValue(section.Kind, out uuidMap))
+                {
+                    maps[section.Kind] = uuidMap = new Dictionary<long, long>();
+                }
+                result.SuccessCount += table.WriteRows(aKey, section.Header, section.Rows, ERowWrite.Import, parentMap, uuidMap, aTask);
+                if (aTask != null && aTask.IsCancel)
+                {
+                    result.Result = false;
+                    break;
+                }
+            }
+            return result;
+        }
+    }
+}
