@@ -6,17 +6,10 @@ using System.ComponentModel;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
-using Editor.BLL.Interface;
-using Editor.Application.ExceptionHandler;
 using Editor.Domain.Common;
 using Editor.BLL;
-using Editor.Domain.CommModelForms;
-using Editor.Domain.Domain;
 using log4net;
-using Editor.Application.NormalHanding;
 using Editor.Application.Common;
-using Pro.Common.Command;
-using Pro.Common.Logg;
 using Jwsem.Tracking;
 
 namespace Editor.Application.Command

@@ -1,10 +1,8 @@
 using Editor.Application.CustomControls.CustomProgressBar;
 using Editor.Application.Manager;
-using Editor.Application.ViewModel;
 using Editor.BLL.ImportExport.Export;
 using Editor.Domain.Common;
 using Editor.Domain.Common.Export;
-using Editor.Domain.Common.Paging;
 using Editor.Domain.Common.Tracking;
 using Pro.Common;
 using Pro.ExControls.Windows;
@@ -12,9 +10,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Controls;
 using Editor.Domain.CommEnum;
-using TCommonWPFFx40_61;
 using System.Windows;
-using Editor.Domain.Common.Model.User;
 
 namespace Editor.Application.Command
 {
@@ -368,7 +364,7 @@ namespace Editor.Application.Command
                     command.Complate(true, null, "任务完成,文件导出成功！");
                     InvokeHelper.Invoke(null, () =>
                     {
-                        MessageDialog.Show("创意报报表导出已添加至下载任务。");
+                        MessageDialog.Show("创意报表导出已添加至下载任务。");
                     });
                 }
                 else
@@ -376,7 +372,7 @@ namespace Editor.Application.Command
                     command.Complate(false, null, "任务完成,文件导出失败！");
                     InvokeHelper.Invoke(null, () =>
                     {
-                        MessageDialog.Show("创意报报表导出下载失败，请重试！");
+                        MessageDialog.Show("创意报表导出下载失败，请重试！");
                     });
                 }
             }
