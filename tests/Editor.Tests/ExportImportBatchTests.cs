@@ -113,15 +113,16 @@ namespace Editor.Tests
             DBKey key = TestData.NewAccount("add");
             long plan = BPlan.Insert(key, new MPlan { Name = "p" });
             long group = BGroup.Insert(key, new MGroup { PlanUUID = plan, Name = "g" });
+            long old = BKeyword.Insert(key, new MKeyword { GroupUUID = group, Word = "old" });
 
             // Cells in the export's order: UUID, ID, GroupUUID, Word, MatchType, Price ...
             AdvEditResult result = BatchRows.Run(Task(key), key, EDataType.Keyword, EDataType.Interface,
-                "," + "0," + group + ",boots,1,0.5\n" + group + ",0," + group + ",heels\n,0,999999,lost\n,0," + group + ",cheap,1,abc\n");
+                "," + "0," + group + ",boots,1,0.5\n" + old + ",0," + group + ",heels\n,0,999999,lost\n,0," + group + ",cheap,1,abc\n");
 
             Assert.Equal(2, result.SuccessCount);
             var words = BKeyword.GetList(key, null);
-            Assert.Equal(new[] { "boots", "heels" }, words.Select(k => k.Word).OrderBy(w => w));
-            Assert.All(words, k => Assert.NotEqual(group, k.UUID));
+            Assert.Equal(new[] { "boots", "heels", "old" }, words.Select(k => k.Word).OrderBy(w => w));
+            Assert.Equal("old", BKeyword.GetByIndex(key, old, null).Word);
             Assert.Equal(0.5, words.Single(k => k.Word == "boots").Price);
         }
 

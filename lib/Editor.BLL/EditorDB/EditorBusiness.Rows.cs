@@ -32,6 +32,8 @@ namespace Editor.BLL.EditorDB
 
         EDataType ParentType { get; }
 
+        string TableName { get; }
+
         /// <summary>The names of the cells, the UUID first.</summary>
         string[] RowColumns { get; }
 

@@ -22,7 +22,7 @@ namespace Editor.BLL.ImportExport
 
     /// <summary>
     /// The export file: a CSV file (UTF-8) of sections, one per kind, parents first. A section is
-    /// a line "[Plan]" (the kind), the line of its cell names, then its rows.
+    /// a line "[Plan]" (the kind's table), the line of its cell names, then its rows.
     /// </summary>
     public static class RowFile
     {
@@ -50,7 +50,7 @@ namespace Editor.BLL.ImportExport
             {
                 foreach (RowSection section in aSections)
                 {
-                    csv.WriteField("[" + section.Kind + "]");
+                    csv.WriteField("[" + GetTable(section.Kind).TableName + "]");
                     csv.NextRecord();
                     WriteRow(csv, section.Header);
                     foreach (string[] row in section.Rows)
@@ -70,10 +70,9 @@ namespace Editor.BLL.ImportExport
             {
                 foreach (string[] row in Parse(reader, ","))
                 {
-                    EDataType kind;
                     string first = row[0].Trim();
-                    if (first.Length > 2 && first[0] == '[' && first[first.Length - 1] == ']'
-                        && Enum.TryParse(first.Substring(1, first.Length - 2), out kind) && GetTable(kind) != null)
+                    EDataType kind = Kinds.FirstOrDefault(k => string.Equals(first, "[" + GetTable(k).TableName + "]", StringComparison.OrdinalIgnoreCase));
+                    if (GetTable(kind) != null)
                     {
                         section = new RowSection { Kind = kind };
                         sections.Add(section);

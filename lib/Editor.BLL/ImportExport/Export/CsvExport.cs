@@ -64,7 +64,7 @@ namespace Editor.BLL.ImportExport.Export
             {
                 return false;
             }
-            string name = string.Format(CultureInfo.InvariantCulture, "{0}_{1}_{2:yyyyMMddHHmmssfff}.csv", aKind, _Key.Key, DateTime.Now);
+            string name = string.Format(CultureInfo.InvariantCulture, "{0}_{1}_{2:yyyyMMddHHmmssfff}.csv", aKind == EDataType.Account ? "Account" : RowFile.GetTable(aKind).TableName, _Key.Key, DateTime.Now);
             string path = Path.Combine(EditorConfig.DownloadFolder, name);
             RowFile.Write(path, sections);
             FilePath = path;
