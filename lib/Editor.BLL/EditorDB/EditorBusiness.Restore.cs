@@ -30,7 +30,13 @@ namespace Editor.BLL.EditorDB
         /// <summary>Puts the selected items, with what hangs under them, in the recycle bin. A cancel stops and undoes it: false.</summary>
         public static bool Delete(TaskCommand aTask, DBKey aKey, List<long> aUuids)
         {
-            return SetDeleted(aTask, aKey, aUuids, true);
+            return SetDeleted(aTask, aKey, aUuids, true) >= 0;
+        }
+
+        /// <summary>Puts the items in the recycle bin, with what hangs under them; the number of the items moved.</summary>
+        public static int Delete(DBKey aKey, List<long> aUuids)
+        {
+            return SetDeleted(null, aKey, aUuids ?? new List<long>(), true);
         }
 
         /// <summary>
@@ -39,13 +45,13 @@ namespace Editor.BLL.EditorDB
         /// </summary>
         public static bool Restore(TaskCommand aTask, DBKey aKey)
         {
-            return SetDeleted(aTask, aKey, null, false);
+            return SetDeleted(aTask, aKey, null, false) >= 0;
         }
 
         /// <summary>Brings back the selected items, with what hangs under them. A cancel stops and undoes it: false.</summary>
         public static bool Restore(TaskCommand aTask, DBKey aKey, List<long> aUuids)
         {
-            return SetDeleted(aTask, aKey, aUuids ?? new List<long>(), false);
+            return SetDeleted(aTask, aKey, aUuids ?? new List<long>(), false) >= 0;
         }
 
         /// <summary>The kind's rows in the recycle bin, the UUID first: the recycle-bin view of its centre tab.</summary>
@@ -66,9 +72,10 @@ namespace Editor.BLL.EditorDB
 
         /// <summary>
         /// Marks (aDeleted) or clears the mark of the rows aUuids of this kind (null: all of them
-        /// not so marked) and of the rows that go with them, in one transaction.
+        /// not so marked) and of the rows that go with them, in one transaction; the number of this
+        /// kind's rows whose mark changed, or -1 when cancelled (nothing changed).
         /// </summary>
-        private static bool SetDeleted(TaskCommand aTask, DBKey aKey, List<long> aUuids, bool aDeleted)
+        private static int SetDeleted(TaskCommand aTask, DBKey aKey, List<long> aUuids, bool aDeleted)
         {
             using (var conn = Open(DalFactory.DBManager.DBConn.GetConn(aKey)))
             using (var tran = conn.BeginTransaction())
@@ -90,19 +97,21 @@ namespace Editor.BLL.EditorDB
                 }
                 cmd.Parameters.AddWithValue("@ids", System.Text.Json.JsonSerializer.Serialize(aUuids));
                 List<string> statements = MarkStatements(aDeleted);
+                int count = 0;
                 for (int i = 0; i < statements.Count; i++)
                 {
                     if (aTask != null && aTask.IsCancel)
                     {
-                        return false;
+                        return -1;
                     }
                     cmd.CommandText = statements[i];
-                    cmd.ExecuteNonQuery();
+                    int changed = cmd.ExecuteNonQuery();
+                    count = i == 0 ? changed : count;
                     aTask?.ReportValue(i + 1, statements.Count);
                 }
                 tran.Commit();
+                return count;
             }
-            return true;
         }
 
         /// <summary>The updates that set IsDeleted = @mark on the rows @ids of this kind and on those that go with them.</summary>
