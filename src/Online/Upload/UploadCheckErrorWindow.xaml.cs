@@ -83,9 +83,12 @@ namespace Editor.Application.Online.Upload
                         // it is.
                         wintask.ShowDialog(new object[] { key, saveFileDialog.FileName });
 
-                        // This shows after the progress window closes whether the task succeeded,
-                        // failed or was cancelled, since the outcome is not checked.
-                        MessageDialog.Show("导出完成！");
+                        // Only a finished export says so; a failed or cancelled one has told the
+                        // user through the progress window.
+                        if (cl.Result == true)
+                        {
+                            MessageDialog.Show("导出完成！");
+                        }
 
                     }
 
@@ -103,8 +106,8 @@ namespace Editor.Application.Online.Upload
         {
             try
             {
-                // A cancel seen here still reaches the finally block, so Complate is called twice:
-                // once with null here and once with false there.
+                // A cancel seen here completes the task with null; the finally block leaves a
+                // completed task alone.
                 if (task.IsCancel)
                 {
                     task.Complate(null, null, "任务终止");
@@ -146,13 +149,11 @@ namespace Editor.Application.Online.Upload
                                     csv.WriteField(item.Name);
                                     csv.WriteField(item.Desc);
                                     csv.NextRecord();
+
+                                    // Progress advances once per row, so the bar reaches Count.
+                                    MyTools.CountIncrement(ref _ProcessValue);
+                                    task.ReportValue((double)_ProcessValue, (double)_TotalCount);
                                 }
-
-                                // Progress advances once after the whole loop, not per row, so the
-                                // bar jumps from 0 to 1 of Count rather than reaching Count.
-                                MyTools.CountIncrement(ref _ProcessValue);
-                                task.ReportValue((double)_ProcessValue, (double)_TotalCount);
-
                             }
                         }
                     }
@@ -169,13 +170,16 @@ namespace Editor.Application.Online.Upload
             }
             finally
             {
-                if (task.IsCancel)
+                if (task.IsCompleted == false)
                 {
-                    task.Complate(false, null, ModuleInfo.Tr["TaskProgressBar", "Task Fail"]);
-                }
-                else
-                {
-                    task.Complate(true, null, ModuleInfo.Tr["TaskProgressBar", "Task Successful"]);
+                    if (task.IsCancel)
+                    {
+                        task.Complate(false, null, ModuleInfo.Tr["TaskProgressBar", "Task Fail"]);
+                    }
+                    else
+                    {
+                        task.Complate(true, null, ModuleInfo.Tr["TaskProgressBar", "Task Successful"]);
+                    }
                 }
             }
         }
