@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Windows;
-using Editor.Domain;
+using CommEnum = Editor.Domain.CommEnum;
 using Editor.Domain.Common;
 using Editor.Domain.Common.Export;
 using Editor.Application.Manager;

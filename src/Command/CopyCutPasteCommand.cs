@@ -19,7 +19,7 @@ namespace Editor.Application.Command
     /// <summary>
     /// Provide methods for copying,cutting and pasting plans, groups and keywords
     /// </summary>
-    public class CopyCutPasteCommand
+    public partial class CopyCutPasteCommand
     {
         #region Send log to server
 

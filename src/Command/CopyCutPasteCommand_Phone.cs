@@ -2,6 +2,7 @@ using Editor.Application.CustomControls.CustomProgressBar;
 using Editor.Application.Manager;
 using Editor.BLL.EditorDB;
 using Editor.Domain;
+using CommEnum = Editor.Domain.CommEnum;
 using Editor.Domain.Common;
 using Editor.Domain.Common.Export;
 using System;
@@ -93,8 +94,8 @@ namespace Editor.Application.Command
         /// </summary>
         private static void PastePhone_Work(TaskCommand aTask, object[] aParams)
         {
-            // This paste step ends early when the check returns false, with no Complate call.
-            if (!ShenmaDataManager.VipControlLogic(VipItemEnum.粘贴)) { return; }
+            // When this check returns true, the method ends before Complate is called.
+            if (ShenmaDataManager.VipControlLogic(VipItemEnum.粘贴)) { return; }
             try
             {
                 if (aTask.IsCancel) { aTask.Complate(default(bool?), null, "已取消"); return; }
@@ -293,8 +294,8 @@ namespace Editor.Application.Command
         /// </summary>
         private static void CopyHighlight_Work(TaskCommand aTask, object[] aParams)
         {
-            // When this check returns false, the method ends before Complate is called.
-            if (!ShenmaDataManager.VipControlLogic(VipItemEnum.复制)) { return; }
+            // When this check returns true, the method ends before Complate is called.
+            if (ShenmaDataManager.VipControlLogic(VipItemEnum.复制)) { return; }
             try
             {
                 if (aTask.IsCancel) { aTask.Complate(default(bool?), null, "已取消"); return; }
