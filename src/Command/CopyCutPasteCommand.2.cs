@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Windows;
 using Editor.Domain.Common;
 using EditorDB = Editor.BLL.EditorDB;
 using Editor.Domain.Common.Export;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
-using System.Windows;
 using System.Windows.Threading;
 using Editor.Application.CustomControls.CustomProgressBar;
 using Editor.Application.Manager;

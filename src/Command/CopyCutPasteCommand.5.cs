@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Windows;
 using CommEnum = Editor.Domain.CommEnum;
 using Editor.Domain.Common;
 using Editor.Domain.Common.Export;

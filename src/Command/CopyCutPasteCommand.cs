@@ -1,5 +1,4 @@
 using System;
-using System.Windows;
 using System.Collections.Generic;
 using Editor.Domain.Common;
 using Editor.BLL.ImportExport.Export;
@@ -8,7 +7,6 @@ using Editor.BLL.EditorDB;
 using Editor.Application.Manager;
 using Pro.Common;
 using Editor.Domain.Common.Export;
-using Editor.BLL;
 using Editor.Application.CustomControls.CustomProgressBar;
 using Privonex.Tracking;
 using Privonex.Tracking.model;

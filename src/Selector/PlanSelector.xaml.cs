@@ -8,7 +8,6 @@ namespace Editor.Application.Selector
     using System.Collections.ObjectModel;
     using System.Runtime.CompilerServices;
     using System.Windows;
-    using System.Windows.Controls;
 
     public partial class PlanSelector
     {

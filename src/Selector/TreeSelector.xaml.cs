@@ -1,7 +1,5 @@
 namespace Editor.Application.Selector
 {
-    using Editor.Application.CustomControls.CustomTreeView;
-    using Editor.Application.Manager;
     using Editor.Application.MainWindow;
     using Editor.Domain.CommEnum;
     using Editor.Domain.Common;
