@@ -16,7 +16,7 @@ namespace Editor.BLL.EditorDB
     /// <summary>
     /// Paste: the items held in the clip buffer (CopyCutPasteModel) written as new rows under each
     /// target parent, a plan or group with its children; on a cut the source rows (with their
-    /// children) are then put in the recycle bin.
+    /// children) are then put in the recycle bin (Delete).
     /// </summary>
     public abstract partial class EditorBusiness<TModel, TSelf> : IPasteKind
     {
@@ -86,22 +86,10 @@ namespace Editor.BLL.EditorDB
                         }
                     }
                 }
-                if (aModel.EditType == CopyCutPasteType.Cut && sameFile)
-                {
-                    MarkDeleted(target, tran, aModel.Uuids);
-                }
                 tran.Commit();
             }
-            if (aModel.EditType == CopyCutPasteType.Cut && !sameFile)
-            {
-                using (var source = Open(sourceConn))
-                using (var tran = source.BeginTransaction())
-                {
-                    MarkDeleted(source, tran, aModel.Uuids);
-                    tran.Commit();
-                }
-            }
-            return true;
+            // A cut puts the source rows, with what hangs under them, in the recycle bin.
+            return aModel.EditType != CopyCutPasteType.Cut || Delete(null, aModel.Key, aModel.Uuids);
         }
 
         /// <summary>Copies this kind's rows under the old parent (of the parent's kind) to the new one.</summary>
@@ -117,33 +105,6 @@ namespace Editor.BLL.EditorDB
                 long newUuid = Insert(aContext.Target, aContext.TargetTran, AsNew(row, aNewParent));
                 PasteKinds.CopyChildren(aContext, ItemType, oldUuid, newUuid);
             }
-        }
-
-        /// <summary>Puts this kind's rows under the parents (of the parent's kind) in the recycle bin.</summary>
-        void IPasteKind.DeleteUnder(SqliteConnection aConn, SqliteTransaction aTran, EDataType aParentType, List<long> aParents)
-        {
-            if (ParentColumn == null || ParentType != aParentType)
-            {
-                return;
-            }
-            List<long> uuids = ReadIn(aConn, aTran, ParentColumn, aParents).Select(r => (long)ModelColumns[0].Key.GetValue(r)).ToList();
-            if (uuids.Count > 0)
-            {
-                MarkDeleted(aConn, aTran, uuids);
-            }
-        }
-
-        /// <summary>Puts the rows (and the rows under them) in the recycle bin.</summary>
-        private static void MarkDeleted(SqliteConnection aConn, SqliteTransaction aTran, List<long> aUuids)
-        {
-            using (var cmd = aConn.CreateCommand())
-            {
-                cmd.Transaction = aTran;
-                var wheres = new List<SqlWhere> { Table.GetWhereContain(ESqlConnectionSign.NONE, Table.UuidColumn, aUuids) };
-                cmd.CommandText = "UPDATE " + Quote(Table.TableName) + " SET " + Quote(DBColumnName.IsDeleted) + " = 1 WHERE " + WhereText(wheres, cmd);
-                cmd.ExecuteNonQuery();
-            }
-            PasteKinds.DeleteChildren(aConn, aTran, Table.ItemType, aUuids);
         }
 
         /// <summary>The rows (not deleted) whose aColumn is one of aValues.</summary>
@@ -232,20 +193,12 @@ namespace Editor.BLL.EditorDB
     internal interface IPasteKind
     {
         void CopyUnder(PasteContext aContext, EDataType aParentType, long aOldParent, long aNewParent);
-
-        void DeleteUnder(SqliteConnection aConn, SqliteTransaction aTran, EDataType aParentType, List<long> aParents);
     }
 
     /// <summary>The kinds that hang under a plan or group: what a paste of a plan or group takes along.</summary>
     internal static class PasteKinds
     {
-        private static readonly IPasteKind[] _Kinds =
-        {
-            BGroup.Table, BKeyword.Table, BIdea.Table, BAndroid.Table, BIos.Table, BPhone.Table, BSublink.Table, BHighlight.Table,
-            BSeniorCss.Table, BSeniorAndroid.Table, BSeniorImgLink.Table, BSeniorGolden.Table, BSeniorAndroidMulti.Table,
-            BSeniorBooth.Table, BSeniorBanner.Table, BSeniorBooking.Table, BSeniorDetail.Table, BSeniorHunter.Table,
-            BSeniorIos.Table, BSeniorIosMulti.Table
-        };
+        private static readonly IPasteKind[] _Kinds = new IRecycleKind[] { BGroup.Table }.Concat(RecycleKinds.GroupItems).Cast<IPasteKind>().ToArray();
 
         public static void CopyChildren(PasteContext aContext, EDataType aParentType, long aOldParent, long aNewParent)
         {
@@ -256,18 +209,6 @@ namespace Editor.BLL.EditorDB
             foreach (IPasteKind kind in _Kinds)
             {
                 kind.CopyUnder(aContext, aParentType, aOldParent, aNewParent);
-            }
-        }
-
-        public static void DeleteChildren(SqliteConnection aConn, SqliteTransaction aTran, EDataType aParentType, List<long> aParents)
-        {
-            if (aParentType != EDataType.Plan && aParentType != EDataType.Group)
-            {
-                return;
-            }
-            foreach (IPasteKind kind in _Kinds)
-            {
-                kind.DeleteUnder(aConn, aTran, aParentType, aParents);
             }
         }
     }
