@@ -10,7 +10,7 @@ using Editor.Domain.EditorDB;
 namespace Editor.BLL.EditorDB
 {
     /// <summary>The account: the one row of its database file, and the list of account files.</summary>
-    public class BAccount : EditorBusiness<MAccount, BAccount>
+    public partial class BAccount : EditorBusiness<MAccount, BAccount>
     {
         public BAccount() : base("Account", EDataType.Account, DBColumnName.MAccount.UUID, EDataType.Account, null) { }
 

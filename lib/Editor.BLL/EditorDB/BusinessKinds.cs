@@ -9,7 +9,7 @@ namespace Editor.BLL.EditorDB
     // The kinds of item. Each names its model, table, UUID column and parent; the operations are
     // those of EditorBusiness. Column names: DBColumnName; tables: Schema.sql.
 
-    public class BPlan : EditorBusiness<MPlan, BPlan>
+    public partial class BPlan : EditorBusiness<MPlan, BPlan>
     {
         public BPlan() : base("Plan", EDataType.Plan, DBColumnName.MPlan.UUID, EDataType.Account, null) { }
 
@@ -20,7 +20,7 @@ namespace Editor.BLL.EditorDB
         }
     }
 
-    public class BGroup : EditorBusiness<MGroup, BGroup>
+    public partial class BGroup : EditorBusiness<MGroup, BGroup>
     {
         public BGroup() : base("Group", EDataType.Group, DBColumnName.MGroup.UUID, EDataType.Plan, DBColumnName.MGroup.PlanUUID) { }
 
@@ -31,12 +31,12 @@ namespace Editor.BLL.EditorDB
         }
     }
 
-    public class BKeyword : EditorBusiness<MKeyword, BKeyword>
+    public partial class BKeyword : EditorBusiness<MKeyword, BKeyword>
     {
         public BKeyword() : base("Keyword", EDataType.Keyword, DBColumnName.MKeyword.UUID, EDataType.Group, DBColumnName.MKeyword.GroupUUID) { }
     }
 
-    public class BIdea : EditorBusiness<MIdea, BIdea>
+    public partial class BIdea : EditorBusiness<MIdea, BIdea>
     {
         public BIdea() : base("Idea", EDataType.Idea, DBColumnName.MIdea.UUID, EDataType.Group, DBColumnName.MIdea.GroupUUID) { }
     }
