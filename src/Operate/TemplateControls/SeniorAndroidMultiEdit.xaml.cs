@@ -6,7 +6,6 @@ using Editor.Domain.Template.Model;
 using System;
 using System.Windows;
 using System.Windows.Controls;
-using Privonex.shenmaapi.Model;
 
 namespace Editor.Application.Operate.TemplateControls
 {

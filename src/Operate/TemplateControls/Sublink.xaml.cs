@@ -6,9 +6,6 @@ using Pro.PlatformShenma;
 using System;
 using System.Windows;
 using System.Windows.Controls;
-using Editor.Domain.EditorView;
-using Editor.Application.Modularity.Messages;
-using Pro.MainWindow.Core;
 using Editor.Application.Operate.TemplateControls.Common;
 using Pro.Common.Interface;
 

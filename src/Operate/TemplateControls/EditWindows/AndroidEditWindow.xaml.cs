@@ -47,7 +47,7 @@ namespace Editor.Application.Operate.TemplateControls.EditWindows
                 MyControl.InitControl(AKey,this);
                 Button_Save.Click += Button_Save_Click;
                 Button_Cancel.Click += Button_Cancel_Click;
-                MyControl.Edit(a);
+                MyControl.SetDataModel(a);
             }
             catch (Exception ex)
             {
@@ -76,7 +76,7 @@ namespace Editor.Application.Operate.TemplateControls.EditWindows
             {
                 // Content is the JSON text checked below; the object returned here is what goes
                 // back to the caller.
-                MAndroid editData = MyControl.GetEditData();
+                MAndroid editData = MyControl.GetDataModel();
                 Template_Android data = MyJson.Deserialize<Template_Android>(editData.Content);
                 ValidResult result = AndroidValidate.Validate(AKey, data);
                 // A null result counts as valid, so the window closes and returns the data.

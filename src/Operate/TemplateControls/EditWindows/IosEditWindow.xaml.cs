@@ -44,7 +44,7 @@ namespace Editor.Application.Operate.TemplateControls.EditWindows
                 MyControl.InitControl(AKey,this);
                 Button_Save.Click += Button_Save_Click;
                 Button_Cancel.Click += Button_Cancel_Click;
-                MyControl.Edit(a);
+                MyControl.SetDataModel(a);
             }
             catch (Exception ex)
             {
@@ -70,7 +70,7 @@ namespace Editor.Application.Operate.TemplateControls.EditWindows
         {
             try
             {
-                MIos editData = MyControl.GetEditData();
+                MIos editData = MyControl.GetDataModel();
                 // The edit content must be JSON for Template_Ios; a parse failure is caught below.
                 Template_Ios data = MyJson.Deserialize<Template_Ios>(editData.Content);
                 ValidResult result = IosValidate.Validate(AKey, data);

@@ -44,7 +44,7 @@ namespace Editor.Application.Operate.TemplateControls.EditWindows
                 MyControl.InitControl(AKey,this);
                 Button_Save.Click += Button_Save_Click;
                 Button_Cancel.Click += Button_Cancel_Click;
-                MyControl.Edit(a);
+                MyControl.LoadDataModel(a);
             }
             catch (Exception ex)
             {

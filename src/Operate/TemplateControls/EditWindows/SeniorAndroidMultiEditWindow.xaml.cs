@@ -8,7 +8,6 @@ using Pro.Common;
 using Editor.Domain.Common;
 using Editor.Domain.EditorDB;
 using Editor.Domain.Template.Model;
-using Editor.Domain.Data;
 using Editor.BLL.Validate.Template;
 
 namespace Editor.Application.Operate.TemplateControls.EditWindows
@@ -50,7 +49,7 @@ namespace Editor.Application.Operate.TemplateControls.EditWindows
                 Button_Save.Click += Button_Save_Click;
                 Button_Cancel.Click += Button_Cancel_Click;
 
-                this.MyControl.LoadData(a);
+                this.MyControl.Set_Loaded(a);
             }
             catch (Exception ex)
             {

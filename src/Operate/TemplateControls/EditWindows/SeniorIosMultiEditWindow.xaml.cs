@@ -9,7 +9,6 @@ using Editor.Domain.Error;
 using Editor.Domain.EditorDB;
 using Editor.Domain.Template.Model;
 
-using Logplus;
 using Pro.Common;
 
 namespace Editor.Application.Operate.TemplateControls.EditWindows
@@ -41,7 +40,7 @@ namespace Editor.Application.Operate.TemplateControls.EditWindows
                 this.MyControl.InitControl(this.mKey, this);
                 this.Button_Save.Click += this.Button_Save_Click;
                 this.Button_Cancel.Click += this.Button_Cancel_Click;
-                this.MyControl.SetData(aData);
+                this.MyControl.SetDataModel(aData);
             }
             catch (Exception ex)
             {

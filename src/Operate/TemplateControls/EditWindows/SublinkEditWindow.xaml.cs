@@ -8,7 +8,6 @@ using Editor.Domain.Error;
 using Editor.Domain.EditorDB;
 using Editor.Domain.Template.Model;
 
-using Logplus;
 using Pro.Common;
 
 namespace Editor.Application.Operate.TemplateControls.EditWindows
@@ -42,7 +41,7 @@ namespace Editor.Application.Operate.TemplateControls.EditWindows
                 this.MyControl.InitControl(this.Key, this);
                 this.Button_Save.Click += this.Button_Save_Click;
                 this.Button_Cancel.Click += this.Button_Cancel_Click;
-                this.MyControl.SetData(aData);
+                this.MyControl.SetDataModel(aData);
             }
             catch (Exception ex)
             {
