@@ -7,10 +7,8 @@ using Editor.Domain.CommEnum;
 using Editor.Domain.EditorDB;
 using Editor.Domain.Error;
 using Editor.Domain.SQL.Model;
-using Editor.BLL.SqlPlatform;
 using System.Collections.Generic;
 using System.Linq;
-using Pro.ExControls.TagExControls;
 using Editor.BLL.EditorDB;
 using Pro;
 using Editor.Domain.Common.TaskQueue;
@@ -24,6 +22,10 @@ namespace Editor.Application.Operate.EditPanel
     public partial class AndroidEdit : UserControl
     {
         private AndroidEditHelper _EditHelper;
+
+        /// <summary>The helper that loads and saves this panel (its owner sets GetSelectedUuid and calls ToLoadData).</summary>
+        internal AndroidEditHelper EditHelper { get { return _EditHelper; } }
+
         public AndroidEdit()
         {
             InitializeComponent();
@@ -182,10 +184,10 @@ namespace Editor.Application.Operate.EditPanel
                 }
 
                 //状态
-                MAndroid aNewModel = aWindow.Model;
+                MAndroid aNewModel = aWindow.ReturnData;
 
                 //执行动态修改
-                EditCommand.Android_Edit(_MKey, _SelectedUuid, "SingleEdit", aNewModel);
+                EditCommand.Android_Edit(_MKey, _SelectedUuid, DBColumnName.Content, aNewModel);
 
             }
             catch (Exception ex)
@@ -242,12 +244,12 @@ namespace Editor.Application.Operate.EditPanel
                         // must not start an edit.
                         if (_Model.Pause != aValue)
                         {
-                            EditCommand.Android_Edit(_MKey, _SelectedUuid, "Pause", aValue);
+                            EditCommand.Android_Edit(_MKey, _SelectedUuid, DBColumnName.MAndroid.Pause, aValue);
                         }
                     }
                     else
                     {
-                        EditCommand.Android_Edit(_MKey, _SelectedUuid, "Pause", aValue);
+                        EditCommand.Android_Edit(_MKey, _SelectedUuid, DBColumnName.MAndroid.Pause, aValue);
                     }
                 }
 
@@ -525,9 +527,7 @@ namespace Editor.Application.Operate.EditPanel
             #region
 
             _MKey = null;
-            // Clears the list in place, which also empties the list the selection callback
-            // returned if it handed back its own.
-            _SelectedUuid.Clear();
+            _SelectedUuid = new List<long>();
 
             _Model = null;
 

@@ -1,20 +1,4 @@
-using Editor.Application.ViewModel;
-using Editor.DalInterface;
-using Pro.Common.NoticeEvent;
-using System.Windows;
 using System.Windows.Controls;
-using Editor.BLL;
-using System.Windows.Media.Effects;
-using Editor.Domain;
-using System.Windows.Threading;
-using Pro.PlatformShenma;
-using Pro.Common;
-using Editor.Application.Operate.ChoseAccount;
-using Editor.Application.Operate.PreVisitPage;
-using Pro.ExControls;
-using Editor.Application.Operate.ManageSubject;
-using Pro.Common.FormatChange;
-using Editor.Domain.DomainModel;
 
 namespace Editor.Application.Operate.EditPanel
 {
@@ -23,6 +7,9 @@ namespace Editor.Application.Operate.EditPanel
     /// </summary>
     public partial class IdeaEdit : UserControl
     {
+        /// <summary>The helper that loads and saves this panel (its owner sets GetSelectedUuid and calls ToLoadData).</summary>
+        internal IdeaEditHelper EditHelper { get; private set; }
+
         /// <summary>
         /// 编辑区构造函数
         /// </summary>
@@ -32,7 +19,7 @@ namespace Editor.Application.Operate.EditPanel
             // ComboBox_Pause and the other named controls stay null until this call returns;
             // access them only afterwards.
             InitializeComponent();
-            
+            EditHelper = new IdeaEditHelper(this);
         }
        
     }

@@ -1,5 +1,3 @@
-using System.ComponentModel;
-using System.Windows;
 using System.Windows.Controls;
 
 namespace Editor.Application.Operate.EditPanel
@@ -9,13 +7,17 @@ namespace Editor.Application.Operate.EditPanel
     /// </summary>
     public partial class KeywordEdit : UserControl
     {
+        /// <summary>The helper that loads and saves this panel (its owner sets GetSelectedUuid and calls ToLoadData).</summary>
+        internal KeywordEditHelper EditHelper { get; private set; }
+
         /// <summary>
-        /// Only loads the XAML layout; no bid, match type or pause values are filled here.
+        /// Loads the XAML layout; the helper fills and saves the fields.
         /// </summary>
         public KeywordEdit()
         {
             // Named controls such as TextBox_Word stay null until this call runs.
             InitializeComponent();
+            EditHelper = new KeywordEditHelper(this);
         }
     }
 }
