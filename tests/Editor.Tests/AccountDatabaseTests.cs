@@ -12,14 +12,18 @@ using Xunit;
 
 namespace Editor.Tests
 {
-    /// <summary>The account files live in a temporary data folder, one file per test.</summary>
-    public static class TestData
+    /// <summary>
+    /// The account files live in one temporary data folder for the whole run (the settings are
+    /// static, and test classes run in parallel), one file per test.
+    /// </summary>
+    public sealed class TestData
     {
         private static long _NextId = 1000;
 
         static TestData()
         {
             EditorConfig.DataFolder = Path.Combine(Path.GetTempPath(), "editor-tests-" + Guid.NewGuid().ToString("N"));
+            EditorConfig.PlatformFolder = Path.Combine(EditorConfig.DataFolder, "platform");
         }
 
         public static DBKey NewAccount(string aName)
@@ -43,7 +47,7 @@ namespace Editor.Tests
         }
     }
 
-    public class AccountDatabaseTests
+    public class AccountDatabaseTests : IClassFixture<TestData>
     {
         [Fact]
         public void A_new_account_gets_a_file_with_the_schema_and_is_listed_and_found()
