@@ -91,6 +91,13 @@ namespace Editor.Application.Center
             return Grid_Items.SelectedItems.OfType<DataRowView>().Select(x => Convert.ToInt64(x.Row[0])).ToList();
         }
 
+        /// <summary>Puts an edit panel under the list; aSelected runs each time the selected rows change.</summary>
+        public void SetPanel(UIElement aPanel, Action aSelected)
+        {
+            PanelHost.Content = aPanel;
+            Grid_Items.SelectionChanged += (s, e) => aSelected();
+        }
+
         /// <summary>Puts a button on the tab's action bar.</summary>
         public void AddAction(string aCaption, Action<CenterList> aAction)
         {
