@@ -1,12 +1,8 @@
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using System.Text.Json.Nodes;
-using Editor.BLL.Factory;
 using Editor.Domain.Common;
 using Editor.Domain.EditorDB;
-using Editor.Domain.SQL.Enum;
-using Editor.Domain.SQL.Model;
 
 namespace Editor.BLL.EditorDB
 {
@@ -52,67 +48,6 @@ namespace Editor.BLL.EditorDB
             JsonObject json = (string.IsNullOrWhiteSpace(content) ? null : JsonNode.Parse(content) as JsonObject) ?? new JsonObject();
             json[aName] = aValue;
             return JsonHelper.SerializeObject(json);
-        }
-
-        /// <summary>
-        /// Gives each selected item (deleted ones left out) the values that aChange makes of its
-        /// aColumns, in one transaction, and counts the items that changed. A cancel stops the run
-        /// and undoes it: Result false.
-        /// </summary>
-        private static AdvEditResult EditSelected(TaskCommand aTask, DBKey aKey, List<long> aUuids, string[] aColumns, Func<object[], object[]> aChange)
-        {
-            var result = new AdvEditResult();
-            using (var conn = Open(DalFactory.DBManager.DBConn.GetConn(aKey)))
-            using (var tran = conn.BeginTransaction())
-            {
-                var rows = new List<object[]>();
-                using (var cmd = conn.CreateCommand())
-                {
-                    cmd.Transaction = tran;
-                    var wheres = new List<SqlWhere> { Table.GetWhereContain(ESqlConnectionSign.AND, Table.UuidColumn, aUuids ?? new List<long>()) };
-                    cmd.CommandText = "SELECT " + Quote(Table.UuidColumn) + ", " + string.Join(", ", aColumns.Select(Quote)) + " FROM " + Quote(Table.TableName)
-                        + " WHERE " + Quote(DBColumnName.IsDeleted) + " = 0 AND " + WhereText(wheres, cmd);
-                    using (var reader = cmd.ExecuteReader())
-                    {
-                        while (reader.Read())
-                        {
-                            var row = new object[aColumns.Length + 1];
-                            reader.GetValues(row);
-                            rows.Add(row);
-                        }
-                    }
-                }
-                using (var cmd = conn.CreateCommand())
-                {
-                    cmd.Transaction = tran;
-                    cmd.CommandText = "UPDATE " + Quote(Table.TableName) + " SET " + string.Join(", ", aColumns.Select((c, i) => Quote(c) + " = @v" + i))
-                        + " WHERE " + Quote(Table.UuidColumn) + " = @uuid";
-                    for (int i = 0; i < rows.Count; i++)
-                    {
-                        if (aTask != null && aTask.IsCancel)
-                        {
-                            return new AdvEditResult();
-                        }
-                        object[] old = rows[i].Skip(1).Select(v => v is DBNull ? null : v).ToArray();
-                        object[] values = aChange(old);
-                        if (!old.SequenceEqual(values))
-                        {
-                            cmd.Parameters.Clear();
-                            cmd.Parameters.AddWithValue("@uuid", rows[i][0]);
-                            for (int c = 0; c < values.Length; c++)
-                            {
-                                cmd.Parameters.AddWithValue("@v" + c, values[c] ?? DBNull.Value);
-                            }
-                            cmd.ExecuteNonQuery();
-                            result.SuccessCount++;
-                        }
-                        aTask?.ReportValue(i + 1, rows.Count);
-                    }
-                }
-                tran.Commit();
-            }
-            result.Result = true;
-            return result;
         }
     }
 }

@@ -7,6 +7,7 @@ using System.Text.Json.Nodes;
 using System.Text.Unicode;
 using Editor.BLL.Factory;
 using Editor.Domain.Common;
+using Editor.Domain.EditorDB;
 using Editor.Domain.SQL.Enum;
 using Editor.Domain.SQL.Model;
 
@@ -32,53 +33,69 @@ namespace Editor.BLL.EditorDB
         /// </summary>
         private static AdvEditResult EditNamedTexts(TaskCommand aTask, DBKey aKey, List<long> aUuids, string[] aProperties, Func<string, string, string> aEdit)
         {
-            var result = new AdvEditResult();
             if (aKey == null || aUuids == null)
             {
-                return result;
+                return new AdvEditResult();
             }
-            var columns = ModelColumns.Where(c => c.Key.PropertyType == typeof(string) && (aProperties == null || aProperties.Contains(c.Key.Name))).ToList();
-            var wheres = new List<SqlWhere> { Table.GetWhereContain(ESqlConnectionSign.AND, Table.UuidColumn, aUuids.Distinct().ToList()) };
-            List<TModel> items = aUuids.Count == 0 ? new List<TModel>() : GetList(aKey, wheres);
+            var properties = ModelColumns.Where(c => c.Key.PropertyType == typeof(string) && (aProperties == null || aProperties.Contains(c.Key.Name))).ToList();
+            return EditSelected(aTask, aKey, aUuids.Distinct().ToList(), properties.Select(c => c.Value).ToArray(), values => values.Select((v, i) =>
+                (object)(properties[i].Key.Name == "Content" ? EditJsonTexts((string)v, aEdit) : aEdit(properties[i].Key.Name, (string)v))).ToArray());
+        }
+
+        /// <summary>
+        /// Gives each selected item (deleted ones left out) the values that aChange makes of its
+        /// aColumns, in one transaction, and counts the items that changed. A cancel stops the run
+        /// and undoes it: Result false.
+        /// </summary>
+        private static AdvEditResult EditSelected(TaskCommand aTask, DBKey aKey, List<long> aUuids, string[] aColumns, Func<object[], object[]> aChange)
+        {
+            var result = new AdvEditResult();
             using (var conn = Open(DalFactory.DBManager.DBConn.GetConn(aKey)))
             using (var tran = conn.BeginTransaction())
             {
-                for (int i = 0; i < items.Count; i++)
+                var rows = new List<object[]>();
+                using (var cmd = conn.CreateCommand())
                 {
-                    if (aTask != null && aTask.IsCancel)
+                    cmd.Transaction = tran;
+                    var wheres = new List<SqlWhere> { Table.GetWhereContain(ESqlConnectionSign.AND, Table.UuidColumn, aUuids ?? new List<long>()) };
+                    cmd.CommandText = "SELECT " + Quote(Table.UuidColumn) + ", " + string.Join(", ", aColumns.Select(Quote)) + " FROM " + Quote(Table.TableName)
+                        + " WHERE " + Quote(DBColumnName.IsDeleted) + " = 0 AND " + WhereText(wheres, cmd);
+                    using (var reader = cmd.ExecuteReader())
                     {
-                        tran.Rollback();
-                        result.SuccessCount = 0;
-                        return result;
-                    }
-                    var changes = new List<KeyValuePair<string, string>>();
-                    foreach (var column in columns)
-                    {
-                        string value = (string)column.Key.GetValue(items[i]);
-                        string edited = column.Key.Name == "Content" ? EditJsonTexts(value, aEdit) : aEdit(column.Key.Name, value);
-                        if (edited != value)
+                        while (reader.Read())
                         {
-                            changes.Add(new KeyValuePair<string, string>(column.Value, edited));
+                            var row = new object[aColumns.Length + 1];
+                            reader.GetValues(row);
+                            rows.Add(row);
                         }
                     }
-                    if (changes.Count > 0)
+                }
+                using (var cmd = conn.CreateCommand())
+                {
+                    cmd.Transaction = tran;
+                    cmd.CommandText = "UPDATE " + Quote(Table.TableName) + " SET " + string.Join(", ", aColumns.Select((c, i) => Quote(c) + " = @v" + i))
+                        + " WHERE " + Quote(Table.UuidColumn) + " = @uuid";
+                    for (int i = 0; i < rows.Count; i++)
                     {
-                        using (var cmd = conn.CreateCommand())
+                        if (aTask != null && aTask.IsCancel)
                         {
-                            cmd.Transaction = tran;
-                            cmd.CommandText = "UPDATE " + Quote(Table.TableName) + " SET "
-                                + string.Join(", ", changes.Select((c, n) => Quote(c.Key) + " = @v" + n))
-                                + " WHERE " + Quote(Table.UuidColumn) + " = @uuid";
-                            for (int n = 0; n < changes.Count; n++)
+                            return new AdvEditResult();
+                        }
+                        object[] old = rows[i].Skip(1).Select(v => v is DBNull ? null : v).ToArray();
+                        object[] values = aChange(old);
+                        if (!old.SequenceEqual(values))
+                        {
+                            cmd.Parameters.Clear();
+                            cmd.Parameters.AddWithValue("@uuid", rows[i][0]);
+                            for (int c = 0; c < values.Length; c++)
                             {
-                                cmd.Parameters.AddWithValue("@v" + n, (object)changes[n].Value ?? DBNull.Value);
+                                cmd.Parameters.AddWithValue("@v" + c, values[c] ?? DBNull.Value);
                             }
-                            cmd.Parameters.AddWithValue("@uuid", ModelColumns[0].Key.GetValue(items[i]));
                             cmd.ExecuteNonQuery();
+                            result.SuccessCount++;
                         }
-                        result.SuccessCount++;
+                        aTask?.ReportValue(i + 1, rows.Count);
                     }
-                    aTask?.ReportValue(i + 1, items.Count);
                 }
                 tran.Commit();
             }
