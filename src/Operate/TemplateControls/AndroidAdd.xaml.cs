@@ -1,17 +1,15 @@
 namespace Editor.Application.Operate.TemplateControls
 {
-    using Editor.Application.Operate.TemplateControls.Common;
     using Editor.Domain;
     using Editor.Domain.Common;
     using Editor.Domain.EditorDB;
     using Editor.Domain.Template.Model;
-    using Editor.Domain.Template.Model.BD;
     using Jwsem.shenmaapi.Model;
+    using AppLibRelation = Privonex.shenmaapi.Model.AppLibRelation;
     using System;
     using System.Collections.Generic;
     using System.Runtime.CompilerServices;
     using System.Windows;
-    using System.Windows.Controls;
 
     public partial class AndroidAdd
     {

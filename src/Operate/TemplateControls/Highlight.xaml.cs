@@ -11,7 +11,6 @@ using Editor.Domain.EditorDB;
 using Editor.Domain.EditorModel.Page;
 using Editor.BLL.Factory;
 using Privonex.shenmaapi.Model;
-using Privonex.shenmaapi;
 using System.Windows.Media.Imaging;
 
 namespace Editor.Application.Operate.TemplateControls

@@ -11,7 +11,6 @@ using System.Collections.ObjectModel;
 using System.Threading;
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Threading;
 
 namespace Editor.Application.Operate.TemplateControls
 {

@@ -58,20 +58,20 @@ namespace Editor.Application.Operate.TemplateControls
 
                 if (this.TabItemAuto.IsSelected == true)
                 {
-                    var android = this.AndroidAuto1.GetDataModel();
+                    var android = this.AndroidAuto1.GetSelectedInfo();
                     // Both an app and a channel must be chosen; otherwise neither Content nor
                     // AppLibRelations is set.
-                    if (android.GetSoft() != null && android.GetChannel() != null)
+                    if (android.AppInfo != null && android.AppChannelInfo != null)
                     {
-                        template.androiddownload_url = android.GetChannel().channelDownUrl;
-                        template.pic_img = android.GetSoft().appLogo;
+                        template.androiddownload_url = android.AppChannelInfo.channelDownUrl;
+                        template.pic_img = android.AppInfo.appLogo;
                         model.Content = JsonHelper.SerializeObject(template);
 
                         // The relation ties the saved ad to the library app and its channel, so
                         // the link survives beyond the copied download URL and logo.
                         Privonex.shenmaapi.Model.AppLibRelation rer1 = new Privonex.shenmaapi.Model.AppLibRelation();
-                        rer1.appId = android.GetSoft().appId;
-                        rer1.appSourceId = android.GetChannel().channelId;
+                        rer1.appId = android.AppInfo.appId;
+                        rer1.appSourceId = android.AppChannelInfo.channelId;
                         rer1.index = 1;
                         List<Privonex.shenmaapi.Model.AppLibRelation> libList = new List<Privonex.shenmaapi.Model.AppLibRelation>();
                         libList.Add(rer1);

@@ -7,7 +7,6 @@ using System;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Documents;
 using Privonex.shenmaapi.Model;
 
 namespace Editor.Application.Operate.TemplateControls
@@ -76,20 +75,20 @@ namespace Editor.Application.Operate.TemplateControls
                 }
                 if (TabItemAuto1.IsSelected)
                 {
-                    MAppInfo app1 = AndroidAuto1.GetAppInfo();
+                    var app1 = AndroidAuto1.GetSelectedInfo();
                     // Both the app info and its download channel are needed. If either is missing,
                     // the slot stays empty and no library relation is recorded.
-                    if (app1.AppInfo != null && app1.downInfo != null)
+                    if (app1.AppInfo != null && app1.AppChannelInfo != null)
                     {
                         t.appname1_h1 = app1.AppInfo.appName;
-                        t.androiddownload_url_1 = app1.downInfo.channelDownUrl;
+                        t.androiddownload_url_1 = app1.AppChannelInfo.channelDownUrl;
                         t.pic1_img = app1.AppInfo.appLogo;
 
                         // A relation is added only for auto slots. Index 1 ties it to the
                         // appname1/url_1/pic1 fields, so manual slots never appear in the list.
                         AppLibRelation rel = new AppLibRelation();
                         rel.appId = app1.AppInfo.appId;
-                        rel.appSourceId = app1.downInfo.channelId;
+                        rel.appSourceId = app1.AppChannelInfo.channelId;
                         // Must match the slot number (1–3), since the relation list carries no
                         // other link to the fields it came from.
                         rel.index = 1;
@@ -109,16 +108,16 @@ namespace Editor.Application.Operate.TemplateControls
                 }
                 if (TabItemAuto2.IsSelected)
                 {
-                    MAppInfo app2 = AndroidAuto2.GetAppInfo();
-                    if (app2.AppInfo != null && app2.downInfo != null)
+                    var app2 = AndroidAuto2.GetSelectedInfo();
+                    if (app2.AppInfo != null && app2.AppChannelInfo != null)
                     {
                         t.appname2_h1 = app2.AppInfo.appName;
-                        t.androiddownload_url_2 = app2.downInfo.channelDownUrl;
+                        t.androiddownload_url_2 = app2.AppChannelInfo.channelDownUrl;
                         t.pic2_img = app2.AppInfo.appLogo;
 
                         AppLibRelation rel = new AppLibRelation();
                         rel.appId = app2.AppInfo.appId;
-                        rel.appSourceId = app2.downInfo.channelId;
+                        rel.appSourceId = app2.AppChannelInfo.channelId;
                         rel.index = 2;
                         list.Add(rel);
                     }
@@ -137,16 +136,16 @@ namespace Editor.Application.Operate.TemplateControls
                 }
                 if (TabItemAuto3.IsSelected)
                 {
-                    MAppInfo app3 = AndroidAuto3.GetAppInfo();
-                    if (app3.AppInfo != null && app3.downInfo != null)
+                    var app3 = AndroidAuto3.GetSelectedInfo();
+                    if (app3.AppInfo != null && app3.AppChannelInfo != null)
                     {
                         t.appname3_h1 = app3.AppInfo.appName;
-                        t.androiddownload_url_3 = app3.downInfo.channelDownUrl;
+                        t.androiddownload_url_3 = app3.AppChannelInfo.channelDownUrl;
                         t.pic3_img = app3.AppInfo.appLogo;
 
                         AppLibRelation rel = new AppLibRelation();
                         rel.appId = app3.AppInfo.appId;
-                        rel.appSourceId = app3.downInfo.channelId;
+                        rel.appSourceId = app3.AppChannelInfo.channelId;
                         rel.index = 3;
                         list.Add(rel);
                     }

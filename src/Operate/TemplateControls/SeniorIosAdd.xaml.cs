@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Windows;
-using System.Windows.Controls;
 using Editor.Application.Operate.TemplateControls.Common;
 using Editor.Domain.Common;
 using Editor.Domain.EditorDB;

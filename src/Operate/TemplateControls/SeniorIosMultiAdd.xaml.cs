@@ -2,17 +2,12 @@ using Editor.Domain.Common;
 using Editor.Domain.EditorDB;
 using Editor.Domain.Template.Model;
 using Privonex.shenmaapi.Model;
-using Pro.Common;
 using Pro.PlatformShenma;
 using System;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
-using Editor.Application.Operate.TemplateControls;
 using Editor.BLL;
-using Editor.Domain.EditorView;
-using Editor.Application.Modularity.Messages;
-using Pro.MainWindow.Core;
 using Editor.Application.Operate.TemplateControls.Common;
 using Pro.Common.Interface;
 

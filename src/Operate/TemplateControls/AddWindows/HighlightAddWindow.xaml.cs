@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Input;
 using System.Windows.Threading;
 using Editor.Application.Command;
 using Editor.Application.MainWindow;
@@ -231,7 +230,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 }
 
 
-                MHighlight content = MyControl.GetDBTemplate();
+                MHighlight content = MyControl.GetDataModel();
                 // The control's content is a JSON string. It is deserialized here only so the
                 // typed model can be validated.
                 Editor.Domain.Template.Model.Template_Highlight jw_model = MyJson.Deserialize<Editor.Domain.Template.Model.Template_Highlight>(content.Content);

@@ -1,12 +1,12 @@
 using Editor.BLL.EditorDB;
 using Editor.Domain;
+using CommEnum = Editor.Domain.CommEnum;
 using Editor.Domain.Common;
 using Editor.Domain.Config;
 using System;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Documents;
 using System.Windows.Input;
 
 namespace Editor.Application.Operate.TemplateControls.AddWindows

@@ -1,27 +1,19 @@
 using System;
-using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Input;
 using System.Windows.Threading;
 using Editor.Application.Command;
 using Editor.Application.MainWindow;
-using Editor.Bll.Encoder;
 using Editor.Bll.Validate.Template;
 using Editor.BLL.EditorDB;
 using Editor.Domain.Common;
-using Editor.Domain.Common.ServiceType;
 using Editor.Domain.CommEnum;
 using Editor.Domain.Config;
-using Editor.Domain.Domain;
-using Editor.Domain.Domain.Reading;
 using Editor.Domain.EditorDB;
 using Editor.Domain.Error;
 using Editor.Domain.Template.Model;
-using Modules.Entities;
 using Pro.Common;
-using Pro.Common.Util;
 using Pro.ExControls.Windows;
 
 namespace Editor.Application.Operate.TemplateControls.AddWindows
@@ -209,7 +201,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                     return;
                 }
 
-                MPhone aPhone = MyControl.GetMPhone();
+                MPhone aPhone = MyControl.GetDataModel();
                 // The stored content is JSON. It is deserialized into the template model only for
                 // validation.
                 Template_Phone aTemplate = MyJson.Deserialize<Template_Phone>(aPhone.Content);

@@ -1,8 +1,7 @@
 using Editor.Application.MainWindow;
-using Editor.Application.Operate.TemplateControls.AddWindows;
 using Editor.Application.strings;
 using Editor.Bll.Validate.Template;
-using Editor.Domain;
+using CommEnum = Editor.Domain.CommEnum;
 using Editor.Domain.Common;
 using Editor.Domain.Config;
 using Editor.Domain.EditorDB;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Documents;
 using System.Windows.Input;
 using Editor.Bll.Validate.Template;
 using Editor.Domain.CommEnum;
@@ -15,7 +14,6 @@ using Editor.Domain.Error;
 using Editor.Domain.Template.Model;
 using Pro.ExControls.Windows;
 using ToolUtil = Pro.Common.Util;
-using Pro.PlatformShenma.Model;
 
 namespace Editor.Application.Operate.TemplateControls.AddWindows
 {

@@ -1,13 +1,9 @@
 using Editor.Application.Command;
 using Editor.Application.MainWindow;
-using Editor.Application.Operate.TemplateControls;
-using Editor.Application.Operate.TemplateControls.Controls;
 using Editor.BLL.EditorDB;
 using Editor.Domain.CommEnum;
 using Editor.Domain.Common;
 using Editor.Domain.Config;
-using Editor.Domain.Control.Object;
-using Editor.Domain.Control.Object.ImgLinkUrl;
 using Editor.Domain.EditorDB;
 using Editor.Domain.Error;
 using Editor.Domain.Template.Model;
@@ -17,7 +13,6 @@ using System;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Input;
 using System.Windows.Threading;
 
 namespace Editor.Application.Operate.TemplateControls.AddWindows

@@ -9,7 +9,6 @@ using Editor.Domain.Template.Model;
 using Pro.Common;
 using Pro.ExControls.Windows;
 using System;
-using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;

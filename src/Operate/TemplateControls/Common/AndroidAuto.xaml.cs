@@ -6,12 +6,11 @@ using System.Windows.Controls;
 using System.Windows.Media.Imaging;
 using System.Windows.Threading;
 
+using Jwsem.shenmaapi.Model;
 using Privonex.shenmaapi.Model;
 
 using Editor.BLL.Factory;
 using Editor.Domain.Common;
-
-using Logplus;
 
 namespace Editor.Application.Operate.TemplateControls.Common
 {
@@ -32,9 +31,19 @@ namespace Editor.Application.Operate.TemplateControls.Common
 
         public void InitControl(DBKey aKey)
         {
-            // Does nothing unless the control is already loaded, so calling this before the Loaded
-            // event leaves handlers unattached and the lists empty.
-            if (this.IsLoaded)
+            // The windows call this from their constructors, before the control is loaded: the
+            // work then waits for the first Loaded (a tab's content is loaded when it is shown).
+            if (!this.IsLoaded)
+            {
+                RoutedEventHandler onLoaded = null;
+                onLoaded = (s, e) =>
+                {
+                    this.Loaded -= onLoaded;
+                    this.InitControl(aKey);
+                };
+                this.Loaded += onLoaded;
+            }
+            else
             {
                 try
                 {
@@ -112,11 +121,11 @@ namespace Editor.Application.Operate.TemplateControls.Common
         /// Reads the selected app and channel on the UI thread. When nothing is selected, the
         /// fields hold new empty objects, not null; null is returned only on an exception.
         /// </summary>
-        private Model GetCurrentData()
+        public TuiguangAppChannleInfo GetSelectedInfo()
         {
             try
             {
-                Model d = new Model();
+                TuiguangAppChannleInfo d = new TuiguangAppChannleInfo();
                 AndroidAppLibItem _App = new AndroidAppLibItem();
                 ChannelPackage _Package = new ChannelPackage();
 
@@ -135,21 +144,15 @@ namespace Editor.Application.Operate.TemplateControls.Common
                     }
                 }, DispatcherPriority.Normal);
 
-                d.Channel = _Package;
-                d.App = _App;
+                d.AppChannelInfo = _Package;
+                d.AppInfo = _App;
                 return d;
             }
             catch (Exception ex)
             {
-                LogHelper.Log.Print.Error("AndroidAuto.GetCurrentData", ex);
+                LogHelper.Log.Print.Error("AndroidAuto.GetSelectedInfo", ex);
                 return null;
             }
-        }
-
-        class Model
-        {
-            public AndroidAppLibItem App { get; set; }
-            public ChannelPackage Channel { get; set; }
         }
 
         private void Button_Refresh_Click(object sender, RoutedEventArgs e)

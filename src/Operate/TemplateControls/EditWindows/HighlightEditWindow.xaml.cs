@@ -1,6 +1,5 @@
 using System;
 using System.Windows;
-using System.Windows.Controls;
 using Editor.Bll.Validate.Template;
 using Editor.Domain.Common;
 using Editor.Domain.EditorDB;
@@ -45,7 +44,7 @@ namespace Editor.Application.Operate.TemplateControls.EditWindows
                 MyControl.InitControl(AKey,this);
                 Button_Save.Click += Button_Save_Click;
                 Button_Cancel.Click += Button_Cancel_Click;
-                MyControl.Edit(a);
+                MyControl.SetDataModel(a);
             }
             catch (Exception ex)
             {
@@ -71,7 +70,7 @@ namespace Editor.Application.Operate.TemplateControls.EditWindows
         {
             try
             {
-                MHighlight editData = MyControl.GetEditData();
+                MHighlight editData = MyControl.GetDataModel();
                 // Validation runs on the deserialized template, while the caller receives the raw
                 // edit model.
                 Template_Highlight data = MyJson.Deserialize<Template_Highlight>(editData.Content);

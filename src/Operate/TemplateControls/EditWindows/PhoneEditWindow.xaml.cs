@@ -1,6 +1,5 @@
 using System;
 using System.Windows;
-using System.Windows.Controls;
 using Editor.Bll.Validate.Template;
 using Editor.Domain.Common;
 using Editor.Domain.EditorDB;
@@ -45,7 +44,7 @@ namespace Editor.Application.Operate.TemplateControls.EditWindows
                 Button_Save.Click += Button_Save_Click;
                 Button_Cancel.Click += Button_Cancel_Click;
                 MyControl.InitControl(AKey,this);
-                MyControl.Edit(a);
+                MyControl.LoadDataModel(a);
             }
             catch (Exception ex)
             {
@@ -71,7 +70,7 @@ namespace Editor.Application.Operate.TemplateControls.EditWindows
         {
             try
             {
-                MPhone editData = MyControl.GetEditData();
+                MPhone editData = MyControl.GetDataModel();
                 // Deserialize the JSON content so the validator checks the typed template.
                 Template_Phone data = MyJson.Deserialize<Template_Phone>(editData.Content);
                 ValidResult result = PhoneValidate.Validate(AKey,data);
