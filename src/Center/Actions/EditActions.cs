@@ -39,9 +39,16 @@ namespace Editor.Application.Center
                     var idea = new IdeaEdit();
                     Place(aList, idea.EditHelper.ToLoadData, f => idea.EditHelper.GetSelectedUuid = f, idea);
                     break;
+                case EDataType.Highlight:
+                    var highlight = new HighlightEdit();
+                    Place(aList, highlight.EditHelper.ToLoadData, f => highlight.EditHelper.GetSelectedUuid = f, highlight);
+                    break;
                 case EDataType.Android:
                     var android = new AndroidEdit();
                     Place(aList, android.EditHelper.ToLoadData, f => android.EditHelper.GetSelectedUuid = f, android);
+                    break;
+                case EDataType.Phone:
+                    ContentAction<MPhone, PhoneEditWindow>(aList, BPhone.GetByIndex, (k, m) => new PhoneEditWindow(k, m), w => w.IsOK ? w.ReturnData : null, EditCommand.Phone_Edit);
                     break;
                 case EDataType.Ios:
                     ContentAction<MIos, IosEditWindow>(aList, BIos.GetByIndex, (k, m) => new IosEditWindow(k, m), w => w.IsOK ? w.ReturnData : null, EditCommand.Ios_Edit);

@@ -5,7 +5,6 @@ using Editor.Domain.CommEnum;
 using Editor.Domain.EditorDB;
 using Editor.Domain.Error;
 using Editor.Domain.SQL.Model;
-using Editor.BLL.SqlPlatform;
 using Editor.BLL.EditorDB;
 using Editor.Domain.Common.TaskQueue;
 using Pro;
@@ -19,6 +18,8 @@ namespace Editor.Application.Operate.EditPanel
     public partial class HighlightEdit : UserControl
     {
         private HighlightEditHelper _EditHelper;
+
+        internal HighlightEditHelper EditHelper { get { return _EditHelper; } }
         public HighlightEdit()
         {
             InitializeComponent();
