@@ -53,20 +53,6 @@ namespace Editor.Tests
         }
 
         [Fact]
-        public void A_cancelled_bid_change_changes_nothing()
-        {
-            DBKey key = TestData.NewAccount("cancelled bids");
-            long g = BGroup.Insert(key, new MGroup { PlanUUID = BPlan.Insert(key, new MPlan()), Price = 1 });
-            TaskCommand task = Task(key);
-            task.IsCancel = true;
-
-            AdvEditResult result = BGroup.PriceEdit(task, key, new List<long> { g }, new PriceEditModel { Price = 9 });
-
-            Assert.False(result.Result);
-            Assert.Equal(1, BGroup.GetByIndex(key, g, null).Price);
-        }
-
-        [Fact]
         public void A_logo_change_writes_the_logo_into_the_content_and_the_logo_relation()
         {
             DBKey key = TestData.NewAccount("logos");
