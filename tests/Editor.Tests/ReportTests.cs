@@ -65,6 +65,40 @@ namespace Editor.Tests
         }
 
         [Fact]
+        public void A_wider_range_than_the_one_held_is_downloaded_without_being_forced()
+        {
+            DBKey key = TestData.NewAccount("editor report wider");
+            long plan = BPlan.Insert(key, new MPlan { ID = 502, Name = "p" });
+            long group = BGroup.Insert(key, new MGroup { PlanUUID = plan, ID = 602, Name = "g" });
+            BKeyword.Insert(key, new MKeyword { GroupUUID = group, ID = 7003, Word = "c" });
+            WriteReport(key, "editor.csv", "date,type,id,impressions,clicks,cost",
+                "2026-12-03,Keyword,7003,30,3,1.5",
+                "2026-12-20,Keyword,7003,99,9,9");
+            Assert.True(new BEditorReport(Task(key)).Download(new DateTime(2026, 12, 1), new DateTime(2026, 12, 10), false));
+
+            Assert.True(new BEditorReport(Task(key)).Download(new DateTime(2026, 12, 1), new DateTime(2026, 12, 31), false));
+
+            DataTable rows = BKeyword.GetCenterTable(key, EDataType.Account, -1, new DateTime(2026, 12, 1), new DateTime(2026, 12, 31));
+            Assert.Equal(12L, Convert.ToInt64(rows.Rows[0]["点击"]));
+        }
+
+        [Fact]
+        public void A_cancelled_download_is_not_completed_as_done()
+        {
+            DBKey key = TestData.NewAccount("report cancel");
+            WriteReport(key, "account.csv", "date,keyword,queryword,region,impressions,clicks,cost",
+                "2026-12-01,shoes,red shoes,北京,100,10,5.5");
+            TaskCommand task = Task(key);
+            task.IsCancel = true;
+
+            Assert.False(new BAccountReport(task).Download(new DateTime(2026, 12, 1), new DateTime(2026, 12, 2)));
+            task.Complate(true, null, "报表-下载完成");
+
+            Assert.True(task.IsCompleted);
+            Assert.Null(task.Result);
+        }
+
+        [Fact]
         public void A_range_that_ends_before_it_starts_is_refused()
         {
             Assert.NotNull(BAccountReport.ValidateRange(1, new DateTime(2026, 12, 5), new DateTime(2026, 12, 4)));

@@ -21,12 +21,12 @@ namespace Editor.BLL.Report
         }
 
         /// <summary>
-        /// Fills the range from the platform; a range already held is kept unless aForce asks again.
-        /// False when cancelled.
+        /// Fills the range from the platform; a range whose every day is held already is kept unless
+        /// aForce asks again. False when cancelled.
         /// </summary>
         public bool Download(DateTime aStart, DateTime aEnd, bool aForce)
         {
-            if (!aForce && ReportStore.Read(_Task.Key, "SELECT 1 FROM \"EditorReport\" WHERE \"ReportDate\" BETWEEN $start AND $end LIMIT 1", aStart, aEnd).Rows.Count > 0)
+            if (!aForce && Convert.ToInt32(ReportStore.Read(_Task.Key, "SELECT COUNT(DISTINCT \"ReportDate\") FROM \"EditorReport\" WHERE \"ReportDate\" BETWEEN $start AND $end", aStart, aEnd).Rows[0][0]) > (aEnd.Date - aStart.Date).Days)
             {
                 return true;
             }

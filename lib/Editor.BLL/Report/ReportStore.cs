@@ -21,7 +21,8 @@ namespace Editor.BLL.Report
 
         /// <summary>
         /// Replaces the table's rows of the range (and the extra condition) with the given ones, in
-        /// one transaction; stops, keeping what was there, when the task is cancelled.
+        /// one transaction; stops, keeping what was there, when the task is cancelled (and completes
+        /// it as cancelled, so the worker's later completion does not call it done).
         /// </summary>
         public static bool Replace<T>(TaskCommand aTask, string aTable, string aExtraWhere, DateTime aStart, DateTime aEnd,
             List<T> aRows, string[] aColumns, Func<T, object[]> aValues)
@@ -52,6 +53,7 @@ namespace Editor.BLL.Report
                         {
                             if (aTask.IsCancel)
                             {
+                                aTask.Complate(null, null, "报表-下载取消");
                                 return false;
                             }
                             object[] values = aValues(aRows[row]);
