@@ -14,6 +14,7 @@ namespace Editor.Application.CustomControls.CustomProgressBar
     {
         private readonly TaskCommand _Task;
         private object[] _Args;
+        private bool _Finished;
 
         public TaskProgressBar(TaskCommand aTask, bool allowsCancel = true, bool showLoadImage = false, bool showLog = false)
         {
@@ -33,6 +34,15 @@ namespace Editor.Application.CustomControls.CustomProgressBar
             {
                 _Task.IsCancel = true;
                 Button_Cancel.IsEnabled = false;
+            };
+            // Closing the window while the worker runs asks it to stop; the window closes once it has.
+            Closing += (s, e) =>
+            {
+                if (!_Finished)
+                {
+                    _Task.IsCancel = true;
+                    e.Cancel = true;
+                }
             };
             _Task.ValueReported += Task_ValueReported;
             _Task.Completed += Task_Completed;
@@ -71,6 +81,7 @@ namespace Editor.Application.CustomControls.CustomProgressBar
         {
             Dispatcher.BeginInvoke(new Action(() =>
             {
+                _Finished = true;
                 Close();
                 // A failed or cancelled task tells the user why; a finished one leaves that to the
                 // command's own result dialog.
