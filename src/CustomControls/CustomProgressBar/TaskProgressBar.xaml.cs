@@ -35,12 +35,13 @@ namespace Editor.Application.CustomControls.CustomProgressBar
                 _Task.IsCancel = true;
                 Button_Cancel.IsEnabled = false;
             };
-            // Closing the window while the worker runs asks it to stop; the window closes once it has.
+            // Closing the window while the worker runs asks it to stop (where cancel is allowed); the
+            // window closes once the worker has returned.
             Closing += (s, e) =>
             {
                 if (!_Finished)
                 {
-                    _Task.IsCancel = true;
+                    _Task.IsCancel = allowsCancel;
                     e.Cancel = true;
                 }
             };
