@@ -65,6 +65,20 @@ namespace Editor.Tests
         }
 
         [Fact]
+        public void An_empty_text_column_is_left_as_it_is_and_the_others_are_edited()
+        {
+            DBKey key = TestData.NewAccount("nulltext");
+            long i1 = BIdea.Insert(key, new MIdea { Title = "cheap shoes" });
+            long i2 = BIdea.Insert(key, new MIdea { Title = "boots", Description1 = "cheap" });
+
+            AdvEditResult result = BIdea.WordInsert(NewTask(), key, new List<long> { i1, i2 }, new WordInsertEditModel { InsertWord = "new " });
+
+            Assert.True(result.Result);
+            Assert.Equal(2, result.SuccessCount);
+            Assert.Equal(("new cheap shoes", null), (BIdea.GetByIndex(key, i1, null).Title, BIdea.GetByIndex(key, i1, null).Description1));
+        }
+
+        [Fact]
         public void Nothing_to_change_counts_nothing_and_a_cancelled_run_changes_nothing()
         {
             DBKey key = TestData.NewAccount("nothing");

@@ -42,15 +42,15 @@ namespace Editor.BLL.EditorDB
         }
 
         /// <summary>
-        /// Applies aEdit to the texts of the items; in Content, links, pictures and phone numbers are
-        /// left alone.
+        /// Applies aEdit to the texts of the items; empty (NULL) texts and, in Content, links,
+        /// pictures and phone numbers are left alone.
         /// </summary>
         private static AdvEditResult EditWords(TaskCommand aTask, DBKey aKey, List<long> aUuids, Func<string, string> aEdit)
         {
             return EditNamedTexts(aTask, aKey, aUuids, WordTextProperties, (name, text) =>
             {
                 string lower = name.ToLowerInvariant();
-                return lower.Contains("url") || lower.Contains("img") || lower.Contains("phone") ? text : aEdit(text);
+                return text == null || lower.Contains("url") || lower.Contains("img") || lower.Contains("phone") ? text : aEdit(text);
             });
         }
     }

@@ -126,10 +126,9 @@ namespace Editor.Application.Online.Upload
                 // FileMode.Create truncates a file the user chose to overwrite in the save dialog.
                 using (FileStream fileStream = new FileStream(sFileName, FileMode.Create))
                 {
-                    // Encoding.Default is the machine's ANSI code page, which spreadsheet programs
-                    // on the same locale read without a byte order mark; characters outside that
-                    // page are not kept.
-                    using (StreamWriter csvWriter = new StreamWriter(fileStream, Encoding.Default))
+                    // UTF-8 with a byte order mark, so spreadsheet programs read the Chinese
+                    // messages (Encoding.Default is UTF-8 without one here).
+                    using (StreamWriter csvWriter = new StreamWriter(fileStream, new UTF8Encoding(true)))
                     {
                         using (CsvWriter csv = new CsvWriter(csvWriter))
                         {
