@@ -41,13 +41,26 @@ namespace Editor.BLL.Validate
             return errors;
         }
 
+        /// <summary>The creative's template; none when its content is not a template's JSON (the check then refuses it).</summary>
+        private static TTemplate Template<TTemplate>(string aContent)
+        {
+            try
+            {
+                return JsonHelper.Deserialize<TTemplate>(aContent);
+            }
+            catch (System.Text.Json.JsonException)
+            {
+                return default(TTemplate);
+            }
+        }
+
         private static void Check<TModel, TTemplate>(List<UploadCheckErrorItem> aErrors, DBKey aKey,
             Func<DBKey, List<SqlWhere>, SqlColumn[], List<TModel>> aList, Func<DBKey, TTemplate, ValidResult> aValidate)
             where TModel : MCreative
         {
             foreach (TModel item in aList(aKey, new List<SqlWhere>(), new SqlColumn[0]))
             {
-                ValidResult result = aValidate(aKey, JsonHelper.Deserialize<TTemplate>(item.Content));
+                ValidResult result = aValidate(aKey, Template<TTemplate>(item.Content));
                 if (result != null && result.IsError)
                 {
                     // A creative has no name of its own: it is named by its UUID.
