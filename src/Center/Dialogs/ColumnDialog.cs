@@ -67,19 +67,13 @@ namespace Editor.Application.Center.Dialogs
                 _Text.Visibility = isEnum ? Visibility.Collapsed : Visibility.Visible;
             };
             _Columns.SelectedIndex = 0;
-            var ok = new Button { Content = "确定", IsDefault = true, MinWidth = 72, Margin = new Thickness(0, 0, 8, 0) };
-            ok.Click += (s, e) => Accept();
-            var cancel = new Button { Content = "取消", IsCancel = true, MinWidth = 72 };
-            var buttons = new StackPanel { Orientation = Orientation.Horizontal, HorizontalAlignment = HorizontalAlignment.Right };
-            buttons.Children.Add(ok);
-            buttons.Children.Add(cancel);
             var panel = new StackPanel { Margin = new Thickness(12) };
             panel.Children.Add(new TextBlock { Text = "修改项" });
             panel.Children.Add(_Columns);
             panel.Children.Add(new TextBlock { Text = "新值" });
             panel.Children.Add(_Text);
             panel.Children.Add(_Members);
-            panel.Children.Add(buttons);
+            panel.Children.Add(DialogButtons.OkCancel("确定", Accept));
             Content = panel;
         }
 

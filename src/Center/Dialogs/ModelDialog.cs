@@ -35,13 +35,7 @@ namespace Editor.Application.Center.Dialogs
                 panel.Children.Add(field);
                 _Fields.Add(new KeyValuePair<PropertyInfo, Control>(property, field));
             }
-            var ok = new Button { Content = "确定", IsDefault = true, MinWidth = 72, Margin = new Thickness(0, 0, 8, 0) };
-            ok.Click += (s, e) => Accept();
-            var cancel = new Button { Content = "取消", IsCancel = true, MinWidth = 72 };
-            var buttons = new StackPanel { Orientation = Orientation.Horizontal, HorizontalAlignment = HorizontalAlignment.Right };
-            buttons.Children.Add(ok);
-            buttons.Children.Add(cancel);
-            panel.Children.Add(buttons);
+            panel.Children.Add(DialogButtons.OkCancel("确定", Accept));
             Content = panel;
         }
 

@@ -1,5 +1,6 @@
 using System;
 using System.Windows;
+using Editor.Application.Center.Dialogs;
 using System.Windows.Controls;
 using Editor.Application.CustomControls.CustomProgressBar;
 using Editor.Application.Manager;
@@ -49,11 +50,7 @@ namespace Editor.Application.ImportExport.Batch
             top.Children.Add(new TextBlock { Text = "类型：", VerticalAlignment = VerticalAlignment.Center });
             top.Children.Add(_Kind);
 
-            var ok = new Button { Content = "确定", MinWidth = 70, Margin = new Thickness(0, 0, 6, 0) };
-            ok.Click += (s, e) => ToRun();
-            var buttons = new StackPanel { Orientation = Orientation.Horizontal, HorizontalAlignment = HorizontalAlignment.Right, Margin = new Thickness(0, 8, 0, 0) };
-            buttons.Children.Add(ok);
-            buttons.Children.Add(new Button { Content = "取消", IsCancel = true, MinWidth = 70 });
+            var buttons = DialogButtons.OkCancel("确定", ToRun);
 
             var panel = new DockPanel { Margin = new Thickness(12) };
             DockPanel.SetDock(top, Dock.Top);

@@ -1,4 +1,5 @@
 using System.Windows;
+using Editor.Application.Center.Dialogs;
 using System.Windows.Controls;
 using Editor.Domain.CommEnum;
 using Editor.Domain.Common.Export;
@@ -26,11 +27,7 @@ namespace Editor.Application.ImportExport.Export
             }
             panel.Children.Add(_Keyword);
             panel.Children.Add(_Idea);
-            var ok = new Button { Content = "导出", IsDefault = true, MinWidth = 70, Margin = new Thickness(0, 0, 6, 0) };
-            ok.Click += (s, e) => DialogResult = true;
-            var buttons = new StackPanel { Orientation = Orientation.Horizontal, HorizontalAlignment = HorizontalAlignment.Right, Margin = new Thickness(0, 10, 0, 0) };
-            buttons.Children.Add(ok);
-            buttons.Children.Add(new Button { Content = "取消", IsCancel = true, MinWidth = 70 });
+            var buttons = DialogButtons.OkCancel("导出", () => DialogResult = true);
             panel.Children.Add(buttons);
             Content = panel;
         }

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Windows;
+using Editor.Application.Center.Dialogs;
 using System.Windows.Controls;
 using Editor.Application.CustomControls.CustomProgressBar;
 using Editor.Application.Manager;
@@ -39,11 +40,7 @@ namespace Editor.Application.ImportExport.Import
             file.Children.Add(browse);
             file.Children.Add(_Path);
 
-            var ok = new Button { Content = "导入", IsDefault = true, MinWidth = 70, Margin = new Thickness(0, 0, 6, 0) };
-            ok.Click += (s, e) => ToImport();
-            var buttons = new StackPanel { Orientation = Orientation.Horizontal, HorizontalAlignment = HorizontalAlignment.Right, Margin = new Thickness(0, 12, 0, 0) };
-            buttons.Children.Add(ok);
-            buttons.Children.Add(new Button { Content = "取消", IsCancel = true, MinWidth = 70 });
+            var buttons = DialogButtons.OkCancel("导入", ToImport);
 
             var panel = new StackPanel { Margin = new Thickness(12) };
             panel.Children.Add(new TextBlock { Text = "选择导出的文件（CSV）：" });
