@@ -121,10 +121,10 @@ namespace Editor.Tests
             long shoes = BPlan.Insert(key, new MPlan { ID = 7, Name = "shoes 2024" });
             long hats = BPlan.Insert(key, new MPlan { ID = 7, Name = "hats" });
             long gone = BPlan.Insert(key, new MPlan { ID = 7, Name = "old shoes" });
-            BGroup.Insert(key, new MGroup { ID = 3, PlanUUID = shoes, Name = "red", Pause = EPause.Pause });
-            BGroup.Insert(key, new MGroup { ID = 3, PlanUUID = shoes, Name = "blue", Pause = EPause.Pause });
+            long red = BGroup.Insert(key, new MGroup { ID = 3, PlanUUID = shoes, Name = "red", Pause = EPause.Pause });
+            long blue = BGroup.Insert(key, new MGroup { ID = 3, PlanUUID = shoes, Name = "blue", Pause = EPause.Pause });
             BGroup.Insert(key, new MGroup { ID = 3, PlanUUID = hats, Name = "shoes and hats", Pause = EPause.Pause });
-            BGroup.Insert(key, new MGroup { ID = 3, PlanUUID = hats, Name = "caps", Pause = EPause.Pause });
+            long caps = BGroup.Insert(key, new MGroup { ID = 3, PlanUUID = hats, Name = "caps", Pause = EPause.Pause });
             TestData.Execute(key, "UPDATE \"Plan\" SET IsDeleted = 1 WHERE \"AGFPRgdjHFo8XFc4mm\" = " + gone);
             string conn = DalFactory.DBManager.DBConn.GetConn(key);
 
@@ -154,6 +154,28 @@ namespace Editor.Tests
             var specialWheres = BGroup.GetGroupSearchWheres(search);
             specialWheres.Add(DalFactory.EditorDB.Group.GetWhereContain(ESqlConnectionSign.NONE, "BMGTY11QfE4", new List<long> { hats }));
             Assert.Equal(new[] { "shoes and hats" }, ReadGroups(conn, specialWheres, hats));
+
+            // The add windows' existence filter: the groups without (0) or with (1) a live item of
+            // the kind, named as the window names it; a deleted item counts as none.
+            BKeyword.Insert(key, new MKeyword { GroupUUID = red, Word = "k" });
+            long gone2 = BKeyword.Insert(key, new MKeyword { GroupUUID = blue, Word = "gone" });
+            TestData.Execute(key, "UPDATE \"Keyword\" SET IsDeleted = 1 WHERE UUID = " + gone2);
+            BSublink.Insert(key, new MSublink { GroupUUID = caps, Content = "{}" });
+            List<string> Exist(EDataType aType, int aStatus)
+            {
+                var task = new TreeViewSearchTask { Key = key };
+                task.Search[TreeViewSearchType.Empty] = new TreeViewSearchExist { Type = aType, ExistStatus = aStatus };
+                var names = new List<string>();
+                BGroup.GetDataReader(conn, BGroup.GetGroupSearchWheres(task), null, null, reader =>
+                {
+                    while (reader.Read()) names.Add(reader["dt9SEYLtt"].ToString());
+                }, new SqlColumn { ColumnName = "dt9SEYLtt" });
+                return names.OrderBy(n => n).ToList();
+            }
+            Assert.Equal(new[] { "blue", "caps", "shoes and hats" }, Exist(EDataType.Keyword, 0));
+            Assert.Equal(new[] { "red" }, Exist(EDataType.Keyword, 1));
+            Assert.Equal(new[] { "caps" }, Exist(EDataType.SolidGroup, 1));
+            Assert.Equal(new[] { "blue", "red", "shoes and hats" }, Exist(EDataType.SolidGroup, 0));
         }
 
         [Fact]

@@ -1,7 +1,10 @@
 using System.Collections.Generic;
+using System.Linq;
+using Editor.BLL.Factory;
 using Editor.Domain.CommEnum;
 using Editor.Domain.Common;
 using Editor.Domain.EditorDB;
+using Editor.Domain.SQL.Enum;
 using Editor.Domain.SQL.Model;
 
 namespace Editor.BLL.EditorDB
@@ -24,10 +27,38 @@ namespace Editor.BLL.EditorDB
     {
         public BGroup() : base("Group", EDataType.Group, DBColumnName.MGroup.UUID, EDataType.Plan, DBColumnName.MGroup.PlanUUID) { }
 
-        /// <summary>The groups a tree search finds (their plans are shown too); with no search, none.</summary>
+        /// <summary>
+        /// The groups a tree search finds (their plans are shown too); with no search, none. An
+        /// existence filter keeps the groups that hold (ExistStatus 1) or do not hold (0) a live
+        /// item of its kind.
+        /// </summary>
         public static List<SqlWhere> GetGroupSearchWheres(TreeViewSearchTask aTask)
         {
-            return GetSearchWheres(aTask);
+            List<SqlWhere> wheres = GetSearchWheres(aTask);
+            object value;
+            if (aTask == null || !aTask.Search.TryGetValue(TreeViewSearchType.Exist, out value) || !(value is TreeViewSearchExist exist))
+            {
+                return wheres;
+            }
+            IRecycleKind kind = RecycleKinds.GroupItems.FirstOrDefault(k => k.ItemType == exist.Type);
+            if (kind != null)
+            {
+                var holding = new SqlWhere { ColumnName = Table.UuidColumn, Operator = exist.ExistStatus == 0 ? ESqlOperator.NotIn : ESqlOperator.In };
+                using (var conn = Open(DalFactory.DBManager.DBConn.GetConn(aTask.Key)))
+                using (var cmd = conn.CreateCommand())
+                {
+                    cmd.CommandText = "SELECT DISTINCT " + Quote(kind.ParentColumn) + " FROM " + Quote(kind.TableName) + " WHERE " + Quote(DBColumnName.IsDeleted) + " = 0";
+                    using (var reader = cmd.ExecuteReader())
+                    {
+                        while (reader.Read())
+                        {
+                            holding.Values.Add(reader.GetInt64(0));
+                        }
+                    }
+                }
+                wheres.Add(holding);
+            }
+            return wheres;
         }
     }
 

@@ -14,6 +14,8 @@ namespace Editor.BLL.EditorDB
     {
         string TableName { get; }
 
+        EDataType ItemType { get; }
+
         string UuidColumn { get; }
 
         string ParentColumn { get; }

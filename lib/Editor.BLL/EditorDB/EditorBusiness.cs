@@ -281,8 +281,9 @@ namespace Editor.BLL.EditorDB
                 switch (where.Operator)
                 {
                     case ESqlOperator.In:
+                    case ESqlOperator.NotIn:
                         // One parameter holds the whole list, so the list has no length limit.
-                        sql.Append(column).Append(" IN (SELECT value FROM json_each(").Append(parameter).Append("))");
+                        sql.Append(column).Append(where.Operator == ESqlOperator.NotIn ? " NOT" : "").Append(" IN (SELECT value FROM json_each(").Append(parameter).Append("))");
                         aCmd.Parameters.AddWithValue(parameter, System.Text.Json.JsonSerializer.Serialize(where.Values.Select(ToDbValue)));
                         break;
                     case ESqlOperator.Like:

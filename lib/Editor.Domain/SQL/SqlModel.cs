@@ -36,11 +36,12 @@ namespace Editor.Domain.SQL.Enum
         OR,
     }
 
-    /// <summary>Equal: the first value; Like: contains the first value as text; In: any of the values.</summary>
+    /// <summary>Equal: the first value; Like: contains the first value as text; In: any of the values; NotIn: none of them.</summary>
     public enum ESqlOperator
     {
         Equal,
         Like,
         In,
+        NotIn,
     }
 }

@@ -59,6 +59,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 _SearchTimer = new DispatcherTimer();
                 _SearchTimer.Interval = new TimeSpan(0, 0, 0, 0, EditorConfig.TextSearchDelay);
                 _SearchTimer.Tick += _SearchTimer_Tick;
+                this.Button_SearchFolderClear.Click += (s, e) => this.textBox_Search.Clear();
                 textBox_Search.TextChanged += textBoxSearch_TextChanged;
             }
             catch (Exception ex)

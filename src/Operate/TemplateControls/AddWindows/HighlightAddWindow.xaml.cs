@@ -63,6 +63,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 // quiet period.
                 myTimer.Interval = new TimeSpan(0, 0, 0, 0, EditorConfig.TextSearchDelay);
                 myTimer.Tick += myTimer_Tick;
+                this.Button_SearchFolderClear.Click += (s, e) => this.textBox_Search.Clear();
                 textBox_Search.TextChanged += textBox_Search_TextChanged;
             }
             catch (Exception e)

@@ -60,6 +60,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 // keystroke waits that long before the tree is searched.
                 _searchTimer.Interval = new TimeSpan(0, 0, 0, 0, EditorConfig.TextSearchDelay);
                 _searchTimer.Tick += new EventHandler(_searchTimer_Tick);
+                this.Button_SearchFolderClear.Click += (s, e) => this.textBox_Search.Clear();
                 textBox_Search.TextChanged += textBox_Search_TextChanged;
 
             }

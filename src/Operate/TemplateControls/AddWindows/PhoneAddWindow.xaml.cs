@@ -64,6 +64,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 // The configured delay is therefore read as milliseconds.
                 MyTimer.Interval = new System.TimeSpan(0, 0, 0, 0, EditorConfig.TextSearchDelay);
                 MyTimer.Tick += new System.EventHandler(Timer_Tick);
+                this.Button_SearchFolderClear.Click += (s, e) => this.textBox_Search.Clear();
                 textBox_Search.TextChanged += new TextChangedEventHandler(FolderSearch_TextChanged);
             }
             catch (Exception ex)

@@ -69,6 +69,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 _textDalayTimer.Interval = new TimeSpan(0, 0, 0, 0, Editor.Domain.Config.EditorConfig.TextSearchDelay);
                 _textDalayTimer.Tick += _textDalayTimer_Tick;
 
+                this.Button_SearchFolderClear.Click += (s, e) => this.textBox_Search.Clear();
                 textBox_Search.TextChanged += TextBox_Search_TextChanged;
             }
             catch (Exception ex)

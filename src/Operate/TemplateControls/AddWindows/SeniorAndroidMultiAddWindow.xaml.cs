@@ -68,6 +68,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 mSearchTimer.Interval = new TimeSpan(0, 0, 0, 0, EditorConfig.TextSearchDelay);
                 mSearchTimer.Tick += SearchTimer_Tick;
 
+                this.Button_SearchFolderClear.Click += (s, e) => this.textBox_Search.Clear();
                 this.textBox_Search.TextChanged += TextBox_Search_TextChanged;
             }
             catch (Exception ex)

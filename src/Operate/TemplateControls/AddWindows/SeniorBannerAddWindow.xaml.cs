@@ -55,6 +55,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 SearchTimer = new DispatcherTimer();
                 SearchTimer.Interval = new TimeSpan(0, 0, 0, 0, EditorConfig.TextSearchDelay);
                 SearchTimer.Tick += SearchTimer_Tick;
+                this.Button_SearchFolderClear.Click += (s, e) => this.textBox_Search.Clear();
                 textBox_Search.TextChanged += TextBox_Search_TextChanged;
             }
             catch (Exception ex)

@@ -64,6 +64,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 delayTimer = new DispatcherTimer();
                 delayTimer.Interval = new System.TimeSpan(0, 0, 0, 0, EditorConfig.TextSearchDelay);
                 delayTimer.Tick += new System.EventHandler(this.OnDelayTimer);
+                this.Button_SearchFolderClear.Click += (s, e) => this.textBox_Search.Clear();
                 textBox_Search.TextChanged += new TextChangedEventHandler(this.OnSearchTextChanged);
             }
             catch (System.Exception ex)

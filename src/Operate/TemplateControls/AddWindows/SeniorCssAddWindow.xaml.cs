@@ -58,6 +58,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 // after the last keystroke.
                 SearchTimer.Interval = new TimeSpan(0, 0, 0, 0, EditorConfig.TextSearchDelay);
                 SearchTimer.Tick += SearchTimer_Tick;
+                this.Button_SearchFolderClear.Click += (s, e) => this.textBox_Search.Clear();
                 textBox_Search.TextChanged += textBox_Search_TextChanged;
             }
             catch (Exception ex)

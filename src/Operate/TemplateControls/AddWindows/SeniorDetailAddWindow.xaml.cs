@@ -72,6 +72,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 // half a second.
                 this._SearchTimer.Interval = new TimeSpan(0, 0, 0, 0, EditorConfig.TextSearchDelay);
                 this._SearchTimer.Tick += new EventHandler(this.TimerHandleTextSearch);
+                this.Button_SearchFolderClear.Click += (s, e) => this.textBox_Search.Clear();
                 this.textBox_Search.TextChanged += new TextChangedEventHandler(this.textBox_Search_LostFocus);
             }
             catch (Exception e)

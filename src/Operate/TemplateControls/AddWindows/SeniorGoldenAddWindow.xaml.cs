@@ -61,6 +61,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 delayTimer = new DispatcherTimer();
                 delayTimer.Interval = new TimeSpan(0, 0, 0, 0, EditorConfig.TextSearchDelay);
                 delayTimer.Tick += DelayTimer_Tick; ;
+                this.Button_SearchFolderClear.Click += (s, e) => this.textBox_Search.Clear();
                 this.textBox_Search.TextChanged += TextBox_Search_TextChanged;
 
             }

@@ -73,6 +73,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 // The delay comes from EditorConfig.TextSearchDelay and is read as milliseconds.
                 SearchTimer.Interval = new TimeSpan(0, 0, 0, 0, EditorConfig.TextSearchDelay);
                 SearchTimer.Tick += Timer_Tick;
+                this.Button_SearchFolderClear.Click += (s, e) => this.textBox_Search.Clear();
                 textBox_Search.TextChanged += textBox_Search_TextChanged;
             }
             catch (Exception ex)

@@ -65,6 +65,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 // TextSearchDelay is taken as milliseconds.
                 KeyupTimer.Interval = new TimeSpan(0, 0, 0, 0, EditorConfig.TextSearchDelay);
                 KeyupTimer.Tick += new EventHandler(KeyupTimer_Tick);
+                this.Button_SearchFolderClear.Click += (s, e) => this.textBox_Search.Clear();
                 textBox_Search.TextChanged += new TextChangedEventHandler(textBox_Search_TextChanged);
             }
             catch (Exception ex)

@@ -66,6 +66,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 // typing pauses for EditorConfig.TextSearchDelay milliseconds.
                 _timer.Interval = new TimeSpan(0, 0, 0, 0, EditorConfig.TextSearchDelay);
                 _timer.Tick += TimerPreCache_Tick;
+                this.Button_SearchFolderClear.Click += (s, e) => this.textBox_Search.Clear();
                 textBox_Search.TextChanged += TextBox_Search_TextChanged;
             }
             catch (Exception ex)

@@ -79,6 +79,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                         timer.Stop();
                     }
                 };
+                this.Button_SearchFolderClear.Click += (s, e) => this.textBox_Search.Clear();
                 this.textBox_Search.TextChanged += delegate(object sender, TextChangedEventArgs e)
                 {
                     try

@@ -82,6 +82,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 // characters 100 ms apart runs one search, 500 ms after the last key.
                 this._SearchTimer.Interval = new TimeSpan(0, 0, 0, 0, EditorConfig.TextSearchDelay);
                 this._SearchTimer.Tick += new EventHandler(_SearchTimer_Tick);
+                this.Button_SearchFolderClear.Click += (s, e) => this.textBox_Search.Clear();
                 this.textBox_Search.TextChanged += new TextChangedEventHandler(textBox_Search_TextChanged);
             }
             catch (Exception ex)
