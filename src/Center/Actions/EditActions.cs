@@ -16,8 +16,8 @@ namespace Editor.Application.Center
 {
     /// <summary>
     /// The edits of the centre tabs: the edit panels under the Android, idea and keyword lists,
-    /// a content edit (the template's edit window) on the other template tabs, and one column
-    /// dialog for plans and groups.
+    /// a content edit (the template's edit window) and a pause edit on the other template tabs,
+    /// and one column dialog for plans and groups.
     /// </summary>
     public static partial class CenterActions
     {
@@ -105,7 +105,8 @@ namespace Editor.Application.Center
 
         /// <summary>
         /// "编辑内容": opens the template's edit window on the first selected row and saves what it
-        /// returns (null: cancelled) as that row's content.
+        /// returns (null: cancelled) as that row's content. "暂停": sets the pause state of every
+        /// selected row through the same edit.
         /// </summary>
         private static void ContentAction<TModel, TWindow>(CenterList aList, Func<DBKey, long, SqlColumn[], TModel> aRead,
             Func<DBKey, TModel, TWindow> aWindow, Func<TWindow, TModel> aResult, Action<DBKey, List<long>, string, object> aSave)
@@ -133,6 +134,7 @@ namespace Editor.Application.Center
                     aSave(x.Key, new List<long> { uuids[0] }, DBColumnName.Content, result);
                 }
             });
+            aList.AddAction("暂停", x => ColumnEdit(x, new List<ColumnChoice> { new ColumnChoice("暂停", DBColumnName.GroupItem.Pause, typeof(EPause)) }, aSave));
         }
 
         private static void ColumnEdit(CenterList aList, List<ColumnChoice> aChoices, Action<DBKey, List<long>, string, object> aEdit)
