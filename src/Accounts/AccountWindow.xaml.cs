@@ -52,7 +52,11 @@ namespace Editor.Application.Accounts
                     MessageDialog.Show("请输入账户ID和名称。");
                     return;
                 }
-                BAccount.CreateAccount(id, name);
+                if (!BAccount.CreateAccount(id, name))
+                {
+                    MessageDialog.Show("账户已存在，请从列表中打开。");
+                    return;
+                }
                 AccountId = id;
                 AccountName = name;
                 DialogResult = true;

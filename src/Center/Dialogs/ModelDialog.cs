@@ -64,10 +64,12 @@ namespace Editor.Application.Center.Dialogs
                     field.Key.SetValue(model, check.IsChecked == true);
                     continue;
                 }
-                string text = ((TextBox)field.Value).Text.Trim();
+                // A text is set as typed (a word may hold spaces); only a converted value is trimmed.
+                string text = ((TextBox)field.Value).Text;
                 try
                 {
-                    field.Key.SetValue(model, Convert.ChangeType(text, field.Key.PropertyType, CultureInfo.CurrentCulture));
+                    field.Key.SetValue(model, field.Key.PropertyType == typeof(string) ? text
+                        : Convert.ChangeType(text.Trim(), field.Key.PropertyType, CultureInfo.CurrentCulture));
                 }
                 catch (Exception)
                 {
