@@ -39,18 +39,22 @@ namespace Editor.Tests
         [Fact]
         public void Plans_exported_with_their_groups_and_keywords_import_into_a_new_account_as_the_same_rows()
         {
+            // Made in the usual order, so the file's UUIDs interleave the kinds.
             DBKey source = TestData.NewAccount("export");
             long shoes = BPlan.Insert(source, new MPlan { ID = 11, Name = "shoes, \"red\"", Budget = 12.5, Pause = EPause.Pause, Schedule = "1-5" });
-            BPlan.Insert(source, new MPlan { Name = "not chosen" });
             long men = BGroup.Insert(source, new MGroup { PlanUUID = shoes, Name = "men", Price = 1.25 });
-            long women = BGroup.Insert(source, new MGroup { PlanUUID = shoes, Name = "women\nand girls" });
             BKeyword.Insert(source, new MKeyword { GroupUUID = men, Word = "boots", MatchType = 2, Price = 0.7, Url = "http://a/?x=1,2" });
+            BIdea.Insert(source, new MIdea { GroupUUID = men, Title = "not chosen" });
+            long women = BGroup.Insert(source, new MGroup { PlanUUID = shoes, Name = "women\nand girls" });
             BKeyword.Insert(source, new MKeyword { GroupUUID = women, Word = "heels" });
             long gone = BKeyword.Insert(source, new MKeyword { GroupUUID = women, Word = "gone" });
             BKeyword.Delete(source, new List<long> { gone });
-            BIdea.Insert(source, new MIdea { GroupUUID = men, Title = "not chosen" });
+            long hats = BPlan.Insert(source, new MPlan { Name = "hats" });
+            long caps = BGroup.Insert(source, new MGroup { PlanUUID = hats, Name = "caps" });
+            BKeyword.Insert(source, new MKeyword { GroupUUID = caps, Word = "caps", Url = "http://caps" });
+            BPlan.Insert(source, new MPlan { Name = "not chosen" });
 
-            var export = new PlanExportCsv(Task(source), source, new List<long> { shoes }, new ExportSelectModel { ExportGroup = true, ExportKeyword = true });
+            var export = new PlanExportCsv(Task(source), source, new List<long> { shoes, hats }, new ExportSelectModel { ExportGroup = true, ExportKeyword = true });
             Assert.True(export.ToPlanExport());
             Assert.StartsWith(EditorConfig.DownloadFolder, export.FilePath);
 
@@ -58,16 +62,22 @@ namespace Editor.Tests
             AdvEditResult result = CsvImport.Import(Task(target), target, export.FilePath);
 
             Assert.True(result.Result);
-            Assert.Equal(5, result.SuccessCount);
-            MPlan plan = Assert.Single(BPlan.GetList(target, null));
-            Assert.Equal(Values(BPlan.GetByIndex(source, shoes, null)), Values(plan));
+            Assert.Equal(8, result.SuccessCount);
+            Assert.Equal(2, BPlan.GetList(target, null).Count);
+            Assert.Equal(3, BGroup.GetList(target, null).Count);
+            Assert.Equal(3, BKeyword.GetList(target, null).Count);
             Assert.Empty(BIdea.GetList(target, null));
-            foreach (MGroup group in BGroup.GetList(source, Under(DBColumnName.MGroup.PlanUUID, shoes)))
+            foreach (MPlan original in new[] { shoes, hats }.Select(p => BPlan.GetByIndex(source, p, null)))
             {
-                MGroup copy = Assert.Single(BGroup.GetList(target, Under(DBColumnName.MGroup.PlanUUID, plan.UUID)), g => g.Name == group.Name);
-                Assert.Equal(Values(group), Values(copy));
-                Assert.Equal(BKeyword.GetList(source, Under("GroupUUID", group.UUID)).Select(Values),
-                             BKeyword.GetList(target, Under("GroupUUID", copy.UUID)).Select(Values));
+                MPlan plan = Assert.Single(BPlan.GetList(target, null), p => p.Name == original.Name);
+                Assert.Equal(Values(original), Values(plan));
+                foreach (MGroup group in BGroup.GetList(source, Under(DBColumnName.MGroup.PlanUUID, original.UUID)))
+                {
+                    MGroup copy = Assert.Single(BGroup.GetList(target, Under(DBColumnName.MGroup.PlanUUID, plan.UUID)), g => g.Name == group.Name);
+                    Assert.Equal(Values(group), Values(copy));
+                    Assert.Equal(BKeyword.GetList(source, Under("GroupUUID", group.UUID)).Select(Values),
+                                 BKeyword.GetList(target, Under("GroupUUID", copy.UUID)).Select(Values));
+                }
             }
         }
 
@@ -86,6 +96,28 @@ namespace Editor.Tests
             Assert.Equal(1, result.SuccessCount);
             MGroup back = Assert.Single(BGroup.GetList(key, null));
             Assert.Equal((group, plan, "tulips", 2.0), (back.UUID, back.PlanUUID, back.Name, back.Price));
+        }
+
+        [Fact]
+        public void Importing_into_another_account_adds_the_rows_and_changes_none_of_its_own()
+        {
+            DBKey source = TestData.NewAccount("from");
+            long plan = BPlan.Insert(source, new MPlan { Name = "spring" });
+            BGroup.Insert(source, new MGroup { PlanUUID = plan, Name = "tulips" });
+            // The other account's own rows have the same UUIDs as the file's.
+            DBKey other = TestData.NewAccount("other");
+            long own = BPlan.Insert(other, new MPlan { Name = "autumn" });
+            long roses = BGroup.Insert(other, new MGroup { PlanUUID = own, Name = "roses" });
+            Assert.Equal((plan, plan + 1), (own, roses));
+            var export = new PlanExportCsv(Task(source), source, new List<long> { plan }, new ExportSelectModel { ExportGroup = true });
+            Assert.True(export.ToPlanExport());
+
+            Assert.Equal(2, CsvImport.Import(Task(other), other, export.FilePath).SuccessCount);
+
+            Assert.Equal("autumn", BPlan.GetByIndex(other, own, null).Name);
+            Assert.Equal(("roses", own), (BGroup.GetByIndex(other, roses, null).Name, BGroup.GetByIndex(other, roses, null).PlanUUID));
+            MPlan spring = Assert.Single(BPlan.GetList(other, null), p => p.Name == "spring");
+            Assert.Equal(spring.UUID, Assert.Single(BGroup.GetList(other, null), g => g.Name == "tulips").PlanUUID);
         }
 
         [Fact]

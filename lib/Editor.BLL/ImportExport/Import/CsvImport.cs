@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using Editor.BLL.EditorDB;
 using Editor.Domain.CommEnum;
@@ -11,12 +12,17 @@ namespace Editor.BLL.ImportExport.Import
     public static class CsvImport
     {
         /// <summary>
-        /// Writes the file's rows, parents first: a row changes the account's row with its UUID, or
-        /// else is a new row; a new row's children in the file go under it. The result holds how
-        /// many rows were written; Result is false when the task was cancelled.
+        /// Writes the file's rows, parents first: in a file exported from this account (its name,
+        /// &lt;kind&gt;_&lt;account&gt;_&lt;time&gt;.csv, says so) a row changes the account's row with its UUID,
+        /// or else is a new row; in any other file every row is new, since UUIDs are only unique
+        /// within one account. A new row's children in the file go under it. The rows the import
+        /// adds get UUIDs above all the account ever had, so no later row of the file meets them.
+        /// The result holds how many rows were written; Result is false when the task was cancelled.
         /// </summary>
         public static AdvEditResult Import(TaskCommand aTask, DBKey aKey, string aPath)
         {
+            string[] name = Path.GetFileNameWithoutExtension(aPath).Split('_');
+            ERowWrite mode = name.Length == 3 && name[1] == aKey.Key ? ERowWrite.Import : ERowWrite.Add;
             var maps = new Dictionary<EDataType, Dictionary<long, long>>();
             var result = new AdvEditResult { Result = true };
             foreach (RowSection section in RowFile.Read(aPath).OrderBy(s => Array.IndexOf(RowFile.Kinds, s.Kind)))
@@ -28,7 +34,7 @@ namespace Editor.BLL.ImportExport.Import
                 {
                     maps[section.Kind] = uuidMap = new Dictionary<long, long>();
                 }
-                result.SuccessCount += table.WriteRows(aKey, section.Header, section.Rows, ERowWrite.Import, parentMap, uuidMap, aTask);
+                result.SuccessCount += table.WriteRows(aKey, section.Header, section.Rows, mode, parentMap, uuidMap, aTask);
                 if (aTask != null && aTask.IsCancel)
                 {
                     result.Result = false;
