@@ -115,7 +115,8 @@ namespace Editor.Tests
             Assert.Equal(2, CsvImport.Import(Task(other), other, export.FilePath).SuccessCount);
 
             Assert.Equal("autumn", BPlan.GetByIndex(other, own, null).Name);
-            Assert.Equal(("roses", own), (BGroup.GetByIndex(other, roses, null).Name, BGroup.GetByIndex(other, roses, null).PlanUUID));
+            MGroup rosesRow = BGroup.GetByIndex(other, roses, null);
+            Assert.Equal(("roses", own), (rosesRow.Name, rosesRow.PlanUUID));
             MPlan spring = Assert.Single(BPlan.GetList(other, null), p => p.Name == "spring");
             Assert.Equal(spring.UUID, Assert.Single(BGroup.GetList(other, null), g => g.Name == "tulips").PlanUUID);
         }
