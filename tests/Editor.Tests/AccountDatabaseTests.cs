@@ -156,15 +156,18 @@ namespace Editor.Tests
             Assert.Equal(new[] { "shoes and hats" }, ReadGroups(conn, specialWheres, hats));
 
             // The add windows' existence filter: the groups without (0) or with (1) a live item of
-            // the kind, named as the window names it; a deleted item counts as none.
+            // the kind, named as the window names it; a deleted item counts as none. No plan is
+            // shown by itself, only those of the groups found.
             BKeyword.Insert(key, new MKeyword { GroupUUID = red, Word = "k" });
             long gone2 = BKeyword.Insert(key, new MKeyword { GroupUUID = blue, Word = "gone" });
             TestData.Execute(key, "UPDATE \"Keyword\" SET IsDeleted = 1 WHERE UUID = " + gone2);
             BSublink.Insert(key, new MSublink { GroupUUID = caps, Content = "{}" });
+            BAndroid.Insert(key, new MAndroid { GroupUUID = blue, Content = "{}" });
             List<string> Exist(EDataType aType, int aStatus)
             {
                 var task = new TreeViewSearchTask { Key = key };
                 task.Search[TreeViewSearchType.Empty] = new TreeViewSearchExist { Type = aType, ExistStatus = aStatus };
+                Assert.Empty(ReadPlans(conn, BPlan.GetPlanSearchWheres(task)));
                 var names = new List<string>();
                 BGroup.GetDataReader(conn, BGroup.GetGroupSearchWheres(task), null, null, reader =>
                 {
@@ -176,6 +179,7 @@ namespace Editor.Tests
             Assert.Equal(new[] { "red" }, Exist(EDataType.Keyword, 1));
             Assert.Equal(new[] { "caps" }, Exist(EDataType.SolidGroup, 1));
             Assert.Equal(new[] { "blue", "red", "shoes and hats" }, Exist(EDataType.SolidGroup, 0));
+            Assert.Equal(new[] { "caps", "red", "shoes and hats" }, Exist(EDataType.Folder, 0));
         }
 
         [Fact]

@@ -16,10 +16,19 @@ namespace Editor.BLL.EditorDB
     {
         public BPlan() : base("Plan", EDataType.Plan, DBColumnName.MPlan.UUID, EDataType.Account, null) { }
 
-        /// <summary>The plans a tree search shows by themselves; with no search, every plan.</summary>
+        /// <summary>
+        /// The plans a tree search shows by themselves; with no search, every plan. With an existence
+        /// filter (on groups), none: the plans then come only through the group search.
+        /// </summary>
         public static List<SqlWhere> GetPlanSearchWheres(TreeViewSearchTask aTask)
         {
-            return GetSearchWheres(aTask);
+            List<SqlWhere> wheres = GetSearchWheres(aTask);
+            TreeViewSearchExist exist;
+            if (BGroup.ExistKind(aTask, out exist) != null)
+            {
+                wheres.Add(new SqlWhere { ColumnName = Table.UuidColumn, Operator = ESqlOperator.In });
+            }
+            return wheres;
         }
     }
 
@@ -35,12 +44,8 @@ namespace Editor.BLL.EditorDB
         public static List<SqlWhere> GetGroupSearchWheres(TreeViewSearchTask aTask)
         {
             List<SqlWhere> wheres = GetSearchWheres(aTask);
-            object value;
-            if (aTask == null || !aTask.Search.TryGetValue(TreeViewSearchType.Exist, out value) || !(value is TreeViewSearchExist exist))
-            {
-                return wheres;
-            }
-            IRecycleKind kind = RecycleKinds.GroupItems.FirstOrDefault(k => k.ItemType == exist.Type);
+            TreeViewSearchExist exist;
+            IRecycleKind kind = ExistKind(aTask, out exist);
             if (kind != null)
             {
                 var holding = new SqlWhere { ColumnName = Table.UuidColumn, Operator = exist.ExistStatus == 0 ? ESqlOperator.NotIn : ESqlOperator.In };
@@ -59,6 +64,19 @@ namespace Editor.BLL.EditorDB
                 wheres.Add(holding);
             }
             return wheres;
+        }
+
+        /// <summary>The kind of item the task's existence filter names, if the group search reads it.</summary>
+        internal static IRecycleKind ExistKind(TreeViewSearchTask aTask, out TreeViewSearchExist aExist)
+        {
+            object value;
+            aExist = null;
+            if (aTask == null || !aTask.Search.TryGetValue(TreeViewSearchType.Exist, out value) || (aExist = value as TreeViewSearchExist) == null)
+            {
+                return null;
+            }
+            EDataType type = aExist.Type;
+            return RecycleKinds.GroupItems.FirstOrDefault(k => k.ItemType == type);
         }
     }
 

@@ -47,7 +47,6 @@ namespace Editor.Domain.CommEnum
         ExportKeyWords,
         ExportPlan,
         File,
-        Folder,
         FolderIOS,
         FolderUC,
         FolderWeChat,
@@ -162,6 +161,7 @@ namespace Editor.Domain.CommEnum
         AppImgLinkUrl = SeniorImgLink,
         Adview = SeniorIos,
         SolidGroup = Sublink,
+        Folder = Android,
     }
 
     public enum EDBType
