@@ -103,7 +103,8 @@ namespace Editor.Tests
         {
             DBKey source = TestData.NewAccount("from");
             long plan = BPlan.Insert(source, new MPlan { Name = "spring" });
-            BGroup.Insert(source, new MGroup { PlanUUID = plan, Name = "tulips" });
+            long tulips = BGroup.Insert(source, new MGroup { PlanUUID = plan, Name = "tulips" });
+            long bulbs = BKeyword.Insert(source, new MKeyword { GroupUUID = tulips, Word = "bulbs" });
             // The other account's own rows have the same UUIDs as the file's.
             DBKey other = TestData.NewAccount("other");
             long own = BPlan.Insert(other, new MPlan { Name = "autumn" });
@@ -111,7 +112,11 @@ namespace Editor.Tests
             Assert.Equal((plan, plan + 1), (own, roses));
             var export = new PlanExportCsv(Task(source), source, new List<long> { plan }, new ExportSelectModel { ExportGroup = true });
             Assert.True(export.ToPlanExport());
+            // A keyword export without its group: the group's UUID names a row of the source only.
+            var words = new KeywordExportCsv(Task(source), source, new List<long> { bulbs }, null);
+            Assert.True(words.ToKeywordExport());
 
+            Assert.Equal(0, CsvImport.Import(Task(other), other, words.FilePath).SuccessCount);
             Assert.Equal(2, CsvImport.Import(Task(other), other, export.FilePath).SuccessCount);
 
             Assert.Equal("autumn", BPlan.GetByIndex(other, own, null).Name);
@@ -119,6 +124,7 @@ namespace Editor.Tests
             Assert.Equal(("roses", own), (rosesRow.Name, rosesRow.PlanUUID));
             MPlan spring = Assert.Single(BPlan.GetList(other, null), p => p.Name == "spring");
             Assert.Equal(spring.UUID, Assert.Single(BGroup.GetList(other, null), g => g.Name == "tulips").PlanUUID);
+            Assert.Empty(BKeyword.GetList(other, null));
         }
 
         [Fact]

@@ -80,7 +80,9 @@ namespace Editor.BLL.EditorDB
         /// with their UUIDs, as aMode says; the number written. An empty cell leaves the value as it
         /// is (a new row: its default); cells under names the model lacks are left out. A parent
         /// UUID that aParentMap holds is replaced by its value; a row whose parent is no row of the
-        /// account fails, and so does a row with a cell that is no value of its column. aUuidMap
+        /// account fails, and so does a row with a cell that is no value of its column. In Add mode
+        /// with a map, a row whose parent the map does not hold fails too: the map is then that of
+        /// another account's file, whose UUIDs name that account's rows. aUuidMap
         /// gets each written row's UUID in the rows under the UUID it had there. All or none are
         /// written: a cancelled task writes none.
         /// </summary>
@@ -129,6 +131,10 @@ namespace Editor.BLL.EditorDB
                         {
                             parent = mapped;
                             parentProperty.SetValue(model, parent);
+                        }
+                        else if (aParentMap != null && aMode == ERowWrite.Add)
+                        {
+                            continue;
                         }
                         if (!ParentExists(conn, tran, parent))
                         {

@@ -15,8 +15,10 @@ namespace Editor.BLL.ImportExport.Import
         /// Writes the file's rows, parents first: in a file exported from this account (its name,
         /// &lt;kind&gt;_&lt;account&gt;_&lt;time&gt;.csv, says so) a row changes the account's row with its UUID,
         /// or else is a new row; in any other file every row is new, since UUIDs are only unique
-        /// within one account. A new row's children in the file go under it. The rows the import
-        /// adds get UUIDs above all the account ever had, so no later row of the file meets them.
+        /// within one account. A new row's children in the file go under it; in another account's
+        /// file a row whose parent is not a row of the file that this import wrote fails. The rows
+        /// the import adds get UUIDs above all the account ever had, so no later row of the file
+        /// meets them.
         /// The result holds how many rows were written; Result is false when the task was cancelled.
         /// </summary>
         public static AdvEditResult Import(TaskCommand aTask, DBKey aKey, string aPath)
@@ -29,7 +31,10 @@ namespace Editor.BLL.ImportExport.Import
             {
                 IRowTable table = RowFile.GetTable(section.Kind);
                 Dictionary<long, long> parentMap, uuidMap;
-                maps.TryGetValue(table.ParentType, out parentMap);
+                if (!maps.TryGetValue(table.ParentType, out parentMap) && mode == ERowWrite.Add)
+                {
+                    parentMap = new Dictionary<long, long>();
+                }
                 if (!maps.TryGetValue(section.Kind, out uuidMap))
                 {
                     maps[section.Kind] = uuidMap = new Dictionary<long, long>();
