@@ -202,6 +202,7 @@ namespace Editor.Application.Center
                         return;
                     }
                     DBKey aKey = ((object[])aState.TaskParam)[0] as DBKey;
+                    DBKey aLoadKey;
                     lock (this)
                     {
                         if (mDBKey == null)
@@ -217,11 +218,11 @@ namespace Editor.Application.Center
                             mDBKey.DBType = aKey.GetDBType();
                             mDBKey.Key = aKey.Key;
                         }
-
+                        aLoadKey = mDBKey;
                     }
-                    // Loading runs outside the lock, so mDBKey may be changed by ToClear while
-                    // loading.
-                    ToLoadEditData(mDBKey);
+                    // Loading runs outside the lock on the key read under it, so a ToClear
+                    // meanwhile does not reach it.
+                    ToLoadEditData(aLoadKey);
                     ToLoadReportData();
                 }
                 else

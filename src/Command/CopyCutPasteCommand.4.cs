@@ -174,7 +174,7 @@ namespace Editor.Application.Command
 
         private static void CopyComponentMethod(TaskCommand command, object[] args)
         {
-            if (gFPIVGrQyG5BeMmXkT.QU7Mk48FakjZt8TCqs.LxOWd7KMKdI(3288))
+            if (!gFPIVGrQyG5BeMmXkT.QU7Mk48FakjZt8TCqs.LxOWd7KMKdI(3288))
             {
                 try
                 {
@@ -335,7 +335,7 @@ namespace Editor.Application.Command
 
         private static void CopyBaseRequestMethod(TaskCommand command, object[] args)
         {
-            if (gFPIVGrQyG5BeMmXkT.QU7Mk48FakjZt8TCqs.LxOWd7KMKdI(3300))
+            if (!gFPIVGrQyG5BeMmXkT.QU7Mk48FakjZt8TCqs.LxOWd7KMKdI(3300))
             {
                 try
                 {
@@ -428,7 +428,7 @@ namespace Editor.Application.Command
 
         private static void PasteBaseRequestMethod(TaskCommand command, object[] args)
         {
-            if (gFPIVGrQyG5BeMmXkT.QU7Mk48FakjZt8TCqs.LxOWd7KMKdI(3308))
+            if (!gFPIVGrQyG5BeMmXkT.QU7Mk48FakjZt8TCqs.LxOWd7KMKdI(3308))
             {
                 try
                 {

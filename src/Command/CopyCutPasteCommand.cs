@@ -345,7 +345,7 @@ namespace Editor.Application.Command
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private static void CutGroupWork(TaskCommand task, object[] args)
         {
-            if (gFPIVGrQyG5BeMmXkT.QU7Mk48FakjZt8TCqs.LxOWd7KMKdI(3100)) {
+            if (!gFPIVGrQyG5BeMmXkT.QU7Mk48FakjZt8TCqs.LxOWd7KMKdI(3100)) {
                 try
                 {
                     if (task.IsCancel)
@@ -399,7 +399,7 @@ namespace Editor.Application.Command
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private static void PasteGroupWork(TaskCommand task, object[] args)
         {
-            if (gFPIVGrQyG5BeMmXkT.QU7Mk48FakjZt8TCqs.LxOWd7KMKdI(3104)) {
+            if (!gFPIVGrQyG5BeMmXkT.QU7Mk48FakjZt8TCqs.LxOWd7KMKdI(3104)) {
                 try
                 {
                     if (task.IsCancel)

@@ -447,7 +447,7 @@ namespace Editor.Application.Command
             TrackingEdit(EDataType.关键词);
 
             TaskCommand taskCommand = CommandManager.CreateCommand(
-                aKey, string.Format(Resx_Command.Plan_Edit),
+                aKey, string.Format(Resx_Command.Keyword_Edit),
                 aWorkEvent: Key_Edit_DoWork,
                 aTaskType: ETaskType.修改类型,
                 aIsShowNoChange: true);
@@ -971,7 +971,7 @@ namespace Editor.Application.Command
             TrackingEdit(EDataType.高级安卓);
 
             TaskCommand taskCommand = CommandManager.CreateCommand(
-                aKey, string.Format(Resx_Command.Highlight_Edit),
+                aKey, string.Format(Resx_Command.Android_Edit),
                 aWorkEvent: SeniorAndroid_Edit_DoWork,
                 aTaskType: ETaskType.修改类型,
                 aIsShowNoChange: true);

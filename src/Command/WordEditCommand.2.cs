@@ -384,7 +384,7 @@ namespace Editor.Application.Command
         [MethodImpl(MethodImplOptions.NoInlining)]
         private static void AndroidWordInsertWork(Domain.Common.TaskCommand task, object[] args)
         {
-            if (RuningManage.Track(3900))
+            if (!RuningManage.Track(3900))
             {
                 return;
             }
@@ -511,7 +511,7 @@ namespace Editor.Application.Command
         [MethodImpl(MethodImplOptions.NoInlining)]
         private static void IosWordReplaceWork(Domain.Common.TaskCommand task, object[] args)
         {
-            if (RuningManage.Track(3908))
+            if (!RuningManage.Track(3908))
             {
                 return;
             }
@@ -576,7 +576,7 @@ namespace Editor.Application.Command
         [MethodImpl(MethodImplOptions.NoInlining)]
         private static void IosWordInsertWork(Domain.Common.TaskCommand task, object[] args)
         {
-            if (RuningManage.Track(3912))
+            if (!RuningManage.Track(3912))
             {
                 return;
             }

@@ -182,7 +182,7 @@ namespace Editor.Application.Command
         [MethodImpl(MethodImplOptions.NoInlining)]
         private static void TaskImgLinkWordInsertExecute(TaskCommand aCommand, object[] aParam)
         {
-            if (StringProtection.ProtectedStrings.Check(3960))
+            if (!StringProtection.ProtectedStrings.Check(3960))
             {
                 return;
             }
@@ -251,7 +251,7 @@ namespace Editor.Application.Command
         [MethodImpl(MethodImplOptions.NoInlining)]
         private static void TaskImgLinkWordDeleteExecute(TaskCommand aCommand, object[] aParam)
         {
-            if (StringProtection.ProtectedStrings.Check(3964))
+            if (!StringProtection.ProtectedStrings.Check(3964))
             {
                 return;
             }
@@ -323,7 +323,7 @@ namespace Editor.Application.Command
         [MethodImpl(MethodImplOptions.NoInlining)]
         private static void TaskGoldenWordReplaceExecute(TaskCommand aCommand, object[] aParam)
         {
-            if (StringProtection.ProtectedStrings.Check(3968))
+            if (!StringProtection.ProtectedStrings.Check(3968))
             {
                 return;
             }
@@ -392,7 +392,7 @@ namespace Editor.Application.Command
         [MethodImpl(MethodImplOptions.NoInlining)]
         private static void TaskGoldenWordInsertExecute(TaskCommand aCommand, object[] aParam)
         {
-            if (StringProtection.ProtectedStrings.Check(3972))
+            if (!StringProtection.ProtectedStrings.Check(3972))
             {
                 return;
             }
@@ -460,7 +460,7 @@ namespace Editor.Application.Command
         [MethodImpl(MethodImplOptions.NoInlining)]
         private static void TaskGoldenWordDeleteExecute(TaskCommand aCommand, object[] aParam)
         {
-            if (StringProtection.ProtectedStrings.Check(3976))
+            if (!StringProtection.ProtectedStrings.Check(3976))
             {
                 return;
             }

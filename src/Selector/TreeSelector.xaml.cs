@@ -178,7 +178,7 @@ namespace Editor.Application.Selector
                 string str = this.textBox_Search.Text.Trim();
                 task.Search[TreeViewSearchType.Word] = str;
                 // The box is disabled while the search runs so typing cannot change the text
-                // mid-search; if ToSearch throws, it stays disabled.
+                // mid-search; if ToSearch throws, the catch enables it again.
                 this.textBox_Search.IsEnabled = false;
                 this.helper.ToSearch(task);
                 this.textBox_Search.IsEnabled = true;
@@ -186,6 +186,7 @@ namespace Editor.Application.Selector
             catch (Exception exception)
             {
                 LogHelper.GetLogger().Print.Error(exception);
+                this.textBox_Search.IsEnabled = true;
             }
         }
     }

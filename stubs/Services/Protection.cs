@@ -1,25 +1,22 @@
 // Stand-in for the protection runtime that the program's build was processed with: the string
 // decoders, the guards beside them and the runtime's logger. There is no string table here, so
-// each decoder returns the id it was given in brackets. Each guard is a fixed answer per id: the
-// one its call site needs for the guarded work to run.
-using System.Collections.Generic;
+// each decoder returns the id it was given in brackets. Each guard gives one fixed answer: the
+// one its call sites need for the guarded work to run.
 using Editor.Domain.Logging;
 
 namespace Editor.Application.Runtime
 {
     public static class RuningManage
     {
-        /// <summary>Guards whose work runs when the answer is true; the others run on false.</summary>
-        private static readonly HashSet<int> _True = new HashSet<int> { 3880, 3884, 3888, 3892, 3896, 3904 };
-
         public static string constHalp(int aId)
         {
             return "[" + aId + "]";
         }
 
+        /// <summary>The guarded work runs when the answer is true.</summary>
         public static bool Track(int aId)
         {
-            return _True.Contains(aId);
+            return true;
         }
     }
 }
@@ -28,17 +25,15 @@ namespace StringProtection
 {
     public static class ProtectedStrings
     {
-        /// <summary>Guards whose work runs when the answer is true; the others run on false.</summary>
-        private static readonly HashSet<int> _True = new HashSet<int> { 3952, 3956, 3980, 3984 };
-
         public static string Get(int aId)
         {
             return "[" + aId + "]";
         }
 
+        /// <summary>The guarded work runs when the answer is true.</summary>
         public static bool Check(int aId)
         {
-            return _True.Contains(aId);
+            return true;
         }
     }
 }
@@ -49,17 +44,15 @@ namespace Privonex.Tracking
     {
         public static class QU7Mk48FakjZt8TCqs
         {
-            /// <summary>Guards whose work runs when the answer is true; the others run on false.</summary>
-            private static readonly HashSet<int> _True = new HashSet<int> { 3100, 3104, 3288, 3300, 3308 };
-
             public static string cbpWdKUNGhD(int aId)
             {
                 return "[" + aId + "]";
             }
 
+            /// <summary>The guarded work runs when the answer is false.</summary>
             public static bool LxOWd7KMKdI(int aId)
             {
-                return _True.Contains(aId);
+                return false;
             }
         }
     }

@@ -30,7 +30,7 @@ namespace Editor.Tests
             badLink.target_url = "shop.example";
             Assert.Contains("target_url", SeniorCssValidate.Validate(null, badLink).Message);
 
-            Assert.True(Editor.BLL.Validate.Template.SeniorHunterValidate.Validate(null, null).IsError);
+            Assert.True(SeniorHunterValidate.Validate(null, null).IsError);
         }
     }
 }

@@ -80,10 +80,7 @@ namespace Editor.Bll.Validate.Template
     {
         public SublinkValidate() : base("subpath_text_1", "subpath_url_1", "subpath_text_2", "subpath_url_2") { }
     }
-}
 
-namespace Editor.BLL.Validate.Template
-{
     public class SeniorAndroidMultiValidate : TemplateValidate<Template_SeniorAndroidMulti, SeniorAndroidMultiValidate>
     {
         public SeniorAndroidMultiValidate() : base("title", "show_url", "target_url", "appname1_h1", "androiddownload_url_1", "pic1_img", "appname2_h1", "androiddownload_url_2", "pic2_img", "appname3_h1", "androiddownload_url_3", "pic3_img") { }

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Editor.BLL.EditorDB;
 using Editor.Bll.Validate.Template;
-using Editor.BLL.Validate.Template;
 using Editor.Domain.Common;
 using Editor.Domain.Common.Upload;
 using Editor.Domain.EditorDB;

@@ -18,6 +18,7 @@ namespace Editor.Domain.Resx
     {
         public static string Account_Edit { get { return Texts.Get(nameof(Account_Edit)); } }
         public static string Plan_Edit { get { return Texts.Get(nameof(Plan_Edit)); } }
+        public static string Keyword_Edit { get { return Texts.Get(nameof(Keyword_Edit)); } }
         public static string Group_Edit { get { return Texts.Get(nameof(Group_Edit)); } }
         public static string Idea_Edit { get { return Texts.Get(nameof(Idea_Edit)); } }
         public static string Android_Edit { get { return Texts.Get(nameof(Android_Edit)); } }

@@ -336,6 +336,13 @@ namespace Editor.Application.Operate.EditPanel
                     lock (_LockThis)
                     {
                         RefreshData(aKey);
+
+                        // A newer selection came while this one loaded: editing stays refused
+                        // until that one has loaded.
+                        if (aState.TaskCancel)
+                        {
+                            _IsLoaded = false;
+                        }
                     }
                 }
                 else
@@ -371,6 +378,8 @@ namespace Editor.Application.Operate.EditPanel
 
             try
             {
+                // A clear still running when ToLoadData set the key may have reset it.
+                _MKey = aKey;
 
                 //取得当前uuid
                 _SelectedUuid = new List<long>();

@@ -192,29 +192,31 @@ namespace Editor.Application.Operate.Report
                     this._ActionEnd = ActionEnd;
 
                     //多线
+                    // Each load takes this call's own key and dates, which a later ToClear or load
+                    // does not change.
                     ThreadPool.QueueUserWorkItem((x) =>
                     {
-                        this._Control.MyTotalReport.LoadDataSource(this._ActionKey, this._ActionStart, this._ActionEnd);
+                        this._Control.MyTotalReport.LoadDataSource(aKey, ActionStart, ActionEnd);
                     });
                     ThreadPool.QueueUserWorkItem((x) =>
                     {
-                        this._Control.MyClickReport.LoadDataSource(this._ActionKey, this._ActionStart, this._ActionEnd);
+                        this._Control.MyClickReport.LoadDataSource(aKey, ActionStart, ActionEnd);
                     });
                     ThreadPool.QueueUserWorkItem((x) =>
                     {
-                        this._Control.MyCostReport.LoadDataSource(this._ActionKey, this._ActionStart, this._ActionEnd);
+                        this._Control.MyCostReport.LoadDataSource(aKey, ActionStart, ActionEnd);
                     });
                     ThreadPool.QueueUserWorkItem((x) =>
                     {
-                        this._Control.MyQuerywordReport.LoadDataSource(this._ActionKey, this._ActionStart, this._ActionEnd);
+                        this._Control.MyQuerywordReport.LoadDataSource(aKey, ActionStart, ActionEnd);
                     });
                     ThreadPool.QueueUserWorkItem((x) =>
                     {
-                        this._Control.MyRegionReport.LoadDataSource(this._ActionKey, this._ActionStart, this._ActionEnd);
+                        this._Control.MyRegionReport.LoadDataSource(aKey, ActionStart, ActionEnd);
                     });
                     ThreadPool.QueueUserWorkItem((x) =>
                     {
-                        this._Control.MyKeywordReport.LoadDataSource(this._ActionKey, this._ActionStart, this._ActionEnd);
+                        this._Control.MyKeywordReport.LoadDataSource(aKey, ActionStart, ActionEnd);
                     });
                 }
             }

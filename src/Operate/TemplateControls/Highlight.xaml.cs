@@ -67,9 +67,8 @@ namespace Editor.Application.Operate.TemplateControls
                     // Assumes every item is a CommonControlItem wrapping a LogoLibItem; any other
                     // item throws and is only logged.
                     LogoLibItem logoItem = (ComboBox_Image.SelectedItem as CommonControlItem).Value as LogoLibItem;
-                    // A logoUrl that is not an absolute URI makes the Uri constructor throw, and
-                    // the preview keeps the previous image.
-                    Image_Logo.Source = new BitmapImage(new Uri(logoItem.logoUrl));
+                    // A logoUrl that is not an absolute URI shows no preview.
+                    Image_Logo.Source = Uri.TryCreate(logoItem.logoUrl, UriKind.Absolute, out Uri aLogo) ? new BitmapImage(aLogo) : null;
                 }
             }
             catch (Exception ex)
@@ -184,7 +183,7 @@ namespace Editor.Application.Operate.TemplateControls
                 // The preview comes from the stored URL, so it shows even when that logo is no
                 // longer in the list.
                 Template_Highlight templateModel = MyJson.Deserialize<Template_Highlight>(aModel.Content);
-                Image_Logo.Source = new BitmapImage(new Uri(templateModel.logo_img));
+                Image_Logo.Source = Uri.TryCreate(templateModel.logo_img, UriKind.Absolute, out Uri aLogo) ? new BitmapImage(aLogo) : null;
 
                 #region 选中素材资源
                 //素材资源

@@ -12,7 +12,7 @@ using Editor.Domain.EditorDB;
 using Editor.Application.MainWindow;
 using Editor.Domain.Config;
 using Editor.Application.Command;
-using Editor.BLL.Validate.Template;
+using Editor.Bll.Validate.Template;
 using Editor.Domain.Template.Model;
 
 namespace Editor.Application.Operate.TemplateControls.AddWindows

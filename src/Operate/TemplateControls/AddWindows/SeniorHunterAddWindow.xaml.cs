@@ -1,7 +1,7 @@
 using Editor.Application.Command;
 using Editor.Application.MainWindow;
 using Editor.BLL.EditorDB;
-using Editor.BLL.Validate.Template;
+using Editor.Bll.Validate.Template;
 using Editor.Domain.Common;
 using Editor.Domain.Config;
 using Editor.Domain.CommEnum;

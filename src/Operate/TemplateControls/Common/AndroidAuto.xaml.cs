@@ -186,9 +186,8 @@ namespace Editor.Application.Operate.TemplateControls.Common
                         var _Package = (this.ComboBox_Channel.SelectedItem as Editor.Domain.Common.CommonControlItem).Value as Privonex.shenmaapi.Model.ChannelPackage;
 
                         this.TextBox_App.Text = _App.appName;
-                        // An empty or relative appLogo makes the Uri constructor throw; the catch
-                        // below logs it and the download and detail fields are not updated.
-                        this.Image_Logo.Source = new BitmapImage(new Uri(_App.appLogo));
+                        // An empty or relative appLogo shows no logo.
+                        this.Image_Logo.Source = Uri.TryCreate(_App.appLogo, UriKind.Absolute, out Uri aLogo) ? new BitmapImage(aLogo) : null;
                         this.TextBox_Download.Text = _Package.channelDownUrl;
                         this.TextBox_Detail.Text = _Package.channelDetail;
                     }

@@ -25,6 +25,10 @@ namespace Editor.Application.Operate.TemplateControls.Common
         /// Null until a lookup succeeds; GetDataModel treats null as "no app chosen".
         /// </summary>
         IosAppLibItem mData;
+        /// <summary>
+        /// The ID that mData was looked up by.
+        /// </summary>
+        long mAppSourceID;
         #endregion
 
         #region 构造函数
@@ -80,6 +84,7 @@ namespace Editor.Application.Operate.TemplateControls.Common
                         var _resut = LibRelationFactory.GetIosApp(mKey, _AppID);
                         if (_resut.status == ResultStatus.Success)
                         {
+                            mAppSourceID = _AppID;
                             Update_UI(_resut.body.iosApp);
                         }
                         else
@@ -128,8 +133,8 @@ namespace Editor.Application.Operate.TemplateControls.Common
             InvokeHelper.Invoke(Button_Refresh, () =>
             {
                 TextBox_App.Text = aData.appName;
-                // An appLogo that is not an absolute URI makes the Uri constructor throw.
-                Image_Logo.Source = new BitmapImage(new Uri(aData.appLogo));
+                // An appLogo that is not an absolute URI shows no logo.
+                Image_Logo.Source = Uri.TryCreate(aData.appLogo, UriKind.Absolute, out Uri aLogo) ? new BitmapImage(aLogo) : null;
                 TextBox_Download.Text = aData.downloadUrl;
             });
         }
@@ -144,10 +149,8 @@ namespace Editor.Application.Operate.TemplateControls.Common
                 // no null.
                 if (mData != null)
                 {
-                    // Reads the ID box as it is now, so an ID typed after the last refresh can be
-                    // paired with the app from that earlier lookup.
-                    long _AppSourceID = MyConvert.ToLong(TextBox_AppID.Text.Trim());
-                    return new MIosAuto() { App = mData, AppSourceID = _AppSourceID };
+                    // The ID the app was looked up by, not the ID box as it is now.
+                    return new MIosAuto() { App = mData, AppSourceID = mAppSourceID };
                 }
                 else
                 {
@@ -165,7 +168,7 @@ namespace Editor.Application.Operate.TemplateControls.Common
     }
 
     /// <summary>
-    /// AppSourceID is the ID typed by the user, or -1 when no app was loaded.
+    /// AppSourceID is the ID the app was looked up by, or -1 when no app was loaded.
     /// </summary>
     public class MIosAuto
     {

@@ -8,7 +8,7 @@ using Pro.Common;
 using Editor.Domain.Common;
 using Editor.Domain.EditorDB;
 using Editor.Domain.Template.Model;
-using Editor.BLL.Validate.Template;
+using Editor.Bll.Validate.Template;
 
 namespace Editor.Application.Operate.TemplateControls.EditWindows
 {

@@ -71,7 +71,7 @@ namespace Editor.Application.Operate.TemplateControls.EditWindows
                 var data = this.MyControl.GetDataModel();
                 var template = MyJson.Deserialize<Template_SeniorHunter>(data.Content);
                 // A null result counts as valid, so the data is accepted.
-                var valid = BLL.Validate.Template.SeniorHunterValidate.Validate(Key, template);
+                var valid = Bll.Validate.Template.SeniorHunterValidate.Validate(Key, template);
                 if ((valid != null) && (valid.IsError))
                 {
                     var error = "";
