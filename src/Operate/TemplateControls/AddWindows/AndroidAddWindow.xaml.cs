@@ -138,7 +138,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
 
                 // The search box is disabled while the tree is filtered, and re-enabled after, so
                 // text changes cannot start another search in the middle of this one. If ToSearch
-                // throws, the catch below leaves the box disabled.
+                // throws, the catch below enables the box again.
                 textBox_Search.IsEnabled = false;
                 _EditorSelectTreeHelper.ToSearch(aSearchTask);
                 textBox_Search.IsEnabled = true;
@@ -146,6 +146,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             catch (Exception ex)
             {
                 SingleTon.Print.Error(ex);
+                textBox_Search.IsEnabled = true;
             }
         }
 
@@ -242,8 +243,8 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
         /// <summary>
         /// Builds a new model that starts from the add defaults for this key and copies over only
         /// the content and the app, image and phone library relations from the edited model; the
-        /// repeat and bak values are worked out from that copy. If any step throws, the partly
-        /// filled model is still returned.
+        /// repeat and bak values are worked out from that copy. If any step throws, the error
+        /// goes on to the save, which then adds nothing.
         /// </summary>
         private MAndroid GetSaveModel(DBKey aKey, MAndroid aMDataModel)
         {
@@ -261,6 +262,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             catch (Exception ex)
             {
                 SingleTon.Print.Error(ex);
+                throw;
             }
             return aNewModel;
         }

@@ -146,6 +146,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             catch (Exception ex)
             {
                 DomainGlobal.CurEnvir.Print.Error(ex);
+                textBox_Search.IsEnabled = true;
             }
         }
 
@@ -285,10 +286,10 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             catch (Exception ex)
             {
                 DomainGlobal.CurEnvir.Print.Error(ex);
+                throw;
             }
 
-            // If any step above throws, the partly filled model is still returned and passed to
-            // the add.
+            // If any step above throws, the error goes on to the save, which then adds nothing.
             return model;
         }
     }

@@ -152,6 +152,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             catch (Exception ex)
             {
                 MelvinoToolLib.PG.Print.Error(ex);
+                textBox_Search.IsEnabled = true;
             }
         }
         void radioButton_All_Checked(object sender, RoutedEventArgs e)
@@ -289,9 +290,10 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             catch (Exception ex)
             {
                 MelvinoToolLib.PG.Print.Error(ex);
+                throw;
             }
-            // If any step throws, the error is logged and the partly filled model is still
-            // returned and added.
+            // If any step throws, the error is logged and goes on to the save, which then adds
+            // nothing.
             return add;
         }
 

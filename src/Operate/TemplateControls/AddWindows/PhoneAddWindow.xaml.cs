@@ -152,6 +152,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             catch (Exception ex)
             {
                 Editor.Domain.Context.ContextServices.Instance.Print.Error(ex);
+                textBox_Search.IsEnabled = true;
             }
         }
 
@@ -283,6 +284,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             catch (Exception ex)
             {
                 Editor.Domain.Context.ContextServices.Instance.Print.Error(ex);
+                throw;
             }
 
             return aNewMPhone;

@@ -160,6 +160,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             catch (Exception ex)
             {
                 Logger.ErrorFormat(ex.ToString());
+                textBox_Search.IsEnabled = true;
             }
         }
 
@@ -287,9 +288,9 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             catch (Exception ex)
             {
                 Logger.ErrorFormat(ex.ToString());
+                throw;
             }
-            // If any step above throws, the model returned is only partly filled. It may carry
-            // defaults without content.
+            // If any step above throws, the error goes on to the save, which then adds nothing.
             return dbModel;
         }
     }

@@ -163,6 +163,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             catch (Exception ex)
             {
                 LogHelper.Instance().Print.Error(ex);
+                this.textBox_Search.IsEnabled = true;
             }
         }
 
@@ -303,6 +304,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             catch (Exception ex)
             {
             	LogHelper.Instance().Print.Error(ex);
+            	throw;
             }
 
             return tempModel;

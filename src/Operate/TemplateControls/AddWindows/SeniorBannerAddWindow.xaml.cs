@@ -132,8 +132,8 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                     search.Search[TreeViewSearchType.Pause] = CommEnum.EPause.Pause;
                 }
                 // The box is disabled while ToSearch runs so the user cannot type into it
-                // mid-search. If ToSearch throws, the catch is reached before line 122, and the
-                // box stays disabled.
+                // mid-search. If ToSearch throws, the catch enables the box
+                // again.
                 textBox_Search.IsEnabled = false;
                 Select.ToSearch(search);
                 textBox_Search.IsEnabled = true;
@@ -141,6 +141,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             catch (Exception ex)
             {
                 LogFactory.Print.Error(ex);
+                textBox_Search.IsEnabled = true;
             }
         }
         private void RadioButton_All_Checked(object sender, RoutedEventArgs e)
@@ -249,8 +250,8 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
         /// <summary>
         /// Starts from a fresh model with add defaults for aKeys, then copies over only the content
         /// and the app, image and phone library relations. The repeat and backup fields are updated
-        /// afterwards so they are derived from the copied content. If any step throws, the partly
-        /// filled model is still returned and saved.
+        /// afterwards so they are derived from the copied content. If any step throws, the error
+        /// goes on to the save, which then adds nothing.
         /// </summary>
         MSeniorBanner CreateAddModel(DBKey aKeys, MSeniorBanner aModel)
         {
@@ -268,6 +269,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             catch (Exception ex)
             {
                 LogFactory.Print.Error(ex);
+                throw;
             }
             return addModel;
         }

@@ -162,6 +162,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             catch (Exception ex)
             {
                 log.Print.Error(ex);
+                textBox_Search.IsEnabled = true;
             }
         }
 
@@ -293,8 +294,9 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             catch (Exception ex)
             {
                 log.Print.Error(ex);
+                throw;
             }
-            // If a step throws, the partly filled model is still returned and saved.
+            // If a step throws, the error goes on to the save, which then adds nothing.
             return Model;
         }
 

@@ -146,7 +146,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 }
 
                 // The search box is disabled while ToSearch runs and re-enabled afterwards. If
-                // ToSearch throws, the catch below logs it and the box stays disabled.
+                // ToSearch throws, the catch below logs it and enables the box again.
                 this.textBox_Search.IsEnabled = false;
                 helper.ToSearch(search);
                 this.textBox_Search.IsEnabled = true;
@@ -154,6 +154,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             catch (System.Exception ex)
             {
                 EditorApp.Log.Error(ex);
+                this.textBox_Search.IsEnabled = true;
             }
 
             #endregion
@@ -293,13 +294,14 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 newModel.PhoneLibRelations = dm.PhoneLibRelations;
 
                 // UpdateRepeat and UpdateBak run after the content is copied, so they work on the
-                // final content. If any step throws, the partly filled model is still returned.
+                // final content. If any step throws, the error goes on to the save.
                 BSeniorBooth.UpdateRepeat(newModel);
                 BSeniorBooth.UpdateBak(newModel);
             }
             catch (System.Exception ex)
             {
                 EditorApp.Log.Error(ex);
+                throw;
             }
 
             return newModel;

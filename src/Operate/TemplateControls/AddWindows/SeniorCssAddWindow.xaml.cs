@@ -142,6 +142,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             catch (Exception ex)
             {
                 LogUtil.Print.Error(ex);
+                textBox_Search.IsEnabled = true;
             }
         }
 
@@ -259,8 +260,8 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
         /// <returns></returns>
         private Domain.EditorDB.MSeniorCss BuildModel(Editor.Domain.Common.DBKey key, Editor.Domain.EditorDB.MSeniorCss sourcem)
         {
-            // If a step below throws, the error is logged and the partly filled model is still
-            // returned and saved.
+            // If a step below throws, the error is logged and goes on to the save, which then
+            // adds nothing.
             var m = new Domain.EditorDB.MSeniorCss();
             try
             {
@@ -279,6 +280,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             catch (Exception ex)
             {
                 LogUtil.Print.Error(ex);
+                throw;
             }
             return m;
         }

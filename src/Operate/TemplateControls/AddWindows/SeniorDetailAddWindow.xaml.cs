@@ -161,6 +161,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             catch (Exception e)
             {
                 ToolUtil.ToolLog.GetInstance().Print.Error(e);
+                this.textBox_Search.IsEnabled = true;
             }
         }
 
@@ -266,6 +267,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             catch (Exception oE)
             {
                 ToolUtil.ToolLog.GetInstance().Print.Error(oE);
+                throw;
             }
 
             return temp;

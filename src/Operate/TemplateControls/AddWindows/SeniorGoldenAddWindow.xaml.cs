@@ -157,6 +157,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             catch (Exception ex)
             {
                 EditorInterface.Instance.Print.Error(ex);
+                this.textBox_Search.IsEnabled = true;
             }
         }
 
@@ -296,6 +297,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             catch (Exception ex)
             {
                 EditorInterface.Instance.Print.Error(ex);
+                throw;
             }
             return saveSeniorGolden;
         }

@@ -178,6 +178,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             catch (Exception ex)
             {
                 Log.Error(ex);
+                this.textBox_Search.IsEnabled = true;
             }
         }
 
@@ -312,6 +313,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             catch (Exception ex)
             {
                 Log.Error(ex);
+                throw;
             }
             return item;
         }

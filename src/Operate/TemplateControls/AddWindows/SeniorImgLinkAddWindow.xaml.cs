@@ -154,6 +154,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             catch (Exception ex)
             {
                 Pro.Global.Instance().Print.Error(ex);
+                textBox_Search.IsEnabled = true;
             }
         }
 
@@ -281,9 +282,10 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             catch (Exception ex)
             {
-                // On failure the exception is logged and the partly built model is still returned
-                // to the caller.
+                // On failure the exception is logged and goes on to the save, which then adds
+                // nothing.
                 Pro.Global.Instance().Print.Error(ex);
+                throw;
             }
             return dataModel;
         }

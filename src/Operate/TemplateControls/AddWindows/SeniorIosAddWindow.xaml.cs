@@ -137,7 +137,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                     task.Search[TreeViewSearchType.WordAmendPause] = EPause.Pause;
                 }
                 // The search box is disabled while the tree search runs and re-enabled afterwards;
-                // if ToSearch throws, the catch below logs the error and the box stays disabled.
+                // if ToSearch throws, the catch below logs the error and enables the box again.
                 textBox_Search.IsEnabled = false;
                 helper.ToSearch(task);
                 textBox_Search.IsEnabled = true;
@@ -145,6 +145,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             catch (Exception ex)
             {
                 AppLogger.Current().Print.Error(ex);
+                textBox_Search.IsEnabled = true;
             }
         }
 
@@ -258,7 +259,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
         /// Builds a fresh model instead of saving the control's own: add defaults come first, then
         /// the user's content and library relations are copied over, and duplicate and backup
         /// fields are computed last from the completed model. If any step throws, the error is
-        /// logged and the partly filled model is still returned.
+        /// logged and goes on to the save, which then adds nothing.
         /// </summary>
         private MSeniorIos ToAddModel(DBKey aKey, MSeniorIos aDataModel)
         {
@@ -278,6 +279,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             catch (Exception ex)
             {
                 AppLogger.Current().Print.Error(ex);
+                throw;
             }
             return model;
         }

@@ -138,8 +138,8 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                     task.Search[TreeViewSearchType.PauseType] = EPause.Pause;
                 }
                 // The search box is disabled while the helper searches so typing cannot restart
-                // the timer during the search; if ToSearch throws, the box stays disabled because
-                // re-enabling is skipped.
+                // the timer during the search; if ToSearch throws, the catch enables the box
+                // again.
                 textBox_Search.IsEnabled = false;
                 helper.ToSearch(task);
                 textBox_Search.IsEnabled = true;
@@ -147,6 +147,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             catch (Exception ex)
             {
                 MyLogger.GetInstance.Print.Error(ex);
+                textBox_Search.IsEnabled = true;
             }
 
         }
@@ -244,8 +245,8 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
 
         MSeniorIosMulti SetAdd(DBKey appkey, MSeniorIosMulti data)
         {
-            // If any step below throws, the error is logged and the partly filled view is still
-            // returned and added.
+            // If any step below throws, the error is logged and goes on to the save, which then
+            // adds nothing.
             MSeniorIosMulti view = new MSeniorIosMulti();
             try
             {
@@ -264,6 +265,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             catch (Exception ex)
             {
                 MyLogger.GetInstance.Print.Error(ex);
+                throw;
             }
             return view;
         }

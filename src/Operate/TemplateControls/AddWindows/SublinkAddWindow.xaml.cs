@@ -174,8 +174,8 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                     sTask.Search[TreeViewSearchType.Pause] = EPause.Yes;
                 }
                 // The box is disabled while the tree searches, so edits cannot queue another
-                // search against a half-filled tree. If ToSearch throws, the catch below leaves
-                // the box disabled.
+                // search against a half-filled tree. If ToSearch throws, the catch below enables
+                // the box again.
                 this.textBox_Search.IsEnabled = false;
                 this._SelectTreeHelper.ToSearch(sTask);
                 this.textBox_Search.IsEnabled = true;
@@ -183,6 +183,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             catch (Exception ex)
             {
                 Debuger.Print.Error(ex);
+                this.textBox_Search.IsEnabled = true;
             }
         }
         #endregion
@@ -353,9 +354,9 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             catch (Exception ex)
             {
                 Debuger.Print.Error(ex);
+                throw;
             }
-            // If a step throws, a partially filled model is still returned and passed on to the
-            // batch add.
+            // If a step throws, the error goes on to the save, which then adds nothing.
             return rResult;
         }
         #endregion
