@@ -89,7 +89,7 @@ namespace Editor.Application.MainWindow
         /// 设置账户名称
         /// </summary>
         /// <param name="aName"></param>
-        public void ToSetTile(string aName)
+        public void ToSetTitle(string aName)
         {
             try
             {

@@ -133,10 +133,10 @@ namespace Editor.Application.Manager
                 return false;
             }
 
-            var message_1 = string.Format(Strings.Editor_DBSolution_SuccessTips, _Result.SuccessCount);
+            var successMessage = string.Format(Strings.Editor_DBSolution_SuccessTips, _Result.SuccessCount);
             InvokeHelper.Invoke(null, () =>
             {
-                MessageDialog.Show(message_1, Strings.Editor_Base_AdvancedEdit, MessageBoxButton.OK);
+                MessageDialog.Show(successMessage, Strings.Editor_Base_AdvancedEdit, MessageBoxButton.OK);
             });
             return true;
         }

@@ -65,7 +65,7 @@ namespace Editor.Application.Manager
             MainModel.DBMeta.OM.Key = CurrentDBKey;
             _ParentType = EDataType.Account;
             _ParentUuid = -1L;
-            _TitleHelper.ToSetTile(window.AccountName);
+            _TitleHelper.ToSetTitle(window.AccountName);
             ToDisplayTree(CurrentDBKey);
             ToDisplayCenter(CurrentDBKey);
             return true;

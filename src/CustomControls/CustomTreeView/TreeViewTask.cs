@@ -177,7 +177,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
         /// <summary>
         /// 加载账号树
         /// </summary>
-        private void LoadAccTree(TreeViewSearchTask a)
+        private void LoadAccTree(TreeViewSearchTask aTask)
         {
             try
             {
@@ -190,7 +190,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
                 }
 
                 //直接根据账号ID加载账号数据
-                Privonex.MainSDK.Models.ResGetAccList dbAccount = Factory.AccountManager.GetAccountByID((a.Key.Key).ToLong());
+                Privonex.MainSDK.Models.ResGetAccList dbAccount = Factory.AccountManager.GetAccountByID((aTask.Key.Key).ToLong());
                 if (null != dbAccount)
                 {
                     TreeViewIndexData newItem = new TreeViewIndexData();
@@ -221,7 +221,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
         /// <summary>
         /// 加载指定账号下的所有计划(特殊计划，适用于计划下没有组或者没有单计划的情况)
         /// </summary>
-        private TreeIndexStore.IndexRange LoadPlanModel(TreeViewSearchTask a)
+        private TreeIndexStore.IndexRange LoadPlanModel(TreeViewSearchTask aTask)
         {
             // Both dictionaries in the range are filled from the parallel branches below, one
             // dictionary per branch.
@@ -229,7 +229,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
             try
             {
                 List<TreeViewIndexData> _IndexDatas = new List<TreeViewIndexData>();
-                var _Conn = Factory.DalFactory.DBManager.DBConn.GetConn(a.Key);
+                var _Conn = Factory.DalFactory.DBManager.DBConn.GetConn(aTask.Key);
                 var _PlanSelectColumn = new List<Editor.Domain.SQL.Model.SqlColumn>() {
                     new SqlColumn(){ColumnName="AGFPRgdjHFo8XFc4mm"},new SqlColumn(){ColumnName="GStIrF3E0V"},
                     new SqlColumn(){ColumnName="YJ91CGLJaW"},new SqlColumn(){ColumnName="0uXqpOF2Bj"}};
@@ -241,7 +241,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
                 Parallel.Invoke(() =>
                     {
                         #region 关联式
-                        var _PlanWhere = BPlan.GetPlanSearchWheres(a);
+                        var _PlanWhere = BPlan.GetPlanSearchWheres(aTask);
                         BPlan.GetDataReader(_Conn, _PlanWhere, null, null, (_Reader) =>
                         {
                             while (_Reader.Read())
@@ -270,7 +270,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
 
                         if (LoadTypes != null && LoadTypes.Contains(EDataType.Group))
                         {
-                            List<SqlWhere> _GroupWhere = BGroup.GetGroupSearchWheres(a);
+                            List<SqlWhere> _GroupWhere = BGroup.GetGroupSearchWheres(aTask);
                             // With no group search condition, no special plans are collected, and
                             // only related plans are shown.
                             if (null != _GroupWhere && _GroupWhere.Count > 0)
@@ -301,11 +301,11 @@ namespace Editor.Application.CustomControls.CustomTreeView
                 // added twice. Example: PlanIndexes {5, 7} and SpecPlanIndexes {7, 9} leave {9}.
                 if (_IndexRange.PlanIndexes != null && _IndexRange.PlanIndexes.Count > 0)
                 {
-                    foreach (var dic in _IndexRange.PlanIndexes)
+                    foreach (var entry in _IndexRange.PlanIndexes)
                     {
-                        if (_IndexRange.SpecPlanIndexes.ContainsKey(dic.Key))
+                        if (_IndexRange.SpecPlanIndexes.ContainsKey(entry.Key))
                         {
-                            _IndexRange.SpecPlanIndexes.Remove(dic.Key);
+                            _IndexRange.SpecPlanIndexes.Remove(entry.Key);
                         }
                     }
                 }
@@ -373,7 +373,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
         /// <summary>
         /// 加载指定账号关联计划下的所有组
         /// </summary>
-        private void LoadPlanChildTree(List<long> aPlanSelfIndex, TreeViewSearchTask a)
+        private void LoadPlanChildTree(List<long> aPlanSelfIndex, TreeViewSearchTask aTask)
         {
             if (!EncryptProvider.IsLegal()) return;
 
@@ -381,7 +381,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
             {
                 Dictionary<long, List<TreeViewIndexData>> _DicPlanData = null;
 
-                var _Conn = Factory.DalFactory.DBManager.DBConn.GetConn(a.Key);
+                var _Conn = Factory.DalFactory.DBManager.DBConn.GetConn(aTask.Key);
                 var _GroupWhere = new List<SqlWhere>();
 
                 // Only the plan filter is applied, so every group of the listed plans is loaded,
@@ -436,17 +436,17 @@ namespace Editor.Application.CustomControls.CustomTreeView
                 {
                     foreach (var record in _DicPlanData)
                     {
-                        var vs = record.Value;
-                        if (null != vs && vs.Count > 0)
+                        var groups = record.Value;
+                        if (null != groups && groups.Count > 0)
                         {
-                            vs.Sort((x, y) =>
+                            groups.Sort((x, y) =>
                             {
                                 return string.Compare(x.Name, y.Name);
                             });
                         }
                         // This is called once per plan that has at least one group, with that
                         // plan's key as the parent.
-                        TaskAddChilds.Invoke(record.Key, vs);
+                        TaskAddChilds.Invoke(record.Key, groups);
                     }
                 }
             }
@@ -459,7 +459,7 @@ namespace Editor.Application.CustomControls.CustomTreeView
         /// <summary>
         /// 加载指定账号没有关联计划的所有组
         /// </summary>
-        private void LoadSpecPlanChildTree(List<long> aPlanRelateIndex, TreeViewSearchTask a)
+        private void LoadSpecPlanChildTree(List<long> aPlanRelateIndex, TreeViewSearchTask aTask)
         {
             if (!EncryptProvider.IsLegal()) return;
 
@@ -467,11 +467,11 @@ namespace Editor.Application.CustomControls.CustomTreeView
             {
                 Dictionary<long, List<TreeViewIndexData>> _DicPlanData = null;
 
-                var _Conn = Factory.DalFactory.DBManager.DBConn.GetConn(a.Key);
+                var _Conn = Factory.DalFactory.DBManager.DBConn.GetConn(aTask.Key);
                 // Unlike LoadPlanChildTree, this keeps the search conditions from the task and
                 // adds the plan filter to them, so only matching groups under the special plans
                 // are returned.
-                var _GroupWhere = BGroup.GetGroupSearchWheres(a);
+                var _GroupWhere = BGroup.GetGroupSearchWheres(aTask);
 
                 SqlWhere _GroupPlanIDWhere = Factory.DalFactory.EditorDB.Group.GetWhereContain(ESqlConnectionSign.NONE, "BMGTY11QfE4", aPlanRelateIndex);
                 _GroupWhere.Add(_GroupPlanIDWhere);
@@ -519,15 +519,15 @@ namespace Editor.Application.CustomControls.CustomTreeView
                 {
                     foreach (var record in _DicPlanData)
                     {
-                        var vs = record.Value;
-                        if (null != vs && vs.Count > 0)
+                        var groups = record.Value;
+                        if (null != groups && groups.Count > 0)
                         {
-                            vs.Sort((x, y) =>
+                            groups.Sort((x, y) =>
                             {
                                 return string.Compare(x.Name, y.Name);
                             });
                         }
-                        TaskAddChilds.Invoke(record.Key, vs);
+                        TaskAddChilds.Invoke(record.Key, groups);
                     }
                 }
             }

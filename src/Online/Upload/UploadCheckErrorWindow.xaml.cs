@@ -74,18 +74,18 @@ namespace Editor.Application.Online.Upload
 
                 if (saveFileDialog.ShowDialog() == true)
                 {
-                    TaskCommand cl = CommandManager.CreateCommand(key, "生成本地图错误数据", ChangLocalTileMap, ETaskType.Task, true);
-                    if (cl != null)
+                    TaskCommand command = CommandManager.CreateCommand(key, "生成本地图错误数据", ExportErrorsToCsv, ETaskType.Task, true);
+                    if (command != null)
                     {
-                        TaskProgressBar wintask = new TaskProgressBar(cl, true, false, false);
-                        // The argument array is passed to ChangLocalTileMap as arrs, which reads
+                        TaskProgressBar progressWindow = new TaskProgressBar(command, true, false, false);
+                        // The argument array is passed to ExportErrorsToCsv as aArgs, which reads
                         // the file name from index 1; the order of key and file name must stay as
                         // it is.
-                        wintask.ShowDialog(new object[] { key, saveFileDialog.FileName });
+                        progressWindow.ShowDialog(new object[] { key, saveFileDialog.FileName });
 
                         // Only a finished export says so; a failed or cancelled one has told the
                         // user through the progress window.
-                        if (cl.Result == true)
+                        if (command.Result == true)
                         {
                             MessageDialog.Show("导出完成！");
                         }
@@ -102,7 +102,7 @@ namespace Editor.Application.Online.Upload
             }
         }
 
-        private void ChangLocalTileMap(TaskCommand task, object[] arrs)
+        private void ExportErrorsToCsv(TaskCommand task, object[] aArgs)
         {
             try
             {
@@ -114,7 +114,7 @@ namespace Editor.Application.Online.Upload
                     return;
                 }
 
-                string sFileName = arrs[1] as string;
+                string sFileName = aArgs[1] as string;
 
                 int _ProcessValue = 0;
                 int _TotalCount = observableErrorItems.Count;
