@@ -81,8 +81,7 @@ namespace Editor.Application.Center
                 if (mControl != null)
                 {
                     // A null parameter is the signal that makes TaskAccount clear the panels.
-                    LIFOTaskState StateObj = new LIFOTaskState((object[])null);
-                    mTask.AddTask(StateObj);
+                    mTask.AddTask(new LIFOTaskState(null));
                 }
             }
             catch (Exception ex)
@@ -104,13 +103,11 @@ namespace Editor.Application.Center
                     // A null key clears the panels, just as ToClearDisplayCenter does.
                     if (akey == null)
                     {
-                        LIFOTaskState StateObj = new LIFOTaskState((object[])null);
-                        mTask.AddTask(StateObj);
+                        mTask.AddTask(new LIFOTaskState(null));
                     }
                     else
                     {
-                        LIFOTaskState StateObj = new LIFOTaskState(new object[] { akey });
-                        mTask.AddTask(StateObj);
+                        mTask.AddTask(new LIFOTaskState(new object[] { akey }));
                     }
                 }
             }

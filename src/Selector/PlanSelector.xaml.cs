@@ -108,8 +108,7 @@ namespace Editor.Application.Selector
                 // choose one.
                 this.ComboBox_Plan.SelectedIndex = 0;
                 this.ComboBox_Plan.IsEditable = false;
-                ObservableCollection<CommonControlItem> planItemsBySource = GetPlanItemsBySource(this.Key);
-                this.ComboBox_Plan.ItemsSource = planItemsBySource;
+                this.ComboBox_Plan.ItemsSource = GetPlanItemsBySource(this.Key);
             }
             catch (Exception exception)
             {

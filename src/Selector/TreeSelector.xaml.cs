@@ -175,8 +175,7 @@ namespace Editor.Application.Selector
             {
                 TreeViewSearchTask task = new TreeViewSearchTask();
                 task.Key = this.Key;
-                string str = this.textBox_Search.Text.Trim();
-                task.Search[TreeViewSearchType.Word] = str;
+                task.Search[TreeViewSearchType.Word] = this.textBox_Search.Text.Trim();
                 // The box is disabled while the search runs so typing cannot change the text
                 // mid-search; if ToSearch throws, the catch enables it again.
                 this.textBox_Search.IsEnabled = false;

@@ -119,7 +119,7 @@ namespace Editor.Application.Online.Upload
                 int _ProcessValue = 0;
                 int _TotalCount = observableErrorItems.Count;
 
-                task.ReportValue((double)_ProcessValue, (double)_TotalCount);
+                task.ReportValue(_ProcessValue, _TotalCount);
 
                 
 
@@ -151,7 +151,7 @@ namespace Editor.Application.Online.Upload
 
                                     // Progress advances once per row, so the bar reaches Count.
                                     MyTools.CountIncrement(ref _ProcessValue);
-                                    task.ReportValue((double)_ProcessValue, (double)_TotalCount);
+                                    task.ReportValue(_ProcessValue, _TotalCount);
                                 }
                             }
                         }
