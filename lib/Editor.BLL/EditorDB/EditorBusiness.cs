@@ -170,12 +170,12 @@ namespace Editor.BLL.EditorDB
             column = ColumnOf("Pause");
             if (column != null && aTask.Search.TryGetValue(TreeViewSearchType.Pause, out value) && value is EPause)
             {
-                wheres.Add(Equal(column, (int)(EPause)value));
+                wheres.Add(Equal(column, value));
             }
             column = ColumnOf("OnlineStatus");
             if (column != null && aTask.Search.TryGetValue(TreeViewSearchType.OnlineStatus, out value) && value is EOnlineStatus)
             {
-                wheres.Add(Equal(column, (int)(EOnlineStatus)value));
+                wheres.Add(Equal(column, value));
             }
             return wheres;
         }

@@ -76,11 +76,7 @@ namespace Editor.BLL.ImportExport.Export
             {
                 return false;
             }
-            Action<string> writer = ClipboardWriter;
-            if (writer != null)
-            {
-                writer(text);
-            }
+            ClipboardWriter?.Invoke(text);
             return true;
         }
 
