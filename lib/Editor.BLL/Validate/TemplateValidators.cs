@@ -2,7 +2,7 @@ using Editor.BLL.Validate;
 using Editor.Domain.Template.Model;
 
 // The template checks the add and edit windows call, each naming its required fields; the
-// rules are TemplateValidate's. Two of them stand in Editor.BLL.*, as their callers name them.
+// rules are TemplateValidate's.
 
 namespace Editor.Bll.Validate.Template
 {
