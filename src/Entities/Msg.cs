@@ -1,8 +1,8 @@
 namespace Editor.Application.Entities
 {
     /// <summary>
-    /// The message texts of the word edit commands. Their names were scrambled by the protection
-    /// the program was built with and no text table is here, so each returns its own name.
+    /// The message texts of the word edit commands. No text table is here, so each returns its
+    /// own name.
     /// </summary>
     public static class Msg
     {
