@@ -80,7 +80,7 @@ namespace Editor.Application.Operate.TemplateControls
         /// <summary>
         /// Fills the controls from saved JSON in the same field order that GetDataModel writes it.
         /// </summary>
-        internal void Set_Loaded(MSeniorAndroidMulti allData)
+        internal void SetDataModel(MSeniorAndroidMulti allData)
         {
             try
             {

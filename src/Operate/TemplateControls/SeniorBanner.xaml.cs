@@ -34,7 +34,7 @@ namespace Editor.Application.Operate.TemplateControls
         /// Loads saved banner JSON into the controls; its field set must match GetDataModel for a
         /// round trip.
         /// </summary>
-        internal void Set_Loaded(MSeniorBanner allData)
+        internal void SetDataModel(MSeniorBanner allData)
         {
             try
             {

@@ -36,7 +36,7 @@ namespace Editor.Application.Operate.TemplateControls
         /// 初始化模板
         /// </summary>
         /// <param name="aModel"></param>
-        internal void Init(MSeniorImgLink aModel)
+        internal void SetDataModel(MSeniorImgLink aModel)
         {
             // Any failure while filling the form is logged and swallowed, so a partly filled form
             // can be left on screen.
@@ -66,7 +66,7 @@ namespace Editor.Application.Operate.TemplateControls
             }
             catch(Exception ex)
             {
-                Context.Instance().Print.Error("SeniorImgLink.Init", ex);
+                Context.Instance().Print.Error("SeniorImgLink.SetDataModel", ex);
                 return;
             }
         }

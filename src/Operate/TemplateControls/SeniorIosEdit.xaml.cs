@@ -33,7 +33,7 @@ namespace Editor.Application.Operate.TemplateControls
         /// 初始化模板
         /// </summary>
         /// <param name="aModel"></param>
-        internal void Init(MSeniorIos aModel)
+        internal void SetDataModel(MSeniorIos aModel)
         {
             try
             {
@@ -60,7 +60,7 @@ namespace Editor.Application.Operate.TemplateControls
             }
             catch (Exception ex)
             {
-                Context.Instance().Print.Error("SeniorIosEdit.Init", ex);
+                Context.Instance().Print.Error("SeniorIosEdit.SetDataModel", ex);
                 return;
             }
         }

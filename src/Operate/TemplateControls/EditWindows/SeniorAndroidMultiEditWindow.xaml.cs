@@ -49,7 +49,7 @@ namespace Editor.Application.Operate.TemplateControls.EditWindows
                 Button_Save.Click += Button_Save_Click;
                 Button_Cancel.Click += Button_Cancel_Click;
 
-                this.MyControl.Set_Loaded(a);
+                this.MyControl.SetDataModel(a);
             }
             catch (Exception ex)
             {

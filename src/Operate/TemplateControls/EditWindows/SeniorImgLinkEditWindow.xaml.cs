@@ -41,7 +41,7 @@ namespace Editor.Application.Operate.TemplateControls.EditWindows
                 this.MyControl.InitControl(this.Key, this);
                 this.Button_Save.Click += new RoutedEventHandler(this.Button_Save_Click);
                 this.Button_Cancel.Click += new RoutedEventHandler(this.Button_Cancel_Click);
-                this.MyControl.Init(a);
+                this.MyControl.SetDataModel(a);
             }
             catch (Exception e)
             {
