@@ -207,7 +207,7 @@ namespace Editor.Application.Operate.EditPanel
             {
                 // Clicking the panel moves focus to a focusable parent, so a focused child inside
                 // it gives up focus.
-                RemoveChildQueue(this._Control);
+                SetFocusToParent(this._Control);
 
             }
             catch (Exception ex)
@@ -731,7 +731,7 @@ namespace Editor.Application.Operate.EditPanel
         /// <summary>
         /// 将焦点设置到可获得焦点的父对象
         /// </summary>
-        private void RemoveChildQueue(FrameworkElement aFocusItem)
+        private void SetFocusToParent(FrameworkElement aFocusItem)
         {
             #region
 

@@ -119,7 +119,7 @@ namespace Editor.Application.Operate.Report
             try
             {
                 //默认
-                EReportDateType _ReportDateType = EReportDateType.LastWeek;
+                EReportDateType reportDateType = EReportDateType.LastWeek;
 
                 //日期
                 // The selection is read on the UI thread before the lock is taken, so a load from
@@ -129,7 +129,7 @@ namespace Editor.Application.Operate.Report
                     if (this._Control.ComboBox_ReportDate.SelectedItem != null)
                     {
                         CommonControlItem aItem = this._Control.ComboBox_ReportDate.SelectedItem as CommonControlItem;
-                        _ReportDateType = (EReportDateType)aItem.Value;
+                        reportDateType = (EReportDateType)aItem.Value;
                     }
                 }, DispatcherPriority.Normal);
 
@@ -147,7 +147,7 @@ namespace Editor.Application.Operate.Report
 
                     DateTime ActionStart = System.DateTime.Now.AddDays(-7);
                     DateTime ActionEnd = System.DateTime.Now.AddDays(-1);
-                    switch (_ReportDateType)
+                    switch (reportDateType)
                     {
                         case EReportDateType.Today:
                             {

@@ -30,14 +30,14 @@ namespace Editor.Application.Operate.TemplateControls
                     Editor.Application.Operate.TemplateControls.Common.MAndroidManual manual = this.AndroidManual1.GetDataModel();
                     if (manual != null)
                     {
-                        Template_Android android2 = new Template_Android();
-                        android2.appname_h1 = manual.AppName;
-                        android2.androiddetail_url = manual.DetailUrl;
-                        android2.androiddownload_url = manual.DownloadUrl;
-                        android2.pic_img = manual.ImagePath;
+                        Template_Android template = new Template_Android();
+                        template.appname_h1 = manual.AppName;
+                        template.androiddetail_url = manual.DetailUrl;
+                        template.androiddownload_url = manual.DownloadUrl;
+                        template.pic_img = manual.ImagePath;
                         // Manual input records no app-library relation; only the library path
                         // fills AppLibRelations.
-                        android.Content = Pro.Common.MyJson.SerializeObject(android2);
+                        android.Content = Pro.Common.MyJson.SerializeObject(template);
                     }
                 }
                 if (this.TabItemAuto.IsSelected)
@@ -47,12 +47,12 @@ namespace Editor.Application.Operate.TemplateControls
                     // If GetSelectedInfo returns null, this throws and the method returns null.
                     if ((selectedInfo.AppInfo != null) && (selectedInfo.AppChannelInfo != null))
                     {
-                        Template_Android android3 = new Template_Android();
-                        android3.appname_h1 = selectedInfo.AppInfo.appName;
-                        android3.androiddetail_url = selectedInfo.AppChannelInfo.channelDetail;
-                        android3.androiddownload_url = selectedInfo.AppChannelInfo.channelDownUrl;
-                        android3.pic_img = selectedInfo.AppInfo.appLogo;
-                        android.Content = JsonHelper.SerializeObject(android3);
+                        Template_Android template = new Template_Android();
+                        template.appname_h1 = selectedInfo.AppInfo.appName;
+                        template.androiddetail_url = selectedInfo.AppChannelInfo.channelDetail;
+                        template.androiddownload_url = selectedInfo.AppChannelInfo.channelDownUrl;
+                        template.pic_img = selectedInfo.AppInfo.appLogo;
+                        android.Content = JsonHelper.SerializeObject(template);
                         AppLibRelation item = new AppLibRelation();
                         item.appId = selectedInfo.AppInfo.appId;
                         item.appSourceId = new long?(selectedInfo.AppChannelInfo.channelId);

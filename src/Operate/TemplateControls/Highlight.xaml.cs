@@ -149,13 +149,13 @@ namespace Editor.Application.Operate.TemplateControls
                 ret.Content = MyJson.SerializeObject(templateModel);
 
                 #region 素材资源
-                ImageLibRelation Image_Lib = new ImageLibRelation();
+                ImageLibRelation relation = new ImageLibRelation();
                 // One logo relation at index 1 with library type 1 is always written; SetDataModel
                 // reads only the first entry back.
-                Image_Lib.indexInMaterial = 1;
-                Image_Lib.libId = image.logoId;
-                Image_Lib.libType = 1;
-                List<ImageLibRelation> modelRelation = new List<ImageLibRelation>() { Image_Lib };
+                relation.indexInMaterial = 1;
+                relation.libId = image.logoId;
+                relation.libType = 1;
+                List<ImageLibRelation> modelRelation = new List<ImageLibRelation>() { relation };
 
                 ret.ImageLibRelations = JsonHelper.SerializeObject(modelRelation);
                 #endregion
@@ -187,10 +187,10 @@ namespace Editor.Application.Operate.TemplateControls
 
                 #region 选中素材资源
                 //素材资源
-                List<ImageLibRelation> Image_Lib = MyJson.Deserialize<List<ImageLibRelation>>(aModel.ImageLibRelations);
-                if (Image_Lib != null && Image_Lib.Count>0)
+                List<ImageLibRelation> relations = MyJson.Deserialize<List<ImageLibRelation>>(aModel.ImageLibRelations);
+                if (relations != null && relations.Count>0)
                 {
-                    ImageLibRelation logoLibRelation = Image_Lib[0];
+                    ImageLibRelation logoLibRelation = relations[0];
                     // With no items bound, the stored selection is ignored and whatever
                     // LoadLibData selected stays.
                     if (ComboBox_Image.ItemsSource != null)
@@ -267,10 +267,10 @@ namespace Editor.Application.Operate.TemplateControls
                     ObservableCollection<CommonControlItem> items = new ObservableCollection<CommonControlItem>();
                     foreach (LogoLibItem item in data)
                     {
-                        CommonControlItem xitem = new CommonControlItem();
-                        xitem.Text = item.logoName;
-                        xitem.Value = item;
-                        items.Add(xitem);
+                        CommonControlItem comboItem = new CommonControlItem();
+                        comboItem.Text = item.logoName;
+                        comboItem.Value = item;
+                        items.Add(comboItem);
                     }
                     ComboBox_Image.ItemsSource = items;
                     // Selecting the first item fires SelectionChanged, which loads its preview; an

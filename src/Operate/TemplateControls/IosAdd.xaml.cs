@@ -73,13 +73,13 @@ namespace Editor.Application.Operate.TemplateControls
                         ret.Content = JsonHelper.SerializeObject(template);
 
                         #region 素材资源
-                        Privonex.shenmaapi.Model.AppLibRelation App_Lib = new Privonex.shenmaapi.Model.AppLibRelation();
-                        App_Lib.appId = model.App.appId;
-                        App_Lib.iosSourceId = model.AppSourceID;
+                        Privonex.shenmaapi.Model.AppLibRelation relation = new Privonex.shenmaapi.Model.AppLibRelation();
+                        relation.appId = model.App.appId;
+                        relation.iosSourceId = model.AppSourceID;
                         // A single app relation at index 1, pairing the library app with the iOS
                         // source ID chosen in the auto tab.
-                        App_Lib.index = 1;
-                        System.Collections.Generic.List<Privonex.shenmaapi.Model.AppLibRelation> modelRelation = new System.Collections.Generic.List<Privonex.shenmaapi.Model.AppLibRelation>() { App_Lib };
+                        relation.index = 1;
+                        System.Collections.Generic.List<Privonex.shenmaapi.Model.AppLibRelation> modelRelation = new System.Collections.Generic.List<Privonex.shenmaapi.Model.AppLibRelation>() { relation };
                         ret.AppLibRelations = JsonHelper.SerializeObject(modelRelation);
                         #endregion
 

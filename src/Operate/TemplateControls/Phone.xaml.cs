@@ -135,13 +135,13 @@ namespace Editor.Application.Operate.TemplateControls
 				template.tel_phone = libItem.phone;
 				model.Content = MyJson.SerializeObject(template);
 
-				PhoneLibRelation rer = new PhoneLibRelation();
+				PhoneLibRelation relation = new PhoneLibRelation();
 				// Only one relation is written, always with index 1, holding the selected phone's
 				// id.
-				rer.index = 1;
-				rer.phoneId = libItem.phoneId;
+				relation.index = 1;
+				relation.phoneId = libItem.phoneId;
 				List<PhoneLibRelation> libList = new List<PhoneLibRelation>();
-				libList.Add(rer);
+				libList.Add(relation);
 				model.PhoneLibRelations = JsonHelper.SerializeObject(libList);
 
 				return model;

@@ -69,12 +69,12 @@ namespace Editor.Application.Operate.TemplateControls
 
                         // The relation ties the saved ad to the library app and its channel, so
                         // the link survives beyond the copied download URL and logo.
-                        Privonex.shenmaapi.Model.AppLibRelation rer1 = new Privonex.shenmaapi.Model.AppLibRelation();
-                        rer1.appId = android.AppInfo.appId;
-                        rer1.appSourceId = android.AppChannelInfo.channelId;
-                        rer1.index = 1;
+                        Privonex.shenmaapi.Model.AppLibRelation relation = new Privonex.shenmaapi.Model.AppLibRelation();
+                        relation.appId = android.AppInfo.appId;
+                        relation.appSourceId = android.AppChannelInfo.channelId;
+                        relation.index = 1;
                         List<Privonex.shenmaapi.Model.AppLibRelation> libList = new List<Privonex.shenmaapi.Model.AppLibRelation>();
-                        libList.Add(rer1);
+                        libList.Add(relation);
                         model.AppLibRelations = JsonHelper.SerializeObject(libList);
                     }
                 }

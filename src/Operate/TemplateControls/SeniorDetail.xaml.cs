@@ -43,28 +43,28 @@ namespace Editor.Application.Operate.TemplateControls
                 }
                 // A null result covers content that deserializes to nothing; the panel then keeps
                 // whatever its fields held before.
-                Template_SeniorDetail vModel1 = MyJson.Deserialize<Template_SeniorDetail>(aModel.Content);
+                Template_SeniorDetail template = MyJson.Deserialize<Template_SeniorDetail>(aModel.Content);
 
-                if (vModel1 == null)
+                if (template == null)
                 {
                     return;
                 }
-                this.TextBox_Title.Text = vModel1.title;
-                this.TextBox_Desc.Text = vModel1.desc_text;
+                this.TextBox_Title.Text = template.title;
+                this.TextBox_Desc.Text = template.desc_text;
                 // Image and link values go to their child controls as stored, without trimming.
-                this.ImageItem_Image.SetImagePath(vModel1.pic_img);
-                this.UrlItem_ShowUrl.SetUrl(vModel1.show_url);
+                this.ImageItem_Image.SetImagePath(template.pic_img);
+                this.UrlItem_ShowUrl.SetUrl(template.show_url);
 
-                this.HttpUrlItem_VisitUrl.SetUrl(vModel1.target_url);
+                this.HttpUrlItem_VisitUrl.SetUrl(template.target_url);
 
                 // One landing link serves all three product info and description pairs.
-                this.HttpUrlItem_ProductVisitUrl.SetUrl(vModel1.subpath_url);
-                this.TextBox_ProductInfo1.Text = vModel1.subpath_h1_1;
-                this.TextBox_ProductDesc1.Text = vModel1.subpath_h1_des_1;
-                this.TextBox_ProductInfo2.Text = vModel1.subpath_h1_2;
-                this.TextBox_ProductDesc2.Text = vModel1.subpath_h1_des_2;
-                this.TextBox_ProductInfo3.Text = vModel1.subpath_h1_3;
-                this.TextBox_ProductDesc3.Text = vModel1.subpath_h1_des_3;
+                this.HttpUrlItem_ProductVisitUrl.SetUrl(template.subpath_url);
+                this.TextBox_ProductInfo1.Text = template.subpath_h1_1;
+                this.TextBox_ProductDesc1.Text = template.subpath_h1_des_1;
+                this.TextBox_ProductInfo2.Text = template.subpath_h1_2;
+                this.TextBox_ProductDesc2.Text = template.subpath_h1_des_2;
+                this.TextBox_ProductInfo3.Text = template.subpath_h1_3;
+                this.TextBox_ProductDesc3.Text = template.subpath_h1_des_3;
 
 
             }
@@ -91,33 +91,33 @@ namespace Editor.Application.Operate.TemplateControls
             try
             {
 
-                MSeniorDetail vModel1 = new MSeniorDetail();
+                MSeniorDetail model = new MSeniorDetail();
 
 
 
-                Template_SeniorDetail vModel2 = new Template_SeniorDetail();
+                Template_SeniorDetail template = new Template_SeniorDetail();
                 // Text entries are trimmed, so an entry of only spaces is stored as an empty
                 // string. Image and link values are kept as their controls return them.
-                vModel2.title = this.TextBox_Title.Text.Trim();
-                vModel2.desc_text = this.TextBox_Desc.Text.Trim();
-                vModel2.pic_img = this.ImageItem_Image.GetImagePath();
-                vModel2.show_url = this.UrlItem_ShowUrl.GetUrl();
-                vModel2.target_url = this.HttpUrlItem_VisitUrl.GetUrl();
+                template.title = this.TextBox_Title.Text.Trim();
+                template.desc_text = this.TextBox_Desc.Text.Trim();
+                template.pic_img = this.ImageItem_Image.GetImagePath();
+                template.show_url = this.UrlItem_ShowUrl.GetUrl();
+                template.target_url = this.HttpUrlItem_VisitUrl.GetUrl();
 
-                vModel2.subpath_url = this.HttpUrlItem_ProductVisitUrl.GetUrl();
-                vModel2.subpath_h1_1 = this.TextBox_ProductInfo1.Text.Trim();
-                vModel2.subpath_h1_des_1 = this.TextBox_ProductDesc1.Text.Trim();
-                vModel2.subpath_h1_2 = this.TextBox_ProductInfo2.Text.Trim();
-                vModel2.subpath_h1_des_2 = this.TextBox_ProductDesc2.Text.Trim();
-                vModel2.subpath_h1_3 = this.TextBox_ProductInfo3.Text.Trim();
-                vModel2.subpath_h1_des_3 = this.TextBox_ProductDesc3.Text.Trim();
+                template.subpath_url = this.HttpUrlItem_ProductVisitUrl.GetUrl();
+                template.subpath_h1_1 = this.TextBox_ProductInfo1.Text.Trim();
+                template.subpath_h1_des_1 = this.TextBox_ProductDesc1.Text.Trim();
+                template.subpath_h1_2 = this.TextBox_ProductInfo2.Text.Trim();
+                template.subpath_h1_des_2 = this.TextBox_ProductDesc2.Text.Trim();
+                template.subpath_h1_3 = this.TextBox_ProductInfo3.Text.Trim();
+                template.subpath_h1_des_3 = this.TextBox_ProductDesc3.Text.Trim();
 
 
 
                 // Only the JSON content is set here. The record's other members keep their
                 // defaults.
-                vModel1.Content = MyJson.SerializeObject(vModel2);
-                return vModel1;
+                model.Content = MyJson.SerializeObject(template);
+                return model;
 
 
             }

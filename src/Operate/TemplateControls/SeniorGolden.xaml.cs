@@ -59,55 +59,55 @@ namespace Editor.Application.Operate.TemplateControls
                 }
                 // A null result here, like a null record, leaves every field as it was before the
                 // call.
-                Template_SeniorGolden vModel1 = MyJson.Deserialize<Template_SeniorGolden>(aModel.Content);
+                Template_SeniorGolden template = MyJson.Deserialize<Template_SeniorGolden>(aModel.Content);
 
-                if (vModel1 == null)
+                if (template == null)
                 {
                     return;
                 }
                 // Shared fields first: title, description, image, display link and landing link.
-                this.TextBox_Title.Text = vModel1.title;
-                this.TextBox_Desc.Text = vModel1.desc_text;
-                this.ImageItem_Image.SetImagePath(vModel1.pic_img);
-                this.UrlItem_ShowUrl.SetUrl(vModel1.show_url);
+                this.TextBox_Title.Text = template.title;
+                this.TextBox_Desc.Text = template.desc_text;
+                this.ImageItem_Image.SetImagePath(template.pic_img);
+                this.UrlItem_ShowUrl.SetUrl(template.show_url);
 
-                this.HttpUrlItem_VisitUrl.SetUrl(vModel1.target_url);
+                this.HttpUrlItem_VisitUrl.SetUrl(template.target_url);
 
                 // Group 1: a heading label (h1_1), then three sub-link text and link pairs. Groups
                 // 2 and 3 follow the same pattern, with the group number first in each field
                 // suffix. For example, subpath_url_2_3 is group 2, link 3.
-                this.TextBox_Label1.Text = vModel1.h1_1;
-                this.TextBox_Sub1_1.Text = vModel1.subpath_text_1_1;
-                this.HttpUrlItem_VisitUrl1_1.SetUrl(vModel1.subpath_url_1_1);
+                this.TextBox_Label1.Text = template.h1_1;
+                this.TextBox_Sub1_1.Text = template.subpath_text_1_1;
+                this.HttpUrlItem_VisitUrl1_1.SetUrl(template.subpath_url_1_1);
 
-                this.TextBox_Sub1_2.Text = vModel1.subpath_text_1_2;
-                this.HttpUrlItem_VisitUrl1_2.SetUrl(vModel1.subpath_url_1_2);
+                this.TextBox_Sub1_2.Text = template.subpath_text_1_2;
+                this.HttpUrlItem_VisitUrl1_2.SetUrl(template.subpath_url_1_2);
 
-                this.TextBox_Sub1_3.Text = vModel1.subpath_text_1_3;
-                this.HttpUrlItem_VisitUrl1_3.SetUrl(vModel1.subpath_url_1_3);
-
-
-
-                this.TextBox_Label2.Text = vModel1.h1_2;
-                this.TextBox_Sub2_1.Text = vModel1.subpath_text_2_1;
-                this.HttpUrlItem_VisitUrl2_1.SetUrl(vModel1.subpath_url_2_1);
-
-                this.TextBox_Sub2_2.Text = vModel1.subpath_text_2_2;
-                this.HttpUrlItem_VisitUrl2_2.SetUrl(vModel1.subpath_url_2_2);
-
-                this.TextBox_Sub2_3.Text = vModel1.subpath_text_2_3;
-                this.HttpUrlItem_VisitUrl2_3.SetUrl(vModel1.subpath_url_2_3);
+                this.TextBox_Sub1_3.Text = template.subpath_text_1_3;
+                this.HttpUrlItem_VisitUrl1_3.SetUrl(template.subpath_url_1_3);
 
 
-                this.TextBox_Label3.Text = vModel1.h1_3;
-                this.TextBox_Sub3_1.Text = vModel1.subpath_text_3_1;
-                this.HttpUrlItem_VisitUrl3_1.SetUrl(vModel1.subpath_url_3_1);
 
-                this.TextBox_Sub3_2.Text = vModel1.subpath_text_3_2;
-                this.HttpUrlItem_VisitUrl3_2.SetUrl(vModel1.subpath_url_3_2);
+                this.TextBox_Label2.Text = template.h1_2;
+                this.TextBox_Sub2_1.Text = template.subpath_text_2_1;
+                this.HttpUrlItem_VisitUrl2_1.SetUrl(template.subpath_url_2_1);
 
-                this.TextBox_Sub3_3.Text = vModel1.subpath_text_3_3;
-                this.HttpUrlItem_VisitUrl3_3.SetUrl(vModel1.subpath_url_3_3);
+                this.TextBox_Sub2_2.Text = template.subpath_text_2_2;
+                this.HttpUrlItem_VisitUrl2_2.SetUrl(template.subpath_url_2_2);
+
+                this.TextBox_Sub2_3.Text = template.subpath_text_2_3;
+                this.HttpUrlItem_VisitUrl2_3.SetUrl(template.subpath_url_2_3);
+
+
+                this.TextBox_Label3.Text = template.h1_3;
+                this.TextBox_Sub3_1.Text = template.subpath_text_3_1;
+                this.HttpUrlItem_VisitUrl3_1.SetUrl(template.subpath_url_3_1);
+
+                this.TextBox_Sub3_2.Text = template.subpath_text_3_2;
+                this.HttpUrlItem_VisitUrl3_2.SetUrl(template.subpath_url_3_2);
+
+                this.TextBox_Sub3_3.Text = template.subpath_text_3_3;
+                this.HttpUrlItem_VisitUrl3_3.SetUrl(template.subpath_url_3_3);
 
             }
             catch (Exception ex)
@@ -133,57 +133,57 @@ namespace Editor.Application.Operate.TemplateControls
             try
             {
 
-                MSeniorGolden vModel1 = new MSeniorGolden();
+                MSeniorGolden model = new MSeniorGolden();
 
 
 
-                Template_SeniorGolden vModel2 = new Template_SeniorGolden();
-                vModel2.title = this.TextBox_Title.Text.Trim();
-                vModel2.desc_text = this.TextBox_Desc.Text.Trim();
-                vModel2.pic_img = this.ImageItem_Image.GetImagePath();
-                vModel2.show_url = this.UrlItem_ShowUrl.GetUrl();
-                vModel2.target_url = this.HttpUrlItem_VisitUrl.GetUrl();
+                Template_SeniorGolden template = new Template_SeniorGolden();
+                template.title = this.TextBox_Title.Text.Trim();
+                template.desc_text = this.TextBox_Desc.Text.Trim();
+                template.pic_img = this.ImageItem_Image.GetImagePath();
+                template.show_url = this.UrlItem_ShowUrl.GetUrl();
+                template.target_url = this.HttpUrlItem_VisitUrl.GetUrl();
 
                 // The label and sub-link texts are trimmed. Sub-link values are kept as the link
                 // controls return them.
-                vModel2.h1_1 = this.TextBox_Label1.Text.Trim();
-                vModel2.subpath_text_1_1 = this.TextBox_Sub1_1.Text.Trim();
-                vModel2.subpath_url_1_1 = this.HttpUrlItem_VisitUrl1_1.GetUrl();
+                template.h1_1 = this.TextBox_Label1.Text.Trim();
+                template.subpath_text_1_1 = this.TextBox_Sub1_1.Text.Trim();
+                template.subpath_url_1_1 = this.HttpUrlItem_VisitUrl1_1.GetUrl();
 
-                vModel2.subpath_text_1_2 = this.TextBox_Sub1_2.Text.Trim();
-                vModel2.subpath_url_1_2 = this.HttpUrlItem_VisitUrl1_2.GetUrl();
+                template.subpath_text_1_2 = this.TextBox_Sub1_2.Text.Trim();
+                template.subpath_url_1_2 = this.HttpUrlItem_VisitUrl1_2.GetUrl();
 
-                vModel2.subpath_text_1_3 = this.TextBox_Sub1_3.Text.Trim();
-                vModel2.subpath_url_1_3 = this.HttpUrlItem_VisitUrl1_3.GetUrl();
-
-
-
-                vModel2.h1_2 = this.TextBox_Label2.Text.Trim();
-                vModel2.subpath_text_2_1 = this.TextBox_Sub2_1.Text.Trim();
-                vModel2.subpath_url_2_1 = this.HttpUrlItem_VisitUrl2_1.GetUrl();
-
-                vModel2.subpath_text_2_2 = this.TextBox_Sub2_2.Text.Trim();
-                vModel2.subpath_url_2_2 = this.HttpUrlItem_VisitUrl2_2.GetUrl();
-
-                vModel2.subpath_text_2_3 = this.TextBox_Sub2_3.Text.Trim();
-                vModel2.subpath_url_2_3 = this.HttpUrlItem_VisitUrl2_3.GetUrl();
+                template.subpath_text_1_3 = this.TextBox_Sub1_3.Text.Trim();
+                template.subpath_url_1_3 = this.HttpUrlItem_VisitUrl1_3.GetUrl();
 
 
-                vModel2.h1_3 = this.TextBox_Label3.Text.Trim();
-                vModel2.subpath_text_3_1 = this.TextBox_Sub3_1.Text.Trim();
-                vModel2.subpath_url_3_1 = this.HttpUrlItem_VisitUrl3_1.GetUrl();
 
-                vModel2.subpath_text_3_2 = this.TextBox_Sub3_2.Text.Trim();
-                vModel2.subpath_url_3_2 = this.HttpUrlItem_VisitUrl3_2.GetUrl();
+                template.h1_2 = this.TextBox_Label2.Text.Trim();
+                template.subpath_text_2_1 = this.TextBox_Sub2_1.Text.Trim();
+                template.subpath_url_2_1 = this.HttpUrlItem_VisitUrl2_1.GetUrl();
 
-                vModel2.subpath_text_3_3 = this.TextBox_Sub3_3.Text.Trim();
-                vModel2.subpath_url_3_3 = this.HttpUrlItem_VisitUrl3_3.GetUrl();
+                template.subpath_text_2_2 = this.TextBox_Sub2_2.Text.Trim();
+                template.subpath_url_2_2 = this.HttpUrlItem_VisitUrl2_2.GetUrl();
+
+                template.subpath_text_2_3 = this.TextBox_Sub2_3.Text.Trim();
+                template.subpath_url_2_3 = this.HttpUrlItem_VisitUrl2_3.GetUrl();
+
+
+                template.h1_3 = this.TextBox_Label3.Text.Trim();
+                template.subpath_text_3_1 = this.TextBox_Sub3_1.Text.Trim();
+                template.subpath_url_3_1 = this.HttpUrlItem_VisitUrl3_1.GetUrl();
+
+                template.subpath_text_3_2 = this.TextBox_Sub3_2.Text.Trim();
+                template.subpath_url_3_2 = this.HttpUrlItem_VisitUrl3_2.GetUrl();
+
+                template.subpath_text_3_3 = this.TextBox_Sub3_3.Text.Trim();
+                template.subpath_url_3_3 = this.HttpUrlItem_VisitUrl3_3.GetUrl();
 
 
                 // All nine text and link pairs plus three labels go into one JSON string. The
                 // record carries nothing else.
-                vModel1.Content = MyJson.SerializeObject(vModel2);
-                return vModel1;
+                model.Content = MyJson.SerializeObject(template);
+                return model;
 
 
             }

@@ -43,21 +43,21 @@ namespace Editor.Application.Operate.TemplateControls
                 }
                 // Content that deserializes to null leaves the panel unchanged, just as a null
                 // record does.
-                Template_SeniorHunter vModel1 = MyJson.Deserialize<Template_SeniorHunter>(aModel.Content);
+                Template_SeniorHunter template = MyJson.Deserialize<Template_SeniorHunter>(aModel.Content);
 
-                if (vModel1 == null)
+                if (template == null)
                 {
                     return;
                 }
-                this.TextBox_Title.Text = vModel1.title;
-                this.TextBox_desc.Text = vModel1.desc_text;
+                this.TextBox_Title.Text = template.title;
+                this.TextBox_desc.Text = template.desc_text;
      
-                this.UrlItem_ShowUrl.SetUrl(vModel1.show_url);
+                this.UrlItem_ShowUrl.SetUrl(template.show_url);
 
-                this.UrlItem_VisitUrl.SetUrl(vModel1.target_url);
+                this.UrlItem_VisitUrl.SetUrl(template.target_url);
 
                 // The single heading maps to h1_1. This template has no second or third heading.
-                this.TextBox_h1.Text = vModel1.h1_1;
+                this.TextBox_h1.Text = template.h1_1;
      
             }
             catch (Exception ex)
@@ -82,25 +82,25 @@ namespace Editor.Application.Operate.TemplateControls
             try
             {
 
-                MSeniorHunter vModel1 = new MSeniorHunter();
+                MSeniorHunter model = new MSeniorHunter();
 
 
 
-                Template_SeniorHunter vModel2 = new Template_SeniorHunter();
-                vModel2.title = this.TextBox_Title.Text.Trim();
-                vModel2.desc_text = this.TextBox_desc.Text.Trim();
+                Template_SeniorHunter template = new Template_SeniorHunter();
+                template.title = this.TextBox_Title.Text.Trim();
+                template.desc_text = this.TextBox_desc.Text.Trim();
       
-                vModel2.show_url = this.UrlItem_ShowUrl.GetUrl();
-                vModel2.target_url = this.UrlItem_VisitUrl.GetUrl();
+                template.show_url = this.UrlItem_ShowUrl.GetUrl();
+                template.target_url = this.UrlItem_VisitUrl.GetUrl();
                 // Text entries are trimmed, but link values are stored as their controls return
                 // them.
-                vModel2.h1_1 = this.TextBox_h1.Text.Trim();
+                template.h1_1 = this.TextBox_h1.Text.Trim();
                 
 
 
 
-                vModel1.Content = MyJson.SerializeObject(vModel2);
-                return vModel1;
+                model.Content = MyJson.SerializeObject(template);
+                return model;
 
 
             }

@@ -79,8 +79,8 @@ namespace Editor.Application.Operate.TemplateControls
                         dbModel.Content = JsonHelper.SerializeObject(template);
                         // Exactly one relation is stored, always with index 1, linking the chosen
                         // app and its iOS source to this creative.
-                        var apprelations = new AppLibRelation { appId = LibModel.App.appId, iosSourceId = LibModel.AppSourceID, index = 1 };
-                        var relations = new List<AppLibRelation> { apprelations };
+                        var relation = new AppLibRelation { appId = LibModel.App.appId, iosSourceId = LibModel.AppSourceID, index = 1 };
+                        var relations = new List<AppLibRelation> { relation };
                         dbModel.AppLibRelations = JsonHelper.SerializeObject(relations);
                     }
                 }

@@ -76,14 +76,14 @@ namespace Editor.Application.Operate.TemplateControls
         /// Fills the form back from a saved model. A null model, or content that deserialises to
         /// null, leaves the form unchanged.
         /// </summary>
-        internal void SetDataModel(MSeniorIosMulti aV)
+        internal void SetDataModel(MSeniorIosMulti aModel)
         {
             try
             {
-                if (aV == null) return;
+                if (aModel == null) return;
                 // Only Content is read; any app-library relations on the model play no part in
                 // filling these fields.
-                var template = MyJson.Deserialize<Template_SeniorIosMulti>(aV.Content);
+                var template = MyJson.Deserialize<Template_SeniorIosMulti>(aModel.Content);
                 if (template == null) return;
 
                 // Values go back in untrimmed, exactly as stored, so a save after loading trims

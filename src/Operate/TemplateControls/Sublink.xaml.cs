@@ -36,12 +36,12 @@ namespace Editor.Application.Operate.TemplateControls
         /// Fills the four text/URL pairs from the saved JSON. A null model or null result after
         /// deserialising returns without touching the form.
         /// </summary>
-        internal void SetDataModel(MSublink aV)
+        internal void SetDataModel(MSublink aModel)
         {
             try
             {
-                if (aV == null) return;
-                var template = MyJson.Deserialize<Template_Sublink>(aV.Content);
+                if (aModel == null) return;
+                var template = MyJson.Deserialize<Template_Sublink>(aModel.Content);
                 if (template == null) return;
 
                 TextBox_Sub1.Text = template.subpath_text_1;

@@ -125,7 +125,7 @@ namespace Editor.Application.Operate.TemplateControls.Common
         {
             try
             {
-                TuiguangAppChannleInfo d = new TuiguangAppChannleInfo();
+                TuiguangAppChannleInfo info = new TuiguangAppChannleInfo();
                 AndroidAppLibItem _App = new AndroidAppLibItem();
                 ChannelPackage _Package = new ChannelPackage();
 
@@ -144,9 +144,9 @@ namespace Editor.Application.Operate.TemplateControls.Common
                     }
                 }, DispatcherPriority.Normal);
 
-                d.AppChannelInfo = _Package;
-                d.AppInfo = _App;
-                return d;
+                info.AppChannelInfo = _Package;
+                info.AppInfo = _App;
+                return info;
             }
             catch (Exception ex)
             {

@@ -81,15 +81,15 @@ namespace Editor.Application.Operate.TemplateControls.Common
                 {
                     try
                     {
-                        var _resut = LibRelationFactory.GetIosApp(mKey, _AppID);
-                        if (_resut.status == ResultStatus.Success)
+                        var result = LibRelationFactory.GetIosApp(mKey, _AppID);
+                        if (result.status == ResultStatus.Success)
                         {
                             mAppSourceID = _AppID;
-                            Update_UI(_resut.body.iosApp);
+                            Update_UI(result.body.iosApp);
                         }
                         else
                         {
-                            string _ErrorMessage = APIFailureHelper.GetFailureMessage(_resut.header);
+                            string _ErrorMessage = APIFailureHelper.GetFailureMessage(result.header);
                             // A failure with no message is dropped silently; the button is still
                             // reset in finally.
                             if (!string.IsNullOrEmpty(_ErrorMessage))
