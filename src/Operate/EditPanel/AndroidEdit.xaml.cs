@@ -183,11 +183,8 @@ namespace Editor.Application.Operate.EditPanel
                     return;
                 }
 
-                //状态
-                MAndroid aNewModel = aWindow.ReturnData;
-
                 //执行动态修改
-                EditCommand.Android_Edit(_MKey, _SelectedUuid, DBColumnName.Content, aNewModel);
+                EditCommand.Android_Edit(_MKey, _SelectedUuid, DBColumnName.Content, aWindow.ReturnData);
 
             }
             catch (Exception ex)
@@ -233,10 +230,10 @@ namespace Editor.Application.Operate.EditPanel
                     return;
                 }
 
-                if (((ComboBox)_Control.ComboBox_Pause).SelectedItem != null)
+                if (_Control.ComboBox_Pause.SelectedItem != null)
                 {
 
-                    EPause aValue = (EPause)(((CommonControlItem)((ComboBox)_Control.ComboBox_Pause).SelectedItem).Value);
+                    EPause aValue = (EPause)((CommonControlItem)_Control.ComboBox_Pause.SelectedItem).Value;
                     if (_Model != null)
                     {
                         // A single row is written only when the pause really changed;
@@ -287,15 +284,13 @@ namespace Editor.Application.Operate.EditPanel
                 {
                     // A null key still goes through the queue instead of clearing here, so it
                     // follows any refresh still pending and the panel ends up cleared.
-                    LIFOTaskState aState = new LIFOTaskState(null);
-                    _Timer.AddTask(aState);
+                    _Timer.AddTask(new LIFOTaskState(null));
                     return;
                 }
                 else
                 {
                     //为避免锁死数据库在线程最后执行
-                    LIFOTaskState stateInfo = new LIFOTaskState(new object[] { _MKey });
-                    _Timer.AddTask(stateInfo);
+                    _Timer.AddTask(new LIFOTaskState(new object[] { _MKey }));
                 }
             }
             catch (Exception ex)
@@ -747,7 +742,7 @@ namespace Editor.Application.Operate.EditPanel
                 UIElement parentElement = (UIElement)aFocusItem.Parent;
                 // Walks up the logical parents to the first focusable one; if none is found, null
                 // is set as the focused element of the scope.
-                while (parentElement != null && !((IInputElement)parentElement).Focusable)
+                while (parentElement != null && !parentElement.Focusable)
                 {
                     parentElement = (UIElement)((FrameworkElement)parentElement).Parent;
                 }

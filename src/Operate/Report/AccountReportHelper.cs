@@ -174,14 +174,9 @@ namespace Editor.Application.Operate.Report
                     }
 
                     //检查请求条件
-                    bool bUpdateParam = false;
-                    if (this.ToCheckRefresh(aKey, ActionStart, ActionEnd) == true)
-                    {
-                        bUpdateParam = true;
-                    }
                     // Loading is skipped when the key and both dates match the last load, unless
                     // aReload forces it. Changing the combo box to the same range does nothing.
-                    if (bUpdateParam == false && aReload == false)
+                    if (this.ToCheckRefresh(aKey, ActionStart, ActionEnd) == false && aReload == false)
                     {
                         return;
                     }

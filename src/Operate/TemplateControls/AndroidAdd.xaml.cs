@@ -55,7 +55,7 @@ namespace Editor.Application.Operate.TemplateControls
                         android.Content = JsonHelper.SerializeObject(template);
                         AppLibRelation item = new AppLibRelation();
                         item.appId = selectedInfo.AppInfo.appId;
-                        item.appSourceId = new long?(selectedInfo.AppChannelInfo.channelId);
+                        item.appSourceId = selectedInfo.AppChannelInfo.channelId;
                         // Only one relation is recorded, so its index is always 1.
                         item.index = 1;
                         List<AppLibRelation> list = new List<AppLibRelation> {

@@ -42,13 +42,12 @@ namespace Editor.Application.Operate.TemplateControls.Common
         {
             try
             {
-                MIosManual _data = new MIosManual()
+                return new MIosManual()
                 {
                     AppName = TextBox_App.Text.Trim(),
                     ImagePath = ImageItem_Image.GetImagePath(),
                     DownloadUrl = HttpUrlItem_Download.GetUrl(),
                 };
-                return _data;
             }
             catch (Exception ex)
             {

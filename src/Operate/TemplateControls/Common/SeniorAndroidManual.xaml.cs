@@ -42,12 +42,11 @@ namespace Editor.Application.Operate.TemplateControls.Common
         {
             try
             {
-                MSeniorAndroidManual _data = new MSeniorAndroidManual()
+                return new MSeniorAndroidManual()
                 {
                     ImagePath = ImageItem_Image.GetImagePath(),
                     DownloadUrl = HttpUrlItem_Download.GetUrl(),
                 };
-                return _data;
             }
             catch (Exception ex)
             {

@@ -42,13 +42,12 @@ namespace Editor.Application.Operate.TemplateControls.Common
         {
             try
             {
-                MSeniorAndroidMultiManual _data = new MSeniorAndroidMultiManual()
+                return new MSeniorAndroidMultiManual()
                 {
                     AppName = TextBox_App.Text.Trim(),
                     ImagePath = ImageItem_Image.GetImagePath(),
                     DownloadUrl = HttpUrlItem_Download.GetUrl(),
                 };
-                return _data;
             }
             catch (Exception ex)
             {
