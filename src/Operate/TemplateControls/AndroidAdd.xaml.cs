@@ -8,18 +8,15 @@ namespace Editor.Application.Operate.TemplateControls
     using AppLibRelation = Privonex.shenmaapi.Model.AppLibRelation;
     using System;
     using System.Collections.Generic;
-    using System.Runtime.CompilerServices;
     using System.Windows;
 
     public partial class AndroidAdd
     {
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public AndroidAdd()
         {
             this.InitializeComponent();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public MAndroid GetDataModel()
         {
             try
@@ -73,7 +70,6 @@ namespace Editor.Application.Operate.TemplateControls
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void InitControl(DBKey aKey, Window aOwner)
         {
             // Only the manual tab receives the owner window.

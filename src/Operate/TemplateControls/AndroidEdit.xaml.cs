@@ -13,7 +13,6 @@ namespace Editor.Application.Operate.TemplateControls
 	    /// <summary>
 	    /// 组件初始化
 	    /// </summary>
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public AndroidEdit()
 		{
 			InitializeComponent();
@@ -21,7 +20,6 @@ namespace Editor.Application.Operate.TemplateControls
         /// <summary>
         /// 组件初始化
         /// </summary>
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public void InitControl(DBKey aKey, Window aOwner)
         {
             // Child fields need the database key before GetUrl or GetImagePath can return
@@ -37,7 +35,6 @@ namespace Editor.Application.Operate.TemplateControls
         /// 获取数据模型
         /// </summary>
         /// <returns></returns>
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal MAndroid GetDataModel()
         {
             // Any exception while reading the fields is logged and turns into a null result, so
@@ -68,7 +65,6 @@ namespace Editor.Application.Operate.TemplateControls
         /// 加载数据
         /// </summary>
         /// <param name="aModel"></param>
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal void SetDataModel(MAndroid aModel)
         {
             // A Content that fails to deserialize is logged and leaves the fields as they were,

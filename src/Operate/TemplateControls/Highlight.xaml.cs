@@ -23,7 +23,6 @@ namespace Editor.Application.Operate.TemplateControls
         /// <summary>
         /// 组件初始化
         /// </summary>
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public Highlight()
 		{
 			InitializeComponent();
@@ -31,7 +30,6 @@ namespace Editor.Application.Operate.TemplateControls
         /// <summary>
         /// 组件初始化
         /// </summary>
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public void InitControl(DBKey aKey, Window aOwner)
         {
             // Kept so the pool thread started by the refresh button can reload the library for the
@@ -57,7 +55,6 @@ namespace Editor.Application.Operate.TemplateControls
         /// <summary>
         /// Image选项框变化
         /// </summary>
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void ComboBox_Image_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
             try
@@ -83,7 +80,6 @@ namespace Editor.Application.Operate.TemplateControls
         /// <summary>
         /// 刷新资源列表
         /// </summary>
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void Button_Refresh_Click(object sender, RoutedEventArgs e)
         {
             try
@@ -107,7 +103,6 @@ namespace Editor.Application.Operate.TemplateControls
         /// <summary>
         /// 加载所有的资源关系
         /// </summary>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         void LoadLibRelation()
         {
             // Marshals onto the combo box's thread, because this is also called from
@@ -118,7 +113,6 @@ namespace Editor.Application.Operate.TemplateControls
         /// <summary>
         /// 加载资源后刷新UI
         /// </summary>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         void LoadLibUI()
         {
             InvokeHelper.Invoke(Button_Refresh, () => {
@@ -133,7 +127,6 @@ namespace Editor.Application.Operate.TemplateControls
         /// 获取数据模型
         /// </summary>
         /// <returns></returns>
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal MHighlight GetDataModel()
         {
             try
@@ -173,7 +166,6 @@ namespace Editor.Application.Operate.TemplateControls
         /// 加载数据
         /// </summary>
         /// <param name="aModel"></param>
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal void SetDataModel(MHighlight aModel)
         {
             //如果资源id为空返回
@@ -222,7 +214,6 @@ namespace Editor.Application.Operate.TemplateControls
         /// 资源下载线程
         /// </summary>
         /// <param name="aState"></param>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         void LoadResourceThread(object aState)
         {
             try
@@ -250,7 +241,6 @@ namespace Editor.Application.Operate.TemplateControls
         /// <summary>
         /// 加载Logo资源关系
         /// </summary>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         void LoadLibData()
         {
             try

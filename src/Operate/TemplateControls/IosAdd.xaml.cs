@@ -15,7 +15,6 @@ namespace Editor.Application.Operate.TemplateControls
 	    /// <summary>
 	    /// 组件初始化
 	    /// </summary>
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public IosAdd()
 		{
 			InitializeComponent();
@@ -23,7 +22,6 @@ namespace Editor.Application.Operate.TemplateControls
         /// <summary>
         /// 组件初始化
         /// </summary>
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public void InitControl(Editor.Domain.Common.DBKey aKey, Window aOwner)
         {
             //手工添加
@@ -36,7 +34,6 @@ namespace Editor.Application.Operate.TemplateControls
         /// 获取数据模型
         /// </summary>
         /// <returns></returns>
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public MIos GetDataModel()
         {
             try

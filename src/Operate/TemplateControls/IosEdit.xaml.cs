@@ -13,7 +13,6 @@ namespace Editor.Application.Operate.TemplateControls
 	    /// <summary>
 	    /// 组件初始化
 	    /// </summary>
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public IosEdit()
 		{
 			InitializeComponent();
@@ -21,7 +20,6 @@ namespace Editor.Application.Operate.TemplateControls
         /// <summary>
         /// 组件初始化
         /// </summary>
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public void InitControl(DBKey aKey,Window aOwner)
         {
             // Child fields need the database key before they can read values; only the download
@@ -37,7 +35,6 @@ namespace Editor.Application.Operate.TemplateControls
         /// 获取数据模型
         /// </summary>
         /// <returns></returns>
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal MIos GetDataModel()
         {
             // Errors are logged and give null; unlike Highlight, empty fields still give a model.
@@ -65,7 +62,6 @@ namespace Editor.Application.Operate.TemplateControls
         /// 加载数据
         /// </summary>
         /// <param name="aModel"></param>
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal void SetDataModel(MIos aModel)
         {
             try
