@@ -20,7 +20,7 @@ namespace Editor.Application.Operate.TemplateControls.EditWindows
         /// Passed to the editor control and to the validator, so the same key governs both loading
         /// and checking.
         /// </summary>
-        private DBKey AKey;
+        private DBKey _Key;
         /// <summary>
         /// Caller reads this after the window closes; it is true only when the edited content
         /// passed validation.
@@ -34,7 +34,7 @@ namespace Editor.Application.Operate.TemplateControls.EditWindows
         public AndroidEditWindow(DBKey aKey, MAndroid aData)
         {
             InitializeComponent();
-            AKey = aKey;
+            _Key = aKey;
             Initialize(aData);
         }
 
@@ -44,7 +44,7 @@ namespace Editor.Application.Operate.TemplateControls.EditWindows
             {
                 // The control is given its key and owner window before Edit, so the data loads
                 // into an initialized control.
-                MyControl.InitControl(AKey,this);
+                MyControl.InitControl(_Key,this);
                 Button_Save.Click += Button_Save_Click;
                 Button_Cancel.Click += Button_Cancel_Click;
                 MyControl.SetDataModel(a);
@@ -78,7 +78,7 @@ namespace Editor.Application.Operate.TemplateControls.EditWindows
                 // back to the caller.
                 MAndroid editData = MyControl.GetDataModel();
                 Template_Android data = MyJson.Deserialize<Template_Android>(editData.Content);
-                ValidResult result = AndroidValidate.Validate(AKey, data);
+                ValidResult result = AndroidValidate.Validate(_Key, data);
                 // A null result counts as valid, so the window closes and returns the data.
                 if (result != null && result.IsError)
                 {

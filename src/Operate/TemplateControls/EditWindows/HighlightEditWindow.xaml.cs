@@ -18,7 +18,7 @@ namespace Editor.Application.Operate.TemplateControls.EditWindows
         /// <summary>
         /// Key shared by the Highlight editor control and HighlightValidate.
         /// </summary>
-        private DBKey AKey;
+        private DBKey _Key;
         /// <summary>
         /// Set true only after validation passes; Cancel and closing the window leave it false.
         /// </summary>
@@ -31,7 +31,7 @@ namespace Editor.Application.Operate.TemplateControls.EditWindows
         public HighlightEditWindow(DBKey aKey, MHighlight aData)
         {
             InitializeComponent();
-            AKey = aKey;
+            _Key = aKey;
             Initialize(aData);
         }
 
@@ -41,7 +41,7 @@ namespace Editor.Application.Operate.TemplateControls.EditWindows
             {
                 // Initialize the control before Edit so the loaded module is bound to this key and
                 // window.
-                MyControl.InitControl(AKey,this);
+                MyControl.InitControl(_Key,this);
                 Button_Save.Click += Button_Save_Click;
                 Button_Cancel.Click += Button_Cancel_Click;
                 MyControl.SetDataModel(a);
@@ -74,7 +74,7 @@ namespace Editor.Application.Operate.TemplateControls.EditWindows
                 // Validation runs on the deserialized template, while the caller receives the raw
                 // edit model.
                 Template_Highlight data = MyJson.Deserialize<Template_Highlight>(editData.Content);
-                ValidResult result = HighlightValidate.Validate(AKey, data);
+                ValidResult result = HighlightValidate.Validate(_Key, data);
                 // Only an explicit error blocks Save; a null result is treated as success.
                 if (result != null && result.IsError)
                 {

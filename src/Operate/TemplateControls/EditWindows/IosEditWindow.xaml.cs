@@ -19,7 +19,7 @@ namespace Editor.Application.Operate.TemplateControls.EditWindows
         /// <summary>
         /// Same key is used to set up the iOS editor and to validate its content.
         /// </summary>
-        private DBKey AKey;
+        private DBKey _Key;
         /// <summary>
         /// Caller checks this flag after closing; true only on a validated Save.
         /// </summary>
@@ -32,7 +32,7 @@ namespace Editor.Application.Operate.TemplateControls.EditWindows
         public IosEditWindow(DBKey aKey, MIos aData)
         {
             InitializeComponent();
-            AKey = aKey;
+            _Key = aKey;
             Initialize(aData);
         }
 
@@ -41,7 +41,7 @@ namespace Editor.Application.Operate.TemplateControls.EditWindows
             try
             {
                 // The control must receive its key and owner before Edit loads the data.
-                MyControl.InitControl(AKey,this);
+                MyControl.InitControl(_Key,this);
                 Button_Save.Click += Button_Save_Click;
                 Button_Cancel.Click += Button_Cancel_Click;
                 MyControl.SetDataModel(a);
@@ -73,7 +73,7 @@ namespace Editor.Application.Operate.TemplateControls.EditWindows
                 MIos editData = MyControl.GetDataModel();
                 // The edit content must be JSON for Template_Ios; a parse failure is caught below.
                 Template_Ios data = MyJson.Deserialize<Template_Ios>(editData.Content);
-                ValidResult result = IosValidate.Validate(AKey, data);
+                ValidResult result = IosValidate.Validate(_Key, data);
                 // A null result passes, so only an explicit error blocks closing.
                 if (result != null && result.IsError)
                 {

@@ -18,7 +18,7 @@ namespace Editor.Application.Operate.TemplateControls.EditWindows
         /// <summary>
         /// Key shared by the Phone control and PhoneValidate.
         /// </summary>
-        private DBKey AKey;
+        private DBKey _Key;
         /// <summary>
         /// True only after validated content is stored in ReturnData.
         /// </summary>
@@ -31,7 +31,7 @@ namespace Editor.Application.Operate.TemplateControls.EditWindows
         public PhoneEditWindow(DBKey aKey, MPhone aData)
         {
             InitializeComponent();
-            AKey = aKey;
+            _Key = aKey;
             Initialize(aData);
         }
 
@@ -43,7 +43,7 @@ namespace Editor.Application.Operate.TemplateControls.EditWindows
                 // runs before Edit.
                 Button_Save.Click += Button_Save_Click;
                 Button_Cancel.Click += Button_Cancel_Click;
-                MyControl.InitControl(AKey,this);
+                MyControl.InitControl(_Key,this);
                 MyControl.LoadDataModel(a);
             }
             catch (Exception ex)
@@ -73,7 +73,7 @@ namespace Editor.Application.Operate.TemplateControls.EditWindows
                 MPhone editData = MyControl.GetDataModel();
                 // Deserialize the JSON content so the validator checks the typed template.
                 Template_Phone data = MyJson.Deserialize<Template_Phone>(editData.Content);
-                ValidResult result = PhoneValidate.Validate(AKey,data);
+                ValidResult result = PhoneValidate.Validate(_Key,data);
                 // A null result is treated as valid.
                 if (result != null && result.IsError)
                 {

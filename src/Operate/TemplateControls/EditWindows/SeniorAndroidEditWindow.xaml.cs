@@ -19,7 +19,7 @@ namespace Editor.Application.Operate.TemplateControls.EditWindows
         /// <summary>
         /// Passed to both the SeniorAndroid control and SeniorAndroidValidate.
         /// </summary>
-        private DBKey AKey;
+        private DBKey _Key;
         /// <summary>
         /// Read by the caller after Close; true only on a validated Save.
         /// </summary>
@@ -32,7 +32,7 @@ namespace Editor.Application.Operate.TemplateControls.EditWindows
         public SeniorAndroidEditWindow(DBKey aKey, MSeniorAndroid aData)
         {
             InitializeComponent();
-            AKey = aKey;
+            _Key = aKey;
             Initialize(aData);
         }
 
@@ -41,7 +41,7 @@ namespace Editor.Application.Operate.TemplateControls.EditWindows
             try
             {
                 // The control needs its key and owner before Edit fills it.
-                MyControl.InitControl(AKey,this);
+                MyControl.InitControl(_Key,this);
                 Button_Save.Click += Button_Save_Click;
                 Button_Cancel.Click += Button_Cancel_Click;
                 MyControl.LoadDataModel(a);
@@ -74,7 +74,7 @@ namespace Editor.Application.Operate.TemplateControls.EditWindows
                 // other editors.
                 MSeniorAndroid editData = MyControl.GetDataModel();
                 Template_SeniorAndroid data = MyJson.Deserialize<Template_SeniorAndroid>(editData.Content);
-                ValidResult result = SeniorAndroidValidate.Validate(AKey, data);
+                ValidResult result = SeniorAndroidValidate.Validate(_Key, data);
                 // A null result lets Save proceed.
                 if (result != null && result.IsError)
                 {
