@@ -63,7 +63,7 @@ namespace Editor.Application.Operate.EditPanel
         /// <summary>
         /// 保存多行时，选择的id链接
         /// </summary>
-        private string _SelectedSqlFirst = "";
+        private string _SelectionKey = "";
 
         /// <summary>
         /// 用于多行编辑
@@ -404,13 +404,13 @@ namespace Editor.Application.Operate.EditPanel
                     SetControlErrorMsg(null);
 
                     //id组合
-                    string aSelectedSqlId = CreateUuidSql(_SelectedUuid);
+                    string aSelectionKey = CreateSelectionKey(_SelectedUuid);
 
                     //bind数据
-                    if (aSelectedSqlId != _SelectedSqlFirst)
+                    if (aSelectionKey != _SelectionKey)
                     {
 
-                        _SelectedSqlFirst = aSelectedSqlId;
+                        _SelectionKey = aSelectionKey;
                         _EmptyModel = new MAndroid();
 
                         SetControlMulti();
@@ -442,7 +442,7 @@ namespace Editor.Application.Operate.EditPanel
 
                     // Reset so that returning to a multi-row selection rebuilds the batch view
                     // even for the same rows.
-                    _SelectedSqlFirst = "";
+                    _SelectionKey = "";
                     _EmptyModel = null;
 
                     _IsLoaded = true;
@@ -459,22 +459,22 @@ namespace Editor.Application.Operate.EditPanel
         /// <summary>
         /// 创建id组合
         /// </summary>
-        private string CreateUuidSql(List<long> aSelectedUuid)
+        private string CreateSelectionKey(List<long> aSelectedUuid)
         {
             #region
 
-            string aSqlId = string.Empty;
+            string aSelectionKey = string.Empty;
             try
             {
                 int aCount = aSelectedUuid.Count;
 
                 if (aCount == 1)
                 {
-                    aSqlId = aCount + "|||:" + aSelectedUuid[0].ToString();
+                    aSelectionKey = aCount + "|||:" + aSelectedUuid[0].ToString();
                 }
                 else if (aCount == 2)
                 {
-                    aSqlId = aCount + "|||:" + aSelectedUuid[0].ToString() + "|||:" + aSelectedUuid[1].ToString();
+                    aSelectionKey = aCount + "|||:" + aSelectedUuid[0].ToString() + "|||:" + aSelectedUuid[1].ToString();
                 }
                 else
                 {
@@ -482,7 +482,7 @@ namespace Editor.Application.Operate.EditPanel
                     // Three or more rows are keyed by count plus first, middle and last uuid.
                     // Example: 5 rows [a,b,c,d,e] give "5|||:a|||:c|||:e". Two selections sharing
                     // count and these three ids count as the same, so the panel is not reset.
-                    aSqlId = aCount + "|||:" + aSelectedUuid[0].ToString() + "|||:" + aSelectedUuid[aCenter].ToString() + "|||:" + aSelectedUuid[aCount - 1].ToString();
+                    aSelectionKey = aCount + "|||:" + aSelectedUuid[0].ToString() + "|||:" + aSelectedUuid[aCenter].ToString() + "|||:" + aSelectedUuid[aCount - 1].ToString();
                 }
 
             }
@@ -490,7 +490,7 @@ namespace Editor.Application.Operate.EditPanel
             {
                 ExceptionHandle.Error.Print.Error(ex);
             }
-            return aSqlId;
+            return aSelectionKey;
             #endregion
         }
 
@@ -535,7 +535,7 @@ namespace Editor.Application.Operate.EditPanel
 
             _Model = null;
 
-            _SelectedSqlFirst = "";
+            _SelectionKey = "";
             _EmptyModel = null;
 
             SetControlErrorMsg(null);

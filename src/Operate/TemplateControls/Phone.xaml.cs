@@ -96,11 +96,11 @@ namespace Editor.Application.Operate.TemplateControls
 					{
 						ObservableCollection<CommonControlItem> _list = new ObservableCollection<CommonControlItem>();
 
-						foreach (var query in list)
+						foreach (var libItem in list)
 						{
 							CommonControlItem _item = new CommonControlItem();
-							_item.Text = query.phone;
-							_item.Value = query;
+							_item.Text = libItem.phone;
+							_item.Value = libItem;
 							_list.Add(_item);
 						}
 
@@ -172,12 +172,12 @@ namespace Editor.Application.Operate.TemplateControls
 					// Matching needs the list loaded first, so InitControl must run before this.
 					if (this.ComboBox_Phone.ItemsSource != null)
 					{
-						foreach (CommonControlItem query in this.ComboBox_Phone.Items)
+						foreach (CommonControlItem item in this.ComboBox_Phone.Items)
 						{
-							PhoneLibItem _lib = (query.Value as PhoneLibItem);
+							PhoneLibItem _lib = (item.Value as PhoneLibItem);
 							if (_lib.phoneId == lib.phoneId)
 							{
-								this.ComboBox_Phone.SelectedItem = query;
+								this.ComboBox_Phone.SelectedItem = item;
 								break;
 							}
 						}

@@ -47,22 +47,22 @@ namespace Editor.Application.Operate.TemplateControls
                 if(aModel == null)
                     return;
 
-                var model = MyJson.Deserialize<Template_SeniorImgLink>(aModel.Content);
-                if(model == null)
+                var template = MyJson.Deserialize<Template_SeniorImgLink>(aModel.Content);
+                if(template == null)
                     return;
 
-                TextBox_Title.Text = model.title;
-                TextBox_Desc.Text = model.desc_text;
-                ImageItem_Image.SetImagePath(model.pic_img);
+                TextBox_Title.Text = template.title;
+                TextBox_Desc.Text = template.desc_text;
+                ImageItem_Image.SetImagePath(template.pic_img);
 
-                UrlItem_ShowUrl.SetUrl(model.show_url);
-                HttpUrlItem_VisitUrl.SetUrl(model.target_url);
+                UrlItem_ShowUrl.SetUrl(template.show_url);
+                HttpUrlItem_VisitUrl.SetUrl(template.target_url);
 
-                TextBox_Sub1.Text = model.subpath_text_1;
-                HttpUrlItem_VisitUrl1.SetUrl(model.subpath_url_1);
+                TextBox_Sub1.Text = template.subpath_text_1;
+                HttpUrlItem_VisitUrl1.SetUrl(template.subpath_url_1);
 
-                TextBox_Sub2.Text = model.subpath_text_2;
-                HttpUrlItem_VisitUrl2.SetUrl(model.subpath_url_2);
+                TextBox_Sub2.Text = template.subpath_text_2;
+                HttpUrlItem_VisitUrl2.SetUrl(template.subpath_url_2);
             }
             catch(Exception ex)
             {

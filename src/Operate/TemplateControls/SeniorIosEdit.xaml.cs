@@ -42,21 +42,21 @@ namespace Editor.Application.Operate.TemplateControls
 
                 // Content is the JSON written by either add path, so the download URL and icon
                 // load into plain fields whether they came from manual entry or the app library.
-                var model = MyJson.Deserialize<Template_SeniorIos>(aModel.Content);
-                if (model == null)
+                var template = MyJson.Deserialize<Template_SeniorIos>(aModel.Content);
+                if (template == null)
                     return;
 
 
                 // The fields here must stay in step with GetDataModel below so that loading and
                 // then saving keeps every value.
-                TextBox_Title.Text = model.title;
-                TextBox_App.Text = model.appname_h1;
-                TextBox_Desc.Text = model.appdesc_text;
-                UrlItem_ShowUrl.SetUrl(model.show_url);
-                HttpUrlItem_VisitUrl.SetUrl(model.target_url);
+                TextBox_Title.Text = template.title;
+                TextBox_App.Text = template.appname_h1;
+                TextBox_Desc.Text = template.appdesc_text;
+                UrlItem_ShowUrl.SetUrl(template.show_url);
+                HttpUrlItem_VisitUrl.SetUrl(template.target_url);
 
-                ImageItem_Image.SetImagePath(model.pic_img);
-                HttpUrlItem_Download.SetUrl(model.iosdownload_url);
+                ImageItem_Image.SetImagePath(template.pic_img);
+                HttpUrlItem_Download.SetUrl(template.iosdownload_url);
             }
             catch (Exception ex)
             {
