@@ -38,7 +38,7 @@ namespace Editor.Application.Operate.TemplateControls.EditWindows
             Initialize(aData);
         }
 
-        private void Initialize(MAndroid a)
+        private void Initialize(MAndroid aData)
         {
             try
             {
@@ -47,7 +47,7 @@ namespace Editor.Application.Operate.TemplateControls.EditWindows
                 MyControl.InitControl(_Key,this);
                 Button_Save.Click += Button_Save_Click;
                 Button_Cancel.Click += Button_Cancel_Click;
-                MyControl.SetDataModel(a);
+                MyControl.SetDataModel(aData);
             }
             catch (Exception ex)
             {

@@ -35,7 +35,7 @@ namespace Editor.Application.Operate.TemplateControls.EditWindows
             Initialize(aData);
         }
 
-        private void Initialize(MHighlight a)
+        private void Initialize(MHighlight aData)
         {
             try
             {
@@ -44,7 +44,7 @@ namespace Editor.Application.Operate.TemplateControls.EditWindows
                 MyControl.InitControl(_Key,this);
                 Button_Save.Click += Button_Save_Click;
                 Button_Cancel.Click += Button_Cancel_Click;
-                MyControl.SetDataModel(a);
+                MyControl.SetDataModel(aData);
             }
             catch (Exception ex)
             {

@@ -35,7 +35,7 @@ namespace Editor.Application.Operate.TemplateControls.EditWindows
             Initialize(aData);
         }
 
-        private void Initialize(MPhone a)
+        private void Initialize(MPhone aData)
         {
             try
             {
@@ -44,7 +44,7 @@ namespace Editor.Application.Operate.TemplateControls.EditWindows
                 Button_Save.Click += Button_Save_Click;
                 Button_Cancel.Click += Button_Cancel_Click;
                 MyControl.InitControl(_Key,this);
-                MyControl.LoadDataModel(a);
+                MyControl.LoadDataModel(aData);
             }
             catch (Exception ex)
             {

@@ -36,7 +36,7 @@ namespace Editor.Application.Operate.TemplateControls.EditWindows
             Initialize(aData);
         }
 
-        private void Initialize(MSeniorAndroid a)
+        private void Initialize(MSeniorAndroid aData)
         {
             try
             {
@@ -44,7 +44,7 @@ namespace Editor.Application.Operate.TemplateControls.EditWindows
                 MyControl.InitControl(_Key,this);
                 Button_Save.Click += Button_Save_Click;
                 Button_Cancel.Click += Button_Cancel_Click;
-                MyControl.LoadDataModel(a);
+                MyControl.LoadDataModel(aData);
             }
             catch (Exception ex)
             {

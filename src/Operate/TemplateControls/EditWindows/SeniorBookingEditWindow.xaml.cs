@@ -38,7 +38,7 @@ namespace Editor.Application.Operate.TemplateControls.EditWindows
         #endregion
 
         #region 数据加载
-        private void InitData(MSeniorBooking a)
+        private void InitData(MSeniorBooking aData)
         {
             try
             {
@@ -49,7 +49,7 @@ namespace Editor.Application.Operate.TemplateControls.EditWindows
                 Button_Save.Click += Button_Save_Click;
                 Button_Cancel.Click += Button_Cancel_Click;
 
-                this.MyControl.SetDataModel(a);
+                this.MyControl.SetDataModel(aData);
             }
             catch (Exception ex)
             {

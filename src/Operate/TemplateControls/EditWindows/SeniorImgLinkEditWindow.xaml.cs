@@ -32,7 +32,7 @@ namespace Editor.Application.Operate.TemplateControls.EditWindows
             this.Init(aData);
         }
 
-        void Init(MSeniorImgLink a)
+        void Init(MSeniorImgLink aData)
         {
             try
             {
@@ -41,7 +41,7 @@ namespace Editor.Application.Operate.TemplateControls.EditWindows
                 this.MyControl.InitControl(this.Key, this);
                 this.Button_Save.Click += new RoutedEventHandler(this.Button_Save_Click);
                 this.Button_Cancel.Click += new RoutedEventHandler(this.Button_Cancel_Click);
-                this.MyControl.SetDataModel(a);
+                this.MyControl.SetDataModel(aData);
             }
             catch (Exception e)
             {
