@@ -62,7 +62,7 @@ namespace Editor.Application.Command
                     // This runs on the application's dispatcher because the task body is not
                     // assumed to be on the UI thread. It comes before SetData, so the UI step
                     // finishes before the stored cut data is replaced.
-                    InvokeHelper.Invoke(System.Windows.Application.Current,Cu, DispatcherPriority.Normal);
+                    InvokeHelper.Invoke(System.Windows.Application.Current,ClearSystemClipboard, DispatcherPriority.Normal);
                     // This records only the parent key and selected uuids with the Cut tag.
                     // Nothing is removed here; the source entries are dealt with when the paste
                     // runs with EditType Cut.
@@ -188,7 +188,7 @@ namespace Editor.Application.Command
                     var aSelectUuids = args[1] as List<long>;
                     var model = args[2] as ExportSelectModel;
 
-                    InvokeHelper.Invoke(System.Windows.Application.Current,Co, DispatcherPriority.Normal);
+                    InvokeHelper.Invoke(System.Windows.Application.Current,ClearSystemClipboard, DispatcherPriority.Normal);
                     // A copy keeps the source entries in place, so a later paste with EditType
                     // Copy leaves the stored data for reuse.
                     CopyCutPasteHelper.SetData(CopyCutPasteType.Copy, EDataType.组件, parentKey, aSelectUuids);
@@ -237,7 +237,7 @@ namespace Editor.Application.Command
                     var aSelectUuids = args[1] as List<long>;
                     var model = args[2] as ExportSelectModel;
 
-                    InvokeHelper.Invoke(System.Windows.Application.Current,Cu, DispatcherPriority.Normal);
+                    InvokeHelper.Invoke(System.Windows.Application.Current,ClearSystemClipboard, DispatcherPriority.Normal);
                     CopyCutPasteHelper.SetData(CopyCutPasteType.Cut, EDataType.组件, parentKey, aSelectUuids);
 
                     command.Complate(true, language: gFPIVGrQyG5BeMmXkT.QU7Mk48FakjZt8TCqs.cbpWdKUNGhD(87128));
@@ -349,7 +349,7 @@ namespace Editor.Application.Command
                     var aSelectUuids = args[1] as List<long>;
                     var model = args[2] as ExportSelectModel;
 
-                    InvokeHelper.Invoke(System.Windows.Application.Current,Ch, DispatcherPriority.Normal);
+                    InvokeHelper.Invoke(System.Windows.Application.Current,ClearSystemClipboard, DispatcherPriority.Normal);
                     CopyCutPasteHelper.SetData(CopyCutPasteType.Copy, EDataType.基础需求列, parentKey, aSelectUuids);
 
                     command.Complate(true, language: gFPIVGrQyG5BeMmXkT.QU7Mk48FakjZt8TCqs.cbpWdKUNGhD(87216));
@@ -395,7 +395,7 @@ namespace Editor.Application.Command
                     var aSelectUuids = args[1] as List<long>;
                     var model = args[2] as ExportSelectModel;
 
-                    InvokeHelper.Invoke(System.Windows.Application.Current,Ca, DispatcherPriority.Normal);
+                    InvokeHelper.Invoke(System.Windows.Application.Current,ClearSystemClipboard, DispatcherPriority.Normal);
                     CopyCutPasteHelper.SetData(CopyCutPasteType.Cut, EDataType.基础需求列,parentKey, aSelectUuids);
 
                     command.Complate(true, language: gFPIVGrQyG5BeMmXkT.QU7Mk48FakjZt8TCqs.cbpWdKUNGhD(87256));
@@ -506,7 +506,7 @@ namespace Editor.Application.Command
 
                     // As in the other copy paths, the dispatcher call finishes before the store is
                     // overwritten.
-                    InvokeHelper.Invoke(System.Windows.Application.Current,Copy, DispatcherPriority.Normal);
+                    InvokeHelper.Invoke(System.Windows.Application.Current,ClearSystemClipboard, DispatcherPriority.Normal);
                     CopyCutPasteHelper.SetData(CopyCutPasteType.Copy, EDataType.IOS特定需求, parentKey, aSelectUuids);
 
                     command.Complate(true, language: gFPIVGrQyG5BeMmXkT.QU7Mk48FakjZt8TCqs.cbpWdKUNGhD(87344));
@@ -552,7 +552,7 @@ namespace Editor.Application.Command
                     var aSelectUuids = args[1] as List<long>;
                     var model = args[2] as ExportSelectModel;
 
-                    InvokeHelper.Invoke(System.Windows.Application.Current,Cut, DispatcherPriority.Normal);
+                    InvokeHelper.Invoke(System.Windows.Application.Current,ClearSystemClipboard, DispatcherPriority.Normal);
                     // SetData replaces any earlier stored copy or cut, so only the latest
                     // selection can be pasted.
                     CopyCutPasteHelper.SetData(CopyCutPasteType.Cut, EDataType.IOS特定需求, parentKey,  aSelectUuids);

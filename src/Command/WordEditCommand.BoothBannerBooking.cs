@@ -446,7 +446,7 @@ namespace Editor.Application.Command
             }
         }
         /// <summary>
-        /// Starts a word delete for Booking. It hands BookingWordDeleteWork (.6) to the command as
+        /// Starts a word delete for Booking. It hands BookingWordDeleteWork to the command as
         /// its worker, and that handler must accept the same three-element args array.
         /// </summary>
         internal static void BookingWordDelete(DBKey dbKey, List<long> aSelectedUuid, WordDeleteEditModel editModel)

@@ -384,7 +384,7 @@ namespace Editor.Application.Command {
     }
 
     /// <summary>
-    /// IosMulti delete launcher. It passes BgWorkDoWords_IosMulti_WordDelete (.7).
+    /// IosMulti delete launcher. It passes BgWorkDoWords_IosMulti_WordDelete.
     /// </summary>
     internal static void IosMultiWordDelete(DBKey globdbkey, List<long> globSelectedUuid, WordDeleteEditModel globmodel) {
       TrackingDelete(EDataType.NewsPaper);

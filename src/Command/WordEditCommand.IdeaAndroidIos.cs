@@ -625,7 +625,7 @@ namespace Editor.Application.Command
         internal static void IosWordDelete(DBKey parentKey, List<long> aSelectedUuid, WordDeleteEditModel model)
         {
             TrackingDelete(EDataType.IIndex);
-            // AdvIosWordDeleteTask (.3) must unpack the arguments in the same order they are passed here.
+            // AdvIosWordDeleteTask must unpack the arguments in the same order they are passed here.
             TaskCommand command = Manager.CommandManager.CreateCommand(parentKey, RuningManage.constHalp(95868), new Domain.Common.TaskCommand.WorkEventHandler(AdvIosWordDeleteTask), ETaskType.Batch, true);
             if (command != null)
             {

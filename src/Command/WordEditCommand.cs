@@ -532,7 +532,7 @@ namespace Editor.Application.Command
         internal static void WordDeleteKeyword(DBKey a, List<Int64> aSelectedUuid, WordDeleteEditModel b)
         {
 			TrackingDelete(EDataType.Keyword);
-			// The delete model goes to KeywordWordDeleteWork (.2), with the same argument order as the other
+			// The delete model goes to KeywordWordDeleteWork, with the same argument order as the other
 			// delete paths.
 			TaskCommand eCommand = CommandManager.CreateCommand(a, "\x8cfc\x8008\x800d\x8028", KeywordWordDeleteWork, ETaskType.Table, true);
             if (eCommand != null)
