@@ -27,7 +27,7 @@ namespace Editor.Application.Command
             TrackingCut(EDataType.广播);
             // The final true and ETaskType.复制数据 are shared by every command in this class, so all
             // copy, cut and paste tasks are registered the same way.
-            var command = CommandManager.CreateCommand(parentKey, gFPIVGrQyG5BeMmXkT.QU7Mk48FakjZt8TCqs.cbpWdKUNGhD(86976),CutBroadcastMethod, ETaskType.复制数据, true);
+            var command = CommandManager.CreateCommand(parentKey, ProtectionRuntime.Strings.Get(86976),CutBroadcastMethod, ETaskType.复制数据, true);
             if (command != null)
             {
                 TaskProgressBar tb = new TaskProgressBar(command);
@@ -40,7 +40,7 @@ namespace Editor.Application.Command
 
         private static void CutBroadcastMethod(TaskCommand command, object[] args)
         {
-            if (!gFPIVGrQyG5BeMmXkT.QU7Mk48FakjZt8TCqs.LxOWd7KMKdI(3280))
+            if (!ProtectionRuntime.Strings.Skip(3280))
             {
                 try
                 {
@@ -48,7 +48,7 @@ namespace Editor.Application.Command
                     {
                         // A cancelled command completes with a null result, which is neither
                         // success nor failure, and stops before any args are read.
-                        command.Complate(null, language: gFPIVGrQyG5BeMmXkT.QU7Mk48FakjZt8TCqs.cbpWdKUNGhD(86992));
+                        command.Complate(null, language: ProtectionRuntime.Strings.Get(86992));
                         return;
                     }
 
@@ -68,7 +68,7 @@ namespace Editor.Application.Command
                     // runs with EditType Cut.
                     CopyCutPasteHelper.SetData(CopyCutPasteType.Cut, EDataType.广播, parentKey, aSelectUuids);
 
-                    command.Complate(true, language: gFPIVGrQyG5BeMmXkT.QU7Mk48FakjZt8TCqs.cbpWdKUNGhD(87000));
+                    command.Complate(true, language: ProtectionRuntime.Strings.Get(87000));
                 }
                 catch (Exception e)
                 {
@@ -77,7 +77,7 @@ namespace Editor.Application.Command
                     Log4NetHelper.GetLogger().Print.Error(e);
                     // This overload passes no result flag, so it differs from both the null
                     // (cancelled) and false (failed) completions.
-                    command.Complate(language: gFPIVGrQyG5BeMmXkT.QU7Mk48FakjZt8TCqs.cbpWdKUNGhD(87008));
+                    command.Complate(language: ProtectionRuntime.Strings.Get(87008));
                 }
             }
         }
@@ -91,7 +91,7 @@ namespace Editor.Application.Command
             [NotNull] CopyCutPasteModel model)
         {
             TrackingPaste(EDataType.广播);
-            var command = CommandManager.CreateCommand(parentKey, gFPIVGrQyG5BeMmXkT.QU7Mk48FakjZt8TCqs.cbpWdKUNGhD(87016),PasteBroadcastMethod, ETaskType.复制数据, true);
+            var command = CommandManager.CreateCommand(parentKey, ProtectionRuntime.Strings.Get(87016),PasteBroadcastMethod, ETaskType.复制数据, true);
             if (command != null)
             {
                 TaskProgressBar tb = new TaskProgressBar(command);
@@ -102,13 +102,13 @@ namespace Editor.Application.Command
 
         private static void PasteBroadcastMethod(TaskCommand command, object[] args)
         {
-            if (!gFPIVGrQyG5BeMmXkT.QU7Mk48FakjZt8TCqs.LxOWd7KMKdI(3284))
+            if (!ProtectionRuntime.Strings.Skip(3284))
             {
                 try
                 {
                     if (command.IsCancel)
                     {
-                        command.Complate(null, language: gFPIVGrQyG5BeMmXkT.QU7Mk48FakjZt8TCqs.cbpWdKUNGhD(87032));
+                        command.Complate(null, language: ProtectionRuntime.Strings.Get(87032));
                         return;
                     }
 
@@ -134,19 +134,19 @@ namespace Editor.Application.Command
                             CopyCutPasteHelper.Clear();
                         }
 
-                        command.Complate(true, language: gFPIVGrQyG5BeMmXkT.QU7Mk48FakjZt8TCqs.cbpWdKUNGhD(87040));
+                        command.Complate(true, language: ProtectionRuntime.Strings.Get(87040));
                     }
                     else
                     {
                         // A false result is reported as an explicit failure, apart from the
                         // exception path.
-                        command.Complate(false, language: gFPIVGrQyG5BeMmXkT.QU7Mk48FakjZt8TCqs.cbpWdKUNGhD(87048));
+                        command.Complate(false, language: ProtectionRuntime.Strings.Get(87048));
                     }
                 }
                 catch (Exception e)
                 {
                     Log4NetHelper.GetLogger().Print.Error(e);
-                    command.Complate(language: gFPIVGrQyG5BeMmXkT.QU7Mk48FakjZt8TCqs.cbpWdKUNGhD(87056));
+                    command.Complate(language: ProtectionRuntime.Strings.Get(87056));
                 }
             }
         }
@@ -163,7 +163,7 @@ namespace Editor.Application.Command
             [NotNull] ExportSelectModel model)
         {
             TrackingCopy(EDataType.组件);
-            var command = CommandManager.CreateCommand(parentKey, gFPIVGrQyG5BeMmXkT.QU7Mk48FakjZt8TCqs.cbpWdKUNGhD(87064),CopyComponentMethod, ETaskType.复制数据, true);
+            var command = CommandManager.CreateCommand(parentKey, ProtectionRuntime.Strings.Get(87064),CopyComponentMethod, ETaskType.复制数据, true);
             if (command != null)
             {
                 TaskProgressBar tb = new TaskProgressBar(command);
@@ -174,13 +174,13 @@ namespace Editor.Application.Command
 
         private static void CopyComponentMethod(TaskCommand command, object[] args)
         {
-            if (!gFPIVGrQyG5BeMmXkT.QU7Mk48FakjZt8TCqs.LxOWd7KMKdI(3288))
+            if (!ProtectionRuntime.Strings.Skip(3288))
             {
                 try
                 {
                     if (command.IsCancel)
                     {
-                        command.Complate(null, language: gFPIVGrQyG5BeMmXkT.QU7Mk48FakjZt8TCqs.cbpWdKUNGhD(87080));
+                        command.Complate(null, language: ProtectionRuntime.Strings.Get(87080));
                         return;
                     }
 
@@ -193,12 +193,12 @@ namespace Editor.Application.Command
                     // Copy leaves the stored data for reuse.
                     CopyCutPasteHelper.SetData(CopyCutPasteType.Copy, EDataType.组件, parentKey, aSelectUuids);
 
-                    command.Complate(true, language: gFPIVGrQyG5BeMmXkT.QU7Mk48FakjZt8TCqs.cbpWdKUNGhD(87088));
+                    command.Complate(true, language: ProtectionRuntime.Strings.Get(87088));
                 }
                 catch (Exception e)
                 {
                     Log4NetHelper.GetLogger().Print.Error(e);
-                    command.Complate(language: gFPIVGrQyG5BeMmXkT.QU7Mk48FakjZt8TCqs.cbpWdKUNGhD(87096));
+                    command.Complate(language: ProtectionRuntime.Strings.Get(87096));
                 }
             }
         }
@@ -212,7 +212,7 @@ namespace Editor.Application.Command
             [NotNull] ExportSelectModel model)
         {
             TrackingCut(EDataType.组件);
-            var command = CommandManager.CreateCommand(parentKey, gFPIVGrQyG5BeMmXkT.QU7Mk48FakjZt8TCqs.cbpWdKUNGhD(87104), CutComponentMethod, ETaskType.复制数据, true);
+            var command = CommandManager.CreateCommand(parentKey, ProtectionRuntime.Strings.Get(87104), CutComponentMethod, ETaskType.复制数据, true);
             if (command != null)
             {
                 TaskProgressBar tb = new TaskProgressBar(command);
@@ -223,13 +223,13 @@ namespace Editor.Application.Command
 
         private static void CutComponentMethod(TaskCommand command, object[] args)
         {
-            if (!gFPIVGrQyG5BeMmXkT.QU7Mk48FakjZt8TCqs.LxOWd7KMKdI(3292))
+            if (!ProtectionRuntime.Strings.Skip(3292))
             {
                 try
                 {
                     if (command.IsCancel)
                     {
-                        command.Complate(null, language: gFPIVGrQyG5BeMmXkT.QU7Mk48FakjZt8TCqs.cbpWdKUNGhD(87120));
+                        command.Complate(null, language: ProtectionRuntime.Strings.Get(87120));
                         return;
                     }
 
@@ -240,12 +240,12 @@ namespace Editor.Application.Command
                     InvokeHelper.Invoke(System.Windows.Application.Current,ClearSystemClipboard, DispatcherPriority.Normal);
                     CopyCutPasteHelper.SetData(CopyCutPasteType.Cut, EDataType.组件, parentKey, aSelectUuids);
 
-                    command.Complate(true, language: gFPIVGrQyG5BeMmXkT.QU7Mk48FakjZt8TCqs.cbpWdKUNGhD(87128));
+                    command.Complate(true, language: ProtectionRuntime.Strings.Get(87128));
                 }
                 catch (Exception e)
                 {
                     Log4NetHelper.GetLogger().Print.Error(e);
-                    command.Complate(language: gFPIVGrQyG5BeMmXkT.QU7Mk48FakjZt8TCqs.cbpWdKUNGhD(87136));
+                    command.Complate(language: ProtectionRuntime.Strings.Get(87136));
                 }
             }
         }
@@ -258,7 +258,7 @@ namespace Editor.Application.Command
             [NotNull] CopyCutPasteModel model)
         {
             TrackingPaste(EDataType.组件);
-            var command = CommandManager.CreateCommand(parentKey, gFPIVGrQyG5BeMmXkT.QU7Mk48FakjZt8TCqs.cbpWdKUNGhD(87144),PasteComponentMethod, ETaskType.复制数据, true);
+            var command = CommandManager.CreateCommand(parentKey, ProtectionRuntime.Strings.Get(87144),PasteComponentMethod, ETaskType.复制数据, true);
             if (command != null)
             {
                 TaskProgressBar tb = new TaskProgressBar(command);
@@ -269,13 +269,13 @@ namespace Editor.Application.Command
 
         private static void PasteComponentMethod(TaskCommand command, object[] args)
         {
-            if (!gFPIVGrQyG5BeMmXkT.QU7Mk48FakjZt8TCqs.LxOWd7KMKdI(3296))
+            if (!ProtectionRuntime.Strings.Skip(3296))
             {
                 try
                 {
                     if (command.IsCancel)
                     {
-                        command.Complate(null, language: gFPIVGrQyG5BeMmXkT.QU7Mk48FakjZt8TCqs.cbpWdKUNGhD(87160));
+                        command.Complate(null, language: ProtectionRuntime.Strings.Get(87160));
                         return;
                     }
 
@@ -296,17 +296,17 @@ namespace Editor.Application.Command
                             CopyCutPasteHelper.Clear();
                         }
 
-                        command.Complate(true, language: gFPIVGrQyG5BeMmXkT.QU7Mk48FakjZt8TCqs.cbpWdKUNGhD(87168));
+                        command.Complate(true, language: ProtectionRuntime.Strings.Get(87168));
                     }
                     else
                     {
-                        command.Complate(false, language: gFPIVGrQyG5BeMmXkT.QU7Mk48FakjZt8TCqs.cbpWdKUNGhD(87176));
+                        command.Complate(false, language: ProtectionRuntime.Strings.Get(87176));
                     }
                 }
                 catch (Exception e)
                 {
                     Log4NetHelper.GetLogger().Print.Error(e);
-                    command.Complate(language: gFPIVGrQyG5BeMmXkT.QU7Mk48FakjZt8TCqs.cbpWdKUNGhD(87184));
+                    command.Complate(language: ProtectionRuntime.Strings.Get(87184));
                 }
             }
         }
@@ -320,7 +320,7 @@ namespace Editor.Application.Command
         internal static void CopyBaseRequest([NotNull] DBKey parentKey, List<long> aSelectUuids, [NotNull] ExportSelectModel model)
         {
             TrackingCopy(EDataType.基础需求列);
-            var command = CommandManager.CreateCommand(parentKey, gFPIVGrQyG5BeMmXkT.QU7Mk48FakjZt8TCqs.cbpWdKUNGhD(87192),CopyBaseRequestMethod, ETaskType.复制数据, true);
+            var command = CommandManager.CreateCommand(parentKey, ProtectionRuntime.Strings.Get(87192),CopyBaseRequestMethod, ETaskType.复制数据, true);
             if (command != null)
             {
                 TaskProgressBar tb = new TaskProgressBar(command);
@@ -335,13 +335,13 @@ namespace Editor.Application.Command
 
         private static void CopyBaseRequestMethod(TaskCommand command, object[] args)
         {
-            if (!gFPIVGrQyG5BeMmXkT.QU7Mk48FakjZt8TCqs.LxOWd7KMKdI(3300))
+            if (!ProtectionRuntime.Strings.Skip(3300))
             {
                 try
                 {
                     if (command.IsCancel)
                     {
-                        command.Complate(null, language: gFPIVGrQyG5BeMmXkT.QU7Mk48FakjZt8TCqs.cbpWdKUNGhD(87208));
+                        command.Complate(null, language: ProtectionRuntime.Strings.Get(87208));
                         return;
                     }
 
@@ -352,12 +352,12 @@ namespace Editor.Application.Command
                     InvokeHelper.Invoke(System.Windows.Application.Current,ClearSystemClipboard, DispatcherPriority.Normal);
                     CopyCutPasteHelper.SetData(CopyCutPasteType.Copy, EDataType.基础需求列, parentKey, aSelectUuids);
 
-                    command.Complate(true, language: gFPIVGrQyG5BeMmXkT.QU7Mk48FakjZt8TCqs.cbpWdKUNGhD(87216));
+                    command.Complate(true, language: ProtectionRuntime.Strings.Get(87216));
                 }
                 catch (Exception e)
                 {
                     Log4NetHelper.GetLogger().Print.Error(e);
-                    command.Complate(language: gFPIVGrQyG5BeMmXkT.QU7Mk48FakjZt8TCqs.cbpWdKUNGhD(87224));
+                    command.Complate(language: ProtectionRuntime.Strings.Get(87224));
                 }
             }
         }
@@ -370,7 +370,7 @@ namespace Editor.Application.Command
         internal static void CutBaseRequest([NotNull] DBKey parentKey, List<long> aSelectUuids, [NotNull] ExportSelectModel model)
         {
             TrackingCut(EDataType.基础需求列);
-            var command = CommandManager.CreateCommand(parentKey, gFPIVGrQyG5BeMmXkT.QU7Mk48FakjZt8TCqs.cbpWdKUNGhD(87232),CutBaseRequestMethod, ETaskType.复制数据, true);
+            var command = CommandManager.CreateCommand(parentKey, ProtectionRuntime.Strings.Get(87232),CutBaseRequestMethod, ETaskType.复制数据, true);
             if (command != null)
             {
                 TaskProgressBar tb = new TaskProgressBar(command);
@@ -381,13 +381,13 @@ namespace Editor.Application.Command
 
         private static void CutBaseRequestMethod(TaskCommand command, object[] args)
         {
-            if (!gFPIVGrQyG5BeMmXkT.QU7Mk48FakjZt8TCqs.LxOWd7KMKdI(3304))
+            if (!ProtectionRuntime.Strings.Skip(3304))
             {
                 try
                 {
                     if (command.IsCancel)
                     {
-                        command.Complate(null, language: gFPIVGrQyG5BeMmXkT.QU7Mk48FakjZt8TCqs.cbpWdKUNGhD(87248));
+                        command.Complate(null, language: ProtectionRuntime.Strings.Get(87248));
                         return;
                     }
 
@@ -398,12 +398,12 @@ namespace Editor.Application.Command
                     InvokeHelper.Invoke(System.Windows.Application.Current,ClearSystemClipboard, DispatcherPriority.Normal);
                     CopyCutPasteHelper.SetData(CopyCutPasteType.Cut, EDataType.基础需求列,parentKey, aSelectUuids);
 
-                    command.Complate(true, language: gFPIVGrQyG5BeMmXkT.QU7Mk48FakjZt8TCqs.cbpWdKUNGhD(87256));
+                    command.Complate(true, language: ProtectionRuntime.Strings.Get(87256));
                 }
                 catch (Exception e)
                 {
                     Log4NetHelper.GetLogger().Print.Error(e);
-                    command.Complate(language: gFPIVGrQyG5BeMmXkT.QU7Mk48FakjZt8TCqs.cbpWdKUNGhD(87264));
+                    command.Complate(language: ProtectionRuntime.Strings.Get(87264));
                 }
             }
         }
@@ -417,7 +417,7 @@ namespace Editor.Application.Command
             [NotNull] CopyCutPasteModel model)
         {
             TrackingPaste(EDataType.基础需求列);
-            var command = CommandManager.CreateCommand(parentKey, gFPIVGrQyG5BeMmXkT.QU7Mk48FakjZt8TCqs.cbpWdKUNGhD(87272),PasteBaseRequestMethod, ETaskType.复制数据, true);
+            var command = CommandManager.CreateCommand(parentKey, ProtectionRuntime.Strings.Get(87272),PasteBaseRequestMethod, ETaskType.复制数据, true);
             if (command != null)
             {
                 TaskProgressBar tb = new TaskProgressBar(command);
@@ -428,13 +428,13 @@ namespace Editor.Application.Command
 
         private static void PasteBaseRequestMethod(TaskCommand command, object[] args)
         {
-            if (!gFPIVGrQyG5BeMmXkT.QU7Mk48FakjZt8TCqs.LxOWd7KMKdI(3308))
+            if (!ProtectionRuntime.Strings.Skip(3308))
             {
                 try
                 {
                     if (command.IsCancel)
                     {
-                        command.Complate(null, language: gFPIVGrQyG5BeMmXkT.QU7Mk48FakjZt8TCqs.cbpWdKUNGhD(87288));
+                        command.Complate(null, language: ProtectionRuntime.Strings.Get(87288));
                         return;
                     }
 
@@ -455,17 +455,17 @@ namespace Editor.Application.Command
                             CopyCutPasteHelper.Clear();
                         }
 
-                        command.Complate(true, language: gFPIVGrQyG5BeMmXkT.QU7Mk48FakjZt8TCqs.cbpWdKUNGhD(87296));
+                        command.Complate(true, language: ProtectionRuntime.Strings.Get(87296));
                     }
                     else
                     {
-                        command.Complate(false, language: gFPIVGrQyG5BeMmXkT.QU7Mk48FakjZt8TCqs.cbpWdKUNGhD(87304));
+                        command.Complate(false, language: ProtectionRuntime.Strings.Get(87304));
                     }
                 }
                 catch (Exception e)
                 {
                     Log4NetHelper.GetLogger().Print.Error(e);
-                    command.Complate(language: gFPIVGrQyG5BeMmXkT.QU7Mk48FakjZt8TCqs.cbpWdKUNGhD(87312));
+                    command.Complate(language: ProtectionRuntime.Strings.Get(87312));
                 }
             }
         }
@@ -479,7 +479,7 @@ namespace Editor.Application.Command
         internal static void CopyIosRequest([NotNull] DBKey parentKey, List<long> aSelectUuids, [NotNull] ExportSelectModel model)
         {
             TrackingCopy(EDataType.IOS特定需求);
-            var command = CommandManager.CreateCommand(parentKey, gFPIVGrQyG5BeMmXkT.QU7Mk48FakjZt8TCqs.cbpWdKUNGhD(87320),CopyIOS, ETaskType.复制数据, true);
+            var command = CommandManager.CreateCommand(parentKey, ProtectionRuntime.Strings.Get(87320),CopyIOS, ETaskType.复制数据, true);
             if (command != null)
             {
                 TaskProgressBar tb = new TaskProgressBar(command);
@@ -490,13 +490,13 @@ namespace Editor.Application.Command
 
         private static void CopyIOS(TaskCommand command, object[] args)
         {
-            if (!gFPIVGrQyG5BeMmXkT.QU7Mk48FakjZt8TCqs.LxOWd7KMKdI(3312))
+            if (!ProtectionRuntime.Strings.Skip(3312))
             {
                 try
                 {
                     if (command.IsCancel)
                     {
-                        command.Complate(null, language: gFPIVGrQyG5BeMmXkT.QU7Mk48FakjZt8TCqs.cbpWdKUNGhD(87336));
+                        command.Complate(null, language: ProtectionRuntime.Strings.Get(87336));
                         return;
                     }
 
@@ -509,12 +509,12 @@ namespace Editor.Application.Command
                     InvokeHelper.Invoke(System.Windows.Application.Current,ClearSystemClipboard, DispatcherPriority.Normal);
                     CopyCutPasteHelper.SetData(CopyCutPasteType.Copy, EDataType.IOS特定需求, parentKey, aSelectUuids);
 
-                    command.Complate(true, language: gFPIVGrQyG5BeMmXkT.QU7Mk48FakjZt8TCqs.cbpWdKUNGhD(87344));
+                    command.Complate(true, language: ProtectionRuntime.Strings.Get(87344));
                 }
                 catch (Exception e)
                 {
                     Log4NetHelper.GetLogger().Print.Error(e);
-                    command.Complate(language: gFPIVGrQyG5BeMmXkT.QU7Mk48FakjZt8TCqs.cbpWdKUNGhD(87352));
+                    command.Complate(language: ProtectionRuntime.Strings.Get(87352));
                 }
             }
         }
@@ -527,7 +527,7 @@ namespace Editor.Application.Command
         internal static void CutIosRequest([NotNull] DBKey parentKey, List<long> aSelectUuids, [NotNull] ExportSelectModel model)
         {
             TrackingCut(EDataType.IOS特定需求);
-            var command = CommandManager.CreateCommand(parentKey, gFPIVGrQyG5BeMmXkT.QU7Mk48FakjZt8TCqs.cbpWdKUNGhD(87360), CutIOS, ETaskType.复制数据, true);
+            var command = CommandManager.CreateCommand(parentKey, ProtectionRuntime.Strings.Get(87360), CutIOS, ETaskType.复制数据, true);
             if (command != null)
             {
                 TaskProgressBar tb = new TaskProgressBar(command);
@@ -538,13 +538,13 @@ namespace Editor.Application.Command
 
         private static void CutIOS(TaskCommand command, object[] args)
         {
-            if (!gFPIVGrQyG5BeMmXkT.QU7Mk48FakjZt8TCqs.LxOWd7KMKdI(3316))
+            if (!ProtectionRuntime.Strings.Skip(3316))
             {
                 try
                 {
                     if (command.IsCancel)
                     {
-                        command.Complate(null, language: gFPIVGrQyG5BeMmXkT.QU7Mk48FakjZt8TCqs.cbpWdKUNGhD(87376));
+                        command.Complate(null, language: ProtectionRuntime.Strings.Get(87376));
                         return;
                     }
 
@@ -557,12 +557,12 @@ namespace Editor.Application.Command
                     // selection can be pasted.
                     CopyCutPasteHelper.SetData(CopyCutPasteType.Cut, EDataType.IOS特定需求, parentKey,  aSelectUuids);
 
-                    command.Complate(true, language: gFPIVGrQyG5BeMmXkT.QU7Mk48FakjZt8TCqs.cbpWdKUNGhD(87384));
+                    command.Complate(true, language: ProtectionRuntime.Strings.Get(87384));
                 }
                 catch (Exception e)
                 {
                     Log4NetHelper.GetLogger().Print.Error(e);
-                    command.Complate(language: gFPIVGrQyG5BeMmXkT.QU7Mk48FakjZt8TCqs.cbpWdKUNGhD(87392));
+                    command.Complate(language: ProtectionRuntime.Strings.Get(87392));
                 }
             }
         }

@@ -10,7 +10,7 @@ using Editor.Domain.Common.Export;
 using Editor.Application.CustomControls.CustomProgressBar;
 using Privonex.Tracking;
 using Privonex.Tracking.model;
-using V03JcfcGyG7AIgkrBp;
+using Editor.Application.Runtime;
 
 namespace Editor.Application.Command
 {
@@ -30,7 +30,7 @@ namespace Editor.Application.Command
         {
             // The tracking call uses ID 160 for copy, and the data type is appended to the label
             // so one ID covers plans, groups and keywords.
-            TrackingManager.Click(EModuleCode.EDITOR, 160, gFPIVGrQyG5BeMmXkT.QU7Mk48FakjZt8TCqs.cbpWdKUNGhD(84800) + eDataType.GetAttachBinderData(), default(EDepth), "");
+            TrackingManager.Click(EModuleCode.EDITOR, 160, ProtectionRuntime.Strings.Get(84800) + eDataType.GetAttachBinderData(), default(EDepth), "");
         }
         /// <summary>
         /// Send command cut log to server
@@ -41,7 +41,7 @@ namespace Editor.Application.Command
         {
             // The tracking call uses ID 161 for cut, and the label carries the data type in the
             // same way as copy.
-            TrackingManager.Click(EModuleCode.EDITOR, 161, gFPIVGrQyG5BeMmXkT.QU7Mk48FakjZt8TCqs.cbpWdKUNGhD(84808) + eDataType.GetAttachBinderData(), default(EDepth), "");
+            TrackingManager.Click(EModuleCode.EDITOR, 161, ProtectionRuntime.Strings.Get(84808) + eDataType.GetAttachBinderData(), default(EDepth), "");
         }
         /// <summary>
         /// Send command paste log to server
@@ -52,7 +52,7 @@ namespace Editor.Application.Command
         {
             // The tracking call uses ID 162 for paste, and the label carries the data type in the
             // same way as copy.
-            TrackingManager.Click(EModuleCode.EDITOR, 162, gFPIVGrQyG5BeMmXkT.QU7Mk48FakjZt8TCqs.cbpWdKUNGhD(84816) + eDataType.GetAttachBinderData(), default(EDepth), "");
+            TrackingManager.Click(EModuleCode.EDITOR, 162, ProtectionRuntime.Strings.Get(84816) + eDataType.GetAttachBinderData(), default(EDepth), "");
         }
 
         #endregion
@@ -70,7 +70,7 @@ namespace Editor.Application.Command
             TrackingCopy(EDataType.PLAN);
             // CopyPlanWork runs as the task body and receives the array passed to ShowDialog as
             // its args.
-            TaskCommand task = CommandManager.CreateCommand(key, gFPIVGrQyG5BeMmXkT.QU7Mk48FakjZt8TCqs.cbpWdKUNGhD(84824), CopyPlanWork, ETaskType.EXCUTE_ONLY, true);
+            TaskCommand task = CommandManager.CreateCommand(key, ProtectionRuntime.Strings.Get(84824), CopyPlanWork, ETaskType.EXCUTE_ONLY, true);
             // CreateCommand can return null, and then no dialog is shown and the action is
             // silently skipped.
             if (task != null)
@@ -88,7 +88,7 @@ namespace Editor.Application.Command
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private static void CopyPlanWork(TaskCommand task, object[] args)
         {
-            if (gFPIVGrQyG5BeMmXkT.QU7Mk48FakjZt8TCqs.LxOWd7KMKdI(3084)) { }
+            if (ProtectionRuntime.Strings.Skip(3084)) { }
             else {
                 try
                 {
@@ -96,7 +96,7 @@ namespace Editor.Application.Command
                     // cancelled rather than failed.
                     if (task.IsCancel)
                     {
-                        task.Complate(null, null, gFPIVGrQyG5BeMmXkT.QU7Mk48FakjZt8TCqs.cbpWdKUNGhD(84840), 0);
+                        task.Complate(null, null, ProtectionRuntime.Strings.Get(84840), 0);
                         return;
                     }
 
@@ -116,21 +116,21 @@ namespace Editor.Application.Command
                         // This is marked COPY, so a later paste leaves the recorded selection in
                         // place for further pastes.
                         CopyCutPasteHelper.SetData(CopyCutPasteType.COPY, EDataType.PLAN, Key, aSelectUuids);
-                        task.Complate(true, null, gFPIVGrQyG5BeMmXkT.QU7Mk48FakjZt8TCqs.cbpWdKUNGhD(84848), 0);
+                        task.Complate(true, null, ProtectionRuntime.Strings.Get(84848), 0);
                     }
                     else
                     {
                         // A false result reports failure, which is separate from the null result
                         // used for cancel and exceptions.
-                        task.Complate(false, null, gFPIVGrQyG5BeMmXkT.QU7Mk48FakjZt8TCqs.cbpWdKUNGhD(84856), 0);
+                        task.Complate(false, null, ProtectionRuntime.Strings.Get(84856), 0);
                     }
                 }
                 catch (Exception ex)
                 {
                     // The exception is logged and the task is still completed, so the progress
                     // dialog does not wait forever.
-                    VHdu4RmhHZNpc22GIH.E5mXUYRsv().Print.Error(ex);
-                    task.Complate(null, null, gFPIVGrQyG5BeMmXkT.QU7Mk48FakjZt8TCqs.cbpWdKUNGhD(84864), 0);
+                    RuntimeLog.GetLogger().Print.Error(ex);
+                    task.Complate(null, null, ProtectionRuntime.Strings.Get(84864), 0);
                 }
             }
 
@@ -144,7 +144,7 @@ namespace Editor.Application.Command
         {
             TrackingCut(EDataType.PLAN);
             // This follows the same flow as CopyPlan, and only the recorded edit type differs.
-            TaskCommand task = CommandManager.CreateCommand(key, gFPIVGrQyG5BeMmXkT.QU7Mk48FakjZt8TCqs.cbpWdKUNGhD(84872), CutPlanWork, ETaskType.EXCUTE_ONLY, true);
+            TaskCommand task = CommandManager.CreateCommand(key, ProtectionRuntime.Strings.Get(84872), CutPlanWork, ETaskType.EXCUTE_ONLY, true);
             if (task != null)
             {
                 TaskProgressBar taskProgressBar = new TaskProgressBar(task, true, false, false);
@@ -158,13 +158,13 @@ namespace Editor.Application.Command
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private static void CutPlanWork(TaskCommand task, object[] args)
         {
-            if (gFPIVGrQyG5BeMmXkT.QU7Mk48FakjZt8TCqs.LxOWd7KMKdI(3088)) { }
+            if (ProtectionRuntime.Strings.Skip(3088)) { }
             else {
                 try
                 {
                     if (task.IsCancel)
                     {
-                        task.Complate(null, null, gFPIVGrQyG5BeMmXkT.QU7Mk48FakjZt8TCqs.cbpWdKUNGhD(84888), 0);
+                        task.Complate(null, null, ProtectionRuntime.Strings.Get(84888), 0);
                         return;
                     }
 
@@ -177,17 +177,17 @@ namespace Editor.Application.Command
                         // Cut does not remove anything here. The CUT mark tells a later paste to
                         // clear the helper once it succeeds.
                         CopyCutPasteHelper.SetData(CopyCutPasteType.CUT, EDataType.PLAN, Key, aSelectUuids);
-                        task.Complate(true, null, gFPIVGrQyG5BeMmXkT.QU7Mk48FakjZt8TCqs.cbpWdKUNGhD(84896), 0);
+                        task.Complate(true, null, ProtectionRuntime.Strings.Get(84896), 0);
                     }
                     else
                     {
-                        task.Complate(false, null, gFPIVGrQyG5BeMmXkT.QU7Mk48FakjZt8TCqs.cbpWdKUNGhD(84904), 0);
+                        task.Complate(false, null, ProtectionRuntime.Strings.Get(84904), 0);
                     }
                 }
                 catch (Exception ex)
                 {
-                    VHdu4RmhHZNpc22GIH.E5mXUYRsv().Print.Error(ex);
-                    task.Complate(null, null, gFPIVGrQyG5BeMmXkT.QU7Mk48FakjZt8TCqs.cbpWdKUNGhD(84912), 0);
+                    RuntimeLog.GetLogger().Print.Error(ex);
+                    task.Complate(null, null, ProtectionRuntime.Strings.Get(84912), 0);
                 }
             }
         }
@@ -201,7 +201,7 @@ namespace Editor.Application.Command
             TrackingPaste(EDataType.PLAN);
             // The plan paste carries no parent list, unlike group and keyword pastes, which take
             // their target parents.
-            TaskCommand task = CommandManager.CreateCommand(key, gFPIVGrQyG5BeMmXkT.QU7Mk48FakjZt8TCqs.cbpWdKUNGhD(84920), PastePlanWork, ETaskType.EXCUTE_ONLY, true);
+            TaskCommand task = CommandManager.CreateCommand(key, ProtectionRuntime.Strings.Get(84920), PastePlanWork, ETaskType.EXCUTE_ONLY, true);
             if (task != null)
             {
                 TaskProgressBar taskProgressBar = new TaskProgressBar(task, true, false, false);
@@ -216,13 +216,13 @@ namespace Editor.Application.Command
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private static void PastePlanWork(TaskCommand task, object[] args)
         {
-            if (gFPIVGrQyG5BeMmXkT.QU7Mk48FakjZt8TCqs.LxOWd7KMKdI(3092)) { }
+            if (ProtectionRuntime.Strings.Skip(3092)) { }
             else {
                 try
                 {
                     if (task.IsCancel)
                     {
-                        task.Complate(null, null, gFPIVGrQyG5BeMmXkT.QU7Mk48FakjZt8TCqs.cbpWdKUNGhD(84936), 0);
+                        task.Complate(null, null, ProtectionRuntime.Strings.Get(84936), 0);
                         return;
                     }
 
@@ -244,19 +244,19 @@ namespace Editor.Application.Command
                         {
                             CopyCutPasteHelper.Clear();
                         }
-                        task.Complate(true, null, gFPIVGrQyG5BeMmXkT.QU7Mk48FakjZt8TCqs.cbpWdKUNGhD(84944), 0);
+                        task.Complate(true, null, ProtectionRuntime.Strings.Get(84944), 0);
                     }
                     else
                     {
-                        task.Complate(false, null, gFPIVGrQyG5BeMmXkT.QU7Mk48FakjZt8TCqs.cbpWdKUNGhD(84952), 0);
+                        task.Complate(false, null, ProtectionRuntime.Strings.Get(84952), 0);
                     }
                 }
                 catch (Exception ex)
                 {
-                    VHdu4RmhHZNpc22GIH.E5mXUYRsv().Print.Error(ex);
+                    RuntimeLog.GetLogger().Print.Error(ex);
                     // A null result covers both cancel and exception, so a caller cannot tell them
                     // apart from this value.
-                    task.Complate(null, null, gFPIVGrQyG5BeMmXkT.QU7Mk48FakjZt8TCqs.cbpWdKUNGhD(84960), 0);
+                    task.Complate(null, null, ProtectionRuntime.Strings.Get(84960), 0);
                 }
             }
         }
@@ -274,7 +274,7 @@ namespace Editor.Application.Command
             TrackingCopy(EDataType.GROUP);
             // Groups use GroupExportClipboard in the work method, but the surrounding flow is the
             // same as for plans.
-            TaskCommand task = CommandManager.CreateCommand(key, gFPIVGrQyG5BeMmXkT.QU7Mk48FakjZt8TCqs.cbpWdKUNGhD(84968), CopyGroupWork, ETaskType.EXCUTE_ONLY, true);
+            TaskCommand task = CommandManager.CreateCommand(key, ProtectionRuntime.Strings.Get(84968), CopyGroupWork, ETaskType.EXCUTE_ONLY, true);
             if (task != null)
             {
                 TaskProgressBar taskProgressBar = new TaskProgressBar(task, true, false, false);
@@ -288,13 +288,13 @@ namespace Editor.Application.Command
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private static void CopyGroupWork(TaskCommand task, object[] args)
         {
-            if (gFPIVGrQyG5BeMmXkT.QU7Mk48FakjZt8TCqs.LxOWd7KMKdI(3096)) { }
+            if (ProtectionRuntime.Strings.Skip(3096)) { }
             else {
                 try
                 {
                     if (task.IsCancel)
                     {
-                        task.Complate(null, null, gFPIVGrQyG5BeMmXkT.QU7Mk48FakjZt8TCqs.cbpWdKUNGhD(84984), 0);
+                        task.Complate(null, null, ProtectionRuntime.Strings.Get(84984), 0);
                         return;
                     }
 
@@ -307,17 +307,17 @@ namespace Editor.Application.Command
                         // Selected group IDs are recorded with the COPY type after a successful
                         // export.
                         CopyCutPasteHelper.SetData(CopyCutPasteType.COPY, EDataType.GROUP, Key, aSelectUuids);
-                        task.Complate(true, null, gFPIVGrQyG5BeMmXkT.QU7Mk48FakjZt8TCqs.cbpWdKUNGhD(84992), 0);
+                        task.Complate(true, null, ProtectionRuntime.Strings.Get(84992), 0);
                     }
                     else
                     {
-                        task.Complate(false, null, gFPIVGrQyG5BeMmXkT.QU7Mk48FakjZt8TCqs.cbpWdKUNGhD(85000), 0);
+                        task.Complate(false, null, ProtectionRuntime.Strings.Get(85000), 0);
                     }
                 }
                 catch (Exception ex)
                 {
-                    VHdu4RmhHZNpc22GIH.E5mXUYRsv().Print.Error(ex);
-                    task.Complate(null, null, gFPIVGrQyG5BeMmXkT.QU7Mk48FakjZt8TCqs.cbpWdKUNGhD(85008), 0);
+                    RuntimeLog.GetLogger().Print.Error(ex);
+                    task.Complate(null, null, ProtectionRuntime.Strings.Get(85008), 0);
                 }
             }
 
@@ -331,7 +331,7 @@ namespace Editor.Application.Command
         {
             TrackingCut(EDataType.GROUP);
             // Cut of groups uses the same arguments as copy, and only the CUT mark differs.
-            TaskCommand task = CommandManager.CreateCommand(key, gFPIVGrQyG5BeMmXkT.QU7Mk48FakjZt8TCqs.cbpWdKUNGhD(85016), CutGroupWork, ETaskType.EXCUTE_ONLY, true);
+            TaskCommand task = CommandManager.CreateCommand(key, ProtectionRuntime.Strings.Get(85016), CutGroupWork, ETaskType.EXCUTE_ONLY, true);
             if (task != null)
             {
                 TaskProgressBar taskProgressBar = new TaskProgressBar(task, true, false, false);
@@ -345,12 +345,12 @@ namespace Editor.Application.Command
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private static void CutGroupWork(TaskCommand task, object[] args)
         {
-            if (!gFPIVGrQyG5BeMmXkT.QU7Mk48FakjZt8TCqs.LxOWd7KMKdI(3100)) {
+            if (!ProtectionRuntime.Strings.Skip(3100)) {
                 try
                 {
                     if (task.IsCancel)
                     {
-                        task.Complate(null, null, gFPIVGrQyG5BeMmXkT.QU7Mk48FakjZt8TCqs.cbpWdKUNGhD(85032), 0);
+                        task.Complate(null, null, ProtectionRuntime.Strings.Get(85032), 0);
                         return;
                     }
 
@@ -362,17 +362,17 @@ namespace Editor.Application.Command
                     {
                         // The CUT mark makes the next successful group paste clear the helper.
                         CopyCutPasteHelper.SetData(CopyCutPasteType.CUT, EDataType.GROUP, Key, aSelectUuids);
-                        task.Complate(true, null, gFPIVGrQyG5BeMmXkT.QU7Mk48FakjZt8TCqs.cbpWdKUNGhD(85040), 0);
+                        task.Complate(true, null, ProtectionRuntime.Strings.Get(85040), 0);
                     }
                     else
                     {
-                        task.Complate(false, null, gFPIVGrQyG5BeMmXkT.QU7Mk48FakjZt8TCqs.cbpWdKUNGhD(85048), 0);
+                        task.Complate(false, null, ProtectionRuntime.Strings.Get(85048), 0);
                     }
                 }
                 catch (Exception ex)
                 {
-                    VHdu4RmhHZNpc22GIH.E5mXUYRsv().Print.Error(ex);
-                    task.Complate(null, null, gFPIVGrQyG5BeMmXkT.QU7Mk48FakjZt8TCqs.cbpWdKUNGhD(85056), 0);
+                    RuntimeLog.GetLogger().Print.Error(ex);
+                    task.Complate(null, null, ProtectionRuntime.Strings.Get(85056), 0);
                 }
             }
         }
@@ -384,7 +384,7 @@ namespace Editor.Application.Command
         internal static void PasteGroup(DBKey key, List<long> aParentUuidList, CopyCutPasteModel copyCutPasteModel)
         {
             TrackingPaste(EDataType.GROUP);
-            TaskCommand task = CommandManager.CreateCommand(key, gFPIVGrQyG5BeMmXkT.QU7Mk48FakjZt8TCqs.cbpWdKUNGhD(85064), PasteGroupWork, ETaskType.EXCUTE_ONLY, true);
+            TaskCommand task = CommandManager.CreateCommand(key, ProtectionRuntime.Strings.Get(85064), PasteGroupWork, ETaskType.EXCUTE_ONLY, true);
             if (task != null)
             {
                 TaskProgressBar taskProgressBar = new TaskProgressBar(task, true, false, false);
@@ -399,12 +399,12 @@ namespace Editor.Application.Command
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private static void PasteGroupWork(TaskCommand task, object[] args)
         {
-            if (!gFPIVGrQyG5BeMmXkT.QU7Mk48FakjZt8TCqs.LxOWd7KMKdI(3104)) {
+            if (!ProtectionRuntime.Strings.Skip(3104)) {
                 try
                 {
                     if (task.IsCancel)
                     {
-                        task.Complate(null, null, gFPIVGrQyG5BeMmXkT.QU7Mk48FakjZt8TCqs.cbpWdKUNGhD(85080), 0);
+                        task.Complate(null, null, ProtectionRuntime.Strings.Get(85080), 0);
                         return;
                     }
 
@@ -425,17 +425,17 @@ namespace Editor.Application.Command
                         {
                             CopyCutPasteHelper.Clear();
                         }
-                        task.Complate(true, null, gFPIVGrQyG5BeMmXkT.QU7Mk48FakjZt8TCqs.cbpWdKUNGhD(85088), 0);
+                        task.Complate(true, null, ProtectionRuntime.Strings.Get(85088), 0);
                     }
                     else
                     {
-                        task.Complate(false, null, gFPIVGrQyG5BeMmXkT.QU7Mk48FakjZt8TCqs.cbpWdKUNGhD(85096), 0);
+                        task.Complate(false, null, ProtectionRuntime.Strings.Get(85096), 0);
                     }
                 }
                 catch (Exception ex)
                 {
-                    VHdu4RmhHZNpc22GIH.E5mXUYRsv().Print.Error(ex);
-                    task.Complate(null, null, gFPIVGrQyG5BeMmXkT.QU7Mk48FakjZt8TCqs.cbpWdKUNGhD(85104), 0);
+                    RuntimeLog.GetLogger().Print.Error(ex);
+                    task.Complate(null, null, ProtectionRuntime.Strings.Get(85104), 0);
                 }
             }
         }
@@ -452,7 +452,7 @@ namespace Editor.Application.Command
             TrackingCopy(EDataType.KEYWORD);
             // Keywords use KeywordExportClipboard, and the flow otherwise mirrors plans and
             // groups.
-            TaskCommand task = CommandManager.CreateCommand(key, gFPIVGrQyG5BeMmXkT.QU7Mk48FakjZt8TCqs.cbpWdKUNGhD(85112), CopyKeywordWork, ETaskType.EXCUTE_ONLY, true);
+            TaskCommand task = CommandManager.CreateCommand(key, ProtectionRuntime.Strings.Get(85112), CopyKeywordWork, ETaskType.EXCUTE_ONLY, true);
             if (task != null)
             {
                 TaskProgressBar taskProgressBar = new TaskProgressBar(task, true, false, false);
@@ -466,13 +466,13 @@ namespace Editor.Application.Command
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private static void CopyKeywordWork(TaskCommand task, object[] args)
         {
-            if (gFPIVGrQyG5BeMmXkT.QU7Mk48FakjZt8TCqs.LxOWd7KMKdI(3108)) { }
+            if (ProtectionRuntime.Strings.Skip(3108)) { }
             else {
                 try
                 {
                     if (task.IsCancel)
                     {
-                        task.Complate(null, null, gFPIVGrQyG5BeMmXkT.QU7Mk48FakjZt8TCqs.cbpWdKUNGhD(85128), 0);
+                        task.Complate(null, null, ProtectionRuntime.Strings.Get(85128), 0);
                         return;
                     }
 
@@ -486,17 +486,17 @@ namespace Editor.Application.Command
                         // Selected keyword IDs are recorded with the COPY type only after the
                         // clipboard export succeeded.
                         CopyCutPasteHelper.SetData(CopyCutPasteType.COPY, EDataType.KEYWORD, Key, aSelectUuids);
-                        task.Complate(true, null, gFPIVGrQyG5BeMmXkT.QU7Mk48FakjZt8TCqs.cbpWdKUNGhD(85136), 0);
+                        task.Complate(true, null, ProtectionRuntime.Strings.Get(85136), 0);
                     }
                     else
                     {
-                        task.Complate(false, null, gFPIVGrQyG5BeMmXkT.QU7Mk48FakjZt8TCqs.cbpWdKUNGhD(85144), 0);
+                        task.Complate(false, null, ProtectionRuntime.Strings.Get(85144), 0);
                     }
                 }
                 catch (Exception ex)
                 {
-                    VHdu4RmhHZNpc22GIH.E5mXUYRsv().Print.Error(ex);
-                    task.Complate(null, null, gFPIVGrQyG5BeMmXkT.QU7Mk48FakjZt8TCqs.cbpWdKUNGhD(85152), 0);
+                    RuntimeLog.GetLogger().Print.Error(ex);
+                    task.Complate(null, null, ProtectionRuntime.Strings.Get(85152), 0);
                 }
             }
 
@@ -509,7 +509,7 @@ namespace Editor.Application.Command
         internal static void CutKeyword(DBKey key, List<long> aSelectUuids, ExportSelectModel exportOption)
         {
             TrackingCut(EDataType.KEYWORD);
-            TaskCommand task = CommandManager.CreateCommand(key, gFPIVGrQyG5BeMmXkT.QU7Mk48FakjZt8TCqs.cbpWdKUNGhD(85160), CutKeywordWork, ETaskType.EXCUTE_ONLY, true);
+            TaskCommand task = CommandManager.CreateCommand(key, ProtectionRuntime.Strings.Get(85160), CutKeywordWork, ETaskType.EXCUTE_ONLY, true);
             if (task != null)
             {
                 TaskProgressBar taskProgressBar = new TaskProgressBar(task, true, false, false);
@@ -523,14 +523,14 @@ namespace Editor.Application.Command
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private static void CutKeywordWork(TaskCommand task, object[] args)
         {
-            if (gFPIVGrQyG5BeMmXkT.QU7Mk48FakjZt8TCqs.LxOWd7KMKdI(3112)) {
+            if (ProtectionRuntime.Strings.Skip(3112)) {
             }
             else {
                 try
                 {
                     if (task.IsCancel)
                     {
-                        task.Complate(null, null, gFPIVGrQyG5BeMmXkT.QU7Mk48FakjZt8TCqs.cbpWdKUNGhD(85176), 0);
+                        task.Complate(null, null, ProtectionRuntime.Strings.Get(85176), 0);
                         return;
                     }
 
@@ -543,17 +543,17 @@ namespace Editor.Application.Command
                     {
                         // The CUT mark makes the next successful keyword paste clear the helper.
                         CopyCutPasteHelper.SetData(CopyCutPasteType.CUT, EDataType.KEYWORD, Key, aSelectUuids);
-                        task.Complate(true, null, gFPIVGrQyG5BeMmXkT.QU7Mk48FakjZt8TCqs.cbpWdKUNGhD(85184), 0);
+                        task.Complate(true, null, ProtectionRuntime.Strings.Get(85184), 0);
                     }
                     else
                     {
-                        task.Complate(false, null, gFPIVGrQyG5BeMmXkT.QU7Mk48FakjZt8TCqs.cbpWdKUNGhD(85192), 0);
+                        task.Complate(false, null, ProtectionRuntime.Strings.Get(85192), 0);
                     }
                 }
                 catch (Exception ex)
                 {
-                    VHdu4RmhHZNpc22GIH.E5mXUYRsv().Print.Error(ex);
-                    task.Complate(null, null, gFPIVGrQyG5BeMmXkT.QU7Mk48FakjZt8TCqs.cbpWdKUNGhD(85200), 0);
+                    RuntimeLog.GetLogger().Print.Error(ex);
+                    task.Complate(null, null, ProtectionRuntime.Strings.Get(85200), 0);
                 }
             }
         }
@@ -565,7 +565,7 @@ namespace Editor.Application.Command
         internal static void PasteKeyword(DBKey key, List<long> aParentUuidList, CopyCutPasteModel copyCutPasteModel)
         {
             TrackingPaste(EDataType.KEYWORD);
-            TaskCommand task = CommandManager.CreateCommand(key, gFPIVGrQyG5BeMmXkT.QU7Mk48FakjZt8TCqs.cbpWdKUNGhD(85208), PasteKeywordWork, ETaskType.EXCUTE_ONLY, true);
+            TaskCommand task = CommandManager.CreateCommand(key, ProtectionRuntime.Strings.Get(85208), PasteKeywordWork, ETaskType.EXCUTE_ONLY, true);
             if (task != null)
             {
                 TaskProgressBar taskProgressBar = new TaskProgressBar(task, true, false, false);
@@ -580,14 +580,14 @@ namespace Editor.Application.Command
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private static void PasteKeywordWork(TaskCommand task, object[] args)
         {
-            if (gFPIVGrQyG5BeMmXkT.QU7Mk48FakjZt8TCqs.LxOWd7KMKdI(3116)) {
+            if (ProtectionRuntime.Strings.Skip(3116)) {
             }
             else {
                 try
                 {
                     if (task.IsCancel)
                     {
-                        task.Complate(null, null, gFPIVGrQyG5BeMmXkT.QU7Mk48FakjZt8TCqs.cbpWdKUNGhD(85224), 0);
+                        task.Complate(null, null, ProtectionRuntime.Strings.Get(85224), 0);
                         return;
                     }
 
@@ -608,17 +608,17 @@ namespace Editor.Application.Command
                         {
                             CopyCutPasteHelper.Clear();
                         }
-                        task.Complate(true, null, gFPIVGrQyG5BeMmXkT.QU7Mk48FakjZt8TCqs.cbpWdKUNGhD(85232), 0);
+                        task.Complate(true, null, ProtectionRuntime.Strings.Get(85232), 0);
                     }
                     else
                     {
-                        task.Complate(false, null, gFPIVGrQyG5BeMmXkT.QU7Mk48FakjZt8TCqs.cbpWdKUNGhD(85240), 0);
+                        task.Complate(false, null, ProtectionRuntime.Strings.Get(85240), 0);
                     }
                 }
                 catch (Exception ex)
                 {
-                    VHdu4RmhHZNpc22GIH.E5mXUYRsv().Print.Error(ex);
-                    task.Complate(null, null, gFPIVGrQyG5BeMmXkT.QU7Mk48FakjZt8TCqs.cbpWdKUNGhD(85248), 0);
+                    RuntimeLog.GetLogger().Print.Error(ex);
+                    task.Complate(null, null, ProtectionRuntime.Strings.Get(85248), 0);
                 }
             }
         }

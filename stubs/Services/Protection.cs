@@ -40,17 +40,17 @@ namespace StringProtection
 
 namespace Privonex.Tracking
 {
-    public static class gFPIVGrQyG5BeMmXkT
+    public static class ProtectionRuntime
     {
-        public static class QU7Mk48FakjZt8TCqs
+        public static class Strings
         {
-            public static string cbpWdKUNGhD(int aId)
+            public static string Get(int aId)
             {
                 return "[" + aId + "]";
             }
 
             /// <summary>The guarded work runs when the answer is false.</summary>
-            public static bool LxOWd7KMKdI(int aId)
+            public static bool Skip(int aId)
             {
                 return false;
             }
@@ -58,12 +58,12 @@ namespace Privonex.Tracking
     }
 }
 
-namespace V03JcfcGyG7AIgkrBp
+namespace Editor.Application.Runtime
 {
     /// <summary>The runtime's logger: hands on to the program's one logger.</summary>
-    public static class VHdu4RmhHZNpc22GIH
+    public static class RuntimeLog
     {
-        public static LogSource E5mXUYRsv()
+        public static LogSource GetLogger()
         {
             return LogSource.Default;
         }
