@@ -15,7 +15,7 @@ namespace Editor.Application.Command
         /// kind. The args array must hold, in this order, the DBKey, the selected id list and a
         /// WordDeleteEditModel, matching the array the launcher passes to ShowDialog.
         /// </summary>
-        private static void AndroidMultiWordDelete_DoWork(TaskCommand command, object[] args)
+        private static void AndroidMultiWordDeleteWork(TaskCommand command, object[] args)
         {
             try
             {
@@ -73,7 +73,7 @@ namespace Editor.Application.Command
             // CreateCommand can return null, and then no dialog opens and no work runs. The final
             // true argument and ETaskType.Silent are passed the same way by every launcher in this
             // class.
-            var cmd = Manager.CommandManager.CreateCommand(dbKey, Msg.BW_BATCH_REPLACE, new TaskCommand.WorkEventHandler(BoothWordReplace_DoWork), ETaskType.Silent, true);
+            var cmd = Manager.CommandManager.CreateCommand(dbKey, Msg.BW_BATCH_REPLACE, new TaskCommand.WorkEventHandler(BoothWordReplaceWork), ETaskType.Silent, true);
             if (cmd != null)
             {
                 var window = new CustomControls.CustomProgressBar.TaskProgressBar(cmd, true, false, false);
@@ -88,7 +88,7 @@ namespace Editor.Application.Command
         /// the business call, refresh the views, then complete with true, false or null. Only the
         /// business class and the message keys differ.
         /// </summary>
-        private static void BoothWordReplace_DoWork(TaskCommand command, object[] args)
+        private static void BoothWordReplaceWork(TaskCommand command, object[] args)
         {
             try
             {
@@ -126,7 +126,7 @@ namespace Editor.Application.Command
         internal static void BoothWordInsert(DBKey dbKey, List<long> aSelectedUuid, WordInsertEditModel editModel)
         {
             TrackingInsert(EDataType.Booth);
-            var cmd = Manager.CommandManager.CreateCommand(dbKey, Msg.AccountRecord, new TaskCommand.WorkEventHandler(BoothWordInsert_DoWork), ETaskType.Silent, true);
+            var cmd = Manager.CommandManager.CreateCommand(dbKey, Msg.AccountRecord, new TaskCommand.WorkEventHandler(BoothWordInsertWork), ETaskType.Silent, true);
             if (cmd != null)
             {
                 var window = new CustomControls.CustomProgressBar.TaskProgressBar(cmd, true, false, false);
@@ -137,7 +137,7 @@ namespace Editor.Application.Command
         /// Insert worker for Booth. Its args must hold a WordInsertEditModel third, otherwise the
         /// cast yields null.
         /// </summary>
-        private static void BoothWordInsert_DoWork(TaskCommand command, object[] args)
+        private static void BoothWordInsertWork(TaskCommand command, object[] args)
         {
             try
             {
@@ -174,7 +174,7 @@ namespace Editor.Application.Command
         internal static void BoothWordDelete(DBKey dbKey, List<long> aSelectedUuid, WordDeleteEditModel editModel)
         {
             TrackingDelete(EDataType.Booth);
-            var cmd = Manager.CommandManager.CreateCommand(dbKey, Msg.WORD_QUICK_DELETE, new TaskCommand.WorkEventHandler(BoothWordDelete_DoWork), ETaskType.Silent, true);
+            var cmd = Manager.CommandManager.CreateCommand(dbKey, Msg.WORD_QUICK_DELETE, new TaskCommand.WorkEventHandler(BoothWordDeleteWork), ETaskType.Silent, true);
             if (cmd != null)
             {
                 var window = new CustomControls.CustomProgressBar.TaskProgressBar(cmd, true, false, false);
@@ -185,7 +185,7 @@ namespace Editor.Application.Command
         /// Delete worker for Booth. Its cancel message key is the same one the Android multi-word
         /// delete worker uses.
         /// </summary>
-        private static void BoothWordDelete_DoWork(TaskCommand command, object[] args)
+        private static void BoothWordDeleteWork(TaskCommand command, object[] args)
         {
             try
             {
@@ -223,7 +223,7 @@ namespace Editor.Application.Command
         internal static void BannerWordReplace(DBKey dbKey, List<long> aSelectedUuid, WordReplaceEditModel editModel)
         {
             TrackingReplace(EDataType.Banner);
-            var cmd = Manager.CommandManager.CreateCommand(dbKey, Msg.BW_BATCH_REPLACE, new TaskCommand.WorkEventHandler(BannerWordReplace_DoWork), ETaskType.Silent, true);
+            var cmd = Manager.CommandManager.CreateCommand(dbKey, Msg.BW_BATCH_REPLACE, new TaskCommand.WorkEventHandler(BannerWordReplaceWork), ETaskType.Silent, true);
             if (cmd != null)
             {
                 var window = new CustomControls.CustomProgressBar.TaskProgressBar(cmd, true, false, false);
@@ -234,7 +234,7 @@ namespace Editor.Application.Command
         /// Replace worker for Banner. The edit is delegated to BSeniorBanner.WordReplace, and the
         /// cancel, success, failure and exception paths each report their own message key.
         /// </summary>
-        private static void BannerWordReplace_DoWork(TaskCommand command, object[] args)
+        private static void BannerWordReplaceWork(TaskCommand command, object[] args)
         {
             try
             {
@@ -269,7 +269,7 @@ namespace Editor.Application.Command
         internal static void BannerWordInsert(DBKey dbKey, List<long> aSelectedUuid, WordInsertEditModel editModel)
         {
             TrackingInsert(EDataType.Banner);
-            var cmd = Manager.CommandManager.CreateCommand(dbKey, Msg.CostPerForm, new TaskCommand.WorkEventHandler(BannerWordInsert_DoWork), ETaskType.Silent, true);
+            var cmd = Manager.CommandManager.CreateCommand(dbKey, Msg.CostPerForm, new TaskCommand.WorkEventHandler(BannerWordInsertWork), ETaskType.Silent, true);
             if (cmd != null)
             {
                 var window = new CustomControls.CustomProgressBar.TaskProgressBar(cmd, true, false, false);
@@ -279,7 +279,7 @@ namespace Editor.Application.Command
         /// <summary>
         /// Insert worker for Banner. Its args must hold a WordInsertEditModel third.
         /// </summary>
-        private static void BannerWordInsert_DoWork(TaskCommand command, object[] args)
+        private static void BannerWordInsertWork(TaskCommand command, object[] args)
         {
             try
             {
@@ -314,7 +314,7 @@ namespace Editor.Application.Command
         internal static void BannerWordDelete(DBKey dbKey, List<long> aSelectedUuid, WordDeleteEditModel editModel)
         {
             TrackingDelete(EDataType.Banner);
-            var cmd = Manager.CommandManager.CreateCommand(dbKey, Msg.WORD_QUICK_DELETE, new TaskCommand.WorkEventHandler(BannerWordDelete_DoWork), ETaskType.Silent, true);
+            var cmd = Manager.CommandManager.CreateCommand(dbKey, Msg.WORD_QUICK_DELETE, new TaskCommand.WorkEventHandler(BannerWordDeleteWork), ETaskType.Silent, true);
             if (cmd != null)
             {
                 var window = new CustomControls.CustomProgressBar.TaskProgressBar(cmd, true, false, false);
@@ -324,7 +324,7 @@ namespace Editor.Application.Command
         /// <summary>
         /// Delete worker for Banner. Its args must hold a WordDeleteEditModel third.
         /// </summary>
-        private static void BannerWordDelete_DoWork(TaskCommand command, object[] args)
+        private static void BannerWordDeleteWork(TaskCommand command, object[] args)
         {
             try
             {
@@ -361,7 +361,7 @@ namespace Editor.Application.Command
         internal static void BookingWordReplace(DBKey dbKey, List<long> aSelectedUuid, WordReplaceEditModel editModel)
         {
             TrackingReplace(EDataType.Booking);
-            var cmd = Manager.CommandManager.CreateCommand(dbKey, Msg.BW_BATCH_REPLACE, new TaskCommand.WorkEventHandler(BookingWordReplace_DoWork), ETaskType.Silent, true);
+            var cmd = Manager.CommandManager.CreateCommand(dbKey, Msg.BW_BATCH_REPLACE, new TaskCommand.WorkEventHandler(BookingWordReplaceWork), ETaskType.Silent, true);
             if (cmd != null)
             {
                 var window = new CustomControls.CustomProgressBar.TaskProgressBar(cmd, true, false, false);
@@ -371,7 +371,7 @@ namespace Editor.Application.Command
         /// <summary>
         /// Replace worker for Booking. It follows the same outcome mapping as the other workers.
         /// </summary>
-        private static void BookingWordReplace_DoWork(TaskCommand command, object[] args)
+        private static void BookingWordReplaceWork(TaskCommand command, object[] args)
         {
             try
             {
@@ -406,7 +406,7 @@ namespace Editor.Application.Command
         internal static void BookingWordInsert(DBKey dbKey, List<long> aSelectedUuid, WordInsertEditModel editModel)
         {
             TrackingInsert(EDataType.Booking);
-            var cmd = Manager.CommandManager.CreateCommand(dbKey, Msg.CircularDependency, new TaskCommand.WorkEventHandler(BookingWordInsert_DoWork), ETaskType.Silent, true);
+            var cmd = Manager.CommandManager.CreateCommand(dbKey, Msg.CircularDependency, new TaskCommand.WorkEventHandler(BookingWordInsertWork), ETaskType.Silent, true);
             if (cmd != null)
             {
                 var window = new CustomControls.CustomProgressBar.TaskProgressBar(cmd, true, false, false);
@@ -416,7 +416,7 @@ namespace Editor.Application.Command
         /// <summary>
         /// Insert worker for Booking. Its args must hold a WordInsertEditModel third.
         /// </summary>
-        private static void BookingWordInsert_DoWork(TaskCommand command, object[] args)
+        private static void BookingWordInsertWork(TaskCommand command, object[] args)
         {
             try
             {

@@ -384,11 +384,11 @@ namespace Editor.Application.Command {
     }
 
     /// <summary>
-    /// IosMulti delete launcher. It passes BgWorkDoWords_IosMulti_WordDelete.
+    /// IosMulti delete launcher. It passes IosMultiWordDeleteWork.
     /// </summary>
     internal static void IosMultiWordDelete(DBKey globdbkey, List<long> globSelectedUuid, WordDeleteEditModel globmodel) {
       TrackingDelete(EDataType.NewsPaper);
-      TaskCommand cmd = CommandManager.CreateCommand(globdbkey, "删除", BgWorkDoWords_IosMulti_WordDelete, ETaskType.Task, true);
+      TaskCommand cmd = CommandManager.CreateCommand(globdbkey, "删除", IosMultiWordDeleteWork, ETaskType.Task, true);
       if (cmd != null) {
         TaskProgressBar bar = new TaskProgressBar(cmd);
         bar.ShowDialog(new object[] { globdbkey, globSelectedUuid, globmodel });

@@ -19,7 +19,7 @@ namespace Editor.Application.Command
         /// <summary>
         /// 执行词删除-线程
         /// </summary>
-        private static void BgWorkDoWords_IosMulti_WordDelete(TaskCommand aTaskCmd, object[] aArgs)
+        private static void IosMultiWordDeleteWork(TaskCommand aTaskCmd, object[] aArgs)
         {
             // Runs on the background task thread with aArgs as passed to the progress dialog: [0]
             // DBKey, [1] selected uuid list, [2] WordDeleteEditModel; a different order or type
@@ -78,7 +78,7 @@ namespace Editor.Application.Command
             // CreateCommand returns null.
             TrackingReplace(EDataType.GhsWordPair);
             TaskCommand task = CommandManager.CreateCommand(aKey, "自动替换",
-               BgWorkDoDBHunter_Replace, ETaskType.指令_高级编辑, true
+               HunterWordReplaceWork, ETaskType.指令_高级编辑, true
                );
             // CreateCommand may return null; in that case no dialog is shown and nothing runs.
             if (task != null)
@@ -93,7 +93,7 @@ namespace Editor.Application.Command
         /// <summary>
         /// 执行词替换-线程
         /// </summary>
-        private static void BgWorkDoDBHunter_Replace(TaskCommand aTaskCmd, object[] aArgs)
+        private static void HunterWordReplaceWork(TaskCommand aTaskCmd, object[] aArgs)
         {
             try
             {
@@ -141,7 +141,7 @@ namespace Editor.Application.Command
             // created.
             TrackingInsert(EDataType.GhsWordPair);
             TaskCommand task = CommandManager.CreateCommand(aKey, "自动插入",
-               BgWorkDoDBHunter_Insert, ETaskType.指令_高级编辑, true
+               HunterWordInsertWork, ETaskType.指令_高级编辑, true
                );
             if (task != null)
             {
@@ -153,7 +153,7 @@ namespace Editor.Application.Command
         /// <summary>
         /// 执行词插入-线程
         /// </summary>
-        private static void BgWorkDoDBHunter_Insert(TaskCommand aTaskCmd, object[] aArgs)
+        private static void HunterWordInsertWork(TaskCommand aTaskCmd, object[] aArgs)
         {
             try
             {
@@ -200,7 +200,7 @@ namespace Editor.Application.Command
             // insert.
             TrackingDelete(EDataType.GhsWordPair);
             TaskCommand task = CommandManager.CreateCommand(aKey, "自动删除",
-               BgWorkDoDBHunter_Delete, ETaskType.指令_高级编辑, true
+               HunterWordDeleteWork, ETaskType.指令_高级编辑, true
                );
             if (task != null)
             {
@@ -212,7 +212,7 @@ namespace Editor.Application.Command
         /// <summary>
         /// 执行词删除-线程
         /// </summary>
-        private static void BgWorkDoDBHunter_Delete(TaskCommand aTaskCmd, object[] aArgs)
+        private static void HunterWordDeleteWork(TaskCommand aTaskCmd, object[] aArgs)
         {
             try
             {

@@ -19,7 +19,7 @@ namespace Editor.Application.Command
         /// 关键词批量删词
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private static void KeywordWordDeleteWork(Domain.Common.TaskCommand task, object[] args)
+        private static void WordDeleteKeywordWork(Domain.Common.TaskCommand task, object[] args)
         {
             // The whole body runs only when this tracking check passes; otherwise the task is
             // never completed from here.
@@ -625,8 +625,8 @@ namespace Editor.Application.Command
         internal static void IosWordDelete(DBKey parentKey, List<long> aSelectedUuid, WordDeleteEditModel model)
         {
             TrackingDelete(EDataType.IIndex);
-            // AdvIosWordDeleteTask must unpack the arguments in the same order they are passed here.
-            TaskCommand command = Manager.CommandManager.CreateCommand(parentKey, RuningManage.constHalp(95868), new Domain.Common.TaskCommand.WorkEventHandler(AdvIosWordDeleteTask), ETaskType.Batch, true);
+            // IosWordDeleteWork must unpack the arguments in the same order they are passed here.
+            TaskCommand command = Manager.CommandManager.CreateCommand(parentKey, RuningManage.constHalp(95868), new Domain.Common.TaskCommand.WorkEventHandler(IosWordDeleteWork), ETaskType.Batch, true);
             if (command != null)
             {
                 // No dialog is shown unless a command was created.

@@ -21,7 +21,7 @@ namespace Editor.Application.Command
         /// 安卓全功能版-删词  
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        static void TaskAndroidWordDeleteExecute(TaskCommand aCommand, object[] aParam)
+        static void AdvAndroidWordDeleteWork(TaskCommand aCommand, object[] aParam)
         {
             if (StringProtection.ProtectedStrings.Check(3952))
             {
@@ -90,7 +90,7 @@ namespace Editor.Application.Command
 
             // Usage is recorded before the command is created, so a replace is counted even when
             // CreateCommand returns null and no dialog appears.
-            TaskCommand taskCommand = CommandManager.CreateCommand(aKey, StringProtection.ProtectedStrings.Get(96348), new TaskCommand.WorkEventHandler(TaskImgLinkWordReplaceExecute), ETaskType.SeniorLocalSrc, true);
+            TaskCommand taskCommand = CommandManager.CreateCommand(aKey, StringProtection.ProtectedStrings.Get(96348), new TaskCommand.WorkEventHandler(ImgLinkWordReplaceWork), ETaskType.SeniorLocalSrc, true);
             // CreateCommand may return null. In that case nothing runs and the user gets no
             // dialog, so there is no completion message either.
             if (taskCommand != null)
@@ -100,7 +100,7 @@ namespace Editor.Application.Command
                 TaskProgressBar dialog = new TaskProgressBar(taskCommand, true, false, false);
                 // The arguments are passed in the order key, selected ids, edit model. The worker
                 // reads them back by position as aParam[0], [1] and [2], so this order must stay
-                // in step with TaskImgLinkWordReplaceExecute.
+                // in step with ImgLinkWordReplaceWork.
                 dialog.ShowDialog(aKey, aSelectedUuid, aWordEdit);
             }
         }
@@ -109,7 +109,7 @@ namespace Editor.Application.Command
         /// 图文链接版-修改词语 
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private static void TaskImgLinkWordReplaceExecute(TaskCommand aCommand, object[] aParam)
+        private static void ImgLinkWordReplaceWork(TaskCommand aCommand, object[] aParam)
         {
             if (StringProtection.ProtectedStrings.Check(3956))
             {
@@ -169,18 +169,18 @@ namespace Editor.Application.Command
             // creation then returns null.
             TrackingInsert(EDataType.SeniorImgLink);
 
-            TaskCommand taskCommand = CommandManager.CreateCommand(aKey, StringProtection.ProtectedStrings.Get(96396), new TaskCommand.WorkEventHandler(TaskImgLinkWordInsertExecute), ETaskType.SeniorLocalSrc, true);
+            TaskCommand taskCommand = CommandManager.CreateCommand(aKey, StringProtection.ProtectedStrings.Get(96396), new TaskCommand.WorkEventHandler(ImgLinkWordInsertWork), ETaskType.SeniorLocalSrc, true);
             if (taskCommand != null)
             {
                 TaskProgressBar dialog = new TaskProgressBar(taskCommand, true, false, false);
                 // The order key, selected ids, insert model must match how
-                // TaskImgLinkWordInsertExecute reads aParam.
+                // ImgLinkWordInsertWork reads aParam.
                 dialog.ShowDialog(aKey, aSelectedUuid, aWordInsert);
             }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private static void TaskImgLinkWordInsertExecute(TaskCommand aCommand, object[] aParam)
+        private static void ImgLinkWordInsertWork(TaskCommand aCommand, object[] aParam)
         {
             if (!StringProtection.ProtectedStrings.Check(3960))
             {
@@ -239,7 +239,7 @@ namespace Editor.Application.Command
             // Delete usage is recorded for this edition before the command is created.
             TrackingDelete(EDataType.SeniorImgLink);
 
-            TaskCommand taskCommand = CommandManager.CreateCommand(aKey, StringProtection.ProtectedStrings.Get(96444), new TaskCommand.WorkEventHandler(TaskImgLinkWordDeleteExecute), ETaskType.SeniorLocalSrc, true);
+            TaskCommand taskCommand = CommandManager.CreateCommand(aKey, StringProtection.ProtectedStrings.Get(96444), new TaskCommand.WorkEventHandler(ImgLinkWordDeleteWork), ETaskType.SeniorLocalSrc, true);
             if (taskCommand != null)
             {
                 TaskProgressBar dialog = new TaskProgressBar(taskCommand, true, false, false);
@@ -249,7 +249,7 @@ namespace Editor.Application.Command
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private static void TaskImgLinkWordDeleteExecute(TaskCommand aCommand, object[] aParam)
+        private static void ImgLinkWordDeleteWork(TaskCommand aCommand, object[] aParam)
         {
             if (!StringProtection.ProtectedStrings.Check(3964))
             {
@@ -308,11 +308,11 @@ namespace Editor.Application.Command
             // Replace usage is recorded for this edition whether or not a command is created.
             TrackingReplace(EDataType.SeniorGolden);
 
-            TaskCommand taskCommand = CommandManager.CreateCommand(aKey, StringProtection.ProtectedStrings.Get(96492), new TaskCommand.WorkEventHandler(TaskGoldenWordReplaceExecute), ETaskType.SeniorLocalSrc, true);
+            TaskCommand taskCommand = CommandManager.CreateCommand(aKey, StringProtection.ProtectedStrings.Get(96492), new TaskCommand.WorkEventHandler(GoldenWordReplaceWork), ETaskType.SeniorLocalSrc, true);
             if (taskCommand != null)
             {
                 TaskProgressBar dialog = new TaskProgressBar(taskCommand, true, false, false);
-                // The argument order has to match TaskGoldenWordReplaceExecute's aParam indexes.
+                // The argument order has to match GoldenWordReplaceWork's aParam indexes.
                 dialog.ShowDialog(aKey, aSelectedUuid, aWordEdit);
             }
         }
@@ -321,7 +321,7 @@ namespace Editor.Application.Command
         /// 黄金版-修改词语 
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private static void TaskGoldenWordReplaceExecute(TaskCommand aCommand, object[] aParam)
+        private static void GoldenWordReplaceWork(TaskCommand aCommand, object[] aParam)
         {
             if (!StringProtection.ProtectedStrings.Check(3968))
             {
@@ -377,7 +377,7 @@ namespace Editor.Application.Command
             // Insert usage is recorded before the command is created, even if creation gives null.
             TrackingInsert(EDataType.SeniorGolden);
 
-            TaskCommand taskCommand = CommandManager.CreateCommand(aKey, StringProtection.ProtectedStrings.Get(96540), new TaskCommand.WorkEventHandler(TaskGoldenWordInsertExecute), ETaskType.SeniorLocalSrc, true);
+            TaskCommand taskCommand = CommandManager.CreateCommand(aKey, StringProtection.ProtectedStrings.Get(96540), new TaskCommand.WorkEventHandler(GoldenWordInsertWork), ETaskType.SeniorLocalSrc, true);
             if (taskCommand != null)
             {
                 TaskProgressBar dialog = new TaskProgressBar(taskCommand, true, false, false);
@@ -390,7 +390,7 @@ namespace Editor.Application.Command
         /// 黄金版-插入词语
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private static void TaskGoldenWordInsertExecute(TaskCommand aCommand, object[] aParam)
+        private static void GoldenWordInsertWork(TaskCommand aCommand, object[] aParam)
         {
             if (!StringProtection.ProtectedStrings.Check(3972))
             {
@@ -445,11 +445,11 @@ namespace Editor.Application.Command
             // Delete usage is recorded for this edition before the command exists.
             TrackingDelete(EDataType.SeniorGolden);
 
-            TaskCommand taskCommand = CommandManager.CreateCommand(aKey, StringProtection.ProtectedStrings.Get(96588), new TaskCommand.WorkEventHandler(TaskGoldenWordDeleteExecute), ETaskType.SeniorLocalSrc, true);
+            TaskCommand taskCommand = CommandManager.CreateCommand(aKey, StringProtection.ProtectedStrings.Get(96588), new TaskCommand.WorkEventHandler(GoldenWordDeleteWork), ETaskType.SeniorLocalSrc, true);
             if (taskCommand != null)
             {
                 TaskProgressBar dialog = new TaskProgressBar(taskCommand, true, false, false);
-                // The argument order must match TaskGoldenWordDeleteExecute.
+                // The argument order must match GoldenWordDeleteWork.
                 dialog.ShowDialog(aKey, aSelectedUuid, aWordDelete);
             }
         }
@@ -458,7 +458,7 @@ namespace Editor.Application.Command
         /// 黄金版-删除词语
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private static void TaskGoldenWordDeleteExecute(TaskCommand aCommand, object[] aParam)
+        private static void GoldenWordDeleteWork(TaskCommand aCommand, object[] aParam)
         {
             if (!StringProtection.ProtectedStrings.Check(3976))
             {
@@ -517,7 +517,7 @@ namespace Editor.Application.Command
             // Replace usage is recorded before the command is created.
             TrackingReplace(EDataType.SeniorAndroidMulti);
 
-            TaskCommand taskCommand = CommandManager.CreateCommand(aKey, StringProtection.ProtectedStrings.Get(96636), new TaskCommand.WorkEventHandler(TaskAndroidMultiWordReplaceExecute), ETaskType.SeniorLocalSrc, true);
+            TaskCommand taskCommand = CommandManager.CreateCommand(aKey, StringProtection.ProtectedStrings.Get(96636), new TaskCommand.WorkEventHandler(AndroidMultiWordReplaceWork), ETaskType.SeniorLocalSrc, true);
             if (taskCommand != null)
             {
                 TaskProgressBar dialog = new TaskProgressBar(taskCommand, true, false, false);
@@ -530,7 +530,7 @@ namespace Editor.Application.Command
         /// 安卓多级页面-修改词语 
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private static void TaskAndroidMultiWordReplaceExecute(TaskCommand aCommand, object[] aParam)
+        private static void AndroidMultiWordReplaceWork(TaskCommand aCommand, object[] aParam)
         {
             if (StringProtection.ProtectedStrings.Check(3980))
             {
@@ -583,17 +583,17 @@ namespace Editor.Application.Command
             // Insert usage is recorded before the command is created.
             TrackingInsert(EDataType.SeniorAndroidMulti);
 
-            TaskCommand taskCommand = CommandManager.CreateCommand(aKey, StringProtection.ProtectedStrings.Get(96684), new TaskCommand.WorkEventHandler(TaskAndroidMultiWordInsertExecute), ETaskType.SeniorLocalSrc, true);
+            TaskCommand taskCommand = CommandManager.CreateCommand(aKey, StringProtection.ProtectedStrings.Get(96684), new TaskCommand.WorkEventHandler(AndroidMultiWordInsertWork), ETaskType.SeniorLocalSrc, true);
             if (taskCommand != null)
             {
                 TaskProgressBar dialog = new TaskProgressBar(taskCommand, true, false, false);
-                // The argument order must match TaskAndroidMultiWordInsertExecute.
+                // The argument order must match AndroidMultiWordInsertWork.
                 dialog.ShowDialog(aKey, aSelectedUuid, aWordInsert);
             }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private static void TaskAndroidMultiWordInsertExecute(TaskCommand aCommand, object[] aParam)
+        private static void AndroidMultiWordInsertWork(TaskCommand aCommand, object[] aParam)
         {
             if (StringProtection.ProtectedStrings.Check(3984))
             {
@@ -647,7 +647,7 @@ namespace Editor.Application.Command
             // Delete usage is recorded before the command is created, even if creation then fails.
             TrackingDelete(EDataType.SeniorAndroidMulti);
 
-            TaskCommand taskCommand = CommandManager.CreateCommand(aKey, StringProtection.ProtectedStrings.Get(96732), new TaskCommand.WorkEventHandler(AndroidMultiWordDelete_DoWork), ETaskType.SeniorLocalSrc, true);
+            TaskCommand taskCommand = CommandManager.CreateCommand(aKey, StringProtection.ProtectedStrings.Get(96732), new TaskCommand.WorkEventHandler(AndroidMultiWordDeleteWork), ETaskType.SeniorLocalSrc, true);
             if (taskCommand != null)
             {
                 TaskProgressBar dialog = new TaskProgressBar(taskCommand, true, false, false);

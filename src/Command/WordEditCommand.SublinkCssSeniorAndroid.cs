@@ -13,7 +13,7 @@ namespace Editor.Application.Command
         /// <summary>
         /// 执行删除操作
         /// </summary>
-        private static void AdvIosWordDeleteTask(TaskCommand _Command, object[] args)
+        private static void IosWordDeleteWork(TaskCommand _Command, object[] args)
         {
             // Every exit from this task calls Complate exactly once: null for cancel or exception,
             // true for success and false for failure. The progress dialog relies on that call to
@@ -70,7 +70,7 @@ namespace Editor.Application.Command
             TrackingReplace(EDataType.Sublink);
             // The final true and ETaskType.Editor are passed unchanged in every entry point here;
             // Constant.替换 names the operation shown for this task.
-            TaskCommand _Command = Manager.CommandManager.CreateCommand(_dbKey, Constant.替换, AdvSublinkWordReplaceTask, ETaskType.Editor, true);
+            TaskCommand _Command = Manager.CommandManager.CreateCommand(_dbKey, Constant.替换, AdvSublinkWordReplaceWork, ETaskType.Editor, true);
             // A null command means no task was created, so no dialog is shown and nothing is
             // edited; this method gives the caller no signal of it.
             if (_Command != null)
@@ -85,7 +85,7 @@ namespace Editor.Application.Command
         /// <summary>
         /// 执行替换操作
         /// </summary>
-        private static void AdvSublinkWordReplaceTask(TaskCommand _Command, object[] args)
+        private static void AdvSublinkWordReplaceWork(TaskCommand _Command, object[] args)
         {
             try
             {
@@ -132,7 +132,7 @@ namespace Editor.Application.Command
             // Insert follows the same flow as replace: track, create the command, then show the
             // blocking progress dialog.
             TrackingInsert(EDataType.Sublink);
-            TaskCommand _Command = Manager.CommandManager.CreateCommand(_dbKey, Constant.插入, AdvSublinkWordInsertTask, ETaskType.Editor, true);
+            TaskCommand _Command = Manager.CommandManager.CreateCommand(_dbKey, Constant.插入, AdvSublinkWordInsertWork, ETaskType.Editor, true);
             if (_Command != null)
             {
                 CustomControls.CustomProgressBar.TaskProgressBar taskProgressBar = new CustomControls.CustomProgressBar.TaskProgressBar(_Command);
@@ -143,7 +143,7 @@ namespace Editor.Application.Command
         /// <summary>
         /// 执行插入操作
         /// </summary>
-        private static void AdvSublinkWordInsertTask(TaskCommand _Command, object[] args)
+        private static void AdvSublinkWordInsertWork(TaskCommand _Command, object[] args)
         {
             try
             {
@@ -186,7 +186,7 @@ namespace Editor.Application.Command
             // Delete is tracked under the sublink kind before the task is created, the same as the
             // other operations.
             TrackingDelete(EDataType.Sublink);
-            TaskCommand _Command = Manager.CommandManager.CreateCommand(_dbKey, Constant.删除, AdvSublinkWordDeleteTask, ETaskType.Editor, true);
+            TaskCommand _Command = Manager.CommandManager.CreateCommand(_dbKey, Constant.删除, AdvSublinkWordDeleteWork, ETaskType.Editor, true);
             if (_Command != null)
             {
                 CustomControls.CustomProgressBar.TaskProgressBar taskProgressBar = new CustomControls.CustomProgressBar.TaskProgressBar(_Command);
@@ -197,7 +197,7 @@ namespace Editor.Application.Command
         /// <summary>
         /// 执行删除操作
         /// </summary>
-        private static void AdvSublinkWordDeleteTask(TaskCommand _Command, object[] args)
+        private static void AdvSublinkWordDeleteWork(TaskCommand _Command, object[] args)
         {
             try
             {
@@ -242,7 +242,7 @@ namespace Editor.Application.Command
             // The advanced style kind uses the Css tracking tag, while its business class is
             // BSeniorCss.
             TrackingReplace(EDataType.Css);
-            TaskCommand _Command = Manager.CommandManager.CreateCommand(_dbKey, Constant.替换, AdvCssWordReplaceTask, ETaskType.Editor, true);
+            TaskCommand _Command = Manager.CommandManager.CreateCommand(_dbKey, Constant.替换, AdvCssWordReplaceWork, ETaskType.Editor, true);
             if (_Command != null)
             {
                 CustomControls.CustomProgressBar.TaskProgressBar taskProgressBar = new CustomControls.CustomProgressBar.TaskProgressBar(_Command);
@@ -253,7 +253,7 @@ namespace Editor.Application.Command
         /// <summary>
         /// 执行替换操作
         /// </summary>
-        private static void AdvCssWordReplaceTask(TaskCommand _Command, object[] args)
+        private static void AdvCssWordReplaceWork(TaskCommand _Command, object[] args)
         {
             try
             {
@@ -294,7 +294,7 @@ namespace Editor.Application.Command
         internal static void AdvCssWordInsert(DBKey _dbKey, List<long> aSelectedUuid, WordInsertEditModel model)
         {
             TrackingInsert(EDataType.Css);
-            TaskCommand _Command = Manager.CommandManager.CreateCommand(_dbKey, Constant.插入, AdvCssWordInsertTask, ETaskType.Editor, true);
+            TaskCommand _Command = Manager.CommandManager.CreateCommand(_dbKey, Constant.插入, AdvCssWordInsertWork, ETaskType.Editor, true);
             if (_Command != null)
             {
                 CustomControls.CustomProgressBar.TaskProgressBar taskProgressBar = new CustomControls.CustomProgressBar.TaskProgressBar(_Command);
@@ -305,7 +305,7 @@ namespace Editor.Application.Command
         /// <summary>
         /// 执行插入操作
         /// </summary>
-        private static void AdvCssWordInsertTask(TaskCommand _Command, object[] args)
+        private static void AdvCssWordInsertWork(TaskCommand _Command, object[] args)
         {
             try
             {
@@ -344,7 +344,7 @@ namespace Editor.Application.Command
         internal static void AdvCssWordDelete(DBKey _dbKey, List<long> aSelectedUuid, WordDeleteEditModel model)
         {
             TrackingDelete(EDataType.Css);
-            TaskCommand _Command = Manager.CommandManager.CreateCommand(_dbKey, Constant.删除, AdvCssWordDeleteTask, ETaskType.Editor, true);
+            TaskCommand _Command = Manager.CommandManager.CreateCommand(_dbKey, Constant.删除, AdvCssWordDeleteWork, ETaskType.Editor, true);
             if (_Command != null)
             {
                 CustomControls.CustomProgressBar.TaskProgressBar taskProgressBar = new CustomControls.CustomProgressBar.TaskProgressBar(_Command);
@@ -355,7 +355,7 @@ namespace Editor.Application.Command
         /// <summary>
         /// 执行删除操作
         /// </summary>
-        private static void AdvCssWordDeleteTask(TaskCommand _Command, object[] args)
+        private static void AdvCssWordDeleteWork(TaskCommand _Command, object[] args)
         {
             try
             {
@@ -398,7 +398,7 @@ namespace Editor.Application.Command
             // The Android entry points pair the Android tracking tag with BSeniorAndroid for the
             // actual edit.
             TrackingReplace(EDataType.Android);
-            TaskCommand _Command = Manager.CommandManager.CreateCommand(_dbKey, Constant.替换, AdvAndroidWordReplaceTask, ETaskType.Editor, true);
+            TaskCommand _Command = Manager.CommandManager.CreateCommand(_dbKey, Constant.替换, AdvAndroidWordReplaceWork, ETaskType.Editor, true);
             if (_Command != null)
             {
                 CustomControls.CustomProgressBar.TaskProgressBar taskProgressBar = new CustomControls.CustomProgressBar.TaskProgressBar(_Command);
@@ -409,7 +409,7 @@ namespace Editor.Application.Command
         /// <summary>
         /// 执行替换操作
         /// </summary>
-        private static void AdvAndroidWordReplaceTask(TaskCommand _Command, object[] args)
+        private static void AdvAndroidWordReplaceWork(TaskCommand _Command, object[] args)
         {
             try
             {
@@ -450,7 +450,7 @@ namespace Editor.Application.Command
         internal static void AdvAndroidWordInsert(DBKey _dbKey, List<long> aSelectedUuid, WordInsertEditModel model)
         {
             TrackingInsert(EDataType.Android);
-            TaskCommand _Command = Manager.CommandManager.CreateCommand(_dbKey, Constant.插入, AdvAndroidWordInsertTask, ETaskType.Editor, true);
+            TaskCommand _Command = Manager.CommandManager.CreateCommand(_dbKey, Constant.插入, AdvAndroidWordInsertWork, ETaskType.Editor, true);
             if (_Command != null)
             {
                 CustomControls.CustomProgressBar.TaskProgressBar taskProgressBar = new CustomControls.CustomProgressBar.TaskProgressBar(_Command);
@@ -461,7 +461,7 @@ namespace Editor.Application.Command
         /// <summary>
         /// 执行插入操作
         /// </summary>
-        private static void AdvAndroidWordInsertTask(TaskCommand _Command, object[] args)
+        private static void AdvAndroidWordInsertWork(TaskCommand _Command, object[] args)
         {
             try
             {
@@ -500,7 +500,7 @@ namespace Editor.Application.Command
         internal static void AdvAndroidWordDelete(DBKey _dbKey, List<long> aSelectedUuid, WordDeleteEditModel model)
         {
             TrackingDelete(EDataType.Android);
-            TaskCommand _Command = Manager.CommandManager.CreateCommand(_dbKey, Constant.删除, TaskAndroidWordDeleteExecute, ETaskType.Editor, true);
+            TaskCommand _Command = Manager.CommandManager.CreateCommand(_dbKey, Constant.删除, AdvAndroidWordDeleteWork, ETaskType.Editor, true);
             if (_Command != null)
             {
                 CustomControls.CustomProgressBar.TaskProgressBar taskProgressBar = new CustomControls.CustomProgressBar.TaskProgressBar(_Command);

@@ -55,15 +55,15 @@ namespace Editor.Application.Command
         {
 			TrackingReplace(EDataType.Plan);
 			// CreateCommand can return null, and then nothing runs and no dialog is shown.
-			// LogicExecute is the body the progress dialog runs.
-			TaskCommand eCommand = CommandManager.CreateCommand(a, "\x8304\x0014\x8012", LogicExecute, ETaskType.Table, true);
+			// WordReplacePlanWork is the body the progress dialog runs.
+			TaskCommand eCommand = CommandManager.CreateCommand(a, "\x8304\x0014\x8012", WordReplacePlanWork, ETaskType.Table, true);
             if (eCommand != null)
             {
                 // The dialog is modal, so the caller waits here until the task has called
                 // Complate.
                 TaskProgressBar progressBar = new TaskProgressBar(eCommand, true, false, false);
                 // The order of this array (key, selected ids, model) must match the index reads in
-                // LogicExecute. A change in either place must change both.
+                // WordReplacePlanWork. A change in either place must change both.
                 progressBar.ShowDialog(new object[] { a, aSelectedUuid, b });
             }
         }
@@ -73,7 +73,7 @@ namespace Editor.Application.Command
         /// success.
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private static void LogicExecute(TaskCommand eCommand, object[] args)
+        private static void WordReplacePlanWork(TaskCommand eCommand, object[] args)
         {
 			try {
 				// Cancellation is checked only once, before the edit starts. A cancel raised later
@@ -134,21 +134,21 @@ namespace Editor.Application.Command
         internal static void WordInsertPlan(DBKey a, List<Int64> aSelectedUuid, WordInsertEditModel b)
         {
 			TrackingInsert(EDataType.Plan);
-			// Same flow as the replace path, but the insert model goes to LogicExecute2.
-			TaskCommand eCommand = CommandManager.CreateCommand(a, "\x8010\x0c2c\x802b", LogicExecute2, ETaskType.Table, true);
+			// Same flow as the replace path, but the insert model goes to WordInsertPlanWork.
+			TaskCommand eCommand = CommandManager.CreateCommand(a, "\x8010\x0c2c\x802b", WordInsertPlanWork, ETaskType.Table, true);
             if (eCommand != null)
             {
                 TaskProgressBar progressBar = new TaskProgressBar(eCommand, true, false, false);
-                // Array order must match the reads in LogicExecute2.
+                // Array order must match the reads in WordInsertPlanWork.
                 progressBar.ShowDialog(new object[] { a, aSelectedUuid, b });
             }
         }
         /// <summary>
         /// Campaign-level insert. It has the same cancel, refresh and completion rules as
-        /// LogicExecute.
+        /// WordReplacePlanWork.
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private static void LogicExecute2(TaskCommand eCommand, object[] args)
+        private static void WordInsertPlanWork(TaskCommand eCommand, object[] args)
         {
 			try {
 				if (eCommand.IsCancel) {
@@ -193,21 +193,21 @@ namespace Editor.Application.Command
         internal static void WordDeletePlan(DBKey a, List<Int64> aSelectedUuid, WordDeleteEditModel b)
         {
 			TrackingDelete(EDataType.Plan);
-			// The delete model goes to LogicExecute3.
-			TaskCommand eCommand = CommandManager.CreateCommand(a, "\x8ce8\x8012\x8017\x800d", LogicExecute3, ETaskType.Table, true);
+			// The delete model goes to WordDeletePlanWork.
+			TaskCommand eCommand = CommandManager.CreateCommand(a, "\x8ce8\x8012\x8017\x800d", WordDeletePlanWork, ETaskType.Table, true);
             if (eCommand != null)
             {
                 TaskProgressBar progressBar = new TaskProgressBar(eCommand, true, false, false);
-                // Array order must match the reads in LogicExecute3.
+                // Array order must match the reads in WordDeletePlanWork.
                 progressBar.ShowDialog(new object[] { a, aSelectedUuid, b });
             }
         }
         /// <summary>
         /// Campaign-level delete. It has the same cancel, refresh and completion rules as
-        /// LogicExecute.
+        /// WordReplacePlanWork.
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private static void LogicExecute3(TaskCommand eCommand, object[] args)
+        private static void WordDeletePlanWork(TaskCommand eCommand, object[] args)
         {
 			try {
 				if (eCommand.IsCancel) {
@@ -251,19 +251,19 @@ namespace Editor.Application.Command
         {
 			TrackingReplace(EDataType.Group);
 			// Group-level methods use the same argument order but call BGroup in place of BPlan.
-			TaskCommand eCommand = CommandManager.CreateCommand(a, "\x080c\x8033\x8003\x8033", LogicExecute4, ETaskType.Table, true);
+			TaskCommand eCommand = CommandManager.CreateCommand(a, "\x080c\x8033\x8003\x8033", WordReplaceGroupWork, ETaskType.Table, true);
             if (eCommand != null)
             {
                 TaskProgressBar progressBar = new TaskProgressBar(eCommand, true, false, false);
-                // Array order must match the reads in LogicExecute4.
+                // Array order must match the reads in WordReplaceGroupWork.
                 progressBar.ShowDialog(new object[] { a, aSelectedUuid, b });
             }
         }
         /// <summary>
-        /// Group-level replace. It has the same flow as LogicExecute, with BGroup as the target.
+        /// Group-level replace. It has the same flow as WordReplacePlanWork, with BGroup as the target.
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private static void LogicExecute4(TaskCommand eCommand, object[] args)
+        private static void WordReplaceGroupWork(TaskCommand eCommand, object[] args)
         {
 			try {
 				if (eCommand.IsCancel) {
@@ -306,20 +306,20 @@ namespace Editor.Application.Command
         internal static void WordInsertGroup(DBKey a, List<Int64> aSelectedUuid, WordInsertEditModel b)
         {
 			TrackingInsert(EDataType.Group);
-			// The insert model goes to LogicExecute5.
-			TaskCommand eCommand = CommandManager.CreateCommand(a, "\x801f\x082a\x8014\x802b", LogicExecute5, ETaskType.Table, true);
+			// The insert model goes to WordInsertGroupWork.
+			TaskCommand eCommand = CommandManager.CreateCommand(a, "\x801f\x082a\x8014\x802b", WordInsertGroupWork, ETaskType.Table, true);
             if (eCommand != null)
             {
                 TaskProgressBar progressBar = new TaskProgressBar(eCommand, true, false, false);
-                // Array order must match the reads in LogicExecute5.
+                // Array order must match the reads in WordInsertGroupWork.
                 progressBar.ShowDialog(new object[] { a, aSelectedUuid, b });
             }
         }
         /// <summary>
-        /// Group-level insert. It has the same flow as LogicExecute2, with BGroup as the target.
+        /// Group-level insert. It has the same flow as WordInsertPlanWork, with BGroup as the target.
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private static void LogicExecute5(TaskCommand eCommand, object[] args)
+        private static void WordInsertGroupWork(TaskCommand eCommand, object[] args)
         {
 			try {
 				if (eCommand.IsCancel) {
@@ -362,20 +362,20 @@ namespace Editor.Application.Command
         internal static void WordDeleteGroup(DBKey a, List<Int64> aSelectedUuid, WordDeleteEditModel b)
         {
 			TrackingDelete(EDataType.Group);
-			// The delete model goes to LogicExecute6.
-			TaskCommand eCommand = CommandManager.CreateCommand(a, "\x8cf0\x001d\x8020\x8013", LogicExecute6, ETaskType.Table, true);
+			// The delete model goes to WordDeleteGroupWork.
+			TaskCommand eCommand = CommandManager.CreateCommand(a, "\x8cf0\x001d\x8020\x8013", WordDeleteGroupWork, ETaskType.Table, true);
             if (eCommand != null)
             {
                 TaskProgressBar progressBar = new TaskProgressBar(eCommand, true, false, false);
-                // Array order must match the reads in LogicExecute6.
+                // Array order must match the reads in WordDeleteGroupWork.
                 progressBar.ShowDialog(new object[] { a, aSelectedUuid, b });
             }
         }
         /// <summary>
-        /// Group-level delete. It has the same flow as LogicExecute3, with BGroup as the target.
+        /// Group-level delete. It has the same flow as WordDeletePlanWork, with BGroup as the target.
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private static void LogicExecute6(TaskCommand eCommand, object[] args)
+        private static void WordDeleteGroupWork(TaskCommand eCommand, object[] args)
         {
 			try {
 				if (eCommand.IsCancel) {
@@ -419,20 +419,20 @@ namespace Editor.Application.Command
         {
 			TrackingReplace(EDataType.Keyword);
 			// Keyword-level methods use the same argument order but call BKeyword.
-			TaskCommand eCommand = CommandManager.CreateCommand(a, "\x8038\x8061\x8103\x003e\x8002", LogicExecute7, ETaskType.Table, true);
+			TaskCommand eCommand = CommandManager.CreateCommand(a, "\x8038\x8061\x8103\x003e\x8002", WordReplaceKeywordWork, ETaskType.Table, true);
             if (eCommand != null)
             {
                 TaskProgressBar progressBar = new TaskProgressBar(eCommand, true, false, false);
-                // Array order must match the reads in LogicExecute7.
+                // Array order must match the reads in WordReplaceKeywordWork.
                 progressBar.ShowDialog(new object[] { a, aSelectedUuid, b });
             }
         }
         /// <summary>
-        /// Keyword-level replace. It has the same flow as LogicExecute, with BKeyword as the
+        /// Keyword-level replace. It has the same flow as WordReplacePlanWork, with BKeyword as the
         /// target.
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private static void LogicExecute7(TaskCommand eCommand, object[] args)
+        private static void WordReplaceKeywordWork(TaskCommand eCommand, object[] args)
         {
 			try {
 				if (eCommand.IsCancel) {
@@ -475,21 +475,21 @@ namespace Editor.Application.Command
         internal static void WordInsertKeyword(DBKey a, List<Int64> aSelectedUuid, WordInsertEditModel b)
         {
 			TrackingInsert(EDataType.Keyword);
-			// The insert model goes to LogicExecute8.
-			TaskCommand eCommand = CommandManager.CreateCommand(a, "\x8018\x8037\x8015\x0039", LogicExecute8, ETaskType.Table, true);
+			// The insert model goes to WordInsertKeywordWork.
+			TaskCommand eCommand = CommandManager.CreateCommand(a, "\x8018\x8037\x8015\x0039", WordInsertKeywordWork, ETaskType.Table, true);
             if (eCommand != null)
             {
                 TaskProgressBar progressBar = new TaskProgressBar(eCommand, true, false, false);
-                // Array order must match the reads in LogicExecute8.
+                // Array order must match the reads in WordInsertKeywordWork.
                 progressBar.ShowDialog(new object[] { a, aSelectedUuid, b });
             }
         }
         /// <summary>
-        /// Keyword-level insert. It has the same flow as LogicExecute2, with BKeyword as the
+        /// Keyword-level insert. It has the same flow as WordInsertPlanWork, with BKeyword as the
         /// target.
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private static void LogicExecute8(TaskCommand eCommand, object[] args)
+        private static void WordInsertKeywordWork(TaskCommand eCommand, object[] args)
         {
 			try {
 				if (eCommand.IsCancel) {
@@ -532,9 +532,9 @@ namespace Editor.Application.Command
         internal static void WordDeleteKeyword(DBKey a, List<Int64> aSelectedUuid, WordDeleteEditModel b)
         {
 			TrackingDelete(EDataType.Keyword);
-			// The delete model goes to KeywordWordDeleteWork, with the same argument order as the other
+			// The delete model goes to WordDeleteKeywordWork, with the same argument order as the other
 			// delete paths.
-			TaskCommand eCommand = CommandManager.CreateCommand(a, "\x8cfc\x8008\x800d\x8028", KeywordWordDeleteWork, ETaskType.Table, true);
+			TaskCommand eCommand = CommandManager.CreateCommand(a, "\x8cfc\x8008\x800d\x8028", WordDeleteKeywordWork, ETaskType.Table, true);
             if (eCommand != null)
             {
                 TaskProgressBar progressBar = new TaskProgressBar(eCommand, true, false, false);
