@@ -72,7 +72,7 @@ namespace Editor.Application.Command
         /// <summary>
         /// 执行词替换-指令
         /// </summary>
-        internal static void Cmd_DoDBHunter_Replace(DBKey aKey, List<long> aSelectedUuid, WordReplaceEditModel aEditModel)
+        internal static void HunterWordReplace(DBKey aKey, List<long> aSelectedUuid, WordReplaceEditModel aEditModel)
         {
             // Usage tracking is recorded before the task is created, so it is counted even when
             // CreateCommand returns null.
@@ -135,7 +135,7 @@ namespace Editor.Application.Command
         /// <summary>
         /// 执行词插入-指令
         /// </summary>
-        internal static void Cmd_DoDBHunter_Insert(DBKey aKey, List<long> aSelectedUuid, WordInsertEditModel aEditModel)
+        internal static void HunterWordInsert(DBKey aKey, List<long> aSelectedUuid, WordInsertEditModel aEditModel)
         {
             // Same as replace: tracking first, then a task that shows a progress dialog only when
             // created.
@@ -194,7 +194,7 @@ namespace Editor.Application.Command
         /// <summary>
         /// 执行词删除-指令
         /// </summary>
-        internal static void Cmd_DoDBHunter_Delete(DBKey aKey, List<long> aSelectedUuid, WordDeleteEditModel aEditModel)
+        internal static void HunterWordDelete(DBKey aKey, List<long> aSelectedUuid, WordDeleteEditModel aEditModel)
         {
             // Delete has its own tracking call; the task uses the same task type as replace and
             // insert.

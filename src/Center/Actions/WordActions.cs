@@ -48,7 +48,7 @@ namespace Editor.Application.Center
                 case EDataType.SeniorDetail: return (WordEditCommand.DetailWordReplace, WordEditCommand.DetailWordInsert, WordEditCommand.DetailWordDelete);
                 case EDataType.SeniorIos: return (WordEditCommand.SeniorIosWordReplace, WordEditCommand.SeniorIosWordInsert, WordEditCommand.SeniorIosWordDelete);
                 case EDataType.SeniorIosMulti: return (WordEditCommand.IosMultiWordReplace, WordEditCommand.IosMultiWordInsert, WordEditCommand.IosMultiWordDelete);
-                case EDataType.SeniorHunter: return (WordEditCommand.Cmd_DoDBHunter_Replace, WordEditCommand.Cmd_DoDBHunter_Insert, WordEditCommand.Cmd_DoDBHunter_Delete);
+                case EDataType.SeniorHunter: return (WordEditCommand.HunterWordReplace, WordEditCommand.HunterWordInsert, WordEditCommand.HunterWordDelete);
                 default: return null;
             }
         }
