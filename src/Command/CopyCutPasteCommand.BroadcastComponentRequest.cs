@@ -27,18 +27,18 @@ namespace Editor.Application.Command
             TrackingCut(EDataType.广播);
             // The final true and ETaskType.复制数据 are shared by every command in this class, so all
             // copy, cut and paste tasks are registered the same way.
-            var command = CommandManager.CreateCommand(parentKey, ProtectionRuntime.Strings.Get(86976),CutBroadcastMethod, ETaskType.复制数据, true);
+            var command = CommandManager.CreateCommand(parentKey, ProtectionRuntime.Strings.Get(86976),CutBroadcastWork, ETaskType.复制数据, true);
             if (command != null)
             {
                 TaskProgressBar tb = new TaskProgressBar(command);
-                // The args passed here become args[0..2] in CutBroadcastMethod, so their order
+                // The args passed here become args[0..2] in CutBroadcastWork, so their order
                 // must match the casts there.
                 tb.ShowDialog(parentKey, aSelectUuids, model);
             }
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
 
-        private static void CutBroadcastMethod(TaskCommand command, object[] args)
+        private static void CutBroadcastWork(TaskCommand command, object[] args)
         {
             if (!ProtectionRuntime.Strings.Skip(3280))
             {
@@ -91,7 +91,7 @@ namespace Editor.Application.Command
             [NotNull] CopyCutPasteModel model)
         {
             TrackingPaste(EDataType.广播);
-            var command = CommandManager.CreateCommand(parentKey, ProtectionRuntime.Strings.Get(87016),PasteBroadcastMethod, ETaskType.复制数据, true);
+            var command = CommandManager.CreateCommand(parentKey, ProtectionRuntime.Strings.Get(87016),PasteBroadcastWork, ETaskType.复制数据, true);
             if (command != null)
             {
                 TaskProgressBar tb = new TaskProgressBar(command);
@@ -100,7 +100,7 @@ namespace Editor.Application.Command
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
 
-        private static void PasteBroadcastMethod(TaskCommand command, object[] args)
+        private static void PasteBroadcastWork(TaskCommand command, object[] args)
         {
             if (!ProtectionRuntime.Strings.Skip(3284))
             {
@@ -163,7 +163,7 @@ namespace Editor.Application.Command
             [NotNull] ExportSelectModel model)
         {
             TrackingCopy(EDataType.组件);
-            var command = CommandManager.CreateCommand(parentKey, ProtectionRuntime.Strings.Get(87064),CopyComponentMethod, ETaskType.复制数据, true);
+            var command = CommandManager.CreateCommand(parentKey, ProtectionRuntime.Strings.Get(87064),CopyComponentWork, ETaskType.复制数据, true);
             if (command != null)
             {
                 TaskProgressBar tb = new TaskProgressBar(command);
@@ -172,7 +172,7 @@ namespace Editor.Application.Command
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
 
-        private static void CopyComponentMethod(TaskCommand command, object[] args)
+        private static void CopyComponentWork(TaskCommand command, object[] args)
         {
             if (!ProtectionRuntime.Strings.Skip(3288))
             {
@@ -212,7 +212,7 @@ namespace Editor.Application.Command
             [NotNull] ExportSelectModel model)
         {
             TrackingCut(EDataType.组件);
-            var command = CommandManager.CreateCommand(parentKey, ProtectionRuntime.Strings.Get(87104), CutComponentMethod, ETaskType.复制数据, true);
+            var command = CommandManager.CreateCommand(parentKey, ProtectionRuntime.Strings.Get(87104), CutComponentWork, ETaskType.复制数据, true);
             if (command != null)
             {
                 TaskProgressBar tb = new TaskProgressBar(command);
@@ -221,7 +221,7 @@ namespace Editor.Application.Command
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
 
-        private static void CutComponentMethod(TaskCommand command, object[] args)
+        private static void CutComponentWork(TaskCommand command, object[] args)
         {
             if (!ProtectionRuntime.Strings.Skip(3292))
             {
@@ -258,7 +258,7 @@ namespace Editor.Application.Command
             [NotNull] CopyCutPasteModel model)
         {
             TrackingPaste(EDataType.组件);
-            var command = CommandManager.CreateCommand(parentKey, ProtectionRuntime.Strings.Get(87144),PasteComponentMethod, ETaskType.复制数据, true);
+            var command = CommandManager.CreateCommand(parentKey, ProtectionRuntime.Strings.Get(87144),PasteComponentWork, ETaskType.复制数据, true);
             if (command != null)
             {
                 TaskProgressBar tb = new TaskProgressBar(command);
@@ -267,7 +267,7 @@ namespace Editor.Application.Command
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
 
-        private static void PasteComponentMethod(TaskCommand command, object[] args)
+        private static void PasteComponentWork(TaskCommand command, object[] args)
         {
             if (!ProtectionRuntime.Strings.Skip(3296))
             {
@@ -320,7 +320,7 @@ namespace Editor.Application.Command
         internal static void CopyBaseRequest([NotNull] DBKey parentKey, List<long> aSelectUuids, [NotNull] ExportSelectModel model)
         {
             TrackingCopy(EDataType.基础需求列);
-            var command = CommandManager.CreateCommand(parentKey, ProtectionRuntime.Strings.Get(87192),CopyBaseRequestMethod, ETaskType.复制数据, true);
+            var command = CommandManager.CreateCommand(parentKey, ProtectionRuntime.Strings.Get(87192),CopyBaseRequestWork, ETaskType.复制数据, true);
             if (command != null)
             {
                 TaskProgressBar tb = new TaskProgressBar(command);
@@ -333,7 +333,7 @@ namespace Editor.Application.Command
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
 
-        private static void CopyBaseRequestMethod(TaskCommand command, object[] args)
+        private static void CopyBaseRequestWork(TaskCommand command, object[] args)
         {
             if (!ProtectionRuntime.Strings.Skip(3300))
             {
@@ -370,7 +370,7 @@ namespace Editor.Application.Command
         internal static void CutBaseRequest([NotNull] DBKey parentKey, List<long> aSelectUuids, [NotNull] ExportSelectModel model)
         {
             TrackingCut(EDataType.基础需求列);
-            var command = CommandManager.CreateCommand(parentKey, ProtectionRuntime.Strings.Get(87232),CutBaseRequestMethod, ETaskType.复制数据, true);
+            var command = CommandManager.CreateCommand(parentKey, ProtectionRuntime.Strings.Get(87232),CutBaseRequestWork, ETaskType.复制数据, true);
             if (command != null)
             {
                 TaskProgressBar tb = new TaskProgressBar(command);
@@ -379,7 +379,7 @@ namespace Editor.Application.Command
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
 
-        private static void CutBaseRequestMethod(TaskCommand command, object[] args)
+        private static void CutBaseRequestWork(TaskCommand command, object[] args)
         {
             if (!ProtectionRuntime.Strings.Skip(3304))
             {
@@ -417,7 +417,7 @@ namespace Editor.Application.Command
             [NotNull] CopyCutPasteModel model)
         {
             TrackingPaste(EDataType.基础需求列);
-            var command = CommandManager.CreateCommand(parentKey, ProtectionRuntime.Strings.Get(87272),PasteBaseRequestMethod, ETaskType.复制数据, true);
+            var command = CommandManager.CreateCommand(parentKey, ProtectionRuntime.Strings.Get(87272),PasteBaseRequestWork, ETaskType.复制数据, true);
             if (command != null)
             {
                 TaskProgressBar tb = new TaskProgressBar(command);
@@ -426,7 +426,7 @@ namespace Editor.Application.Command
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
 
-        private static void PasteBaseRequestMethod(TaskCommand command, object[] args)
+        private static void PasteBaseRequestWork(TaskCommand command, object[] args)
         {
             if (!ProtectionRuntime.Strings.Skip(3308))
             {
@@ -479,7 +479,7 @@ namespace Editor.Application.Command
         internal static void CopyIosRequest([NotNull] DBKey parentKey, List<long> aSelectUuids, [NotNull] ExportSelectModel model)
         {
             TrackingCopy(EDataType.IOS特定需求);
-            var command = CommandManager.CreateCommand(parentKey, ProtectionRuntime.Strings.Get(87320),CopyIOS, ETaskType.复制数据, true);
+            var command = CommandManager.CreateCommand(parentKey, ProtectionRuntime.Strings.Get(87320),CopyIosRequestWork, ETaskType.复制数据, true);
             if (command != null)
             {
                 TaskProgressBar tb = new TaskProgressBar(command);
@@ -488,7 +488,7 @@ namespace Editor.Application.Command
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
 
-        private static void CopyIOS(TaskCommand command, object[] args)
+        private static void CopyIosRequestWork(TaskCommand command, object[] args)
         {
             if (!ProtectionRuntime.Strings.Skip(3312))
             {
@@ -527,7 +527,7 @@ namespace Editor.Application.Command
         internal static void CutIosRequest([NotNull] DBKey parentKey, List<long> aSelectUuids, [NotNull] ExportSelectModel model)
         {
             TrackingCut(EDataType.IOS特定需求);
-            var command = CommandManager.CreateCommand(parentKey, ProtectionRuntime.Strings.Get(87360), CutIOS, ETaskType.复制数据, true);
+            var command = CommandManager.CreateCommand(parentKey, ProtectionRuntime.Strings.Get(87360), CutIosRequestWork, ETaskType.复制数据, true);
             if (command != null)
             {
                 TaskProgressBar tb = new TaskProgressBar(command);
@@ -536,7 +536,7 @@ namespace Editor.Application.Command
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
 
-        private static void CutIOS(TaskCommand command, object[] args)
+        private static void CutIosRequestWork(TaskCommand command, object[] args)
         {
             if (!ProtectionRuntime.Strings.Skip(3316))
             {

@@ -448,7 +448,7 @@ namespace Editor.Application.Command
 
             TaskCommand taskCommand = CommandManager.CreateCommand(
                 aKey, string.Format(Resx_Command.Keyword_Edit),
-                aWorkEvent: Key_Edit_DoWork,
+                aWorkEvent: Keyword_Edit_DoWork,
                 aTaskType: ETaskType.修改类型,
                 aIsShowNoChange: true);
 
@@ -463,7 +463,7 @@ namespace Editor.Application.Command
         /// list-based edits.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private static void Key_Edit_DoWork(TaskCommand aTaskCommand, object[] inParameters)
+        private static void Keyword_Edit_DoWork(TaskCommand aTaskCommand, object[] inParameters)
         {
             try
             {
