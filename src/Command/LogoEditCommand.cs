@@ -51,9 +51,8 @@ namespace Editor.Application.Command
                     var aContext = args[0] as DBKey;
                     var aSelectedUuid = args[1] as List<long>;
                     var logoEditModel = args[2] as LogoEditModel;
-                    var aResult = new AdvEditResult();
 
-                    aResult = Editor.BLL.EditorDB.BHighlight.LogoEdit(aTaskCommand, aContext, aSelectedUuid, logoEditModel);
+                    var aResult = Editor.BLL.EditorDB.BHighlight.LogoEdit(aTaskCommand, aContext, aSelectedUuid, logoEditModel);
 
                     // Both views are refreshed whether the edit succeeded or failed, since part of
                     // the batch may already be written.

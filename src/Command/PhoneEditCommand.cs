@@ -48,9 +48,8 @@ namespace Editor.Application.Command
                     var aContext = args[0] as DBKey;
                     var aSelectedUuid = args[1] as List<long>;
                     var phoneEditModel = args[2] as PhoneEditModel;
-                    var aResult = new AdvEditResult();
 
-                    aResult = Editor.BLL.EditorDB.BPhone.PhoneEdit(aTaskCommand, aContext, aSelectedUuid, phoneEditModel);
+                    var aResult = Editor.BLL.EditorDB.BPhone.PhoneEdit(aTaskCommand, aContext, aSelectedUuid, phoneEditModel);
 
                     // Views are refreshed on both success and failure, since part of the batch may
                     // already be applied.

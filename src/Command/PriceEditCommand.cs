@@ -43,11 +43,10 @@ namespace Editor.Application.Command
                     var aContext = args[0] as DBKey;
                     var aSelectedUuid = args[1] as List<long>;
                     var priceEditModel = args[2] as PriceEditModel;
-                    var aResult = new AdvEditResult();
 
                     // Ad-group bids go through BGroup; keyword bids use the same model but go
                     // through BKeyword in KeywordPriceEdit_Excute.
-                    aResult = Editor.BLL.EditorDB.BGroup.PriceEdit(aTaskCommand, aContext, aSelectedUuid, priceEditModel);
+                    var aResult = Editor.BLL.EditorDB.BGroup.PriceEdit(aTaskCommand, aContext, aSelectedUuid, priceEditModel);
 
                     // Views are refreshed on both outcomes, since part of the batch may already be
                     // written.
@@ -105,9 +104,8 @@ namespace Editor.Application.Command
                     var aContext = args[0] as DBKey;
                     var aSelectedUuid = args[1] as List<long>;
                     var priceEditModel = args[2] as PriceEditModel;
-                    var aResult = new AdvEditResult();
 
-                    aResult = Editor.BLL.EditorDB.BKeyword.PriceEdit(aTaskCommand, aContext, aSelectedUuid, priceEditModel);
+                    var aResult = Editor.BLL.EditorDB.BKeyword.PriceEdit(aTaskCommand, aContext, aSelectedUuid, priceEditModel);
 
                     // Views are refreshed on both outcomes.
                     MainManager.ToDisplayCenter(aContext);

@@ -43,12 +43,9 @@ namespace Editor.Application.Command
                     List<long> aSelectedUuid = aParam[1] as List<long>;
                     WordDeleteEditModel aWordDelete = aParam[2] as WordDeleteEditModel;
 
-                    // The empty result is replaced straight away by the edition call. Only the
-                    // returned object is checked.
-                    AdvEditResult advEditResult = new AdvEditResult();
                     // The edition call gets the task command too, so it can see cancellation and
                     // report progress while it works through the selected ids.
-                    advEditResult = BSeniorAndroid.WordDelete(aCommand, aKey, aSelectedUuid, aWordDelete);
+                    AdvEditResult advEditResult = BSeniorAndroid.WordDelete(aCommand, aKey, aSelectedUuid, aWordDelete);
                     // The center view and the tree are refreshed whether the edit succeeded or
                     // failed. A partly applied batch is then still shown as it is stored.
                     MainManager.ToDisplayCenter(aKey);
@@ -129,8 +126,7 @@ namespace Editor.Application.Command
                     List<long> aSelectedUuid = aParam[1] as List<long>;
                     WordReplaceEditModel aWordEdit = aParam[2] as WordReplaceEditModel;
 
-                    AdvEditResult advEditResult = new AdvEditResult();
-                    advEditResult = BSeniorImgLink.WordReplace(aCommand, aKey, aSelectedUuid, aWordEdit);
+                    AdvEditResult advEditResult = BSeniorImgLink.WordReplace(aCommand, aKey, aSelectedUuid, aWordEdit);
                     // The views are refreshed on both outcomes, so edits that were stored before a
                     // failure still show.
                     MainManager.ToDisplayCenter(aKey);
@@ -203,8 +199,7 @@ namespace Editor.Application.Command
                 List<long> aSelectedUuid = aParam[1] as List<long>;
                 WordInsertEditModel aWordInsert = aParam[2] as WordInsertEditModel;
 
-                AdvEditResult advEditResult = new AdvEditResult();
-                advEditResult = BSeniorImgLink.WordInsert(aCommand, aKey, aSelectedUuid, aWordInsert);
+                AdvEditResult advEditResult = BSeniorImgLink.WordInsert(aCommand, aKey, aSelectedUuid, aWordInsert);
                 // Both views are refreshed before the outcome is reported, whatever the result.
                 MainManager.ToDisplayCenter(aKey);
                 MainManager.ToDisplayTree(aKey);
@@ -270,10 +265,9 @@ namespace Editor.Application.Command
                 List<long> aSelectedUuid = aParam[1] as List<long>;
                 WordDeleteEditModel aWordDelete = aParam[2] as WordDeleteEditModel;
 
-                AdvEditResult advEditResult = new AdvEditResult();
                 // The edition layer gets the command so it can act on cancellation during the
                 // batch.
-                advEditResult = BSeniorImgLink.WordDelete(aCommand, aKey, aSelectedUuid, aWordDelete);
+                AdvEditResult advEditResult = BSeniorImgLink.WordDelete(aCommand, aKey, aSelectedUuid, aWordDelete);
                 MainManager.ToDisplayCenter(aKey);
                 MainManager.ToDisplayTree(aKey);
 
@@ -341,9 +335,7 @@ namespace Editor.Application.Command
                 List<long> aSelectedUuid = aParam[1] as List<long>;
                 WordReplaceEditModel aWordEdit = aParam[2] as WordReplaceEditModel;
 
-                AdvEditResult advEditResult = new AdvEditResult();
-                // The returned result replaces the placeholder object made on the line above.
-                advEditResult = BSeniorGolden.WordReplace(aCommand, aKey, aSelectedUuid, aWordEdit);
+                AdvEditResult advEditResult = BSeniorGolden.WordReplace(aCommand, aKey, aSelectedUuid, aWordEdit);
                 // The refresh comes before Complate, so the views are current when the dialog
                 // reports.
                 MainManager.ToDisplayCenter(aKey);
@@ -410,9 +402,8 @@ namespace Editor.Application.Command
                 List<long> aSelectedUuid = aParam[1] as List<long>;
                 WordInsertEditModel aWordInsert = aParam[2] as WordInsertEditModel;
 
-                AdvEditResult advEditResult = new AdvEditResult();
                 // Cancellation during the batch is left to the edition call through aCommand.
-                advEditResult = BSeniorGolden.WordInsert(aCommand, aKey, aSelectedUuid, aWordInsert);
+                AdvEditResult advEditResult = BSeniorGolden.WordInsert(aCommand, aKey, aSelectedUuid, aWordInsert);
                 MainManager.ToDisplayCenter(aKey);
                 MainManager.ToDisplayTree(aKey);
 
@@ -478,10 +469,9 @@ namespace Editor.Application.Command
                 List<long> aSelectedUuid = aParam[1] as List<long>;
                 WordDeleteEditModel aWordDelete = aParam[2] as WordDeleteEditModel;
 
-                AdvEditResult advEditResult = new AdvEditResult();
                 // The edition call may stop partway through. Whatever it returns is acted on
                 // below.
-                advEditResult = BSeniorGolden.WordDelete(aCommand, aKey, aSelectedUuid, aWordDelete);
+                AdvEditResult advEditResult = BSeniorGolden.WordDelete(aCommand, aKey, aSelectedUuid, aWordDelete);
                 MainManager.ToDisplayCenter(aKey);
                 MainManager.ToDisplayTree(aKey);
 
@@ -547,9 +537,8 @@ namespace Editor.Application.Command
                     List<long> aSelectedUuid = aParam[1] as List<long>;
                     WordReplaceEditModel aWordEdit = aParam[2] as WordReplaceEditModel;
 
-                    AdvEditResult advEditResult = new AdvEditResult();
                     // The views below are refreshed whatever this call returns.
-                    advEditResult = BSeniorAndroidMulti.WordReplace(aCommand, aKey, aSelectedUuid, aWordEdit);
+                    AdvEditResult advEditResult = BSeniorAndroidMulti.WordReplace(aCommand, aKey, aSelectedUuid, aWordEdit);
                     MainManager.ToDisplayCenter(aKey);
                     MainManager.ToDisplayTree(aKey);
 
@@ -610,9 +599,8 @@ namespace Editor.Application.Command
                     List<long> aSelectedUuid = aParam[1] as List<long>;
                     WordInsertEditModel aWordInsert = aParam[2] as WordInsertEditModel;
 
-                    AdvEditResult advEditResult = new AdvEditResult();
                     // The edition call gets the command, so a cancel during the batch can be seen.
-                    advEditResult = BSeniorAndroidMulti.WordInsert(aCommand, aKey, aSelectedUuid, aWordInsert);
+                    AdvEditResult advEditResult = BSeniorAndroidMulti.WordInsert(aCommand, aKey, aSelectedUuid, aWordInsert);
                     MainManager.ToDisplayCenter(aKey);
                     MainManager.ToDisplayTree(aKey);
 
