@@ -32,7 +32,7 @@ namespace Editor.Application.Command
             // The module code, the id and the depth are fixed, so every batch dialog logs the same
             // click. Only the name changes, and it is "Batch" followed by the binder data attached
             // to eDataType.
-            TrackingManager.Click((EModuleCode)201, 167L, "Batch" + eDataType.GetAttachBinderData(), (EDepth)0, "");
+            TrackingManager.Click((EModuleCode)201, 167L, "Batch" + eDataType.GetAttachBinderData(), default(EDepth), "");
         }
         #endregion
 
