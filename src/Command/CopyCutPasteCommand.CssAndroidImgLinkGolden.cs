@@ -14,12 +14,12 @@ namespace Editor.Application.Command
         /// <summary>
         /// 通用粘贴
         /// </summary>
-        internal static void CommonPasteClick(DBKey a, List<long> aParentUuidList, CopyCutPasteModel b)
+        internal static void CommonPasteClick(DBKey aKey, List<long> aParentUuidList, CopyCutPasteModel aModel)
         {
             // The tracking call runs before the task is created, so the paste is counted even when
             // CreateCommand returns null and no work is done.
             TrackingPaste(Domain.CommEnum.EDataType.ReleaseUnit);
-            var task = CommandManager.CreateCommand(a, "release粘贴",
+            var task = CommandManager.CreateCommand(aKey, "release粘贴",
               (comTask, lo) =>
               {
                   try
@@ -77,18 +77,18 @@ namespace Editor.Application.Command
             if (task != null)
             {
                 TaskProgressBar bar = new TaskProgressBar(task, true, false, false);
-                bar.ShowDialog(a, aParentUuidList, b);
+                bar.ShowDialog(aKey, aParentUuidList, aModel);
             }
         }
 
         /// <summary>
         /// Android通用粘贴
         /// </summary>
-        internal static void AndroidPasteClick(DBKey a, List<long> aParentUuidList, CopyCutPasteModel b)
+        internal static void AndroidPasteClick(DBKey aKey, List<long> aParentUuidList, CopyCutPasteModel aModel)
         {
             // Same flow as the release paste, with the Android paste doing the work.
             TrackingPaste(Domain.CommEnum.EDataType.AndroidUnit);
-            var task = CommandManager.CreateCommand(a, "Android粘贴",
+            var task = CommandManager.CreateCommand(aKey, "Android粘贴",
               (comTask, lo) =>
               {
                   try
@@ -133,19 +133,19 @@ namespace Editor.Application.Command
             if (task != null)
             {
                 TaskProgressBar bar = new TaskProgressBar(task, true, false, false);
-                bar.ShowDialog(a, aParentUuidList, b);
+                bar.ShowDialog(aKey, aParentUuidList, aModel);
             }
         }
 
         /// <summary>
         /// Android通用复制
         /// </summary>
-        internal static void AndroidCopyClick(DBKey a, List<long> aSelectUuids, ExportSelectModel b)
+        internal static void AndroidCopyClick(DBKey aKey, List<long> aSelectUuids, ExportSelectModel aModel)
         {
             // Copy does no database work. It records the source key and the selected ids in the
             // shared clip state, and the paste reads them later.
             TrackingCopy(Domain.CommEnum.EDataType.AndroidUnit);
-            var task = CommandManager.CreateCommand(a, "Android复制",
+            var task = CommandManager.CreateCommand(aKey, "Android复制",
               (comTask, lo) =>
               {
                   try
@@ -178,18 +178,18 @@ namespace Editor.Application.Command
             if (task != null)
             {
                 TaskProgressBar bar = new TaskProgressBar(task, true, false, false);
-                bar.ShowDialog(a, aSelectUuids, b);
+                bar.ShowDialog(aKey, aSelectUuids, aModel);
             }
         }
         /// <summary>
         /// Android通用剪切
         /// </summary>
-        internal static void AndroidCutClick(DBKey a, List<long> aSelectUuids, ExportSelectModel b)
+        internal static void AndroidCutClick(DBKey aKey, List<long> aSelectUuids, ExportSelectModel aModel)
         {
             // Cut only marks the selection. Nothing is removed here; that happens through the
             // paste that follows, and the state is cleared only when that paste succeeds.
             TrackingCut(Domain.CommEnum.EDataType.AndroidUnit);
-            var task = CommandManager.CreateCommand(a, "Android剪切",
+            var task = CommandManager.CreateCommand(aKey, "Android剪切",
               (comTask, lo) =>
               {
                   try
@@ -219,19 +219,19 @@ namespace Editor.Application.Command
             if (task != null)
             {
                 TaskProgressBar bar = new TaskProgressBar(task, true, false, false);
-                bar.ShowDialog(a, aSelectUuids, b);
+                bar.ShowDialog(aKey, aSelectUuids, aModel);
             }
         }
 
         /// <summary>
         /// 通用粘贴
         /// </summary>
-        internal static void ImgLinkPasteClick(DBKey a, List<long> aParentUuidList, CopyCutPasteModel b)
+        internal static void ImgLinkPasteClick(DBKey aKey, List<long> aParentUuidList, CopyCutPasteModel aModel)
         {
             // Image-link paste follows the same steps as the release paste: cancel check, paste,
             // refresh, clear the cut state on success.
             TrackingPaste(Domain.CommEnum.EDataType.ImgLinkUnit);
-            var task = CommandManager.CreateCommand(a, "图文链接粘贴",
+            var task = CommandManager.CreateCommand(aKey, "图文链接粘贴",
         (comTask, lo) =>
         {
             try
@@ -273,18 +273,18 @@ namespace Editor.Application.Command
             if (task != null)
             {
                 TaskProgressBar bar = new TaskProgressBar(task, true, false, false);
-                bar.ShowDialog(a, aParentUuidList, b);
+                bar.ShowDialog(aKey, aParentUuidList, aModel);
             }
         }
 
         /// <summary>
         /// 通用复制
         /// </summary>
-        internal static void ImgLinkCopyClick(DBKey a, List<long> aSelectUuids, ExportSelectModel b)
+        internal static void ImgLinkCopyClick(DBKey aKey, List<long> aSelectUuids, ExportSelectModel aModel)
         {
             // Records the image-link selection as a copy source. No rows are read or written.
             TrackingCopy(Domain.CommEnum.EDataType.ImgLinkUnit);
-            var task = CommandManager.CreateCommand(a, "图文链接复制",
+            var task = CommandManager.CreateCommand(aKey, "图文链接复制",
               (comTask, lo) =>
               {
                   try
@@ -315,18 +315,18 @@ namespace Editor.Application.Command
             if (task != null)
             {
                 TaskProgressBar bar = new TaskProgressBar(task, true, false, false);
-                bar.ShowDialog(a, aSelectUuids, b);
+                bar.ShowDialog(aKey, aSelectUuids, aModel);
             }
         }
         /// <summary>
         /// 通用剪切
         /// </summary>
-        internal static void ImgLinkCutClick(DBKey a, List<long> aSelectUuids, ExportSelectModel b)
+        internal static void ImgLinkCutClick(DBKey aKey, List<long> aSelectUuids, ExportSelectModel aModel)
         {
             // Marks the image-link selection as cut. Removal only happens when a later paste
             // succeeds.
             TrackingCut(Domain.CommEnum.EDataType.ImgLinkUnit);
-            var task = CommandManager.CreateCommand(a, "图文链接剪切",
+            var task = CommandManager.CreateCommand(aKey, "图文链接剪切",
               (comTask, lo) =>
               {
                   try
@@ -354,17 +354,17 @@ namespace Editor.Application.Command
             if (task != null)
             {
                 TaskProgressBar bar = new TaskProgressBar(task, true, false, false);
-                bar.ShowDialog(a, aSelectUuids, b);
+                bar.ShowDialog(aKey, aSelectUuids, aModel);
             }
         }
 
         /// <summary>
         /// Golden-eye copy stores only the key and ids, in the same way as the other copy commands.
         /// </summary>
-        internal static void GoldenCopyClick(DBKey a, List<long> aSelectUuids, ExportSelectModel b)
+        internal static void GoldenCopyClick(DBKey aKey, List<long> aSelectUuids, ExportSelectModel aModel)
         {
             TrackingCopy(Domain.CommEnum.EDataType.GoldenUnit);
-            var task = CommandManager.CreateCommand(a, "黄金眼复制",
+            var task = CommandManager.CreateCommand(aKey, "黄金眼复制",
               (comTask, lo) =>
               {
                   try
@@ -394,7 +394,7 @@ namespace Editor.Application.Command
             if (task != null)
             {
                 TaskProgressBar bar = new TaskProgressBar(task, true, false, false);
-                bar.ShowDialog(a, aSelectUuids, b);
+                bar.ShowDialog(aKey, aSelectUuids, aModel);
             }
         }
 
@@ -402,10 +402,10 @@ namespace Editor.Application.Command
         /// Golden-eye cut marks the selection. The clip state is cleared only by a successful
         /// paste.
         /// </summary>
-        internal static void GoldenCutClick(DBKey a, List<long> aSelectUuids, ExportSelectModel b)
+        internal static void GoldenCutClick(DBKey aKey, List<long> aSelectUuids, ExportSelectModel aModel)
         {
             TrackingCut(Domain.CommEnum.EDataType.GoldenUnit);
-            var task = CommandManager.CreateCommand(a, "黄金眼剪切",
+            var task = CommandManager.CreateCommand(aKey, "黄金眼剪切",
               (comTask, lo) =>
               {
                   try
@@ -435,16 +435,16 @@ namespace Editor.Application.Command
             if (task != null)
             {
                 TaskProgressBar bar = new TaskProgressBar(task, true, false, false);
-                bar.ShowDialog(a, aSelectUuids, b);
+                bar.ShowDialog(aKey, aSelectUuids, aModel);
             }
         }
 
-        internal static void GoldenPasteClick(DBKey a, List<long> aParentUuidList, CopyCutPasteModel b)
+        internal static void GoldenPasteClick(DBKey aKey, List<long> aParentUuidList, CopyCutPasteModel aModel)
         {
             // The golden-eye paste runs with the same order of steps and the same three result
             // states as the other paste commands.
             TrackingPaste(Domain.CommEnum.EDataType.GoldenUnit);
-            var task = CommandManager.CreateCommand(a, "黄金眼粘贴",
+            var task = CommandManager.CreateCommand(aKey, "黄金眼粘贴",
               (comTask, lo) =>
               {
                   try
@@ -488,7 +488,7 @@ namespace Editor.Application.Command
             if (task != null)
             {
                 TaskProgressBar bar = new TaskProgressBar(task, true, false, false);
-                bar.ShowDialog(a, aParentUuidList, b);
+                bar.ShowDialog(aKey, aParentUuidList, aModel);
             }
         }
 

@@ -47,16 +47,16 @@ namespace Editor.Application.Command
 		/// <summary>
         /// 关键词替换计划
         /// </summary>
-        /// <param name="a">dbKey</param>
+        /// <param name="aKey">dbKey</param>
         /// <param name="aSelectedUuid">选中节点</param>
-        /// <param name="b">实体对象</param>
+        /// <param name="aModel">实体对象</param>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static void WordReplacePlan(DBKey a, List<Int64> aSelectedUuid, WordReplaceEditModel b)
+        internal static void WordReplacePlan(DBKey aKey, List<Int64> aSelectedUuid, WordReplaceEditModel aModel)
         {
 			TrackingReplace(EDataType.Plan);
 			// CreateCommand can return null, and then nothing runs and no dialog is shown.
 			// WordReplacePlanWork is the body the progress dialog runs.
-			TaskCommand eCommand = CommandManager.CreateCommand(a, "\x8304\x0014\x8012", WordReplacePlanWork, ETaskType.Table, true);
+			TaskCommand eCommand = CommandManager.CreateCommand(aKey, "\x8304\x0014\x8012", WordReplacePlanWork, ETaskType.Table, true);
             if (eCommand != null)
             {
                 // The dialog is modal, so the caller waits here until the task has called
@@ -64,7 +64,7 @@ namespace Editor.Application.Command
                 TaskProgressBar progressBar = new TaskProgressBar(eCommand, true, false, false);
                 // The order of this array (key, selected ids, model) must match the index reads in
                 // WordReplacePlanWork. A change in either place must change both.
-                progressBar.ShowDialog(new object[] { a, aSelectedUuid, b });
+                progressBar.ShowDialog(new object[] { aKey, aSelectedUuid, aModel });
             }
         }
         /// <summary>
@@ -127,20 +127,20 @@ namespace Editor.Application.Command
         /// <summary>
         /// 插入关键词计划
         /// </summary>
-        /// <param name="a">dbKey</param>
+        /// <param name="aKey">dbKey</param>
         /// <param name="aSelectedUuid">选中节点</param>
-        /// <param name="b">实体对象</param>
+        /// <param name="aModel">实体对象</param>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static void WordInsertPlan(DBKey a, List<Int64> aSelectedUuid, WordInsertEditModel b)
+        internal static void WordInsertPlan(DBKey aKey, List<Int64> aSelectedUuid, WordInsertEditModel aModel)
         {
 			TrackingInsert(EDataType.Plan);
 			// Same flow as the replace path, but the insert model goes to WordInsertPlanWork.
-			TaskCommand eCommand = CommandManager.CreateCommand(a, "\x8010\x0c2c\x802b", WordInsertPlanWork, ETaskType.Table, true);
+			TaskCommand eCommand = CommandManager.CreateCommand(aKey, "\x8010\x0c2c\x802b", WordInsertPlanWork, ETaskType.Table, true);
             if (eCommand != null)
             {
                 TaskProgressBar progressBar = new TaskProgressBar(eCommand, true, false, false);
                 // Array order must match the reads in WordInsertPlanWork.
-                progressBar.ShowDialog(new object[] { a, aSelectedUuid, b });
+                progressBar.ShowDialog(new object[] { aKey, aSelectedUuid, aModel });
             }
         }
         /// <summary>
@@ -186,20 +186,20 @@ namespace Editor.Application.Command
         /// <summary>
         /// 删除关键词计划
         /// </summary>
-        /// <param name="a">dbKey</param>
+        /// <param name="aKey">dbKey</param>
         /// <param name="aSelectedUuid">选中节点</param>
-        /// <param name="b">实体对象</param>
+        /// <param name="aModel">实体对象</param>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static void WordDeletePlan(DBKey a, List<Int64> aSelectedUuid, WordDeleteEditModel b)
+        internal static void WordDeletePlan(DBKey aKey, List<Int64> aSelectedUuid, WordDeleteEditModel aModel)
         {
 			TrackingDelete(EDataType.Plan);
 			// The delete model goes to WordDeletePlanWork.
-			TaskCommand eCommand = CommandManager.CreateCommand(a, "\x8ce8\x8012\x8017\x800d", WordDeletePlanWork, ETaskType.Table, true);
+			TaskCommand eCommand = CommandManager.CreateCommand(aKey, "\x8ce8\x8012\x8017\x800d", WordDeletePlanWork, ETaskType.Table, true);
             if (eCommand != null)
             {
                 TaskProgressBar progressBar = new TaskProgressBar(eCommand, true, false, false);
                 // Array order must match the reads in WordDeletePlanWork.
-                progressBar.ShowDialog(new object[] { a, aSelectedUuid, b });
+                progressBar.ShowDialog(new object[] { aKey, aSelectedUuid, aModel });
             }
         }
         /// <summary>
@@ -243,20 +243,20 @@ namespace Editor.Application.Command
         /// <summary>
         /// 关键词替换组
         /// </summary>
-        /// <param name="a">dbKey</param>
+        /// <param name="aKey">dbKey</param>
         /// <param name="aSelectedUuid">选中节点</param>
-        /// <param name="b">实体对象</param>
+        /// <param name="aModel">实体对象</param>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static void WordReplaceGroup(DBKey a, List<Int64> aSelectedUuid, WordReplaceEditModel b)
+        internal static void WordReplaceGroup(DBKey aKey, List<Int64> aSelectedUuid, WordReplaceEditModel aModel)
         {
 			TrackingReplace(EDataType.Group);
 			// Group-level methods use the same argument order but call BGroup in place of BPlan.
-			TaskCommand eCommand = CommandManager.CreateCommand(a, "\x080c\x8033\x8003\x8033", WordReplaceGroupWork, ETaskType.Table, true);
+			TaskCommand eCommand = CommandManager.CreateCommand(aKey, "\x080c\x8033\x8003\x8033", WordReplaceGroupWork, ETaskType.Table, true);
             if (eCommand != null)
             {
                 TaskProgressBar progressBar = new TaskProgressBar(eCommand, true, false, false);
                 // Array order must match the reads in WordReplaceGroupWork.
-                progressBar.ShowDialog(new object[] { a, aSelectedUuid, b });
+                progressBar.ShowDialog(new object[] { aKey, aSelectedUuid, aModel });
             }
         }
         /// <summary>
@@ -299,20 +299,20 @@ namespace Editor.Application.Command
         /// <summary>
         /// 插入关键词组
         /// </summary>
-        /// <param name="a">dbKey</param>
+        /// <param name="aKey">dbKey</param>
         /// <param name="aSelectedUuid">选中节点</param>
-        /// <param name="b">实体对象</param>
+        /// <param name="aModel">实体对象</param>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static void WordInsertGroup(DBKey a, List<Int64> aSelectedUuid, WordInsertEditModel b)
+        internal static void WordInsertGroup(DBKey aKey, List<Int64> aSelectedUuid, WordInsertEditModel aModel)
         {
 			TrackingInsert(EDataType.Group);
 			// The insert model goes to WordInsertGroupWork.
-			TaskCommand eCommand = CommandManager.CreateCommand(a, "\x801f\x082a\x8014\x802b", WordInsertGroupWork, ETaskType.Table, true);
+			TaskCommand eCommand = CommandManager.CreateCommand(aKey, "\x801f\x082a\x8014\x802b", WordInsertGroupWork, ETaskType.Table, true);
             if (eCommand != null)
             {
                 TaskProgressBar progressBar = new TaskProgressBar(eCommand, true, false, false);
                 // Array order must match the reads in WordInsertGroupWork.
-                progressBar.ShowDialog(new object[] { a, aSelectedUuid, b });
+                progressBar.ShowDialog(new object[] { aKey, aSelectedUuid, aModel });
             }
         }
         /// <summary>
@@ -355,20 +355,20 @@ namespace Editor.Application.Command
         /// <summary>
         /// 删除关键词组
         /// </summary>
-        /// <param name="a">dbKey</param>
+        /// <param name="aKey">dbKey</param>
         /// <param name="aSelectedUuid">选中节点</param>
-        /// <param name="b">实体对象</param>
+        /// <param name="aModel">实体对象</param>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static void WordDeleteGroup(DBKey a, List<Int64> aSelectedUuid, WordDeleteEditModel b)
+        internal static void WordDeleteGroup(DBKey aKey, List<Int64> aSelectedUuid, WordDeleteEditModel aModel)
         {
 			TrackingDelete(EDataType.Group);
 			// The delete model goes to WordDeleteGroupWork.
-			TaskCommand eCommand = CommandManager.CreateCommand(a, "\x8cf0\x001d\x8020\x8013", WordDeleteGroupWork, ETaskType.Table, true);
+			TaskCommand eCommand = CommandManager.CreateCommand(aKey, "\x8cf0\x001d\x8020\x8013", WordDeleteGroupWork, ETaskType.Table, true);
             if (eCommand != null)
             {
                 TaskProgressBar progressBar = new TaskProgressBar(eCommand, true, false, false);
                 // Array order must match the reads in WordDeleteGroupWork.
-                progressBar.ShowDialog(new object[] { a, aSelectedUuid, b });
+                progressBar.ShowDialog(new object[] { aKey, aSelectedUuid, aModel });
             }
         }
         /// <summary>
@@ -411,20 +411,20 @@ namespace Editor.Application.Command
         /// <summary>
         /// 关键词替换词
         /// </summary>
-        /// <param name="a">dbKey</param>
+        /// <param name="aKey">dbKey</param>
         /// <param name="aSelectedUuid">选中节点</param>
-        /// <param name="b">实体对象</param>
+        /// <param name="aModel">实体对象</param>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static void WordReplaceKeyword(DBKey a, List<Int64> aSelectedUuid, WordReplaceEditModel b)
+        internal static void WordReplaceKeyword(DBKey aKey, List<Int64> aSelectedUuid, WordReplaceEditModel aModel)
         {
 			TrackingReplace(EDataType.Keyword);
 			// Keyword-level methods use the same argument order but call BKeyword.
-			TaskCommand eCommand = CommandManager.CreateCommand(a, "\x8038\x8061\x8103\x003e\x8002", WordReplaceKeywordWork, ETaskType.Table, true);
+			TaskCommand eCommand = CommandManager.CreateCommand(aKey, "\x8038\x8061\x8103\x003e\x8002", WordReplaceKeywordWork, ETaskType.Table, true);
             if (eCommand != null)
             {
                 TaskProgressBar progressBar = new TaskProgressBar(eCommand, true, false, false);
                 // Array order must match the reads in WordReplaceKeywordWork.
-                progressBar.ShowDialog(new object[] { a, aSelectedUuid, b });
+                progressBar.ShowDialog(new object[] { aKey, aSelectedUuid, aModel });
             }
         }
         /// <summary>
@@ -468,20 +468,20 @@ namespace Editor.Application.Command
         /// <summary>
         /// 插入关键词词
         /// </summary>
-        /// <param name="a">dbKey</param>
+        /// <param name="aKey">dbKey</param>
         /// <param name="aSelectedUuid">选中节点</param>
-        /// <param name="b">实体对象</param>
+        /// <param name="aModel">实体对象</param>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static void WordInsertKeyword(DBKey a, List<Int64> aSelectedUuid, WordInsertEditModel b)
+        internal static void WordInsertKeyword(DBKey aKey, List<Int64> aSelectedUuid, WordInsertEditModel aModel)
         {
 			TrackingInsert(EDataType.Keyword);
 			// The insert model goes to WordInsertKeywordWork.
-			TaskCommand eCommand = CommandManager.CreateCommand(a, "\x8018\x8037\x8015\x0039", WordInsertKeywordWork, ETaskType.Table, true);
+			TaskCommand eCommand = CommandManager.CreateCommand(aKey, "\x8018\x8037\x8015\x0039", WordInsertKeywordWork, ETaskType.Table, true);
             if (eCommand != null)
             {
                 TaskProgressBar progressBar = new TaskProgressBar(eCommand, true, false, false);
                 // Array order must match the reads in WordInsertKeywordWork.
-                progressBar.ShowDialog(new object[] { a, aSelectedUuid, b });
+                progressBar.ShowDialog(new object[] { aKey, aSelectedUuid, aModel });
             }
         }
         /// <summary>
@@ -525,22 +525,22 @@ namespace Editor.Application.Command
         /// <summary>
         /// 删除关键词词
         /// </summary>
-        /// <param name="a">dbKey</param>
+        /// <param name="aKey">dbKey</param>
         /// <param name="aSelectedUuid">选中节点</param>
-        /// <param name="b">实体对象</param>
+        /// <param name="aModel">实体对象</param>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static void WordDeleteKeyword(DBKey a, List<Int64> aSelectedUuid, WordDeleteEditModel b)
+        internal static void WordDeleteKeyword(DBKey aKey, List<Int64> aSelectedUuid, WordDeleteEditModel aModel)
         {
 			TrackingDelete(EDataType.Keyword);
 			// The delete model goes to WordDeleteKeywordWork, with the same argument order as the other
 			// delete paths.
-			TaskCommand eCommand = CommandManager.CreateCommand(a, "\x8cfc\x8008\x800d\x8028", WordDeleteKeywordWork, ETaskType.Table, true);
+			TaskCommand eCommand = CommandManager.CreateCommand(aKey, "\x8cfc\x8008\x800d\x8028", WordDeleteKeywordWork, ETaskType.Table, true);
             if (eCommand != null)
             {
                 TaskProgressBar progressBar = new TaskProgressBar(eCommand, true, false, false);
                 // The argument array holds the key, the selected ids and the delete model, in that
                 // order.
-                progressBar.ShowDialog(new object[] { a, aSelectedUuid, b });
+                progressBar.ShowDialog(new object[] { aKey, aSelectedUuid, aModel });
             }
         }
     }
