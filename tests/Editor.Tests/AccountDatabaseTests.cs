@@ -177,9 +177,9 @@ namespace Editor.Tests
             }
             Assert.Equal(new[] { "blue", "caps", "shoes and hats" }, Exist(EDataType.Keyword, 0));
             Assert.Equal(new[] { "red" }, Exist(EDataType.Keyword, 1));
-            Assert.Equal(new[] { "caps" }, Exist(EDataType.SolidGroup, 1));
-            Assert.Equal(new[] { "blue", "red", "shoes and hats" }, Exist(EDataType.SolidGroup, 0));
-            Assert.Equal(new[] { "caps", "red", "shoes and hats" }, Exist(EDataType.Folder, 0));
+            Assert.Equal(new[] { "caps" }, Exist(EDataType.Sublink, 1));
+            Assert.Equal(new[] { "blue", "red", "shoes and hats" }, Exist(EDataType.Sublink, 0));
+            Assert.Equal(new[] { "caps", "red", "shoes and hats" }, Exist(EDataType.Android, 0));
         }
 
         [Fact]

@@ -150,17 +150,7 @@ namespace Editor.Domain.CommEnum
         PLAN = Plan,
         GROUP = Group,
         KEYWORD = Keyword,
-        // The add windows' existence filters name their own kind so.
-        LibIOS = Ios,
-        NewGoldIndex = SeniorAndroid,
-        Temp = SeniorAndroidMulti,
-        JW_SeniorBooking = SeniorBooking,
-        文件 = SeniorCss,
-        Credit = SeniorGolden,
-        JW_SeniorHunter = SeniorHunter,
-        AppImgLinkUrl = SeniorImgLink,
-        Adview = SeniorIos,
-        SolidGroup = Sublink,
+        // The sublink add window names a level of its tree so (the tree reads its levels by position).
         Folder = Android,
     }
 

@@ -127,11 +127,11 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 }
                 else if (radioButton_Empty.IsChecked == true)
                 {
-                    // ExistStatus 0 with type LibIOS selects groups that hold no iOS entries.
+                    // ExistStatus 0 with type Ios selects groups that hold no iOS entries.
                     searchTask.Search[TreeViewSearchType.Empty] = new Editor.Domain.Common.TreeViewSearchExist()
                     {
                         ExistStatus = 0,
-                        Type = CommEnum.EDataType.LibIOS
+                        Type = CommEnum.EDataType.Ios
                     };
                 }
                 else if (radioButton_Effective.IsChecked == true)

@@ -138,11 +138,11 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 }
                 else if (this.radioButton_Empty.IsChecked == true)
                 {
-                    // "Empty" keeps nodes where no Temp-type data exists (ExistStatus 0).
+                    // "Empty" keeps nodes where no SeniorAndroidMulti data exists (ExistStatus 0).
                     task.Search[TreeViewSearchType.Exist] = new TreeViewSearchExist()
                     {
                         ExistStatus = 0,
-                        Type = Domain.CommEnum.EDataType.Temp
+                        Type = Domain.CommEnum.EDataType.SeniorAndroidMulti
                     };
                 }
                 else if (this.radioButton_Effective.IsChecked == true)

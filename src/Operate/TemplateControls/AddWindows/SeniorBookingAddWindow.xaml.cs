@@ -142,7 +142,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                     aTask.Search[TreeViewSearchType.Exist] = new TreeViewSearchExist()
                     {
                         ExistStatus = 0,
-                        Type = EDataType.JW_SeniorBooking
+                        Type = EDataType.SeniorBooking
                     };
                 }
                 else if (radioButton_Effective.IsChecked == true)

@@ -121,7 +121,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                     task.Search[TreeViewSearchType.ExistChild] = new TreeViewSearchExist()
                     {
                         ExistStatus = 0,
-                        Type = EDataType.文件
+                        Type = EDataType.SeniorCss
                     };
                 }
                 else if (radioButton_Effective.IsChecked == true)

@@ -131,11 +131,11 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 }
                 else if (this.radioButton_Empty.IsChecked == true)
                 {
-                    // The "empty" filter asks for nodes whose Credit existence status is 0.
+                    // The "empty" filter asks for nodes whose SeniorGolden existence status is 0.
                     opSearch.Search[TreeViewSearchType.Exist] = new TreeViewSearchExist()
                     {
                         ExistStatus = 0,
-                        Type = EDataType.Credit
+                        Type = EDataType.SeniorGolden
                     };
                 }
                 else if (this.radioButton_Effective.IsChecked == true)

@@ -152,10 +152,10 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 }
                 else if (radioButton_Empty.IsChecked == true)
                 {
-                    // The Empty filter looks for groups whose JW_SeniorHunter ExistStatus is 0.
+                    // The Empty filter looks for groups whose SeniorHunter ExistStatus is 0.
                     task.Search[TreeViewSearchType.ExistStatus] = new TreeViewSearchExist()
                     {
-                        Type = EDataType.JW_SeniorHunter,
+                        Type = EDataType.SeniorHunter,
                         ExistStatus = 0
                     };
                 }

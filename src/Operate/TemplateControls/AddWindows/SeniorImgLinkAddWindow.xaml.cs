@@ -128,12 +128,12 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                     }
                     else if (radioButton_Empty.IsChecked == true)
                     {
-                        // The "Empty" filter matches groups by ExistStatus 0 for AppImgLinkUrl
+                        // The "Empty" filter matches groups by ExistStatus 0 for SeniorImgLink
                         // data.
                         task.Search[TreeViewSearchType.Exist] = new TreeViewSearchExist
                         {
                             ExistStatus = 0,
-                            Type = EDataType.AppImgLinkUrl,
+                            Type = EDataType.SeniorImgLink,
                         };
                     }
                     else if (radioButton_Effective.IsChecked == true)

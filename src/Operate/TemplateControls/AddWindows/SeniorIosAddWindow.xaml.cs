@@ -121,11 +121,11 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 if (radioButton_All.IsChecked == true) { }
                 else if (radioButton_Empty.IsChecked == true)
                 {
-                    // "Empty" keeps entries whose Adview existence status is 0.
+                    // "Empty" keeps entries whose SeniorIos existence status is 0.
                     task.Search[TreeViewSearchType.TemplateExist] = new TreeViewSearchExist
                     {
                         ExistStatus = 0,
-                        Type = EDataType.Adview
+                        Type = EDataType.SeniorIos
                     };
                 }
                 else if (radioButton_Effective.IsChecked == true)

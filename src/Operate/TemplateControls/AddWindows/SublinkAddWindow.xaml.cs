@@ -159,9 +159,9 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 //空
                 else if (this.radioButton_Empty.IsChecked == true)
                 {
-                    // Empty means groups that have no SolidGroup child (ExistStatus 0). The search
+                    // Empty means groups that have no Sublink child (ExistStatus 0). The search
                     // word still applies alongside this filter.
-                    sTask.Search[TreeViewSearchType.Staff] = new TreeViewSearchExist() { Type = EDataType.SolidGroup, ExistStatus = 0 };
+                    sTask.Search[TreeViewSearchType.Staff] = new TreeViewSearchExist() { Type = EDataType.Sublink, ExistStatus = 0 };
                 }
                 //有效
                 else if (this.radioButton_Effective.IsChecked == true)
