@@ -191,7 +191,6 @@ namespace Editor.Domain.CommEnum
         True = Pause,
         Yes = Pause,
         Y = Pause,
-        ManageMachinePause = Pause,
     }
 
     public enum EOnlineStatus
@@ -199,10 +198,6 @@ namespace Editor.Domain.CommEnum
         Local = 0,
         Online = 1,
         Effective = Online,
-        Normal = Online,
-        OnLine = Online,
-        OnlineStatus32 = Online,
-        AddApp_Timer = Online,
         已上线 = Online,
     }
 

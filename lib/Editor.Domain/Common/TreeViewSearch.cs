@@ -24,7 +24,6 @@ namespace Editor.Domain.Common
         Name = Word,
         Keyword = Word,
         Text = Word,
-        Fingerprint = Word,
         Search = Word,
         SearchWord = Word,
 
@@ -33,20 +32,15 @@ namespace Editor.Domain.Common
         ExistStatus = Exist,
         Empty = Exist,
         TemplateExist = Exist,
-        Staff = Exist,
 
         OnlineStatus = 2,
         Status = OnlineStatus,
         Online = OnlineStatus,
-        DataOnline = OnlineStatus,
-        WordFilterOnline = OnlineStatus,
 
         Pause = 3,
         IsPause = Pause,
         PauseStatus = Pause,
         PauseType = Pause,
-        DataPause = Pause,
-        WordAmendPause = Pause,
     }
 
     /// <summary>

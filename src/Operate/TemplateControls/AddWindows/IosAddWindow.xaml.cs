@@ -136,7 +136,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 }
                 else if (radioButton_Effective.IsChecked == true)
                 {
-                    searchTask.Search[TreeViewSearchType.OnlineStatus] = CommEnum.EOnlineStatus.Normal;
+                    searchTask.Search[TreeViewSearchType.OnlineStatus] = CommEnum.EOnlineStatus.Online;
                 }
                 else if (radioButton_Pause.IsChecked == true)
                 {

@@ -136,7 +136,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 }
                 else if (radioButton_Effective.IsChecked == true)
                 {
-                    aTreeViewSearch.Search[TreeViewSearchType.OnlineStatus] = EOnlineStatus.Normal;
+                    aTreeViewSearch.Search[TreeViewSearchType.OnlineStatus] = EOnlineStatus.Online;
                 }
                 else if (radioButton_Pause.IsChecked == true)
                 {

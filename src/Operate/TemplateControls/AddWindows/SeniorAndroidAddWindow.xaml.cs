@@ -128,8 +128,8 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 TreeViewSearchTask aSearchTask = new TreeViewSearchTask();
                 aSearchTask.Key = key;
                 string searchText = textBox_Search.Text.Trim();
-                aSearchTask.Search[TreeViewSearchType.Fingerprint] = searchText;
-                // "All" adds no status filter. Only the fingerprint text set above narrows the
+                aSearchTask.Search[TreeViewSearchType.Word] = searchText;
+                // "All" adds no status filter. Only the search text set above narrows the
                 // tree.
                 if (radioButton_All.IsChecked == true)
                 {

@@ -147,11 +147,11 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 }
                 else if (this.radioButton_Effective.IsChecked == true)
                 {
-                    task.Search[TreeViewSearchType.DataOnline] = Domain.CommEnum.EOnlineStatus.AddApp_Timer;
+                    task.Search[TreeViewSearchType.OnlineStatus] = Domain.CommEnum.EOnlineStatus.Online;
                 }
                 else if (this.radioButton_Pause.IsChecked == true)
                 {
-                    task.Search[TreeViewSearchType.DataPause] = Domain.CommEnum.EPause.ManageMachinePause;
+                    task.Search[TreeViewSearchType.Pause] = Domain.CommEnum.EPause.Pause;
                 }
 
                 // The search box is disabled while the tree is filtered, so no new text arrives

@@ -145,7 +145,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 }
                 else if (this.radioButton_Effective.IsChecked == true)
                 {
-                    task.Search[TreeViewSearchType.OnlineStatus] = EOnlineStatus.OnLine;
+                    task.Search[TreeViewSearchType.OnlineStatus] = EOnlineStatus.Online;
                 }
                 else if (this.radioButton_Pause.IsChecked == true)
                 {

@@ -161,7 +161,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 }
                 else if (radioButton_Effective.IsChecked == true)
                 {
-                    task.Search[TreeViewSearchType.OnlineStatus] = EOnlineStatus.Normal;
+                    task.Search[TreeViewSearchType.OnlineStatus] = EOnlineStatus.Online;
                 }
                 else if (radioButton_Pause.IsChecked == true)
                 {

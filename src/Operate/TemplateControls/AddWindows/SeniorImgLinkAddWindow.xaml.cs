@@ -138,7 +138,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                     }
                     else if (radioButton_Effective.IsChecked == true)
                     {
-                        task.Search[TreeViewSearchType.OnlineStatus] = EOnlineStatus.OnlineStatus32;//现已上线
+                        task.Search[TreeViewSearchType.OnlineStatus] = EOnlineStatus.Online;//现已上线
                     }
                     else if (radioButton_Pause.IsChecked == true)
                     {

@@ -130,11 +130,11 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 }
                 else if (radioButton_Effective.IsChecked == true)
                 {
-                    task.Search[TreeViewSearchType.WordFilterOnline] = EOnlineStatus.Normal;
+                    task.Search[TreeViewSearchType.OnlineStatus] = EOnlineStatus.Online;
                 }
                 else if (radioButton_Pause.IsChecked == true)
                 {
-                    task.Search[TreeViewSearchType.WordAmendPause] = EPause.Pause;
+                    task.Search[TreeViewSearchType.Pause] = EPause.Pause;
                 }
                 // The search box is disabled while the tree search runs and re-enabled afterwards;
                 // if ToSearch throws, the catch below logs the error and enables the box again.
