@@ -125,7 +125,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 }
                 else if (radioButton_Empty.IsChecked == true)
                 {
-                    aSearchTask.Search[TreeViewSearchType.Exist] = new TreeViewSearchExist() { ExistStatus = 0, Type = Domain.CommEnum.EDataType.Android };
+                    aSearchTask.Search[TreeViewSearchType.Exist] = new TreeViewSearchExist() { ExistStatus = ExistFilter.Empty, Type = Domain.CommEnum.EDataType.Android };
                 }
                 else if (radioButton_Effective.IsChecked == true)
                 {

@@ -127,7 +127,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 {
                     // ExistStatus 0 with Type Highlight asks for groups that have no highlight
                     // yet.
-                    SearchTask.Search[TreeViewSearchType.Exist] = new TreeViewSearchExist { ExistStatus = 0, Type = EDataType.Highlight };
+                    SearchTask.Search[TreeViewSearchType.Exist] = new TreeViewSearchExist { ExistStatus = ExistFilter.Empty, Type = EDataType.Highlight };
                 }
                 else if (radioButton_Effective.IsChecked == true)
                 {

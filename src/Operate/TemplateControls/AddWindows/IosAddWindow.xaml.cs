@@ -130,7 +130,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                     // ExistStatus 0 with type Ios selects groups that hold no iOS entries.
                     searchTask.Search[TreeViewSearchType.Empty] = new Editor.Domain.Common.TreeViewSearchExist()
                     {
-                        ExistStatus = 0,
+                        ExistStatus = ExistFilter.Empty,
                         Type = CommEnum.EDataType.Ios
                     };
                 }

@@ -138,7 +138,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 else if (radioButton_Empty.IsChecked == true)
                 {
                     //空子节点
-                    aSearchTask.Search[TreeViewSearchType.Exist] = new TreeViewSearchExist { ExistStatus = 0, Type = EDataType.SeniorAndroid };
+                    aSearchTask.Search[TreeViewSearchType.Exist] = new TreeViewSearchExist { ExistStatus = ExistFilter.Empty, Type = EDataType.SeniorAndroid };
                 }
                 else if (radioButton_Effective.IsChecked == true)
                 {

@@ -141,7 +141,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                     // "Empty" keeps nodes where no SeniorAndroidMulti data exists (ExistStatus 0).
                     task.Search[TreeViewSearchType.Exist] = new TreeViewSearchExist()
                     {
-                        ExistStatus = 0,
+                        ExistStatus = ExistFilter.Empty,
                         Type = Domain.CommEnum.EDataType.SeniorAndroidMulti
                     };
                 }

@@ -121,7 +121,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 {
                     // ExistStatus 0 with type SeniorBanner selects groups that hold no advanced
                     // banner yet.
-                    search.Search[TreeViewSearchType.Exist] = new TreeViewSearchExist() { ExistStatus = 0, Type = CommEnum.EDataType.SeniorBanner };
+                    search.Search[TreeViewSearchType.Exist] = new TreeViewSearchExist() { ExistStatus = ExistFilter.Empty, Type = CommEnum.EDataType.SeniorBanner };
                 }
                 else if (radioButton_Effective.IsChecked == true)
                 {

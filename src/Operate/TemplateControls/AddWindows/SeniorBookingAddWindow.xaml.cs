@@ -141,7 +141,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 {
                     aTask.Search[TreeViewSearchType.Exist] = new TreeViewSearchExist()
                     {
-                        ExistStatus = 0,
+                        ExistStatus = ExistFilter.Empty,
                         Type = EDataType.SeniorBooking
                     };
                 }

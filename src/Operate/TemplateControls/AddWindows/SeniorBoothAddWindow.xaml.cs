@@ -134,7 +134,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 {
                     // The "empty" filter asks for groups where no SeniorBooth template exists
                     // (ExistStatus 0).
-                    search.Search[TreeViewSearchType.Exist] = new TreeViewSearchExist { ExistStatus = 0, Type = EDataType.SeniorBooth };
+                    search.Search[TreeViewSearchType.Exist] = new TreeViewSearchExist { ExistStatus = ExistFilter.Empty, Type = EDataType.SeniorBooth };
                 }
                 else if (radioButton_Effective.IsChecked == true)
                 {

@@ -120,7 +120,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                     // The "empty" filter selects folders whose file child status is 0.
                     task.Search[TreeViewSearchType.ExistChild] = new TreeViewSearchExist()
                     {
-                        ExistStatus = 0,
+                        ExistStatus = ExistFilter.Empty,
                         Type = EDataType.SeniorCss
                     };
                 }

@@ -140,7 +140,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                     task.Search[TreeViewSearchType.Exist] = new TreeViewSearchExist()
                     {
                         Type = EDataType.SeniorDetail,
-                        ExistStatus = ESearchExistStatus.NotExist
+                        ExistStatus = ExistFilter.Empty
                     };
                 }
                 else if (this.radioButton_Effective.IsChecked == true)

@@ -134,7 +134,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                     // The "empty" filter asks for nodes whose SeniorGolden existence status is 0.
                     opSearch.Search[TreeViewSearchType.Exist] = new TreeViewSearchExist()
                     {
-                        ExistStatus = 0,
+                        ExistStatus = ExistFilter.Empty,
                         Type = EDataType.SeniorGolden
                     };
                 }

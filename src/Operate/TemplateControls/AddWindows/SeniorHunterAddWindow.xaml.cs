@@ -156,7 +156,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                     task.Search[TreeViewSearchType.ExistStatus] = new TreeViewSearchExist()
                     {
                         Type = EDataType.SeniorHunter,
-                        ExistStatus = 0
+                        ExistStatus = ExistFilter.Empty
                     };
                 }
                 else if (radioButton_Effective.IsChecked == true)

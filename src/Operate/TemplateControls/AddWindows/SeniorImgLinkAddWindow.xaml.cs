@@ -132,7 +132,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                         // data.
                         task.Search[TreeViewSearchType.Exist] = new TreeViewSearchExist
                         {
-                            ExistStatus = 0,
+                            ExistStatus = ExistFilter.Empty,
                             Type = EDataType.SeniorImgLink,
                         };
                     }

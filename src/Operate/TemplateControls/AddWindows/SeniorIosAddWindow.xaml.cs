@@ -124,7 +124,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                     // "Empty" keeps entries whose SeniorIos existence status is 0.
                     task.Search[TreeViewSearchType.TemplateExist] = new TreeViewSearchExist
                     {
-                        ExistStatus = 0,
+                        ExistStatus = ExistFilter.Empty,
                         Type = EDataType.SeniorIos
                     };
                 }

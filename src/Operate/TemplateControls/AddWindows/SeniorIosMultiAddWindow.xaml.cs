@@ -125,7 +125,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                     TreeViewSearchExist e = new TreeViewSearchExist();
                     // ExistStatus 0 with type SeniorIosMulti selects folders that hold no template
                     // of this kind.
-                    e.ExistStatus = 0;
+                    e.ExistStatus = ExistFilter.Empty;
                     e.Type = EDataType.SeniorIosMulti;
                     task.Search[TreeViewSearchType.Exist] = e;
                 }

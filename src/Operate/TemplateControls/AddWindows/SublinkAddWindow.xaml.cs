@@ -161,7 +161,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 {
                     // Empty means groups that have no Sublink child (ExistStatus 0). The search
                     // word still applies alongside this filter.
-                    sTask.Search[TreeViewSearchType.Exist] = new TreeViewSearchExist() { Type = EDataType.Sublink, ExistStatus = 0 };
+                    sTask.Search[TreeViewSearchType.Exist] = new TreeViewSearchExist() { Type = EDataType.Sublink, ExistStatus = ExistFilter.Empty };
                 }
                 //有效
                 else if (this.radioButton_Effective.IsChecked == true)
