@@ -17,17 +17,17 @@ namespace Editor.Application.Command
     /// </summary>
     public static class AddCommand
     {
-        internal static void ExeAdd(DBKey aKey, List<long> aGroups, MAndroid aModel, Action<List<long>> aDone)
+        internal static void AddAndroid(DBKey aKey, List<long> aGroups, MAndroid aModel, Action<List<long>> aDone)
         {
             Run(aKey, aGroups, aDone, "添加安卓应用", (t, k, g) => BAndroid.Add(t, k, g, aModel));
         }
 
-        internal static void ExecuteAdd(DBKey aKey, List<long> aGroups, MIos aModel, Action<List<long>> aDone)
+        internal static void AddIos(DBKey aKey, List<long> aGroups, MIos aModel, Action<List<long>> aDone)
         {
             Run(aKey, aGroups, aDone, "添加苹果应用", (t, k, g) => BIos.Add(t, k, g, aModel));
         }
 
-        internal static void BtnAdd(DBKey aKey, List<long> aGroups, MPhone aModel, Action<List<long>> aDone)
+        internal static void AddPhone(DBKey aKey, List<long> aGroups, MPhone aModel, Action<List<long>> aDone)
         {
             Run(aKey, aGroups, aDone, "添加电话", (t, k, g) => BPhone.Add(t, k, g, aModel));
         }
@@ -37,67 +37,67 @@ namespace Editor.Application.Command
             Run(aKey, aGroups, aDone, "添加品牌", (t, k, g) => BHighlight.Add(t, k, g, aModel));
         }
 
-        internal static void SeniorAndroid(DBKey aKey, List<long> aGroups, MSeniorAndroid aModel, Action<List<long>> aDone)
+        internal static void AddSeniorAndroid(DBKey aKey, List<long> aGroups, MSeniorAndroid aModel, Action<List<long>> aDone)
         {
             Run(aKey, aGroups, aDone, "添加高级安卓", (t, k, g) => BSeniorAndroid.Add(t, k, g, aModel));
         }
 
-        internal static void AddData(DBKey aKey, List<long> aGroups, MSeniorAndroidMulti aModel, Action<List<long>> aDone)
+        internal static void AddSeniorAndroidMulti(DBKey aKey, List<long> aGroups, MSeniorAndroidMulti aModel, Action<List<long>> aDone)
         {
             Run(aKey, aGroups, aDone, "添加高级安卓多应用", (t, k, g) => BSeniorAndroidMulti.Add(t, k, g, aModel));
         }
 
-        internal static void AddTemplateContent(DBKey aKey, List<long> aGroups, MSeniorBanner aModel, Action<List<long>> aDone)
+        internal static void AddSeniorBanner(DBKey aKey, List<long> aGroups, MSeniorBanner aModel, Action<List<long>> aDone)
         {
             Run(aKey, aGroups, aDone, "添加高级横幅", (t, k, g) => BSeniorBanner.Add(t, k, g, aModel));
         }
 
-        internal static void SeniorBooking(DBKey aKey, List<long> aGroups, MSeniorBooking aModel, Action<List<long>> aDone)
+        internal static void AddSeniorBooking(DBKey aKey, List<long> aGroups, MSeniorBooking aModel, Action<List<long>> aDone)
         {
             Run(aKey, aGroups, aDone, "添加高级预订", (t, k, g) => BSeniorBooking.Add(t, k, g, aModel));
         }
 
-        internal static void AddTemplate(DBKey aKey, List<long> aGroups, MSeniorBooth aModel, Action<List<long>> aDone)
+        internal static void AddSeniorBooth(DBKey aKey, List<long> aGroups, MSeniorBooth aModel, Action<List<long>> aDone)
         {
             Run(aKey, aGroups, aDone, "添加高级橱窗", (t, k, g) => BSeniorBooth.Add(t, k, g, aModel));
         }
 
-        internal static void AddElements(DBKey aKey, List<long> aGroups, MSeniorCss aModel, Action<List<long>> aDone)
+        internal static void AddSeniorCss(DBKey aKey, List<long> aGroups, MSeniorCss aModel, Action<List<long>> aDone)
         {
             Run(aKey, aGroups, aDone, "添加高级样式", (t, k, g) => BSeniorCss.Add(t, k, g, aModel));
         }
 
-        internal static void Save(DBKey aKey, List<long> aGroups, MSeniorDetail aModel, Action<List<long>> aDone)
+        internal static void AddSeniorDetail(DBKey aKey, List<long> aGroups, MSeniorDetail aModel, Action<List<long>> aDone)
         {
             Run(aKey, aGroups, aDone, "添加高级详情", (t, k, g) => BSeniorDetail.Add(t, k, g, aModel));
         }
 
-        internal static void AddCommand2(DBKey aKey, List<long> aGroups, MSeniorGolden aModel, Action<List<long>> aDone)
+        internal static void AddSeniorGolden(DBKey aKey, List<long> aGroups, MSeniorGolden aModel, Action<List<long>> aDone)
         {
             Run(aKey, aGroups, aDone, "添加高级黄金", (t, k, g) => BSeniorGolden.Add(t, k, g, aModel));
         }
 
-        internal static void ToAdd(DBKey aKey, List<long> aGroups, MSeniorHunter aModel, Action<List<long>> aDone)
+        internal static void AddSeniorHunter(DBKey aKey, List<long> aGroups, MSeniorHunter aModel, Action<List<long>> aDone)
         {
             Run(aKey, aGroups, aDone, "添加高级猎手", (t, k, g) => BSeniorHunter.Add(t, k, g, aModel));
         }
 
-        internal static void ToAdd(DBKey aKey, List<long> aGroups, MSeniorIos aModel, Action<List<long>> aDone)
+        internal static void AddSeniorIos(DBKey aKey, List<long> aGroups, MSeniorIos aModel, Action<List<long>> aDone)
         {
             Run(aKey, aGroups, aDone, "添加高级苹果", (t, k, g) => BSeniorIos.Add(t, k, g, aModel));
         }
 
-        internal static void SeniorImgLinkAdd(DBKey aKey, List<long> aGroups, MSeniorImgLink aModel, Action<List<long>> aDone)
+        internal static void AddSeniorImgLink(DBKey aKey, List<long> aGroups, MSeniorImgLink aModel, Action<List<long>> aDone)
         {
             Run(aKey, aGroups, aDone, "添加高级图文", (t, k, g) => BSeniorImgLink.Add(t, k, g, aModel));
         }
 
-        internal static void Add(DBKey aKey, List<long> aGroups, MSeniorIosMulti aModel, Action<List<long>> aDone)
+        internal static void AddSeniorIosMulti(DBKey aKey, List<long> aGroups, MSeniorIosMulti aModel, Action<List<long>> aDone)
         {
             Run(aKey, aGroups, aDone, "添加高级苹果多应用", (t, k, g) => BSeniorIosMulti.Add(t, k, g, aModel));
         }
 
-        internal static void BatchAdd(DBKey aKey, List<long> aGroups, MSublink aModel, Action<List<long>> aDone)
+        internal static void AddSublink(DBKey aKey, List<long> aGroups, MSublink aModel, Action<List<long>> aDone)
         {
             Run(aKey, aGroups, aDone, "添加子链", (t, k, g) => BSublink.Add(t, k, g, aModel));
         }

@@ -232,7 +232,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 mDataModel = GetSaveModel(_Key, mDataModel);
                 // The window closes only through the completion callback, so it stays open if the
                 // add never reports back.
-                AddCommand.ExeAdd(_Key, _Parents, mDataModel, WaitForBighandlerClose);
+                AddCommand.AddAndroid(_Key, _Parents, mDataModel, WaitForBighandlerClose);
             }
             catch (Exception ex)
             {

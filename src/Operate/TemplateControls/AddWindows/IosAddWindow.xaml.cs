@@ -176,7 +176,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
         }
 
         /// <summary>
-        /// Called by ExecuteAdd after the add succeeds; InvokeOnCheck is used so Close runs through
+        /// Called by AddIos after the add succeeds; InvokeOnCheck is used so Close runs through
         /// the window's dispatcher.
         /// </summary>
         void SaveSucceed(List<long> obj)
@@ -257,7 +257,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                     // A new model is built so the stored entry gets the defaults for this key
                     // rather than the control's own object.
                     var insertModel = SaveChangeModel(_tempKey, add);
-                    Editor.Application.Command.AddCommand.ExecuteAdd(_tempKey, _selectGroupIndex, insertModel, SaveSucceed);
+                    Editor.Application.Command.AddCommand.AddIos(_tempKey, _selectGroupIndex, insertModel, SaveSucceed);
                 }
             }
             catch (Exception ex)

@@ -228,7 +228,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 // returned by the control.
                 MPhone aMPhone = GetMPhone(mDBKey, aPhone);
 
-                AddCommand.BtnAdd(mDBKey, mGroupIndexList, aMPhone, DoAddResult);
+                AddCommand.AddPhone(mDBKey, mGroupIndexList, aMPhone, DoAddResult);
             }
             catch (Exception ex)
             {

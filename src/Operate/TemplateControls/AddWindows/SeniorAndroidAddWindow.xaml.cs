@@ -259,7 +259,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
 
                 // The window stays open until the add command invokes AddCallBack. If the command
                 // never calls back, the dialog remains open.
-                Editor.Application.Command.AddCommand.SeniorAndroid(key, parents, dbModel, AddCallBack);
+                Editor.Application.Command.AddCommand.AddSeniorAndroid(key, parents, dbModel, AddCallBack);
             }
             catch (Exception ex)
             {

@@ -251,7 +251,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 // fields copied in CreateAddData are carried over.
                 var addData = CreateAddData(mKey, nvaeSaveData);
 
-                AddCommand.AddData(mKey, mParents, addData, new Action<List<long>>(OnAdded));
+                AddCommand.AddSeniorAndroidMulti(mKey, mParents, addData, new Action<List<long>>(OnAdded));
             }
             catch (Exception ex)
             {

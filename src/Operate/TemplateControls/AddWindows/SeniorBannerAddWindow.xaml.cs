@@ -161,7 +161,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             TheSearch();
         }
         /// <summary>
-        /// Callback passed to AddTemplateContent. It may run off the UI thread, so the close is
+        /// Callback passed to AddSeniorBanner. It may run off the UI thread, so the close is
         /// marshalled through InvokeHelper. The id list it receives is ignored.
         /// </summary>
         private void UiAction(List<long> obj)
@@ -238,7 +238,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
 
 
                 //æ·»åŠ 
-                Editor.Application.Command.AddCommand.AddTemplateContent(Keys, Parents, addModel, new Action<List<long>>(UiAction));
+                Editor.Application.Command.AddCommand.AddSeniorBanner(Keys, Parents, addModel, new Action<List<long>>(UiAction));
             }
             catch (Exception ex)
             {

@@ -268,7 +268,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 MSeniorBooking Model = CopyNew(MyDBKey, Entity);
                 // The window closes only when the add command invokes DispatcherCheck, so it stays
                 // open if that callback never comes.
-                AddCommand.SeniorBooking(MyDBKey, MyDBGroup, Model, DispatcherCheck);
+                AddCommand.AddSeniorBooking(MyDBKey, MyDBGroup, Model, DispatcherCheck);
             }
             catch (Exception ex)
             {

@@ -232,7 +232,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             try
             {
                 this.parent = helper.GetSelectGroupIndex();
-                // A null or empty selection stops the save, so AddTemplate is never called without
+                // A null or empty selection stops the save, so AddSeniorBooth is never called without
                 // target groups.
                 if (this.parent == null || this.parent.Count == 0)
                 {
@@ -265,8 +265,8 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 var para = this.CreateAddModel(key, dm);
 
                 // The window closes only through the completion callback, so it stays open until
-                // AddTemplate reports back.
-                AddCommand.AddTemplate(key, this.parent, para, new System.Action<List<long>>(this.RefreshTemplateTree));//保存模版
+                // AddSeniorBooth reports back.
+                AddCommand.AddSeniorBooth(key, this.parent, para, new System.Action<List<long>>(this.RefreshTemplateTree));//保存模版
             }
             catch (System.Exception ex)
             {

@@ -245,7 +245,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 var newM = BuildModel(folderKey, m);
                 // Add is passed as the callback that closes the window once the elements are
                 // added; the window stays open if the add never calls back.
-                Editor.Application.Command.AddCommand.AddElements(folderKey, parentIDs, newM, Add);
+                Editor.Application.Command.AddCommand.AddSeniorCss(folderKey, parentIDs, newM, Add);
             }
             catch (Exception ex)
             {

@@ -236,7 +236,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 MSeniorDetail temp = this.CreateNew(this._Key, data);
 
                 // The window stays open until the save reports completion through OnAddComplete.
-                Command.AddCommand.Save(this._Key, this._ParentIdList, temp, new Action<List<Int64>>(this.OnAddComplete));
+                Command.AddCommand.AddSeniorDetail(this._Key, this._ParentIdList, temp, new Action<List<Int64>>(this.OnAddComplete));
             }
             catch (Exception oE)
             {

@@ -262,7 +262,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 MSeniorGolden seniorGoldenSave = this.AddSaveData(_key, seniorGolden);
                 // The window stays open after Save. It closes only when the add command calls
                 // AddCallBack.
-                AddCommand.AddCommand2(this._key, this.parents, seniorGoldenSave, AddCallBack);
+                AddCommand.AddSeniorGolden(this._key, this.parents, seniorGoldenSave, AddCallBack);
 
             }
             catch (Exception ex)

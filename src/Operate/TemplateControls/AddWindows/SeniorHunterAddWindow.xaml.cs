@@ -283,7 +283,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
 
                 // AddOk is passed as the completion callback. It closes the window through
                 // InvokeHelper, so the dialog stays open until the add finishes.
-                AddCommand.ToAdd(Item, RelationGroupIndex, dbCopy, AddOk);
+                AddCommand.AddSeniorHunter(Item, RelationGroupIndex, dbCopy, AddOk);
             }
             catch (Exception ex)
             {

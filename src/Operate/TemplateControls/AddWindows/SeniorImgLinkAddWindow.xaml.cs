@@ -255,7 +255,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 // The saved record is a fresh model with add defaults. The edited model is not
                 // saved as is.
                 MSeniorImgLink newDataModel = GetNewDataModel(Key, dataModel);
-                AddCommand.SeniorImgLinkAdd(Key, Parents, newDataModel, r_AddCallback);
+                AddCommand.AddSeniorImgLink(Key, Parents, newDataModel, r_AddCallback);
             }
             catch (Exception ex)
             {

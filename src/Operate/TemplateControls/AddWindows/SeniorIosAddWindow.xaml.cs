@@ -170,7 +170,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
         }
 
         /// <summary>
-        /// Completion callback passed to AddCommand.ToAdd; the window is closed through
+        /// Completion callback passed to AddCommand.AddSeniorIos; the window is closed through
         /// InvokeHelper so Close runs on the dispatcher whichever thread invokes the callback.
         /// </summary>
         private void ToAdd(List<long> obj)
@@ -247,7 +247,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                     return;
                 }
                 var nodedata = ToAddModel(dbkey, dataModel);
-                AddCommand.ToAdd(dbkey, indexs, nodedata, ToAdd);
+                AddCommand.AddSeniorIos(dbkey, indexs, nodedata, ToAdd);
             }
             catch (Exception ex)
             {

@@ -158,7 +158,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
         }
 
         /// <summary>
-        /// Passed to AddCommand.Add as its completion callback; the close goes through InvokeHelper
+        /// Passed to AddCommand.AddSeniorIosMulti as its completion callback; the close goes through InvokeHelper
         /// so it runs on the window's dispatcher even if the callback arrives from another thread.
         /// </summary>
         void Groups_AddClose(List<long> obj)
@@ -233,7 +233,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 // The add uses a fresh record built by SetAdd, not the control's model, so
                 // defaults for a new item are applied.
                 var newData = SetAdd(appkey, data);
-                AddCommand.Add(appkey, parents, newData, this.Groups_AddClose);
+                AddCommand.AddSeniorIosMulti(appkey, parents, newData, this.Groups_AddClose);
             }
             catch (Exception ex)
             {

@@ -322,7 +322,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 MSublink tM = this.GetDataModel(this._RelationKey, tModel);
                 // The add runs as a batch command. The window closes only through AddComplete, so
                 // it stays open if the command never calls back.
-                Editor.Application.Command.AddCommand.BatchAdd(this._RelationKey, this._RelationGroup, tM, AddComplete);
+                Editor.Application.Command.AddCommand.AddSublink(this._RelationKey, this._RelationGroup, tM, AddComplete);
             }
             catch (Exception ex)
             {
