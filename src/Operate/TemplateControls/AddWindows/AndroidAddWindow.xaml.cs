@@ -155,7 +155,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             SearchFolder();
         }
 
-        private void WaitForBighandlerClose(List<long> obj)
+        private void OnAddComplete(List<long> obj)
         {
             try
             {
@@ -232,7 +232,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 mDataModel = GetSaveModel(_Key, mDataModel);
                 // The window closes only through the completion callback, so it stays open if the
                 // add never reports back.
-                AddCommand.AddAndroid(_Key, _Parents, mDataModel, WaitForBighandlerClose);
+                AddCommand.AddAndroid(_Key, _Parents, mDataModel, OnAddComplete);
             }
             catch (Exception ex)
             {

@@ -23,7 +23,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
     /// </summary>
     public partial class HighlightAddWindow : PopupWindow
     {
-        private DBKey myReferQueryKey;
+        private DBKey myKey;
         private List<long> myParents;
         private EditorSelectTreeHelper myTreeHelper;
 
@@ -34,7 +34,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
         {
             InitializeComponent();
 
-            myReferQueryKey = aKey;
+            myKey = aKey;
             myParents = aParents;
             Init();
         }
@@ -54,9 +54,9 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 radioButton_Effective.Checked += RadioButton_Effective_Checked;
                 radioButton_Pause.Checked += RadioButton_Pause_Checked;
                 Button_Save.Click += Button_Save_Click;
-                Button_Cancel.Click += Button_Return_Click;
+                Button_Cancel.Click += Button_Cancel_Click;
                 Loaded += Window_Loaded;
-                MyControl.InitControl(myReferQueryKey, this);
+                MyControl.InitControl(myKey, this);
 
                 myTimer = new DispatcherTimer();
                 // TextSearchDelay is read as milliseconds. For example, 500 gives a half-second
@@ -114,7 +114,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             try
             {
                 TreeViewSearchTask SearchTask = new TreeViewSearchTask();
-                SearchTask.Key = myReferQueryKey;
+                SearchTask.Key = myKey;
 
                 string SearchText = textBox_Search.Text.Trim();
                 SearchTask.Search[TreeViewSearchType.Keyword] = SearchText;
@@ -175,7 +175,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void UiSafeAddTemplate(List<long> obj)
+        private void OnAddComplete(List<long> obj)
         {
             try
             {
@@ -194,7 +194,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
         {
             try
             {
-                myTreeHelper.ToLoad(myReferQueryKey, myParents);
+                myTreeHelper.ToLoad(myKey, myParents);
             }
             catch (Exception ex)
             {
@@ -203,7 +203,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void Button_Return_Click(object sender, RoutedEventArgs e)
+        private void Button_Cancel_Click(object sender, RoutedEventArgs e)
         {
             try
             {
@@ -232,11 +232,11 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 }
 
 
-                MHighlight content = MyControl.GetDataModel();
+                MHighlight model = MyControl.GetDataModel();
                 // The control's content is a JSON string. It is deserialized here only so the
                 // typed model can be validated.
-                Editor.Domain.Template.Model.Template_Highlight jw_model = MyJson.Deserialize<Editor.Domain.Template.Model.Template_Highlight>(content.Content);
-                ValidResult vr = HighlightValidate.Validate(myReferQueryKey, jw_model);
+                Editor.Domain.Template.Model.Template_Highlight template = MyJson.Deserialize<Editor.Domain.Template.Model.Template_Highlight>(model.Content);
+                ValidResult vr = HighlightValidate.Validate(myKey, template);
                 // A null result counts as valid. Only an explicit IsError blocks the add.
                 if (vr != null && vr.IsError)
                 {
@@ -252,10 +252,10 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 }
 
                 // A fresh item is built rather than the control's own instance being passed on.
-                MHighlight temp = GetAddItem(myReferQueryKey, content);
+                MHighlight addItem = GetAddItem(myKey, model);
                 // The same item is added to every selected group. The callback closes the window
                 // once the add reports back.
-                AddCommand.AddHighlight(myReferQueryKey, myParents, temp, UiSafeAddTemplate);
+                AddCommand.AddHighlight(myKey, myParents, addItem, OnAddComplete);
 
             }
             catch (Exception ex)

@@ -20,7 +20,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
         public IosAddWindow(DBKey aKey, List<long> aParents)
         {
             InitializeComponent();
-            _tempKey = aKey;
+            _key = aKey;
             _selectGroupIndex = aParents;
             Init();
         }
@@ -28,7 +28,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
         #region 字段
 
 
-        private DBKey _tempKey;
+        private DBKey _key;
         private List<long> _selectGroupIndex;
 
         private MainWindow.EditorSelectTreeHelper _selectTreeHelper;
@@ -53,8 +53,8 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 Button_Cancel.Click += Button_Cancel_Click;
                 // The tree is filled on Loaded from the groups passed in, not here, so the
                 // preselected groups are shown once the window exists.
-                this.Loaded += MyClientAddTabWindow_Loaded;
-                MyControl.InitControl(_tempKey, this);
+                this.Loaded += IosAddWindow_Loaded;
+                MyControl.InitControl(_key, this);
                 _searchTimer = new System.Windows.Threading.DispatcherTimer();
                 // The interval comes from EditorConfig.TextSearchDelay in milliseconds, so each
                 // keystroke waits that long before the tree is searched.
@@ -75,7 +75,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
         {
             try
             {
-                InitTree();
+                SearchTree();
             }
             catch (Exception ex)
             {
@@ -84,7 +84,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             finally
             {
                 // Stopped in finally so the search runs once per pause in typing, even when
-                // InitTree throws.
+                // SearchTree throws.
                 _searchTimer.Stop();
             }
         }
@@ -108,13 +108,13 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
         }
 
-        private void InitTree()
+        private void SearchTree()
         {
             try
             {
 
                 var searchTask = new TreeViewSearchTask();
-                searchTask.Key = _tempKey;
+                searchTask.Key = _key;
                 // Trimmed so surrounding spaces do not change the name filter; an empty string is
                 // still set as the name filter.
                 string searchText = textBox_Search.Text.Trim();
@@ -157,22 +157,22 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
         }
         void radioButton_All_Checked(object sender, RoutedEventArgs e)
         {
-            InitTree();
+            SearchTree();
         }
 
         void radioButton_Effective_Checked(object sender, RoutedEventArgs e)
         {
-            InitTree();
+            SearchTree();
         }
 
         void radioButton_Empty_Checked(object sender, RoutedEventArgs e)
         {
-            InitTree();
+            SearchTree();
         }
 
         void radioButton_Pause_Checked(object sender, RoutedEventArgs e)
         {
-            InitTree();
+            SearchTree();
         }
 
         /// <summary>
@@ -197,11 +197,11 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
 
 
 
-        void MyClientAddTabWindow_Loaded(object sender, RoutedEventArgs e)
+        void IosAddWindow_Loaded(object sender, RoutedEventArgs e)
         {
             try
             {
-                _selectTreeHelper.ToLoad(_tempKey, _selectGroupIndex);
+                _selectTreeHelper.ToLoad(_key, _selectGroupIndex);
             }
             catch (Exception ex)
             {
@@ -234,11 +234,11 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                     return;
                 }
 
-                var add = MyControl.GetDataModel();
+                var model = MyControl.GetDataModel();
                 // The content is deserialized from JSON only to validate it; the JSON string
                 // itself is what gets stored.
-                var content = Pro.Common.MyJson.Deserialize<Editor.Domain.Template.Model.Template_Ios>(add.Content);
-                var validRes = Editor.Bll.Validate.Template.IosValidate.Validate(_tempKey, content);
+                var content = Pro.Common.MyJson.Deserialize<Editor.Domain.Template.Model.Template_Ios>(model.Content);
+                var validRes = Editor.Bll.Validate.Template.IosValidate.Validate(_key, content);
                 // A null result counts as valid, so the add goes ahead.
                 if (validRes != null && validRes.IsError)
                 {
@@ -256,8 +256,8 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 {
                     // A new model is built so the stored entry gets the defaults for this key
                     // rather than the control's own object.
-                    var insertModel = SaveChangeModel(_tempKey, add);
-                    Editor.Application.Command.AddCommand.AddIos(_tempKey, _selectGroupIndex, insertModel, SaveSucceed);
+                    var insertModel = SaveChangeModel(_key, model);
+                    Editor.Application.Command.AddCommand.AddIos(_key, _selectGroupIndex, insertModel, SaveSucceed);
                 }
             }
             catch (Exception ex)

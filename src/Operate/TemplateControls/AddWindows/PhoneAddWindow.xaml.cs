@@ -54,7 +54,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 radioButton_Pause.Checked += new RoutedEventHandler(RadioButton_CheckedChanged);
                 Button_Save.Click += new RoutedEventHandler(Button_Save_Click);
                 Button_Cancel.Click += new RoutedEventHandler(Button_Cancel_Click);
-                this.Loaded += new RoutedEventHandler(PromotionGroup_Loaded);
+                this.Loaded += new RoutedEventHandler(PhoneAddWindow_Loaded);
 
                 MyControl.InitControl(mDBKey, this);
 
@@ -117,8 +117,8 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             {
                 TreeViewSearchTask aTreeViewSearch = new TreeViewSearchTask();
                 aTreeViewSearch.Key = mDBKey;
-                string Text = textBox_Search.Text.Trim();
-                aTreeViewSearch.Search[TreeViewSearchType.Text] = Text;
+                string searchText = textBox_Search.Text.Trim();
+                aTreeViewSearch.Search[TreeViewSearchType.Text] = searchText;
 
                 // "All" adds no filter beyond the search text.
                 if (radioButton_All.IsChecked == true)
@@ -164,7 +164,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
 
 
 
-        private void PromotionGroup_Loaded(object sender, RoutedEventArgs e)
+        private void PhoneAddWindow_Loaded(object sender, RoutedEventArgs e)
         {
             try
             {
@@ -254,10 +254,10 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
         }
 
         /// <summary>
-        /// This builds the new record from the control's record b. It copies only the content and
+        /// This builds the new record from the control's record aModel. It copies only the content and
         /// the three library relation lists.
         /// </summary>
-        private MPhone GetMPhone(Editor.Domain.Common.DBKey aKey, MPhone b)
+        private MPhone GetMPhone(Editor.Domain.Common.DBKey aKey, MPhone aModel)
         {
             MPhone aNewMPhone = new MPhone();
 
@@ -268,13 +268,13 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 // This way the user's values win wherever they overlap.
                 BPhone.SetAddDefault(aKey, aNewMPhone);
 
-                aNewMPhone.Content = b.Content;
+                aNewMPhone.Content = aModel.Content;
 
 
 
-                aNewMPhone.AppLibRelations = b.AppLibRelations;
-                aNewMPhone.ImageLibRelations = b.ImageLibRelations;
-                aNewMPhone.PhoneLibRelations = b.PhoneLibRelations;
+                aNewMPhone.AppLibRelations = aModel.AppLibRelations;
+                aNewMPhone.ImageLibRelations = aModel.ImageLibRelations;
+                aNewMPhone.PhoneLibRelations = aModel.PhoneLibRelations;
 
                 // These two updates run after content and relations are set, so they work on the
                 // final values.

@@ -58,16 +58,16 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
 
                 Button_Save.Click += Button_Save_Click;
                 Button_Cancel.Click += Button_Cancel_Click;
-                this.Loaded += AndroidPopupWindow_Loaded;
+                this.Loaded += SeniorAndroidAddWindow_Loaded;
                 MyControl.InitControl(key, this);
 
                 //搜索框搜索延迟设置
-                _textDalayTimer = new System.Windows.Threading.DispatcherTimer();
+                _textDelayTimer = new System.Windows.Threading.DispatcherTimer();
                 // Debounce: every keystroke restarts this timer, so the search runs once,
                 // TextSearchDelay milliseconds after the user stops typing, not on every
                 // character.
-                _textDalayTimer.Interval = new TimeSpan(0, 0, 0, 0, Editor.Domain.Config.EditorConfig.TextSearchDelay);
-                _textDalayTimer.Tick += _textDalayTimer_Tick;
+                _textDelayTimer.Interval = new TimeSpan(0, 0, 0, 0, Editor.Domain.Config.EditorConfig.TextSearchDelay);
+                _textDelayTimer.Tick += _textDelayTimer_Tick;
 
                 this.Button_SearchFolderClear.Click += (s, e) => this.textBox_Search.Clear();
                 textBox_Search.TextChanged += TextBox_Search_TextChanged;
@@ -78,9 +78,9 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
         }
 
-        System.Windows.Threading.DispatcherTimer _textDalayTimer;
+        System.Windows.Threading.DispatcherTimer _textDelayTimer;
 
-        void _textDalayTimer_Tick(object sender, EventArgs e)
+        void _textDelayTimer_Tick(object sender, EventArgs e)
         {
             try
             {
@@ -94,7 +94,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             {
                 // Stopping in finally makes each pause in typing trigger exactly one search, even
                 // when the search throws.
-                _textDalayTimer.Stop();
+                _textDelayTimer.Stop();
             }
         }
 
@@ -105,11 +105,11 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 string txtS = textBox_Search.Text;
                 // Stop then Start resets the countdown. Without the stop, an already running timer
                 // would fire at its original time, in the middle of typing.
-                if (_textDalayTimer.IsEnabled)
+                if (_textDelayTimer.IsEnabled)
                 {
-                    _textDalayTimer.Stop();
+                    _textDelayTimer.Stop();
                 }
-                _textDalayTimer.Start();
+                _textDelayTimer.Start();
             }
             catch (Exception ex)
             {
@@ -201,7 +201,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
         }
 
-        private void AndroidPopupWindow_Loaded(object sender, RoutedEventArgs e)
+        private void SeniorAndroidAddWindow_Loaded(object sender, RoutedEventArgs e)
         {
             try
             {
@@ -240,9 +240,9 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 MSeniorAndroid model = MyControl.GetDataModel();
                 // Validation runs on the template parsed back from the serialized Content, so it
                 // checks exactly what will be stored.
-                Template_SeniorAndroid specialModel = MyJson.Deserialize<Template_SeniorAndroid>(model.Content);
+                Template_SeniorAndroid template = MyJson.Deserialize<Template_SeniorAndroid>(model.Content);
 
-                ValidResult validResult = SeniorAndroidValidate.Validate(key, specialModel);
+                ValidResult validResult = SeniorAndroidValidate.Validate(key, template);
                 // A null result counts as valid. Only an explicit error blocks the save, and a
                 // missing message is shown as an empty dialog.
                 if (validResult != null && validResult.IsError)

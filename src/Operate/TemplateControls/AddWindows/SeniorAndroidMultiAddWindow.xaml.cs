@@ -125,11 +125,11 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 TreeViewSearchTask task = new TreeViewSearchTask();
                 task.Key = mKey;
 
-                var pop = this.textBox_Search.Text.Trim();
+                var searchText = this.textBox_Search.Text.Trim();
 
                 // The trimmed text filter always applies, and the selected radio button adds at
                 // most one status filter on top of it.
-                task.Search[TreeViewSearchType.Search] = pop;
+                task.Search[TreeViewSearchType.Search] = searchText;
 
                 // "All" adds no status filter, so only the text narrows the tree.
                 if (this.radioButton_All.IsChecked == true)
@@ -228,12 +228,12 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                     return;
                 }
 
-                var nvaeSaveData = MyControl.GetDataModel();
+                var model = MyControl.GetDataModel();
                 // Validation runs on the Content JSON deserialized into the template type, not on
                 // the model itself.
-                Template_SeniorAndroidMulti saveData = Pro.Common.MyJson.Deserialize<Template_SeniorAndroidMulti>(nvaeSaveData.Content);
+                Template_SeniorAndroidMulti template = Pro.Common.MyJson.Deserialize<Template_SeniorAndroidMulti>(model.Content);
 
-                ValidResult result = SeniorAndroidMultiValidate.Validate(mKey, saveData);
+                ValidResult result = SeniorAndroidMultiValidate.Validate(mKey, template);
                 // A null result counts as valid. Only an explicit IsError blocks the save.
                 if (result != null && result.IsError == true)
                 {
@@ -249,7 +249,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
 
                 // The added record is a fresh model, not the control's own model, so only the
                 // fields copied in CreateAddData are carried over.
-                var addData = CreateAddData(mKey, nvaeSaveData);
+                var addData = CreateAddData(mKey, model);
 
                 AddCommand.AddSeniorAndroidMulti(mKey, mParents, addData, new Action<List<long>>(OnAdded));
             }
@@ -279,22 +279,22 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
         
 
         /// <summary>
-        /// Builds the model to insert from the defaults for key a plus the content and relation
-        /// lists of b.
+        /// Builds the model to insert from the defaults for key aKey plus the content and relation
+        /// lists of aModel.
         /// </summary>
-        private MSeniorAndroidMulti CreateAddData(DBKey a, MSeniorAndroidMulti b)
+        private MSeniorAndroidMulti CreateAddData(DBKey aKey, MSeniorAndroidMulti aModel)
         {
             MSeniorAndroidMulti tempModel = new MSeniorAndroidMulti();
 
             try
             {
                 // Defaults are applied first so the copied fields below overwrite them.
-                BSeniorAndroidMulti.SetAddDefault(a, tempModel);
+                BSeniorAndroidMulti.SetAddDefault(aKey, tempModel);
 
-                tempModel.Content = b.Content;
-                tempModel.AppLibRelations = b.AppLibRelations;
-                tempModel.ImageLibRelations = b.ImageLibRelations;
-                tempModel.PhoneLibRelations = b.PhoneLibRelations;
+                tempModel.Content = aModel.Content;
+                tempModel.AppLibRelations = aModel.AppLibRelations;
+                tempModel.ImageLibRelations = aModel.ImageLibRelations;
+                tempModel.PhoneLibRelations = aModel.PhoneLibRelations;
 
                 // Deduplication runs before the backup step, so the backed-up values come from the
                 // already deduplicated relations.

@@ -21,14 +21,14 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
     /// </summary>
     public partial class SeniorBannerAddWindow : PopupWindow
     {
-        Editor.Domain.Common.DBKey Keys;
+        Editor.Domain.Common.DBKey Key;
         List<long> Parents;
-        EditorSelectTreeHelper Select;
+        EditorSelectTreeHelper TreeHelper;
 
         public SeniorBannerAddWindow(Editor.Domain.Common.DBKey aKey, List<long> aParents)
         {
             InitializeComponent();
-            Keys = aKey;
+            Key = aKey;
             Parents = aParents;
             Initialization();
         }
@@ -36,7 +36,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
         {
             try
             {
-                Select = new EditorSelectTreeHelper(MySelectTree, new CommEnum.EDataType[] { CommEnum.EDataType.H5, CommEnum.EDataType.PC, CommEnum.EDataType.Mobile });
+                TreeHelper = new EditorSelectTreeHelper(MySelectTree, new CommEnum.EDataType[] { CommEnum.EDataType.H5, CommEnum.EDataType.PC, CommEnum.EDataType.Mobile });
                 // Set before the Checked handlers are attached, so the initial selection does not
                 // start a search while the tree is still unloaded.
                 radioButton_All.IsChecked = true;
@@ -46,10 +46,10 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 radioButton_Pause.Checked += RadioButton_Pause_Checked;
                 Button_Save.Click += Button_Save_Click;
                 Button_Cancel.Click += Button_Cancel_Click;
-                // The tree is filled from Keys and Parents on Loaded, not here, so the groups
+                // The tree is filled from Key and Parents on Loaded, not here, so the groups
                 // passed in are preselected once the window is shown.
-                this.Loaded += MovableWindow_Loaded;
-                MyControl.InitControl(Keys, this);
+                this.Loaded += SeniorBannerAddWindow_Loaded;
+                MyControl.InitControl(Key, this);
                 // The timer debounces typing. Each keystroke restarts it, and the search runs only
                 // after the text has been still for EditorConfig.TextSearchDelay milliseconds.
                 SearchTimer = new DispatcherTimer();
@@ -110,9 +110,9 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             try
             {
                 TreeViewSearchTask search = new TreeViewSearchTask();
-                search.Key = Keys;
-                var keys = textBox_Search.Text.Trim();
-                search.Search[TreeViewSearchType.Keyword] = keys;
+                search.Key = Key;
+                var keyword = textBox_Search.Text.Trim();
+                search.Search[TreeViewSearchType.Keyword] = keyword;
                 if (radioButton_All.IsChecked == true)
                 {
 
@@ -135,7 +135,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 // mid-search. If ToSearch throws, the catch enables the box
                 // again.
                 textBox_Search.IsEnabled = false;
-                Select.ToSearch(search);
+                TreeHelper.ToSearch(search);
                 textBox_Search.IsEnabled = true;
             }
             catch (Exception ex)
@@ -164,7 +164,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
         /// Callback passed to AddSeniorBanner. It may run off the UI thread, so the close is
         /// marshalled through InvokeHelper. The id list it receives is ignored.
         /// </summary>
-        private void UiAction(List<long> obj)
+        private void OnAddComplete(List<long> obj)
         {
             try
             {
@@ -178,11 +178,11 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 LogFactory.Print.Error(ex);
             }
         }
-        private void MovableWindow_Loaded(object sender, RoutedEventArgs e)
+        private void SeniorBannerAddWindow_Loaded(object sender, RoutedEventArgs e)
         {
             try
             {
-                Select.ToLoad(Keys, Parents);
+                TreeHelper.ToLoad(Key, Parents);
             }
             catch (Exception ex)
             {
@@ -205,7 +205,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             try
             {
                 //èŽ·å–é€‰ä¸­çš„æ–‡ä»¶å¤¹
-                Parents = Select.GetSelectGroupIndex();
+                Parents = TreeHelper.GetSelectGroupIndex();
                 // At least one group is required. With none selected, a message is shown and
                 // nothing is stored.
                 if (Parents == null || Parents.Count == 0)
@@ -217,9 +217,9 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 var model = MyControl.GetDataModel();
                 // The editor control's Content is JSON. It is deserialized so the validator checks
                 // the same data that will be saved.
-                var dbmodel = MyJson.Deserialize<Template_SeniorBanner>(model.Content);
+                var template = MyJson.Deserialize<Template_SeniorBanner>(model.Content);
                 //éªŒè¯åŽæ‰¿
-                var result = SeniorBannerValidate.Validate(Keys, dbmodel);
+                var result = SeniorBannerValidate.Validate(Key, template);
                 // A null result counts as valid. On error an empty message is still shown rather
                 // than skipping the dialog.
                 if (result != null && result.IsError)
@@ -234,11 +234,11 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 }
 
                 //åˆ›å»ºæ·»åŠ æ¨¡åž‹
-                var addModel = CreateAddModel(Keys, model);
+                var addModel = CreateAddModel(Key, model);
 
 
                 //æ·»åŠ 
-                Editor.Application.Command.AddCommand.AddSeniorBanner(Keys, Parents, addModel, new Action<List<long>>(UiAction));
+                Editor.Application.Command.AddCommand.AddSeniorBanner(Key, Parents, addModel, new Action<List<long>>(OnAddComplete));
             }
             catch (Exception ex)
             {
@@ -248,17 +248,17 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
        
 
         /// <summary>
-        /// Starts from a fresh model with add defaults for aKeys, then copies over only the content
+        /// Starts from a fresh model with add defaults for aKey, then copies over only the content
         /// and the app, image and phone library relations. The repeat and backup fields are updated
         /// afterwards so they are derived from the copied content. If any step throws, the error
         /// goes on to the save, which then adds nothing.
         /// </summary>
-        MSeniorBanner CreateAddModel(DBKey aKeys, MSeniorBanner aModel)
+        MSeniorBanner CreateAddModel(DBKey aKey, MSeniorBanner aModel)
         {
             MSeniorBanner addModel = new MSeniorBanner();
             try
             {
-                BLL.EditorDB.BSeniorBanner.SetAddDefault(aKeys, addModel);
+                BLL.EditorDB.BSeniorBanner.SetAddDefault(aKey, addModel);
                 addModel.Content = aModel.Content;
                 addModel.AppLibRelations = aModel.AppLibRelations;
                 addModel.ImageLibRelations = aModel.ImageLibRelations;

@@ -184,13 +184,13 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
         {
             Button_Save.Click += Button_Save_Click;
             Button_Cancel.Click += Button_Cancel_Click;
-            this.Loaded += HandleTemplate_Loaded;
+            this.Loaded += SeniorBookingAddWindow_Loaded;
         }
 
         /// <summary>
         /// The group list passed back is ignored; the callback only closes the window.
         /// </summary>
-        private void DispatcherCheck(List<long> obj)
+        private void OnAddComplete(List<long> obj)
         {
             try
             {
@@ -204,7 +204,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
         }
 
-        private void HandleTemplate_Loaded(object sender, RoutedEventArgs e)
+        private void SeniorBookingAddWindow_Loaded(object sender, RoutedEventArgs e)
         {
             try
             {
@@ -266,9 +266,9 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 // A fresh model with add defaults is saved rather than the editor's entity, so
                 // only content and library relations carry over.
                 MSeniorBooking Model = CopyNew(MyDBKey, Entity);
-                // The window closes only when the add command invokes DispatcherCheck, so it stays
+                // The window closes only when the add command invokes OnAddComplete, so it stays
                 // open if that callback never comes.
-                AddCommand.AddSeniorBooking(MyDBKey, MyDBGroup, Model, DispatcherCheck);
+                AddCommand.AddSeniorBooking(MyDBKey, MyDBGroup, Model, OnAddComplete);
             }
             catch (Exception ex)
             {

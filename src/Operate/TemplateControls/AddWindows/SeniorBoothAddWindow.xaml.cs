@@ -76,7 +76,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
         /// <summary>
         /// 倒计时完成后查询
         /// </summary>
-        private void OnDelayTimer(object a, System.EventArgs b)
+        private void OnDelayTimer(object sender, System.EventArgs e)
         {
             try
             {
@@ -94,7 +94,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
         }
 
-        private void OnSearchTextChanged(object a, TextChangedEventArgs b)
+        private void OnSearchTextChanged(object sender, TextChangedEventArgs e)
         {
             try
             {
@@ -160,7 +160,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             #endregion
         }
 
-        private void OnRadioButtonChecked(object a, RoutedEventArgs b)
+        private void OnRadioButtonChecked(object sender, RoutedEventArgs e)
         {
             this.OnSearchFolder();
         }
@@ -173,7 +173,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
         /// 添加完成后关闭窗口
         /// </summary>
         /// <param name="obj"></param>
-        private void RefreshTemplateTree(List<long> obj)
+        private void OnAddComplete(List<long> obj)
         {
             try
             {
@@ -196,7 +196,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
 
         #region 按钮事件
 
-        private void OnLoaded(object a, RoutedEventArgs b)
+        private void OnLoaded(object sender, RoutedEventArgs e)
         {
             try
             {
@@ -208,7 +208,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
         }
 
-        private void OnCancelClick(object a, RoutedEventArgs b)
+        private void OnCancelClick(object sender, RoutedEventArgs e)
         {
             try
             {
@@ -225,7 +225,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
         /// from it, then add. Any failing step shows a dialog or logs and returns, leaving the
         /// window open.
         /// </summary>
-        private void OnSaveClick(object a, RoutedEventArgs b)
+        private void OnSaveClick(object sender, RoutedEventArgs e)
         {
             #region 保存
 
@@ -262,11 +262,11 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                     return;
                 }
 
-                var para = this.CreateAddModel(key, dm);
+                var addModel = this.CreateAddModel(key, dm);
 
                 // The window closes only through the completion callback, so it stays open until
                 // AddSeniorBooth reports back.
-                AddCommand.AddSeniorBooth(key, this.parent, para, new System.Action<List<long>>(this.RefreshTemplateTree));//保存模版
+                AddCommand.AddSeniorBooth(key, this.parent, addModel, new System.Action<List<long>>(this.OnAddComplete));//保存模版
             }
             catch (System.Exception ex)
             {

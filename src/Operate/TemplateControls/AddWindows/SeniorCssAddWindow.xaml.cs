@@ -18,7 +18,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
     /// </summary>
     public partial class SeniorCssAddWindow : PopupWindow
     {
-        private DBKey folderKey;
+        private DBKey key;
         private List<long> parentIDs;
         private EditorSelectTreeHelper MyTreeHelper;
         private DispatcherTimer SearchTimer;
@@ -30,7 +30,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
         public SeniorCssAddWindow(DBKey aKey, List<long> aParents)
         {
             InitializeComponent();
-            this.folderKey = aKey;
+            this.key = aKey;
             this.parentIDs = aParents;
             Init();
         }
@@ -52,7 +52,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 Button_Save.Click += Button_Save_Click;
                 Button_Cancel.Click += Button_Cancel_Click;
                 this.Loaded += SeniorCssAddWindow_Loaded;
-                MyControl.InitControl(folderKey, this);
+                MyControl.InitControl(key, this);
                 SearchTimer = new DispatcherTimer();
                 // The interval is in milliseconds; for example a delay of 500 waits half a second
                 // after the last keystroke.
@@ -107,7 +107,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             try
             {
                 TreeViewSearchTask task = new TreeViewSearchTask();
-                task.Key = folderKey;
+                task.Key = key;
                 var text = textBox_Search.Text.Trim();
                 task.Search[TreeViewSearchType.Text] = text;
                 // The "all" filter adds no condition beyond the text.
@@ -169,7 +169,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
         /// 添加后回调
         /// </summary>
         /// <param name="obj"></param>
-        private void Add(List<long> obj)
+        private void OnAddComplete(List<long> obj)
         {
             try
             {
@@ -190,7 +190,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
         {
             try
             {
-                MyTreeHelper.ToLoad(folderKey, parentIDs);
+                MyTreeHelper.ToLoad(key, parentIDs);
             }
             catch (Exception ex)
             {
@@ -227,7 +227,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 // The stored content is JSON; validation works on the deserialized template, not
                 // on the raw string.
                 var content = Pro.Common.MyJson.Deserialize<Editor.Domain.Template.Model.Template_SeniorCss>(m.Content);
-                var valid = Editor.Bll.Validate.Template.SeniorCssValidate.Validate(folderKey, content);
+                var valid = Editor.Bll.Validate.Template.SeniorCssValidate.Validate(key, content);
                 // A null result counts as valid; only a result with IsError blocks the save.
                 if (valid != null && valid.IsError)
                 {
@@ -242,10 +242,10 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 }
                 // A fresh model is built from the editor's values, so defaults, repeat and backup
                 // data are set here rather than taken from the editing control's model.
-                var newM = BuildModel(folderKey, m);
-                // Add is passed as the callback that closes the window once the elements are
+                var newM = BuildModel(key, m);
+                // OnAddComplete is passed as the callback that closes the window once the elements are
                 // added; the window stays open if the add never calls back.
-                Editor.Application.Command.AddCommand.AddSeniorCss(folderKey, parentIDs, newM, Add);
+                Editor.Application.Command.AddCommand.AddSeniorCss(key, parentIDs, newM, OnAddComplete);
             }
             catch (Exception ex)
             {

@@ -73,7 +73,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 this._SearchTimer.Interval = new TimeSpan(0, 0, 0, 0, EditorConfig.TextSearchDelay);
                 this._SearchTimer.Tick += new EventHandler(this.TimerHandleTextSearch);
                 this.Button_SearchFolderClear.Click += (s, e) => this.textBox_Search.Clear();
-                this.textBox_Search.TextChanged += new TextChangedEventHandler(this.textBox_Search_LostFocus);
+                this.textBox_Search.TextChanged += new TextChangedEventHandler(this.textBox_Search_TextChanged);
             }
             catch (Exception e)
             {
@@ -100,7 +100,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
         }
 
-        private void textBox_Search_LostFocus(object sender, TextChangedEventArgs e)
+        private void textBox_Search_TextChanged(object sender, TextChangedEventArgs e)
         {
             try
             {

@@ -31,10 +31,10 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
 
             _key = aKey;
             this.parents = aParents;
-            this.Loaded2();
+            this.Init();
         }
 
-        private void Loaded2()
+        private void Init()
         {
             try
             {
@@ -244,15 +244,15 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 // what gets saved.
                 Template_SeniorGolden content = MyJson.Deserialize<Template_SeniorGolden>(seniorGolden.Content);
 
-                ValidResult td_ret = Bll.Validate.Template.SeniorGoldenValidate.Validate(_key, content);
+                ValidResult validResult = Bll.Validate.Template.SeniorGoldenValidate.Validate(_key, content);
                 // A null result counts as valid. An error without a message still shows a dialog,
                 // with empty text.
-                if (td_ret != null && td_ret.IsError)
+                if (validResult != null && validResult.IsError)
                 {
                     string info = "";
-                    if (!string.IsNullOrEmpty(td_ret.Message))
+                    if (!string.IsNullOrEmpty(validResult.Message))
                     {
-                        info = td_ret.Message;
+                        info = validResult.Message;
                     }
                     MessageDialog.Show(info);
                     return;

@@ -24,7 +24,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
     {
         #region 参数
 
-        DBKey Item;
+        DBKey Key;
         /// <summary>
         /// 关联任务组
         /// </summary>
@@ -42,7 +42,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
         {
             InitializeComponent();
 
-            Item = aKey;
+            Key = aKey;
             RelationGroupIndex = aParents;
 
             Init();
@@ -63,11 +63,11 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 radioButton_Effective.Checked += RadioValidCheck_Checked;
                 radioButton_Pause.Checked += RadioPauseCheck_Checked;
 
-                Button_Save.Click += buttonAssociate_Click;
+                Button_Save.Click += Button_Save_Click;
                 Button_Cancel.Click += Button_Cancel_Click;
-                this.Loaded += WindowsAddWindow_Loaded;
+                this.Loaded += SeniorHunterAddWindow_Loaded;
 
-                MyControl.InitControl(Item, this);
+                MyControl.InitControl(Key, this);
 
                 SearchTimer = new DispatcherTimer();
                 // The delay comes from EditorConfig.TextSearchDelay and is read as milliseconds.
@@ -140,7 +140,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             {
 
                 TreeViewSearchTask task = new TreeViewSearchTask();
-                task.Key = Item;
+                task.Key = Key;
 
                 // The name text is trimmed and always set on the task, even when it is empty. The
                 // radio buttons add at most one status condition on top of it.
@@ -222,12 +222,12 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
         /// <summary>
         /// 查询信息
         /// </summary>
-        private void WindowsAddWindow_Loaded(object sender, RoutedEventArgs e)
+        private void SeniorHunterAddWindow_Loaded(object sender, RoutedEventArgs e)
         {
             try
             {
                 //加载之前已选中数据
-                TreeHelper.ToLoad(Item, RelationGroupIndex);
+                TreeHelper.ToLoad(Key, RelationGroupIndex);
             }
             catch (Exception ex)
             {
@@ -248,7 +248,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
         }
 
-        private void buttonAssociate_Click(object sender, RoutedEventArgs e)
+        private void Button_Save_Click(object sender, RoutedEventArgs e)
         {
             try
             {
@@ -262,11 +262,11 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 }
 
 
-                MSeniorHunter da = MyControl.GetDataModel();
-                var data = Pro.Common.MyJson.Deserialize<Template_SeniorHunter>(da.Content);
+                MSeniorHunter model = MyControl.GetDataModel();
+                var template = Pro.Common.MyJson.Deserialize<Template_SeniorHunter>(model.Content);
 
                 //约束判断
-                var validResult = SeniorHunterValidate.Validate(Item, data);
+                var validResult = SeniorHunterValidate.Validate(Key, template);
                 // A null result counts as valid. An error with no message still shows a dialog,
                 // but with empty text.
                 if (validResult != null && validResult.IsError)
@@ -279,11 +279,11 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
 
                 // The new record is built from a copy, not from the control's model, and only
                 // after validation has passed.
-                var dbCopy = Copy(Item, da);
+                var dbCopy = Copy(Key, model);
 
                 // AddOk is passed as the completion callback. It closes the window through
                 // InvokeHelper, so the dialog stays open until the add finishes.
-                AddCommand.AddSeniorHunter(Item, RelationGroupIndex, dbCopy, AddOk);
+                AddCommand.AddSeniorHunter(Key, RelationGroupIndex, dbCopy, AddOk);
             }
             catch (Exception ex)
             {

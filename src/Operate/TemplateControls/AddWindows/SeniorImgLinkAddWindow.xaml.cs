@@ -179,7 +179,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
         /// The window closes only when the add command calls back; on a validation error or an
         /// empty selection it stays open for editing.
         /// </summary>
-        void r_AddCallback(List<long> obj)
+        void OnAddComplete(List<long> obj)
         {
             try
             {
@@ -233,11 +233,11 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 MSeniorImgLink dataModel = MyControl.GetDataModel();
                 // Validation runs on the deserialized Content only. The relation lists copied
                 // later are not part of this check.
-                var oModel = MyJson.Deserialize<Template_SeniorImgLink>(dataModel.Content);
+                var template = MyJson.Deserialize<Template_SeniorImgLink>(dataModel.Content);
                 /*
                  * 检查
                  */
-                ValidResult validResult = Bll.Validate.Template.SeniorImgLinkValidate.Validate(Key, oModel);
+                ValidResult validResult = Bll.Validate.Template.SeniorImgLinkValidate.Validate(Key, template);
 
                 // A null result counts as passing. An error with no message still shows a dialog,
                 // with empty text, and nothing is saved.
@@ -255,7 +255,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 // The saved record is a fresh model with add defaults. The edited model is not
                 // saved as is.
                 MSeniorImgLink newDataModel = GetNewDataModel(Key, dataModel);
-                AddCommand.AddSeniorImgLink(Key, Parents, newDataModel, r_AddCallback);
+                AddCommand.AddSeniorImgLink(Key, Parents, newDataModel, OnAddComplete);
             }
             catch (Exception ex)
             {

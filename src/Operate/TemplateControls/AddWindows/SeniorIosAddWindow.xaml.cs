@@ -22,7 +22,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
     public partial class SeniorIosAddWindow : PopupWindow
     {
         DBKey dbkey;
-        List<long> indexs;
+        List<long> parents;
         EditorSelectTreeHelper helper;
         DispatcherTimer _timer;
 
@@ -35,12 +35,12 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
         {
             InitializeComponent();
             this.dbkey = aKey;
-            indexs = aParents;
+            parents = aParents;
 
-            init();
+            Init();
         }
 
-        private void init()
+        private void Init()
         {
             try
             {
@@ -53,10 +53,10 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 // Checked is set before the handlers are attached, so this initial selection does
                 // not start a search before the tree has loaded.
                 radioButton_All.IsChecked = true;
-                radioButton_All.Checked += RadioButton_Checked;
-                radioButton_Empty.Checked += RadioButton_Checked1;
-                radioButton_Effective.Checked += RadioButton_Checked2;
-                radioButton_Pause.Checked += RadioButton_Checked3;
+                radioButton_All.Checked += RadioButton_All_Checked;
+                radioButton_Empty.Checked += RadioButton_Empty_Checked;
+                radioButton_Effective.Checked += RadioButton_Effective_Checked;
+                radioButton_Pause.Checked += RadioButton_Pause_Checked;
                 Button_Save.Click += Button_Save_Click;
                 Button_Cancel.Click += Button_Cancel_Click;
                 Loaded += SeniorIosAddWindow_Loaded;
@@ -65,7 +65,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 // Debounce: each keystroke restarts this timer, so the tree search runs only once
                 // typing pauses for EditorConfig.TextSearchDelay milliseconds.
                 _timer.Interval = new TimeSpan(0, 0, 0, 0, EditorConfig.TextSearchDelay);
-                _timer.Tick += TimerPreCache_Tick;
+                _timer.Tick += Timer_Tick;
                 this.Button_SearchFolderClear.Click += (s, e) => this.textBox_Search.Clear();
                 textBox_Search.TextChanged += TextBox_Search_TextChanged;
             }
@@ -75,11 +75,11 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
         }
 
-        private void TimerPreCache_Tick(object sender, EventArgs e)
+        private void Timer_Tick(object sender, EventArgs e)
         {
             try
             {
-                TextChanged();
+                Search();
             }
             catch (Exception ex)
             {
@@ -108,7 +108,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
         }
 
-        private void TextChanged()
+        private void Search()
         {
             try
             {
@@ -149,31 +149,31 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
         }
 
-        void RadioButton_Checked(object sender, RoutedEventArgs e)
+        void RadioButton_All_Checked(object sender, RoutedEventArgs e)
         {
-            TextChanged();
+            Search();
         }
 
-        void RadioButton_Checked2(object sender, RoutedEventArgs e)
+        void RadioButton_Effective_Checked(object sender, RoutedEventArgs e)
         {
-            TextChanged();
+            Search();
         }
 
-        void RadioButton_Checked1(object sender, RoutedEventArgs e)
+        void RadioButton_Empty_Checked(object sender, RoutedEventArgs e)
         {
-            TextChanged();
+            Search();
         }
 
-        void RadioButton_Checked3(object sender, RoutedEventArgs e)
+        void RadioButton_Pause_Checked(object sender, RoutedEventArgs e)
         {
-            TextChanged();
+            Search();
         }
 
         /// <summary>
         /// Completion callback passed to AddCommand.AddSeniorIos; the window is closed through
         /// InvokeHelper so Close runs on the dispatcher whichever thread invokes the callback.
         /// </summary>
-        private void ToAdd(List<long> obj)
+        private void OnAddComplete(List<long> obj)
         {
             try
             {
@@ -197,7 +197,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             {
                 // The tree is loaded after the window is shown, with the groups passed to the
                 // constructor as the starting selection.
-                helper.ToLoad(dbkey, indexs);
+                helper.ToLoad(dbkey, parents);
             }
             catch (Exception ex)
             {
@@ -223,8 +223,8 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             {
                 // The target groups are re-read from the tree at save time, replacing the groups
                 // given to the constructor.
-                indexs = helper.GetSelectGroupIndex();
-                if (null == indexs || indexs.Count == 0)
+                parents = helper.GetSelectGroupIndex();
+                if (null == parents || parents.Count == 0)
                 {
                     MessageDialog.Show("请选择一个资源分组！", "警告", MessageBoxButton.OK);
                     return;
@@ -246,8 +246,8 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                     MessageDialog.Show(txt);
                     return;
                 }
-                var nodedata = ToAddModel(dbkey, dataModel);
-                AddCommand.AddSeniorIos(dbkey, indexs, nodedata, ToAdd);
+                var newModel = ToAddModel(dbkey, dataModel);
+                AddCommand.AddSeniorIos(dbkey, parents, newModel, OnAddComplete);
             }
             catch (Exception ex)
             {

@@ -24,7 +24,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
     /// </summary>
     public partial class SeniorIosMultiAddWindow : PopupWindow
     {
-        DBKey appkey;
+        DBKey key;
         List<long> parents;
 
         EditorSelectTreeHelper helper;
@@ -33,7 +33,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
         public SeniorIosMultiAddWindow(DBKey aKey, List<long> aParents)
         {
             InitializeComponent();
-            appkey = aKey;
+            key = aKey;
             parents = aParents;
             Init();
         }
@@ -60,7 +60,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 this.Button_Save.Click += Button_Save_Click;
                 this.Button_Cancel.Click += Button_Cancel_Click;
                 this.Loaded += SeniorIosMultiAddWindow_Loaded;
-                MyControl.InitControl(appkey,this);
+                MyControl.InitControl(key,this);
                 this.timer = new DispatcherTimer();
                 // The tick handler stops the timer in finally, so each burst of typing runs Search
                 // once, EditorConfig.TextSearchDelay milliseconds after the last keystroke.
@@ -111,7 +111,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             try
             {
                 TreeViewSearchTask task = new TreeViewSearchTask();
-                task.Key = appkey;
+                task.Key = key;
                 var searchValue = textBox_Search.Text.Trim();
                 task.Search[TreeViewSearchType.Text] = searchValue;
 
@@ -161,7 +161,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
         /// Passed to AddCommand.AddSeniorIosMulti as its completion callback; the close goes through InvokeHelper
         /// so it runs on the window's dispatcher even if the callback arrives from another thread.
         /// </summary>
-        void Groups_AddClose(List<long> obj)
+        void OnAddComplete(List<long> obj)
         {
             try
             {
@@ -181,7 +181,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             {
                 // The tree is filled on Loaded rather than in the constructor, starting from the
                 // folders the window was opened with.
-                helper.ToLoad(appkey, parents);
+                helper.ToLoad(key, parents);
             }
             catch (Exception ex)
             {
@@ -217,7 +217,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 // The validator checks the deserialized template content, not the MSeniorIosMulti
                 // wrapper; a null result counts as valid.
                 Template_SeniorIosMulti model = MyJson.Deserialize<Template_SeniorIosMulti>(data.Content);
-                var valid = SeniorIosMultiValidate.Validate(appkey, model);
+                var valid = SeniorIosMultiValidate.Validate(key, model);
                 if (valid != null && valid.IsError)
                 {
                     string msg = "";
@@ -232,8 +232,8 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 }
                 // The add uses a fresh record built by SetAdd, not the control's model, so
                 // defaults for a new item are applied.
-                var newData = SetAdd(appkey, data);
-                AddCommand.AddSeniorIosMulti(appkey, parents, newData, this.Groups_AddClose);
+                var newData = SetAdd(key, data);
+                AddCommand.AddSeniorIosMulti(key, parents, newData, this.OnAddComplete);
             }
             catch (Exception ex)
             {
@@ -243,7 +243,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
 
 
 
-        MSeniorIosMulti SetAdd(DBKey appkey, MSeniorIosMulti data)
+        MSeniorIosMulti SetAdd(DBKey key, MSeniorIosMulti data)
         {
             // If any step below throws, the error is logged and goes on to the save, which then
             // adds nothing.
@@ -252,7 +252,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             {
                 // Defaults are set first so the copied content and library relations are not
                 // overwritten by them.
-                BSeniorIosMulti.SetAddDefault(appkey, view);
+                BSeniorIosMulti.SetAddDefault(key, view);
                 view.Content = data.Content;
                 view.AppLibRelations = data.AppLibRelations;
                 view.ImageLibRelations = data.ImageLibRelations;

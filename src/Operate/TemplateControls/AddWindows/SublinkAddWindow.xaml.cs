@@ -319,7 +319,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                     MessageDialog.Show(aError);
                     return;
                 }
-                MSublink tM = this.GetDataModel(this._RelationKey, tModel);
+                MSublink tM = this.GetAddModel(this._RelationKey, tModel);
                 // The add runs as a batch command. The window closes only through AddComplete, so
                 // it stays open if the command never calls back.
                 Editor.Application.Command.AddCommand.AddSublink(this._RelationKey, this._RelationGroup, tM, AddComplete);
@@ -331,11 +331,11 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
         }
         #endregion
 
-        #region GetDataModel() - 获取模板数据
+        #region GetAddModel() - 获取模板数据
         /// <summary>
         /// 获取模板数据
         /// </summary>
-        private MSublink GetDataModel(DBKey aKey, MSublink aContent)
+        private MSublink GetAddModel(DBKey aKey, MSublink aContent)
         {
             MSublink rResult = new MSublink();
             try
