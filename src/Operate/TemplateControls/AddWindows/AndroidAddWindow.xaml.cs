@@ -96,7 +96,6 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
         {
             try
             {
-                string aName = textBox_Search.Text;
                 if (_SearchTimer.IsEnabled)
                 {
                     _SearchTimer.Stop();

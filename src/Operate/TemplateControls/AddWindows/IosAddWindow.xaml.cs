@@ -93,7 +93,6 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
         {
             try
             {
-                string searchText = textBox_Search.Text;
                 // Stopping before Start restarts the countdown, so typing quickly runs one search
                 // after the last keystroke instead of one per character.
                 if (_searchTimer.IsEnabled)

@@ -95,8 +95,6 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
         {
             try
             {
-                string aString = textBox_Search.Text;
-
                 // Restarting the timer on every keystroke debounces the search. The tree reloads
                 // only once typing has paused for EditorConfig.TextSearchDelay milliseconds.
                 if (MyTimer.IsEnabled)

@@ -102,7 +102,6 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
         {
             try
             {
-                string txtS = textBox_Search.Text;
                 // Stop then Start resets the countdown. Without the stop, an already running timer
                 // would fire at its original time, in the middle of typing.
                 if (_textDelayTimer.IsEnabled)

@@ -87,8 +87,6 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
         {
             try
             {
-                // This value is not used. TheSearch reads the box again when the timer fires.
-                var search = textBox_Search.Text;
                 if (SearchTimer.IsEnabled)
                 {
                     SearchTimer.Stop();

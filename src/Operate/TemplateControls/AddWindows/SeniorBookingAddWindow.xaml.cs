@@ -95,7 +95,6 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
         {
             try
             {
-                string aValue = textBox_Search.Text;
                 // Restarting the timer on every keystroke debounces the search: it runs only once
                 // typing pauses for the full interval.
                 if (SearchTimer.IsEnabled)

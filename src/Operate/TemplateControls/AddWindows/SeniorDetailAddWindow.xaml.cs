@@ -104,7 +104,6 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
         {
             try
             {
-                string text = this.textBox_Search.Text;
                 // Stopping before Start restarts the countdown on every keystroke, so the search
                 // runs only after the user pauses for the full delay.
                 if (this._SearchTimer.IsEnabled)

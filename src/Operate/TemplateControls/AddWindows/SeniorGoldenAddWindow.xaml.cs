@@ -60,7 +60,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 //搜索增加节流
                 delayTimer = new DispatcherTimer();
                 delayTimer.Interval = new TimeSpan(0, 0, 0, 0, EditorConfig.TextSearchDelay);
-                delayTimer.Tick += DelayTimer_Tick; ;
+                delayTimer.Tick += DelayTimer_Tick;
                 this.Button_SearchFolderClear.Click += (s, e) => this.textBox_Search.Clear();
                 this.textBox_Search.TextChanged += TextBox_Search_TextChanged;
 
@@ -99,11 +99,10 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
         {
             try
             {
-                var text = this.textBox_Search.Text;
                 // Restarting the timer on every keystroke debounces the search. With
                 // TextSearchDelay at 300 ms and three keys typed 100 ms apart, only one search
                 // runs, 300 ms after the last key.
-                if (delayTimer.IsEnabled) { delayTimer.Stop(); };
+                if (delayTimer.IsEnabled) { delayTimer.Stop(); }
                 delayTimer.Start();
             }
             catch (Exception ex)

@@ -114,8 +114,6 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
         {
             try
             {
-                string SearchStr = this.textBox_Search.Text;
-
                 if (SearchTimer.IsEnabled)
                 {
                     SearchTimer.Stop();

@@ -96,7 +96,6 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
         {
             try
             {
-                string text = textBox_Search.Text;
                 // Each keystroke restarts the timer, so only the last change within
                 // TextSearchDelay milliseconds triggers a search. For example, with a 500 ms
                 // delay, typing three characters 100 ms apart gives one search about 500 ms after

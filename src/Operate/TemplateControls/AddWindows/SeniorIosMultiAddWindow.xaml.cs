@@ -64,7 +64,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 this.timer = new DispatcherTimer();
                 // The tick handler stops the timer in finally, so each burst of typing runs Search
                 // once, EditorConfig.TextSearchDelay milliseconds after the last keystroke.
-                this.timer.Interval = TimeSpan.FromMilliseconds((double)EditorConfig.TextSearchDelay);
+                this.timer.Interval = TimeSpan.FromMilliseconds(EditorConfig.TextSearchDelay);
                 this.timer.Tick += delegate(object sender, EventArgs e){
                     try
                     {
@@ -84,7 +84,6 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 {
                     try
                     {
-                        string text = this.textBox_Search.Text;
                         // Restarting the timer on every change pushes the search back, so a search
                         // never runs mid-word.
                         if (timer.IsEnabled)

@@ -123,7 +123,6 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
         {
             try
             {
-                String aStr = this.textBox_Search.Text;
                 // Stopping before Start restarts the countdown, so every keystroke pushes the
                 // search back by a full interval.
                 if (this._SearchTimer.IsEnabled == true)
