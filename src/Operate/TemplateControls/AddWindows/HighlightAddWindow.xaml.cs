@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Runtime.CompilerServices;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Threading;
@@ -29,7 +28,6 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
 
         private DispatcherTimer myTimer;
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public HighlightAddWindow(DBKey aKey, List<long> aParents)
         {
             InitializeComponent();
@@ -39,7 +37,6 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             Init();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void Init()
         {
             try
@@ -72,7 +69,6 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void myTimer_Tick(object sender, EventArgs e)
         {
             try
@@ -91,7 +87,6 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void textBox_Search_TextChanged(object sender, TextChangedEventArgs e)
         {
             try
@@ -108,7 +103,6 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void DoSearch()
         {
             try
@@ -150,31 +144,26 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void RadioButton_All_Checked(object sender, RoutedEventArgs e)
         {
             DoSearch();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void RadioButton_Effective_Checked(object sender, RoutedEventArgs e)
         {
             DoSearch();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void RadioButton_Empty_Checked(object sender, RoutedEventArgs e)
         {
             DoSearch();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void RadioButton_Pause_Checked(object sender, RoutedEventArgs e)
         {
             DoSearch();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void OnAddComplete(List<long> obj)
         {
             try
@@ -189,7 +178,6 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void Window_Loaded(object sender, RoutedEventArgs e)
         {
             try
@@ -202,7 +190,6 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void Button_Cancel_Click(object sender, RoutedEventArgs e)
         {
             try
@@ -215,7 +202,6 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void Button_Save_Click(object sender, RoutedEventArgs e)
         {
             try
@@ -264,7 +250,6 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private MHighlight GetAddItem(DBKey aKey, MHighlight aModel)
         {
             MHighlight model = new MHighlight();
