@@ -215,8 +215,8 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 MSeniorIosMulti data = MyControl.GetDataModel();
                 // The validator checks the deserialized template content, not the MSeniorIosMulti
                 // wrapper; a null result counts as valid.
-                Template_SeniorIosMulti model = MyJson.Deserialize<Template_SeniorIosMulti>(data.Content);
-                var valid = SeniorIosMultiValidate.Validate(key, model);
+                Template_SeniorIosMulti template = MyJson.Deserialize<Template_SeniorIosMulti>(data.Content);
+                var valid = SeniorIosMultiValidate.Validate(key, template);
                 if (valid != null && valid.IsError)
                 {
                     string msg = "";
@@ -246,27 +246,27 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
         {
             // If any step below throws, the error is logged and goes on to the save, which then
             // adds nothing.
-            MSeniorIosMulti view = new MSeniorIosMulti();
+            MSeniorIosMulti addModel = new MSeniorIosMulti();
             try
             {
                 // Defaults are set first so the copied content and library relations are not
                 // overwritten by them.
-                BSeniorIosMulti.SetAddDefault(key, view);
-                view.Content = data.Content;
-                view.AppLibRelations = data.AppLibRelations;
-                view.ImageLibRelations = data.ImageLibRelations;
-                view.PhoneLibRelations = data.PhoneLibRelations;
+                BSeniorIosMulti.SetAddDefault(key, addModel);
+                addModel.Content = data.Content;
+                addModel.AppLibRelations = data.AppLibRelations;
+                addModel.ImageLibRelations = data.ImageLibRelations;
+                addModel.PhoneLibRelations = data.PhoneLibRelations;
                 // The repeat and backup updates run last because they work from the content and
                 // relations just copied.
-                BSeniorIosMulti.UpdateRepeat(view);
-                BSeniorIosMulti.UpdateBak(view);
+                BSeniorIosMulti.UpdateRepeat(addModel);
+                BSeniorIosMulti.UpdateBak(addModel);
             }
             catch (Exception ex)
             {
                 MyLogger.GetInstance.Print.Error(ex);
                 throw;
             }
-            return view;
+            return addModel;
         }
     }
 }
