@@ -48,7 +48,7 @@ namespace Editor.BLL.EditorDB
             IRecycleKind kind = ExistKind(aTask, out exist);
             if (kind != null)
             {
-                var holding = new SqlWhere { ColumnName = Table.UuidColumn, Operator = exist.ExistStatus == ESearchExistStatus.NotExist ? ESqlOperator.NotIn : ESqlOperator.In };
+                var holding = new SqlWhere { ColumnName = Table.UuidColumn, Operator = exist.ExistStatus == ExistFilter.Empty ? ESqlOperator.NotIn : ESqlOperator.In };
                 using (var conn = Open(DalFactory.DBManager.DBConn.GetConn(aTask.Key)))
                 using (var cmd = conn.CreateCommand())
                 {
