@@ -26,7 +26,6 @@ namespace Editor.Application.Command
         /// 批量操作埋点
         /// @param eDataType 选中数据类型
         /// </summary>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static void TrackingAdd(EDataType eDataType)
         {
             // The module code, the id and the depth are fixed, so every batch dialog logs the same
@@ -41,7 +40,6 @@ namespace Editor.Application.Command
         /// 打开批量添加窗口
         /// @param aKey 选中节点
         /// </summary>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void OpenBatchAddWindow(DBKey aKey)
         {
             Action action = null;
@@ -89,7 +87,6 @@ namespace Editor.Application.Command
         /// 打开批量更新窗口
         /// @param aKey 选中节点
         /// </summary>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void OpenBatchUpdateWindow(DBKey aKey)
         {
             Action action = null;
@@ -130,7 +127,6 @@ namespace Editor.Application.Command
         /// 打开批量删除窗口
         /// @param aKey 选中节点
         /// </summary>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void OpenBatchDelWindow(DBKey aKey)
         {
             Action action = null;

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Runtime.CompilerServices;
 using System.Windows.Threading;
 using Editor.Application.CustomControls.CustomProgressBar;
 using Editor.Application.Manager;
@@ -20,7 +19,6 @@ namespace Editor.Application.Command
         /// This shows the progress dialog for cutting broadcast entries. If CreateCommand returns
         /// null, no dialog opens and nothing is stored.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void CutBroadcast([NotNull] DBKey parentKey, List<long> aSelectUuids,
             [NotNull] ExportSelectModel model)
         {
@@ -36,7 +34,6 @@ namespace Editor.Application.Command
                 tb.ShowDialog(parentKey, aSelectUuids, model);
             }
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
 
         private static void CutBroadcastWork(TaskCommand command, object[] args)
         {
@@ -85,7 +82,6 @@ namespace Editor.Application.Command
         /// This pastes broadcast entries under the given parents. The model carries whether the
         /// source was a copy or a cut.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
 
         internal static void PasteBroadcast([NotNull] DBKey parentKey, [NotNull] List<long> aParentUuidList,
             [NotNull] CopyCutPasteModel model)
@@ -98,7 +94,6 @@ namespace Editor.Application.Command
                 tb.ShowDialog(parentKey, aParentUuidList, model);
             }
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
 
         private static void PasteBroadcastWork(TaskCommand command, object[] args)
         {
@@ -158,7 +153,6 @@ namespace Editor.Application.Command
         /// This copies the selected component entries into the shared copy/cut store, using the
         /// same task-and-dialog flow as the other entry types.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void CopyComponent([NotNull] DBKey parentKey, List<long> aSelectUuids,
             [NotNull] ExportSelectModel model)
         {
@@ -170,7 +164,6 @@ namespace Editor.Application.Command
                 tb.ShowDialog(parentKey, aSelectUuids, model);
             }
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
 
         private static void CopyComponentWork(TaskCommand command, object[] args)
         {
@@ -206,7 +199,6 @@ namespace Editor.Application.Command
         /// This cuts component entries. The stored data is tagged Cut, and that tag later makes a
         /// successful paste clear it.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
 
         internal static void CutComponent([NotNull] DBKey parentKey, List<long> aSelectUuids,
             [NotNull] ExportSelectModel model)
@@ -219,7 +211,6 @@ namespace Editor.Application.Command
                 tb.ShowDialog(parentKey, aSelectUuids, model);
             }
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
 
         private static void CutComponentWork(TaskCommand command, object[] args)
         {
@@ -252,7 +243,6 @@ namespace Editor.Application.Command
         /// <summary>
         /// This pastes component entries under the given parents through BSeniorDetail.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
 
         internal static void PasteComponent([NotNull] DBKey parentKey, [NotNull] List<long> aParentUuidList,
             [NotNull] CopyCutPasteModel model)
@@ -265,7 +255,6 @@ namespace Editor.Application.Command
                 tb.ShowDialog(parentKey, aParentUuidList, model);
             }
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
 
         private static void PasteComponentWork(TaskCommand command, object[] args)
         {
@@ -315,7 +304,6 @@ namespace Editor.Application.Command
         /// <summary>
         /// This copies base-request entries into the shared store with the 基础需求列 type tag.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
 
         internal static void CopyBaseRequest([NotNull] DBKey parentKey, List<long> aSelectUuids, [NotNull] ExportSelectModel model)
         {
@@ -331,7 +319,6 @@ namespace Editor.Application.Command
         /// Cancellation is checked only once, before any work, so a cancel during SetData does not
         /// stop it.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
 
         private static void CopyBaseRequestWork(TaskCommand command, object[] args)
         {
@@ -365,7 +352,6 @@ namespace Editor.Application.Command
         /// This cuts base-request entries. Only references are stored here, and the source entries
         /// stay until a cut paste succeeds.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
 
         internal static void CutBaseRequest([NotNull] DBKey parentKey, List<long> aSelectUuids, [NotNull] ExportSelectModel model)
         {
@@ -377,7 +363,6 @@ namespace Editor.Application.Command
                 tb.ShowDialog(parentKey, aSelectUuids,model);
             }
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
 
         private static void CutBaseRequestWork(TaskCommand command, object[] args)
         {
@@ -411,7 +396,6 @@ namespace Editor.Application.Command
         /// This pastes base-request entries under the given parents. The paste model must come from
         /// the data stored by an earlier copy or cut.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
 
         internal static void PasteBaseRequest([NotNull] DBKey parentKey, [NotNull] List<long> aParentUuidList,
             [NotNull] CopyCutPasteModel model)
@@ -424,7 +408,6 @@ namespace Editor.Application.Command
                 tb.ShowDialog(parentKey, aParentUuidList, model);
             }
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
 
         private static void PasteBaseRequestWork(TaskCommand command, object[] args)
         {
@@ -474,7 +457,6 @@ namespace Editor.Application.Command
         /// <summary>
         /// This copies the selected iOS-request entries, tagged IOS特定需求, into the shared store.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
 
         internal static void CopyIosRequest([NotNull] DBKey parentKey, List<long> aSelectUuids, [NotNull] ExportSelectModel model)
         {
@@ -486,7 +468,6 @@ namespace Editor.Application.Command
                 tb.ShowDialog(parentKey, aSelectUuids,model);
             }
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
 
         private static void CopyIosRequestWork(TaskCommand command, object[] args)
         {
@@ -522,7 +503,6 @@ namespace Editor.Application.Command
         /// This cuts the selected iOS-request entries. Their stored data is cleared by the first
         /// successful paste.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
 
         internal static void CutIosRequest([NotNull] DBKey parentKey, List<long> aSelectUuids, [NotNull] ExportSelectModel model)
         {
@@ -534,7 +514,6 @@ namespace Editor.Application.Command
                 tb.ShowDialog(parentKey, aSelectUuids,model);
             }
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
 
         private static void CutIosRequestWork(TaskCommand command, object[] args)
         {

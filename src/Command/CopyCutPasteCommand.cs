@@ -25,7 +25,6 @@ namespace Editor.Application.Command
         /// Send command copy log to server
         /// </summary>
         /// <param name="eDataType">Edit data type</param>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static void TrackingCopy(EDataType eDataType)
         {
             // The tracking call uses ID 160 for copy, and the data type is appended to the label
@@ -36,7 +35,6 @@ namespace Editor.Application.Command
         /// Send command cut log to server
         /// </summary>
         /// <param name="eDataType">Edit data type</param>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static void TrackingCut(EDataType eDataType)
         {
             // The tracking call uses ID 161 for cut, and the label carries the data type in the
@@ -47,7 +45,6 @@ namespace Editor.Application.Command
         /// Send command paste log to server
         /// </summary>
         /// <param name="eDataType">Edit data type</param>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static void TrackingPaste(EDataType eDataType)
         {
             // The tracking call uses ID 162 for paste, and the label carries the data type in the
@@ -62,7 +59,6 @@ namespace Editor.Application.Command
         /// <summary>
         /// clipboard current plan
         /// </summary>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void CopyPlan(DBKey key, List<long> aSelectUuids, ExportSelectModel exportOption)
         {
             // Tracking is sent before the task is created, so the click is logged even if
@@ -85,7 +81,6 @@ namespace Editor.Application.Command
         /// <summary>
         /// clipboard current plan
         /// </summary>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private static void CopyPlanWork(TaskCommand task, object[] args)
         {
             if (ProtectionRuntime.Strings.Skip(3084)) { }
@@ -139,7 +134,6 @@ namespace Editor.Application.Command
         /// <summary>
         /// cut current plan
         /// </summary>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void CutPlan(DBKey key, List<long> aSelectUuids, ExportSelectModel exportOption)
         {
             TrackingCut(EDataType.PLAN);
@@ -155,7 +149,6 @@ namespace Editor.Application.Command
         /// <summary>
         /// cut current plan
         /// </summary>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private static void CutPlanWork(TaskCommand task, object[] args)
         {
             if (ProtectionRuntime.Strings.Skip(3088)) { }
@@ -195,7 +188,6 @@ namespace Editor.Application.Command
         /// <summary>
         /// Paste plan
         /// </summary>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void PastePlan(DBKey key, CopyCutPasteModel copyCutPasteModel)
         {
             TrackingPaste(EDataType.PLAN);
@@ -213,7 +205,6 @@ namespace Editor.Application.Command
         /// <summary>
         /// Paste plan
         /// </summary>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private static void PastePlanWork(TaskCommand task, object[] args)
         {
             if (ProtectionRuntime.Strings.Skip(3092)) { }
@@ -268,7 +259,6 @@ namespace Editor.Application.Command
         /// <summary>
         /// clipboard current group
         /// </summary>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void CopyGroup(DBKey key, List<long> aSelectUuids, ExportSelectModel exportOption)
         {
             TrackingCopy(EDataType.GROUP);
@@ -285,7 +275,6 @@ namespace Editor.Application.Command
         /// <summary>
         /// clipboard current group
         /// </summary>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private static void CopyGroupWork(TaskCommand task, object[] args)
         {
             if (ProtectionRuntime.Strings.Skip(3096)) { }
@@ -326,7 +315,6 @@ namespace Editor.Application.Command
         /// <summary>
         /// cut current group
         /// </summary>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void CutGroup(DBKey key, List<long> aSelectUuids, ExportSelectModel exportOption)
         {
             TrackingCut(EDataType.GROUP);
@@ -342,7 +330,6 @@ namespace Editor.Application.Command
         /// <summary>
         /// cut current group
         /// </summary>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private static void CutGroupWork(TaskCommand task, object[] args)
         {
             if (!ProtectionRuntime.Strings.Skip(3100)) {
@@ -380,7 +367,6 @@ namespace Editor.Application.Command
         /// <summary>
         /// Paste group
         /// </summary>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void PasteGroup(DBKey key, List<long> aParentUuidList, CopyCutPasteModel copyCutPasteModel)
         {
             TrackingPaste(EDataType.GROUP);
@@ -396,7 +382,6 @@ namespace Editor.Application.Command
         /// <summary>
         /// Paste group
         /// </summary>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private static void PasteGroupWork(TaskCommand task, object[] args)
         {
             if (!ProtectionRuntime.Strings.Skip(3104)) {
@@ -446,7 +431,6 @@ namespace Editor.Application.Command
         /// <summary>
         /// clipboard current keyword
         /// </summary>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void CopyKeyword(DBKey key, List<long> aSelectUuids, ExportSelectModel exportOption)
         {
             TrackingCopy(EDataType.KEYWORD);
@@ -463,7 +447,6 @@ namespace Editor.Application.Command
         /// <summary>
         /// clipboard current keyword
         /// </summary>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private static void CopyKeywordWork(TaskCommand task, object[] args)
         {
             if (ProtectionRuntime.Strings.Skip(3108)) { }
@@ -505,7 +488,6 @@ namespace Editor.Application.Command
         /// <summary>
         /// cut current keyword
         /// </summary>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void CutKeyword(DBKey key, List<long> aSelectUuids, ExportSelectModel exportOption)
         {
             TrackingCut(EDataType.KEYWORD);
@@ -520,7 +502,6 @@ namespace Editor.Application.Command
         /// <summary>
         /// cut current keyword
         /// </summary>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private static void CutKeywordWork(TaskCommand task, object[] args)
         {
             if (ProtectionRuntime.Strings.Skip(3112)) {
@@ -561,7 +542,6 @@ namespace Editor.Application.Command
         /// <summary>
         /// Paste keyword
         /// </summary>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void PasteKeyword(DBKey key, List<long> aParentUuidList, CopyCutPasteModel copyCutPasteModel)
         {
             TrackingPaste(EDataType.KEYWORD);
@@ -577,7 +557,6 @@ namespace Editor.Application.Command
         /// <summary>
         /// Paste keyword
         /// </summary>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private static void PasteKeywordWork(TaskCommand task, object[] args)
         {
             if (ProtectionRuntime.Strings.Skip(3116)) {

@@ -2,7 +2,6 @@
 
 using System;
 using System.Collections.Generic;
-using System.Runtime.CompilerServices;
 using Editor.BLL.EditorDB;
 using Editor.Domain.Common;
 using Editor.Domain.Util;
@@ -28,7 +27,6 @@ namespace Editor.Application.Command
         /// <summary>
         /// 埋点-投放编辑>批量操作事件埋点
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void TrackingEdit(EDataType eDataType)
         {
             // Each batch edit is logged under the same module and event number. Only the label
@@ -39,7 +37,6 @@ namespace Editor.Application.Command
         /// <summary>
         /// 修改账户
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void Account_Edit(DBKey aKey, string aColumn, object aValue)
         {
             // The usage event is logged before CreateCommand, so it counts attempts, including
@@ -67,7 +64,6 @@ namespace Editor.Application.Command
         /// This is the worker for account edits. It takes exactly three parameters: key, column and
         /// value. Account edits carry no selection list.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private static void Account_Edit_DoWork(TaskCommand aTaskCommand, object[] inParameters)
         {
             // Everything after the cancel check runs inside this try. A bad cast, a null key or a
@@ -146,7 +142,6 @@ namespace Editor.Application.Command
         /// <summary>
         /// 修改订单
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void Plan_Edit(DBKey aKey, List<long> aSelectedUuid, string aColumn, object aValue)
         {
             TrackingEdit(EDataType.订单);
@@ -167,7 +162,6 @@ namespace Editor.Application.Command
         /// This is the worker for plan edits. inParameters is key, selected uuids, column and
         /// value, matching the ShowDialog call in Plan_Edit.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private static void Plan_Edit_DoWork(TaskCommand aTaskCommand, object[] inParameters)
         {
             try
@@ -257,7 +251,6 @@ namespace Editor.Application.Command
         /// <summary>
         /// 修改单元
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void Group_Edit(DBKey aKey, List<long> aSelectedUuid, string aColumn, object aValue)
         {
             TrackingEdit(EDataType.单元);
@@ -277,7 +270,6 @@ namespace Editor.Application.Command
         /// <summary>
         /// This is the worker for group edits. Its parameter layout is the same as for plan edits.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private static void Group_Edit_DoWork(TaskCommand aTaskCommand, object[] inParameters)
         {
             try
@@ -353,7 +345,6 @@ namespace Editor.Application.Command
         /// <summary>
         /// 修改创意
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void Idea_Edit(DBKey aKey, List<long> aSelectedUuid, string aColumn, object aValue)
         {
             TrackingEdit(EDataType.创意);
@@ -374,7 +365,6 @@ namespace Editor.Application.Command
         /// This is the worker for idea edits. Title, description, visit URL, show URL and pause
         /// each go to their own BIdea call.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private static void Idea_Edit_DoWork(TaskCommand aTaskCommand, object[] inParameters)
         {
             try
@@ -441,7 +431,6 @@ namespace Editor.Application.Command
         /// <summary>
         /// 修改关键词
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void Keyword_Edit(DBKey aKey, List<long> aSelectedUuid, string aColumn, object aValue)
         {
             TrackingEdit(EDataType.关键词);
@@ -462,7 +451,6 @@ namespace Editor.Application.Command
         /// This is the worker for keyword edits. The parameter layout is the same as for the other
         /// list-based edits.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private static void Keyword_Edit_DoWork(TaskCommand aTaskCommand, object[] inParameters)
         {
             try
@@ -535,7 +523,6 @@ namespace Editor.Application.Command
         /// <summary>
         /// 修改安卓
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void Android_Edit(DBKey aKey, List<long> aSelectedUuid, string aColumn, object aValue)
         {
             TrackingEdit(EDataType.安卓);
@@ -555,7 +542,6 @@ namespace Editor.Application.Command
         /// <summary>
         /// This is the worker for Android extension edits. Only pause and content are handled here.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private static void Android_Edit_DoWork(TaskCommand aTaskCommand, object[] inParameters)
         {
             try
@@ -607,7 +593,6 @@ namespace Editor.Application.Command
         /// <summary>
         /// 修改IOS
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void Ios_Edit(DBKey aKey, List<long> aSelectedUuid, string aColumn, object aValue)
         {
             TrackingEdit(EDataType.苹果);
@@ -628,7 +613,6 @@ namespace Editor.Application.Command
         /// This is the worker for iOS extension edits. It follows the same pause and content
         /// pattern.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private static void Ios_Edit_DoWork(TaskCommand aTaskCommand, object[] inParameters)
         {
             try
@@ -681,7 +665,6 @@ namespace Editor.Application.Command
         /// <summary>
         /// 修改手机助手 
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void Phone_Edit(DBKey aKey, List<long> aSelectedUuid, string aColumn, object aValue)
         {
             TrackingEdit(EDataType.手机助手);
@@ -701,7 +684,6 @@ namespace Editor.Application.Command
         /// <summary>
         /// This is the worker for phone-assistant edits, with the same pause and content pattern.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private static void Phone_Edit_DoWork(TaskCommand aTaskCommand, object[] inParameters)
         {
             try
@@ -752,7 +734,6 @@ namespace Editor.Application.Command
         /// <summary>
         /// 修改子链
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void Sublink_Edit(DBKey aKey, List<long> aSelectedUuid, string aColumn, object aValue)
         {
             TrackingEdit(EDataType.子链);
@@ -772,7 +753,6 @@ namespace Editor.Application.Command
         /// <summary>
         /// This is the worker for sublink edits, with the same pause and content pattern.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private static void Sublink_Edit_DoWork(TaskCommand aTaskCommand, object[] inParameters)
         {
             try
@@ -823,7 +803,6 @@ namespace Editor.Application.Command
         /// <summary>
         /// 修改半字
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void Highlight_Edit(DBKey aKey, List<long> aSelectedUuid, string aColumn, object aValue)
         {
             TrackingEdit(EDataType.半字);
@@ -843,7 +822,6 @@ namespace Editor.Application.Command
         /// <summary>
         /// This is the worker for highlight edits, with the same pause and content pattern.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private static void Highlight_Edit_DoWork(TaskCommand aTaskCommand, object[] inParameters)
         {
             try
@@ -894,7 +872,6 @@ namespace Editor.Application.Command
         /// <summary>
         /// 修改高级CSS
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void SeniorCss_Edit(DBKey aKey, List<long> aSelectedUuid, string aColumn, object aValue)
         {
             TrackingEdit(EDataType.高级CSS);
@@ -914,7 +891,6 @@ namespace Editor.Application.Command
         /// <summary>
         /// This is the worker for senior CSS edits, with the same pause and content pattern.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private static void SeniorCss_Edit_DoWork(TaskCommand aTaskCommand, object[] inParameters)
         {
             try
@@ -965,7 +941,6 @@ namespace Editor.Application.Command
         /// <summary>
         /// 修改高级安卓
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void SeniorAndroid_Edit(DBKey aKey, List<long> aSelectedUuid, string aColumn, object aValue)
         {
             TrackingEdit(EDataType.高级安卓);
@@ -985,7 +960,6 @@ namespace Editor.Application.Command
         /// <summary>
         /// This is the worker for senior Android edits, with the same pause and content pattern.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private static void SeniorAndroid_Edit_DoWork(TaskCommand aTaskCommand, object[] inParameters)
         {
             try
@@ -1036,7 +1010,6 @@ namespace Editor.Application.Command
         /// <summary>
         /// 修改高级图片
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void SeniorImgLink_Edit(DBKey aKey, List<long> aSelectedUuid, string aColumn, object aValue)
         {
             TrackingEdit(EDataType.高级图片);
@@ -1056,7 +1029,6 @@ namespace Editor.Application.Command
         /// <summary>
         /// This is the worker for senior image-link edits, with the same pause and content pattern.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private static void SeniorImgLink_Edit_DoWork(TaskCommand aTaskCommand, object[] inParameters)
         {
             try
@@ -1107,7 +1079,6 @@ namespace Editor.Application.Command
         /// <summary>
         /// 修改高级黄金推荐
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void SeniorGolden_Edit(DBKey aKey, List<long> aSelectedUuid,
             string aColumn, object aValue)
         {
@@ -1128,7 +1099,6 @@ namespace Editor.Application.Command
         /// <summary>
         /// This is the worker for senior golden edits, with the same pause and content pattern.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private static void SeniorGolden_Edit_DoWork(TaskCommand aTaskCommand,
             object[] inParameters)
         {
@@ -1180,7 +1150,6 @@ namespace Editor.Application.Command
         /// <summary>
         /// 修改高级多应用
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void SeniorAndroidMulti_Edit(DBKey aKey, List<long> aSelectedUuid, string aColumn, object aValue)
         {
             TrackingEdit(EDataType.高级多应用);
@@ -1201,7 +1170,6 @@ namespace Editor.Application.Command
         /// This is the worker for senior Android multi-app edits, with the same pause and content
         /// pattern.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private static void SeniorAndroidMulti_Edit_DoWork(TaskCommand aTaskCommand, object[] inParameters)
         {
             try
@@ -1252,7 +1220,6 @@ namespace Editor.Application.Command
         /// <summary>
         /// 修改高级升级属性
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void SeniorBooth_Edit(DBKey aKey, List<long> aSelectedUuid, string aColumn, object aValue)
         {
             TrackingEdit(EDataType.高级升级属性);
@@ -1272,7 +1239,6 @@ namespace Editor.Application.Command
         /// <summary>
         /// This is the worker for senior booth edits, with the same pause and content pattern.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private static void SeniorBooth_Edit_DoWork(TaskCommand aTaskCommand, object[] inParameters)
         {
             try
@@ -1323,7 +1289,6 @@ namespace Editor.Application.Command
         /// <summary>
         /// 修改高级通栏
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void SeniorBanner_Edit(DBKey aKey, List<long> aSelectedUuid, string aColumn, object aValue)
         {
             TrackingEdit(EDataType.高级通栏);
@@ -1343,7 +1308,6 @@ namespace Editor.Application.Command
         /// <summary>
         /// This is the worker for senior banner edits, with the same pause and content pattern.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private static void SeniorBanner_Edit_DoWork(TaskCommand aTaskCommand, object[] inParameters)
         {
             try
@@ -1394,7 +1358,6 @@ namespace Editor.Application.Command
         /// <summary>
         /// 修改高级预约
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void SeniorBooking_Edit(DBKey aKey, List<long> aSelectedUuid, string aColumn, object aValue)
         {
             TrackingEdit(EDataType.高级预约);
@@ -1414,7 +1377,6 @@ namespace Editor.Application.Command
         /// <summary>
         /// This is the worker for senior booking edits, with the same pause and content pattern.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private static void SeniorBooking_Edit_DoWork(TaskCommand aTaskCommand, object[] inParameters)
         {
             try
@@ -1465,7 +1427,6 @@ namespace Editor.Application.Command
         /// <summary>
         /// 修改高级卡片
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void SeniorDetail_Edit(DBKey aKey, List<long> aSelectedUuid, string aColumn, object aValue)
         {
             TrackingEdit(EDataType.高级卡片);
@@ -1485,7 +1446,6 @@ namespace Editor.Application.Command
         /// <summary>
         /// This is the worker for senior detail edits, with the same pause and content pattern.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private static void SeniorDetail_Edit_DoWork(TaskCommand aTaskCommand, object[] inParameters)
         {
             try
@@ -1536,7 +1496,6 @@ namespace Editor.Application.Command
         /// <summary>
         /// 修改高级IOS
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void SeniorIos_Edit(DBKey aKey, List<long> aSelectedUuid, string aColumn, object aValue)
         {
             TrackingEdit(EDataType.高级IOS);
@@ -1556,7 +1515,6 @@ namespace Editor.Application.Command
         /// <summary>
         /// This is the worker for senior iOS edits, with the same pause and content pattern.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private static void SeniorIos_Edit_DoWork(TaskCommand aTaskCommand, object[] inParameters)
         {
             try
@@ -1607,7 +1565,6 @@ namespace Editor.Application.Command
         /// <summary>
         /// 修改高级IOS多应用
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void SeniorIosMulti_Edit(DBKey aKey, List<long> aSelectedUuid, string aColumn, object aValue)
         {
             TrackingEdit(EDataType.高级IOS多应用);
@@ -1630,7 +1587,6 @@ namespace Editor.Application.Command
         /// This is the worker for senior iOS multi-app edits, with the same pause and content
         /// pattern.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private static void SeniorIosMulti_Edit_DoWork(TaskCommand aTaskCommand, object[] inParameters)
         {
             try
@@ -1685,7 +1641,6 @@ namespace Editor.Application.Command
         /// <summary>
         /// 修改猎手
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void SeniorHunter_Edit(DBKey aKey, List<long> aSelectedUuid, string aColumn, object aValue)
         {
             TrackingEdit(EDataType.猎手);
@@ -1705,7 +1660,6 @@ namespace Editor.Application.Command
         /// <summary>
         /// This is the worker for hunter edits, with the same pause and content pattern.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private static void SeniorHunter_Edit_DoWork(TaskCommand aTaskCommand, object[] inParameters)
         {
             try

@@ -24,7 +24,6 @@ namespace Editor.Application.Command
       /// <summary>
       /// 导出埋点 
       /// </summary>
-      [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
       public static void TrackingExport(EDataType eDataType)
       {
         // Each export click is logged under the same module and number. The source text is built
@@ -38,7 +37,6 @@ namespace Editor.Application.Command
         /// <summary>
         /// 账户导出
         /// </summary>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void AccountExport(DBKey dbkey, ExportSelectModel _exportModel)
         {
             try
@@ -65,7 +63,6 @@ namespace Editor.Application.Command
             }
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private static void AccountExportAsync(TaskCommand command, object[] parameters)
         {
             try
@@ -124,7 +121,6 @@ namespace Editor.Application.Command
         /// <summary>
         /// 计划导出
         /// </summary>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void PlanExport(DBKey dbkey, List<long> aSelectUuids, ExportSelectModel _exportModel)
         {
             try
@@ -145,7 +141,6 @@ namespace Editor.Application.Command
             }
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private static void PlanExportAsync(TaskCommand command, object[] parameters)
         {
             try
@@ -191,7 +186,6 @@ namespace Editor.Application.Command
         /// <summary>
         /// 单元导出
         /// </summary>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void GroupExport(DBKey dbkey, List<long> aSelectUuids, ExportSelectModel _exportModel)
         {
             try
@@ -212,7 +206,6 @@ namespace Editor.Application.Command
             }
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private static void GroupExportAsync(TaskCommand command, object[] parameters)
         {
             try
@@ -257,7 +250,6 @@ namespace Editor.Application.Command
         /// <summary>
         /// 关键词导出
         /// </summary>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void KeywordExport(DBKey dbkey, List<long> aSelectUuids, ExportSelectModel _exportModel)
         {
             try
@@ -278,7 +270,6 @@ namespace Editor.Application.Command
             }
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private static void KeywordExportAsync(TaskCommand command, object[] parameters)
         {
             try
@@ -323,7 +314,6 @@ namespace Editor.Application.Command
         /// <summary>
         /// 创意导出
         /// </summary>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void IdeaExport(DBKey dbkey, List<long> aSelectUuids, ExportSelectModel _exportModel)
         {
             try
@@ -344,7 +334,6 @@ namespace Editor.Application.Command
             }
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private static void IdeaExportAsync(TaskCommand command, object[] parameters)
         {
             try

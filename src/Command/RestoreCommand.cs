@@ -8,7 +8,6 @@ using Privonex.Tracking.model;
 using Pro.Common;
 using System;
 using System.Collections.Generic;
-using System.Runtime.CompilerServices;
 
 namespace Editor.Application.Command
 {
@@ -21,11 +20,6 @@ namespace Editor.Application.Command
     /// </summary>
     public class RestoreCommand
     {
-        /// <summary>
-        /// NoInlining keeps the JIT from inlining this method into its callers. Every method in the
-        /// class carries the same attribute.
-        /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void TrackingRestore(EDataType eDataType)
         {
             // The tracking label is "Restore" followed by the data type's attached binder data.
@@ -33,7 +27,6 @@ namespace Editor.Application.Command
             TrackingManager.Click(EModuleCode.RecycleBin, 163L, "Restore" + eDataType.GetAttachBinderData(), EDepth.Data, "");
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void RestoreAccount(DBKey aAccount)
         {
             TrackingRestore(EDataType.Account);
@@ -57,7 +50,6 @@ namespace Editor.Application.Command
         /// Its first argument is true on full success, false when the restore ran but reported
         /// errors, and null for cancellation or an exception.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private static void DoRestoreAccount(TaskCommand aCmd, object[] aArgs)
         {
             try
@@ -106,7 +98,6 @@ namespace Editor.Application.Command
         /// Restores the selected plans of one account. aSelectUuids travels as aArgs[1] and must be
         /// a List&lt;Int64&gt;.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void RestorePlan(DBKey aAccount, List<Int64> aSelectUuids)
         {
             TrackingRestore(EDataType.Plan);
@@ -124,7 +115,6 @@ namespace Editor.Application.Command
         /// Same flow as DoRestoreAccount, but it also refreshes the tree, because plans appear as
         /// tree nodes under the account.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private static void DoRestorePlan(TaskCommand aCmd, object[] aArgs)
         {
             try
@@ -171,7 +161,6 @@ namespace Editor.Application.Command
         /// Restores the selected ad groups. The dialog arguments follow the same account-then-uuids
         /// order as plans.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void RestoreGroup(DBKey aAccount, List<Int64> aSelectUuids)
         {
             TrackingRestore(EDataType.Group);
@@ -189,7 +178,6 @@ namespace Editor.Application.Command
         /// Task body for group restore. It keeps the same cancel, refresh and tri-state completion
         /// rules as DoRestorePlan.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private static void DoRestoreGroup(TaskCommand aCmd, object[] aArgs)
         {
             try
@@ -230,7 +218,6 @@ namespace Editor.Application.Command
         /// Restores selected creatives of the plain type. The mobile and "senior" creative variants
         /// below each have their own pair with their own tracking type and task name.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void RestoreIdea(DBKey aAccount, List<Int64> aSelectUuids)
         {
             TrackingRestore(EDataType.Idea);
@@ -248,7 +235,6 @@ namespace Editor.Application.Command
         /// Task body for creative restore. The completion states are true for success, false for
         /// errors inside the restore, and null for cancel or exception.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private static void DoRestoreIdea(TaskCommand aCmd, object[] aArgs)
         {
             try
@@ -287,7 +273,6 @@ namespace Editor.Application.Command
         /// Restores selected keywords through the same task and dialog setup as the other
         /// list-based restores.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void RestoreKeyword(DBKey aAccount, List<Int64> aSelectUuids)
         {
             TrackingRestore(EDataType.Keyword);
@@ -305,7 +290,6 @@ namespace Editor.Application.Command
         /// Task body for keyword restore. The cancel check, argument order and refresh order are
         /// the same as for groups.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private static void DoRestoreKeyword(TaskCommand aCmd, object[] aArgs)
         {
             try
@@ -344,7 +328,6 @@ namespace Editor.Application.Command
         /// The creative variants from here on differ only in EDataType, the task name, the B* class
         /// called and the message text.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void RestoreAndroid(DBKey aAccount, List<Int64> aSelectUuids)
         {
             TrackingRestore(EDataType.Android);
@@ -361,7 +344,6 @@ namespace Editor.Application.Command
         /// <summary>
         /// Task body for Android creative restore. It follows the shared pattern.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private static void DoRestoreAndroid(TaskCommand aCmd, object[] aArgs)
         {
             try
@@ -399,7 +381,6 @@ namespace Editor.Application.Command
         /// <summary>
         /// Restores selected iOS creatives.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void RestoreIos(DBKey aAccount, List<Int64> aSelectUuids)
         {
             TrackingRestore(EDataType.Ios);
@@ -416,7 +397,6 @@ namespace Editor.Application.Command
         /// <summary>
         /// Task body for iOS creative restore. It follows the shared pattern.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private static void DoRestoreIos(TaskCommand aCmd, object[] aArgs)
         {
             try
@@ -454,7 +434,6 @@ namespace Editor.Application.Command
         /// <summary>
         /// Restores selected phone creatives.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void RestorePhone(DBKey aAccount, List<Int64> aSelectUuids)
         {
             TrackingRestore(EDataType.Phone);
@@ -471,7 +450,6 @@ namespace Editor.Application.Command
         /// <summary>
         /// Task body for phone creative restore. It follows the shared pattern.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private static void DoRestorePhone(TaskCommand aCmd, object[] aArgs)
         {
             try
@@ -509,7 +487,6 @@ namespace Editor.Application.Command
         /// <summary>
         /// Restores selected sublink items.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void RestoreSublink(DBKey aAccount, List<Int64> aSelectUuids)
         {
             TrackingRestore(EDataType.Sublink);
@@ -526,7 +503,6 @@ namespace Editor.Application.Command
         /// <summary>
         /// Task body for sublink restore. It follows the shared pattern.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private static void DoRestoreSublink(TaskCommand aCmd, object[] aArgs)
         {
             try
@@ -564,7 +540,6 @@ namespace Editor.Application.Command
         /// <summary>
         /// Restores selected highlight items.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void RestoreHighlight(DBKey aAccount, List<Int64> aSelectUuids)
         {
             TrackingRestore(EDataType.Highlight);
@@ -581,7 +556,6 @@ namespace Editor.Application.Command
         /// <summary>
         /// Task body for highlight restore. It follows the shared pattern.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private static void DoRestoreHighlight(TaskCommand aCmd, object[] aArgs)
         {
             try
@@ -619,7 +593,6 @@ namespace Editor.Application.Command
         /// <summary>
         /// Restores selected senior css creatives.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void RestoreSeniorCss(DBKey aAccount, List<Int64> aSelectUuids)
         {
             TrackingRestore(EDataType.SeniorCss);
@@ -636,7 +609,6 @@ namespace Editor.Application.Command
         /// <summary>
         /// Task body for senior css restore. It follows the shared pattern.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private static void DoRestoreSeniorCss(TaskCommand aCmd, object[] aArgs)
         {
             try
@@ -674,7 +646,6 @@ namespace Editor.Application.Command
         /// <summary>
         /// Restores selected senior Android creatives.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void RestoreSeniorAndroid(DBKey aAccount, List<Int64> aSelectUuids)
         {
             TrackingRestore(EDataType.SeniorAndroid);
@@ -691,7 +662,6 @@ namespace Editor.Application.Command
         /// <summary>
         /// Task body for senior Android restore. It follows the shared pattern.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private static void DoRestoreSeniorAndroid(TaskCommand aCmd, object[] aArgs)
         {
             try
@@ -729,7 +699,6 @@ namespace Editor.Application.Command
         /// <summary>
         /// Restores selected senior imglink creatives.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void RestoreSeniorImgLink(DBKey aAccount, List<Int64> aSelectUuids)
         {
             TrackingRestore(EDataType.SeniorImgLink);
@@ -746,7 +715,6 @@ namespace Editor.Application.Command
         /// <summary>
         /// Task body for senior imglink restore. It follows the shared pattern.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private static void DoRestoreSeniorImgLink(TaskCommand aCmd, object[] aArgs)
         {
             try
@@ -784,7 +752,6 @@ namespace Editor.Application.Command
         /// <summary>
         /// Restores selected senior golden creatives.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void RestoreSeniorGolden(DBKey aAccount, List<Int64> aSelectUuids)
         {
             TrackingRestore(EDataType.SeniorGolden);
@@ -801,7 +768,6 @@ namespace Editor.Application.Command
         /// <summary>
         /// Task body for senior golden restore. It follows the shared pattern.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private static void DoRestoreSeniorGolden(TaskCommand aCmd, object[] aArgs)
         {
             try
@@ -840,7 +806,6 @@ namespace Editor.Application.Command
         /// Restores selected senior Android multi creatives. It is tracked under its own EDataType,
         /// separate from single senior Android.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void RestoreSeniorAndroidMulti(DBKey aAccount, List<Int64> aSelectUuids)
         {
             TrackingRestore(EDataType.SeniorAndroidMulti);
@@ -857,7 +822,6 @@ namespace Editor.Application.Command
         /// <summary>
         /// Task body for senior Android multi restore. It follows the shared pattern.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private static void DoRestoreSeniorAndroidMulti(TaskCommand aCmd, object[] aArgs)
         {
             try
@@ -895,7 +859,6 @@ namespace Editor.Application.Command
         /// <summary>
         /// Restores selected senior booth creatives.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void RestoreSeniorBooth(DBKey aAccount, List<Int64> aSelectUuids)
         {
             TrackingRestore(EDataType.SeniorBooth);
@@ -912,7 +875,6 @@ namespace Editor.Application.Command
         /// <summary>
         /// Task body for senior booth restore. It follows the shared pattern.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private static void DoRestoreSeniorBooth(TaskCommand aCmd, object[] aArgs)
         {
             try
@@ -950,7 +912,6 @@ namespace Editor.Application.Command
         /// <summary>
         /// Restores selected senior banner creatives.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void RestoreSeniorBanner(DBKey aAccount, List<Int64> aSelectUuids)
         {
             TrackingRestore(EDataType.SeniorBanner);
@@ -967,7 +928,6 @@ namespace Editor.Application.Command
         /// <summary>
         /// Task body for senior banner restore. It follows the shared pattern.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private static void DoRestoreSeniorBanner(TaskCommand aCmd, object[] aArgs)
         {
             try
@@ -1005,7 +965,6 @@ namespace Editor.Application.Command
         /// <summary>
         /// Restores selected senior booking creatives.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void RestoreSeniorBooking(DBKey aAccount, List<Int64> aSelectUuids)
         {
             TrackingRestore(EDataType.SeniorBooking);
@@ -1022,7 +981,6 @@ namespace Editor.Application.Command
         /// <summary>
         /// Task body for senior booking restore. It follows the shared pattern.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private static void DoRestoreSeniorBooking(TaskCommand aCmd, object[] aArgs)
         {
             try
@@ -1060,7 +1018,6 @@ namespace Editor.Application.Command
         /// <summary>
         /// Restores selected senior detail creatives.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void RestoreSeniorDetail(DBKey aAccount, List<Int64> aSelectUuids)
         {
             TrackingRestore(EDataType.SeniorDetail);
@@ -1077,7 +1034,6 @@ namespace Editor.Application.Command
         /// <summary>
         /// Task body for senior detail restore. It follows the shared pattern.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private static void DoRestoreSeniorDetail(TaskCommand aCmd, object[] aArgs)
         {
             try
@@ -1115,7 +1071,6 @@ namespace Editor.Application.Command
         /// <summary>
         /// Restores selected senior iOS creatives.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void RestoreSeniorIos(DBKey aAccount, List<Int64> aSelectUuids)
         {
             TrackingRestore(EDataType.SeniorIos);
@@ -1132,7 +1087,6 @@ namespace Editor.Application.Command
         /// <summary>
         /// Task body for senior iOS restore. It follows the shared pattern.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private static void DoRestoreSeniorIos(TaskCommand aCmd, object[] aArgs)
         {
             try
@@ -1171,7 +1125,6 @@ namespace Editor.Application.Command
         /// Restores selected senior iOS multi creatives. It is tracked separately from single
         /// senior iOS.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void RestoreSeniorIosMulti(DBKey aAccount, List<Int64> aSelectUuids)
         {
             TrackingRestore(EDataType.SeniorIosMulti);
@@ -1188,7 +1141,6 @@ namespace Editor.Application.Command
         /// <summary>
         /// Task body for senior iOS multi restore. It follows the shared pattern.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private static void DoRestoreSeniorIosMulti(TaskCommand aCmd, object[] aArgs)
         {
             try
@@ -1226,7 +1178,6 @@ namespace Editor.Application.Command
         /// <summary>
         /// Restores selected senior hunter creatives.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void RestoreSeniorHunter(DBKey aAccount, List<Int64> aSelectUuids)
         {
             TrackingRestore(EDataType.SeniorHunter);
@@ -1243,7 +1194,6 @@ namespace Editor.Application.Command
         /// <summary>
         /// Task body for senior hunter restore. It follows the shared pattern.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private static void DoRestoreSeniorHunter(TaskCommand aCmd, object[] aArgs)
         {
             try

@@ -5,7 +5,6 @@ using Editor.Application.Messaging;
 using Editor.Application.Runtime;
 using System;
 using System.Collections.Generic;
-using System.Runtime.CompilerServices;
 using System.Windows;
 
 namespace Editor.Application.Command
@@ -18,7 +17,6 @@ namespace Editor.Application.Command
         /// <summary>
         /// 关键词批量删词
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private static void WordDeleteKeywordWork(Domain.Common.TaskCommand task, object[] args)
         {
             // The whole body runs only when this tracking check passes; otherwise the task is
@@ -85,7 +83,6 @@ namespace Editor.Application.Command
         /// <summary>
         /// 批量替换词语
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void IdeaWordReplace(DBKey parentKey, List<long> aSelectedUuid, WordReplaceEditModel model)
         {
             TrackingReplace(EDataType.Keyword);
@@ -107,7 +104,6 @@ namespace Editor.Application.Command
         /// <summary>
         /// 批量替换词语
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private static void IdeaWordReplaceWork(Domain.Common.TaskCommand task, object[] args)
         {
             if (RuningManage.Track(3884))
@@ -161,7 +157,6 @@ namespace Editor.Application.Command
         /// <summary>
         /// 批量添加词组
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void IdeaWordInsert(DBKey parentKey, List<long> aSelectedUuid, WordInsertEditModel model)
         {
             // The tracked data type here is the one passed to TrackingInsert, not taken from the
@@ -180,7 +175,6 @@ namespace Editor.Application.Command
         /// <summary>
         /// 批量添加词组
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private static void IdeaWordInsertWork(Domain.Common.TaskCommand task, object[] args)
         {
             if (RuningManage.Track(3888))
@@ -228,7 +222,6 @@ namespace Editor.Application.Command
         /// <summary>
         /// 批量删词
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void IdeaWordDelete(DBKey parentKey, List<long> aSelectedUuid, WordDeleteEditModel model)
         {
             TrackingDelete(EDataType.Keyword);
@@ -244,7 +237,6 @@ namespace Editor.Application.Command
         /// <summary>
         /// 批量删词
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private static void IdeaWordDeleteWork(Domain.Common.TaskCommand task, object[] args)
         {
             if (RuningManage.Track(3892))
@@ -297,7 +289,6 @@ namespace Editor.Application.Command
         /// <summary>
         /// 批量替换词语
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void AndroidWordReplace(DBKey parentKey, List<long> aSelectedUuid, WordReplaceEditModel model)
         {
             // Tracking uses the Creative data type for all Android word edits in this class.
@@ -314,7 +305,6 @@ namespace Editor.Application.Command
         /// <summary>
         /// 批量替换词语
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private static void AndroidWordReplaceWork(Domain.Common.TaskCommand task, object[] args)
         {
             if (RuningManage.Track(3896))
@@ -365,7 +355,6 @@ namespace Editor.Application.Command
         /// <summary>
         /// 批量添加词组
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void AndroidWordInsert(DBKey parentKey, List<long> aSelectedUuid, WordInsertEditModel model)
         {
             TrackingInsert(EDataType.Creative);
@@ -381,7 +370,6 @@ namespace Editor.Application.Command
         /// <summary>
         /// 批量添加词组
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private static void AndroidWordInsertWork(Domain.Common.TaskCommand task, object[] args)
         {
             if (!RuningManage.Track(3900))
@@ -429,7 +417,6 @@ namespace Editor.Application.Command
         /// <summary>
         /// 批量删词
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void AndroidWordDelete(DBKey parentKey, List<long> aSelectedUuid, WordDeleteEditModel model)
         {
             TrackingDelete(EDataType.Creative);
@@ -445,7 +432,6 @@ namespace Editor.Application.Command
         /// <summary>
         /// 批量删词
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private static void AndroidWordDeleteWork(Domain.Common.TaskCommand task, object[] args)
         {
             if (RuningManage.Track(3904))
@@ -493,7 +479,6 @@ namespace Editor.Application.Command
         /// <summary>
         /// 批量替换词语
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void IosWordReplace(DBKey parentKey, List<long> aSelectedUuid, WordReplaceEditModel model)
         {
             // Tracking uses the IIndex data type for the iOS word edits.
@@ -508,7 +493,6 @@ namespace Editor.Application.Command
             }
 
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private static void IosWordReplaceWork(Domain.Common.TaskCommand task, object[] args)
         {
             if (!RuningManage.Track(3908))
@@ -557,7 +541,6 @@ namespace Editor.Application.Command
         /// <summary>
         /// 批量添加词组
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void IosWordInsert(DBKey parentKey, List<long> aSelectedUuid, WordInsertEditModel model)
         {
             TrackingInsert(EDataType.IIndex);
@@ -573,7 +556,6 @@ namespace Editor.Application.Command
         /// <summary>
         /// 批量添加词组
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private static void IosWordInsertWork(Domain.Common.TaskCommand task, object[] args)
         {
             if (!RuningManage.Track(3912))
@@ -621,7 +603,6 @@ namespace Editor.Application.Command
         /// <summary>
         /// 批量删词
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void IosWordDelete(DBKey parentKey, List<long> aSelectedUuid, WordDeleteEditModel model)
         {
             TrackingDelete(EDataType.IIndex);

@@ -1,7 +1,6 @@
 using Editor.Domain.CommEnum;
 using Editor.Domain.Common;
 using System;
-using System.Runtime.CompilerServices;
 using Editor.BLL.EditorDB;
 using Editor.Application.Common;
 using Editor.Application.Manager;
@@ -20,7 +19,6 @@ namespace Editor.Application.Command
         /// <summary>
         /// 安卓全功能版-删词  
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         static void AdvAndroidWordDeleteWork(TaskCommand aCommand, object[] aParam)
         {
             if (StringProtection.ProtectedStrings.Check(3952))
@@ -80,7 +78,6 @@ namespace Editor.Application.Command
         /// <summary>
         /// 图文链接版-修改词语 
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void ImgLinkWordReplace(DBKey aKey, List<long> aSelectedUuid, WordReplaceEditModel aWordEdit)
         {
             TrackingReplace(EDataType.SeniorImgLink);
@@ -105,7 +102,6 @@ namespace Editor.Application.Command
         /// <summary>
         /// 图文链接版-修改词语 
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private static void ImgLinkWordReplaceWork(TaskCommand aCommand, object[] aParam)
         {
             if (StringProtection.ProtectedStrings.Check(3956))
@@ -158,7 +154,6 @@ namespace Editor.Application.Command
         /// <summary>
         /// 图文链接版-插入词语
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void ImgLinkWordInsert(DBKey aKey, List<long> aSelectedUuid, WordInsertEditModel aWordInsert)
         {
             // Insert usage is recorded for this edition before the command exists, even if
@@ -175,7 +170,6 @@ namespace Editor.Application.Command
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private static void ImgLinkWordInsertWork(TaskCommand aCommand, object[] aParam)
         {
             if (!StringProtection.ProtectedStrings.Check(3960))
@@ -228,7 +222,6 @@ namespace Editor.Application.Command
         /// <summary>
         /// 图文链接版-删除词语
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void ImgLinkWordDelete(DBKey aKey, List<long> aSelectedUuid, WordDeleteEditModel aWordDelete)
         {
             // Delete usage is recorded for this edition before the command is created.
@@ -243,7 +236,6 @@ namespace Editor.Application.Command
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private static void ImgLinkWordDeleteWork(TaskCommand aCommand, object[] aParam)
         {
             if (!StringProtection.ProtectedStrings.Check(3964))
@@ -296,7 +288,6 @@ namespace Editor.Application.Command
         /// <summary>
         /// 黄金版-修改词语 
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void GoldenWordReplace(DBKey aKey, List<long> aSelectedUuid, WordReplaceEditModel aWordEdit)
         {
             // Replace usage is recorded for this edition whether or not a command is created.
@@ -314,7 +305,6 @@ namespace Editor.Application.Command
         /// <summary>
         /// 黄金版-修改词语 
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private static void GoldenWordReplaceWork(TaskCommand aCommand, object[] aParam)
         {
             if (!StringProtection.ProtectedStrings.Check(3968))
@@ -363,7 +353,6 @@ namespace Editor.Application.Command
         /// <summary>
         /// 黄金版-插入词语
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void GoldenWordInsert(DBKey aKey, List<long> aSelectedUuid, WordInsertEditModel aWordInsert)
         {
             // Insert usage is recorded before the command is created, even if creation gives null.
@@ -381,7 +370,6 @@ namespace Editor.Application.Command
         /// <summary>
         /// 黄金版-插入词语
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private static void GoldenWordInsertWork(TaskCommand aCommand, object[] aParam)
         {
             if (!StringProtection.ProtectedStrings.Check(3972))
@@ -430,7 +418,6 @@ namespace Editor.Application.Command
         /// <summary>
         /// 黄金版-删除词语
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void GoldenWordDelete(DBKey aKey, List<long> aSelectedUuid, WordDeleteEditModel aWordDelete)
         {
             // Delete usage is recorded for this edition before the command exists.
@@ -448,7 +435,6 @@ namespace Editor.Application.Command
         /// <summary>
         /// 黄金版-删除词语
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private static void GoldenWordDeleteWork(TaskCommand aCommand, object[] aParam)
         {
             if (!StringProtection.ProtectedStrings.Check(3976))
@@ -501,7 +487,6 @@ namespace Editor.Application.Command
         /// <summary>
         /// 安卓多级页面-修改词语 
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void AndroidMultiWordReplace(DBKey aKey, List<long> aSelectedUuid, WordReplaceEditModel aWordEdit)
         {
             // Replace usage is recorded before the command is created.
@@ -519,7 +504,6 @@ namespace Editor.Application.Command
         /// <summary>
         /// 安卓多级页面-修改词语 
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private static void AndroidMultiWordReplaceWork(TaskCommand aCommand, object[] aParam)
         {
             if (StringProtection.ProtectedStrings.Check(3980))
@@ -566,7 +550,6 @@ namespace Editor.Application.Command
         /// <summary>
         /// 安卓多级页面-插入词语
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void AndroidMultiWordInsert(DBKey aKey, List<long> aSelectedUuid, WordInsertEditModel aWordInsert)
         {
             // Insert usage is recorded before the command is created.
@@ -581,7 +564,6 @@ namespace Editor.Application.Command
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private static void AndroidMultiWordInsertWork(TaskCommand aCommand, object[] aParam)
         {
             if (StringProtection.ProtectedStrings.Check(3984))
@@ -629,7 +611,6 @@ namespace Editor.Application.Command
         /// <summary>
         /// 安卓多级页面-删除词语
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void AndroidMultiWordDelete(DBKey aKey, List<long> aSelectedUuid, WordDeleteEditModel aWordDelete)
         {
             // Delete usage is recorded before the command is created, even if creation then fails.

@@ -18,26 +18,22 @@ namespace Editor.Application.Command
 		/// Tracking runs before the command is created, so a click is recorded even when no command
 		/// is created and no dialog opens.
 		/// </summary>
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public static void TrackingReplace(EDataType eDataType) {
 			// Event 170 is tagged with the binder data of the data type, so the same replace
 			// action on campaigns, groups and keywords is told apart by this suffix.
 			TrackingManager.Click(EModuleCode.Editor, 170, "包含关键词-关键词替换-" + EnumExtensions.GetAttachBinderData(eDataType), Privonex.Tracking.EDepth.Form, "");
 		}
 
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public static void TrackingInsert(EDataType eDataType) {
 			// Event 171 is the insert counterpart of 170, tagged the same way by data type.
 			TrackingManager.Click(EModuleCode.Editor, 171, "包含关键词-插入关键词-" + EnumExtensions.GetAttachBinderData(eDataType), Privonex.Tracking.EDepth.Form, "");
 		}
 
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public static void TrackingDelete(EDataType eDataType) {
 			// Event 172 is the delete counterpart of 170, tagged the same way by data type.
 			TrackingManager.Click(EModuleCode.Editor, 172, "包含关键词-删除关键词-" + EnumExtensions.GetAttachBinderData(eDataType), Privonex.Tracking.EDepth.Form, "");
 		}
 
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public static void TrackingCommon(EDataType eDataType) {
 			// Event 173 is not called from any action method in this file.
 			TrackingManager.Click(EModuleCode.Editor, 173, "包含关键词-公共-" + EnumExtensions.GetAttachBinderData(eDataType), Privonex.Tracking.EDepth.Form, "");
@@ -50,7 +46,6 @@ namespace Editor.Application.Command
         /// <param name="aKey">dbKey</param>
         /// <param name="aSelectedUuid">选中节点</param>
         /// <param name="aModel">实体对象</param>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void WordReplacePlan(DBKey aKey, List<Int64> aSelectedUuid, WordReplaceEditModel aModel)
         {
 			TrackingReplace(EDataType.Plan);
@@ -72,7 +67,6 @@ namespace Editor.Application.Command
         /// one Complate call: null for cancelled or thrown, false for a failed result, true for
         /// success.
         /// </summary>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private static void WordReplacePlanWork(TaskCommand eCommand, object[] args)
         {
 			try {
@@ -130,7 +124,6 @@ namespace Editor.Application.Command
         /// <param name="aKey">dbKey</param>
         /// <param name="aSelectedUuid">选中节点</param>
         /// <param name="aModel">实体对象</param>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void WordInsertPlan(DBKey aKey, List<Int64> aSelectedUuid, WordInsertEditModel aModel)
         {
 			TrackingInsert(EDataType.Plan);
@@ -147,7 +140,6 @@ namespace Editor.Application.Command
         /// Campaign-level insert. It has the same cancel, refresh and completion rules as
         /// WordReplacePlanWork.
         /// </summary>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private static void WordInsertPlanWork(TaskCommand eCommand, object[] args)
         {
 			try {
@@ -189,7 +181,6 @@ namespace Editor.Application.Command
         /// <param name="aKey">dbKey</param>
         /// <param name="aSelectedUuid">选中节点</param>
         /// <param name="aModel">实体对象</param>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void WordDeletePlan(DBKey aKey, List<Int64> aSelectedUuid, WordDeleteEditModel aModel)
         {
 			TrackingDelete(EDataType.Plan);
@@ -206,7 +197,6 @@ namespace Editor.Application.Command
         /// Campaign-level delete. It has the same cancel, refresh and completion rules as
         /// WordReplacePlanWork.
         /// </summary>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private static void WordDeletePlanWork(TaskCommand eCommand, object[] args)
         {
 			try {
@@ -246,7 +236,6 @@ namespace Editor.Application.Command
         /// <param name="aKey">dbKey</param>
         /// <param name="aSelectedUuid">选中节点</param>
         /// <param name="aModel">实体对象</param>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void WordReplaceGroup(DBKey aKey, List<Int64> aSelectedUuid, WordReplaceEditModel aModel)
         {
 			TrackingReplace(EDataType.Group);
@@ -262,7 +251,6 @@ namespace Editor.Application.Command
         /// <summary>
         /// Group-level replace. It has the same flow as WordReplacePlanWork, with BGroup as the target.
         /// </summary>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private static void WordReplaceGroupWork(TaskCommand eCommand, object[] args)
         {
 			try {
@@ -302,7 +290,6 @@ namespace Editor.Application.Command
         /// <param name="aKey">dbKey</param>
         /// <param name="aSelectedUuid">选中节点</param>
         /// <param name="aModel">实体对象</param>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void WordInsertGroup(DBKey aKey, List<Int64> aSelectedUuid, WordInsertEditModel aModel)
         {
 			TrackingInsert(EDataType.Group);
@@ -318,7 +305,6 @@ namespace Editor.Application.Command
         /// <summary>
         /// Group-level insert. It has the same flow as WordInsertPlanWork, with BGroup as the target.
         /// </summary>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private static void WordInsertGroupWork(TaskCommand eCommand, object[] args)
         {
 			try {
@@ -358,7 +344,6 @@ namespace Editor.Application.Command
         /// <param name="aKey">dbKey</param>
         /// <param name="aSelectedUuid">选中节点</param>
         /// <param name="aModel">实体对象</param>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void WordDeleteGroup(DBKey aKey, List<Int64> aSelectedUuid, WordDeleteEditModel aModel)
         {
 			TrackingDelete(EDataType.Group);
@@ -374,7 +359,6 @@ namespace Editor.Application.Command
         /// <summary>
         /// Group-level delete. It has the same flow as WordDeletePlanWork, with BGroup as the target.
         /// </summary>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private static void WordDeleteGroupWork(TaskCommand eCommand, object[] args)
         {
 			try {
@@ -414,7 +398,6 @@ namespace Editor.Application.Command
         /// <param name="aKey">dbKey</param>
         /// <param name="aSelectedUuid">选中节点</param>
         /// <param name="aModel">实体对象</param>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void WordReplaceKeyword(DBKey aKey, List<Int64> aSelectedUuid, WordReplaceEditModel aModel)
         {
 			TrackingReplace(EDataType.Keyword);
@@ -431,7 +414,6 @@ namespace Editor.Application.Command
         /// Keyword-level replace. It has the same flow as WordReplacePlanWork, with BKeyword as the
         /// target.
         /// </summary>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private static void WordReplaceKeywordWork(TaskCommand eCommand, object[] args)
         {
 			try {
@@ -471,7 +453,6 @@ namespace Editor.Application.Command
         /// <param name="aKey">dbKey</param>
         /// <param name="aSelectedUuid">选中节点</param>
         /// <param name="aModel">实体对象</param>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void WordInsertKeyword(DBKey aKey, List<Int64> aSelectedUuid, WordInsertEditModel aModel)
         {
 			TrackingInsert(EDataType.Keyword);
@@ -488,7 +469,6 @@ namespace Editor.Application.Command
         /// Keyword-level insert. It has the same flow as WordInsertPlanWork, with BKeyword as the
         /// target.
         /// </summary>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private static void WordInsertKeywordWork(TaskCommand eCommand, object[] args)
         {
 			try {
@@ -528,7 +508,6 @@ namespace Editor.Application.Command
         /// <param name="aKey">dbKey</param>
         /// <param name="aSelectedUuid">选中节点</param>
         /// <param name="aModel">实体对象</param>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void WordDeleteKeyword(DBKey aKey, List<Int64> aSelectedUuid, WordDeleteEditModel aModel)
         {
 			TrackingDelete(EDataType.Keyword);

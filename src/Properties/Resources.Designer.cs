@@ -5,7 +5,6 @@ namespace Editor.Application.Properties
     using System.Diagnostics;
     using System.Globalization;
     using System.Resources;
-    using System.Runtime.CompilerServices;
 
     [GeneratedCode("System.Resources.Tools.StronglyTypedResourceBuilder", "4.0.0.0"), DebuggerNonUserCode]
     internal class Resources
@@ -13,7 +12,6 @@ namespace Editor.Application.Properties
         private static System.Globalization.CultureInfo resourceCulture;
         private static System.Resources.ResourceManager resourceMan;
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal Resources()
         {
         }
@@ -21,12 +19,10 @@ namespace Editor.Application.Properties
         [EditorBrowsable(EditorBrowsableState.Advanced)]
         internal static System.Globalization.CultureInfo Culture
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return resourceCulture;
             }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 resourceCulture = value;
@@ -36,7 +32,6 @@ namespace Editor.Application.Properties
         [EditorBrowsable(EditorBrowsableState.Advanced)]
         internal static System.Resources.ResourceManager ResourceManager
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 if (object.ReferenceEquals(resourceMan, null))

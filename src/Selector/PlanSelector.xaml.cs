@@ -6,7 +6,6 @@ namespace Editor.Application.Selector
     using Pro.ExControls.Windows;
     using System;
     using System.Collections.ObjectModel;
-    using System.Runtime.CompilerServices;
     using System.Windows;
 
     public partial class PlanSelector
@@ -21,7 +20,6 @@ namespace Editor.Application.Selector
 
         private DBKey Key { get; set; }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public PlanSelector(DBKey aKey)
         {
             this.Key = aKey;
@@ -33,7 +31,6 @@ namespace Editor.Application.Selector
             this.Init();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static ObservableCollection<CommonControlItem> GetPlanItemsBySource(DBKey key)
         {
             ObservableCollection<CommonControlItem> collection = new ObservableCollection<CommonControlItem>();
@@ -60,14 +57,12 @@ namespace Editor.Application.Selector
             return collection;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void Button_Cancel_Click(object sender, RoutedEventArgs e)
         {
             this.ReturnResult = false;
             base.Close();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void Button_Save_Click(object sender, RoutedEventArgs e)
         {
             try
@@ -97,7 +92,6 @@ namespace Editor.Application.Selector
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void Init()
         {
             try

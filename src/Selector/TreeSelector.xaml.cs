@@ -7,7 +7,6 @@ namespace Editor.Application.Selector
     using Pro.ExControls.Windows;
     using System;
     using System.Collections.Generic;
-    using System.Runtime.CompilerServices;
     using System.Windows;
     using System.Windows.Controls;
     using System.Windows.Threading;
@@ -33,7 +32,6 @@ namespace Editor.Application.Selector
 
         private DispatcherTimer searchTimer;
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public TreeSelector(DBKey aKey, EDataType aSelectType)
         {
             this.ReturnUuids = new List<long>();
@@ -43,14 +41,12 @@ namespace Editor.Application.Selector
             this.Init();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void Button_Cancel_Click(object sender, RoutedEventArgs e)
         {
             this.ReturnResult = false;
             base.Close();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void Button_Save_Click(object sender, RoutedEventArgs e)
         {
             try
@@ -83,7 +79,6 @@ namespace Editor.Application.Selector
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void helper_OnLoaded(object sender, RoutedEventArgs e)
         {
             try
@@ -98,7 +93,6 @@ namespace Editor.Application.Selector
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void Init()
         {
             try
@@ -130,7 +124,6 @@ namespace Editor.Application.Selector
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void searchTimer_Tick(object sender, EventArgs e)
         {
             try
@@ -149,7 +142,6 @@ namespace Editor.Application.Selector
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void textBox_Search_TextChanged(object sender, TextChangedEventArgs e)
         {
             try
@@ -168,7 +160,6 @@ namespace Editor.Application.Selector
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void DoSearch()
         {
             try
