@@ -126,26 +126,26 @@ namespace Editor.Application.Operate.TemplateControls.Common
             try
             {
                 TuiguangAppChannleInfo info = new TuiguangAppChannleInfo();
-                AndroidAppLibItem _App = new AndroidAppLibItem();
-                ChannelPackage _Package = new ChannelPackage();
+                AndroidAppLibItem app = new AndroidAppLibItem();
+                ChannelPackage package = new ChannelPackage();
 
                 Editor.Domain.Common.InvokeHelper.Invoke(ComboBox_App, () =>
                 {
                     if (this.ComboBox_App.SelectedItem != null)
                     {
                         var selected = this.ComboBox_App.SelectedItem as CommonControlItem;
-                        // A selected item that is not an AndroidAppLibItem leaves _App null.
-                        _App = selected.Value as AndroidAppLibItem;
+                        // A selected item that is not an AndroidAppLibItem leaves app null.
+                        app = selected.Value as AndroidAppLibItem;
                     }
                     if (this.ComboBox_Channel.SelectedItem != null)
                     {
                         var selected = this.ComboBox_Channel.SelectedItem as CommonControlItem;
-                        _Package = selected.Value as ChannelPackage;
+                        package = selected.Value as ChannelPackage;
                     }
                 }, DispatcherPriority.Normal);
 
-                info.AppChannelInfo = _Package;
-                info.AppInfo = _App;
+                info.AppChannelInfo = package;
+                info.AppInfo = app;
                 return info;
             }
             catch (Exception ex)
@@ -182,14 +182,14 @@ namespace Editor.Application.Operate.TemplateControls.Common
                     // either leaves the previous values displayed.
                     if (this.ComboBox_Channel.SelectedItem != null && this.ComboBox_App.SelectedItem != null)
                     {
-                        var _App = (this.ComboBox_App.SelectedItem as Editor.Domain.Common.CommonControlItem).Value as Privonex.shenmaapi.Model.AndroidAppLibItem;
-                        var _Package = (this.ComboBox_Channel.SelectedItem as Editor.Domain.Common.CommonControlItem).Value as Privonex.shenmaapi.Model.ChannelPackage;
+                        var app = (this.ComboBox_App.SelectedItem as CommonControlItem).Value as AndroidAppLibItem;
+                        var package = (this.ComboBox_Channel.SelectedItem as CommonControlItem).Value as ChannelPackage;
 
-                        this.TextBox_App.Text = _App.appName;
+                        this.TextBox_App.Text = app.appName;
                         // An empty or relative appLogo shows no logo.
-                        this.Image_Logo.Source = Uri.TryCreate(_App.appLogo, UriKind.Absolute, out Uri aLogo) ? new BitmapImage(aLogo) : null;
-                        this.TextBox_Download.Text = _Package.channelDownUrl;
-                        this.TextBox_Detail.Text = _Package.channelDetail;
+                        this.Image_Logo.Source = Uri.TryCreate(app.appLogo, UriKind.Absolute, out Uri aLogo) ? new BitmapImage(aLogo) : null;
+                        this.TextBox_Download.Text = package.channelDownUrl;
+                        this.TextBox_Detail.Text = package.channelDetail;
                     }
                 }
                 catch (Exception ex)

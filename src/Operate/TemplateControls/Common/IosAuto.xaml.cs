@@ -65,12 +65,12 @@ namespace Editor.Application.Operate.TemplateControls.Common
         {
             try
             {
-                string _str_AppID = TextBox_AppID.Text.Trim();
+                string appIdText = TextBox_AppID.Text.Trim();
                 // An empty or blank ID does nothing: the button stays enabled and no lookup is
                 // queued.
-                if (string.IsNullOrEmpty(_str_AppID)) return;
+                if (string.IsNullOrEmpty(appIdText)) return;
 
-                long _AppID = MyConvert.ToLong(_str_AppID);
+                long appId = MyConvert.ToLong(appIdText);
                 // The button stays disabled until the worker's finally block runs, so only one
                 // lookup per control runs at a time.
                 Button_Refresh.IsEnabled = false;
@@ -81,22 +81,22 @@ namespace Editor.Application.Operate.TemplateControls.Common
                 {
                     try
                     {
-                        var result = LibRelationFactory.GetIosApp(mKey, _AppID);
+                        var result = LibRelationFactory.GetIosApp(mKey, appId);
                         if (result.status == ResultStatus.Success)
                         {
-                            mAppSourceID = _AppID;
+                            mAppSourceID = appId;
                             Update_UI(result.body.iosApp);
                         }
                         else
                         {
-                            string _ErrorMessage = APIFailureHelper.GetFailureMessage(result.header);
+                            string errorMessage = APIFailureHelper.GetFailureMessage(result.header);
                             // A failure with no message is dropped silently; the button is still
                             // reset in finally.
-                            if (!string.IsNullOrEmpty(_ErrorMessage))
+                            if (!string.IsNullOrEmpty(errorMessage))
                             {
                                 InvokeHelper.Invoke(Button_Refresh, () =>
                                 {
-                                    Pro.ExControls.Windows.MessageDialog.Show(_ErrorMessage);
+                                    Pro.ExControls.Windows.MessageDialog.Show(errorMessage);
                                 });
                             }
                         }
