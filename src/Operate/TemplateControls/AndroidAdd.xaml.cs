@@ -24,7 +24,7 @@ namespace Editor.Application.Operate.TemplateControls
                 MAndroid android = new MAndroid();
                 if (this.TabItemManual.IsSelected)
                 {
-                    Editor.Application.Operate.TemplateControls.Common.MAndroidManual manual = this.AndroidManual1.GetDataModel();
+                    Common.MAndroidManual manual = this.AndroidManual1.GetDataModel();
                     if (manual != null)
                     {
                         Template_Android template = new Template_Android();
@@ -50,15 +50,15 @@ namespace Editor.Application.Operate.TemplateControls
                         template.androiddownload_url = selectedInfo.AppChannelInfo.channelDownUrl;
                         template.pic_img = selectedInfo.AppInfo.appLogo;
                         android.Content = JsonHelper.SerializeObject(template);
-                        AppLibRelation item = new AppLibRelation();
-                        item.appId = selectedInfo.AppInfo.appId;
-                        item.appSourceId = selectedInfo.AppChannelInfo.channelId;
+                        AppLibRelation relation = new AppLibRelation();
+                        relation.appId = selectedInfo.AppInfo.appId;
+                        relation.appSourceId = selectedInfo.AppChannelInfo.channelId;
                         // Only one relation is recorded, so its index is always 1.
-                        item.index = 1;
-                        List<AppLibRelation> list = new List<AppLibRelation> {
-                            item
+                        relation.index = 1;
+                        List<AppLibRelation> relations = new List<AppLibRelation> {
+                            relation
                         };
-                        android.AppLibRelations = JsonHelper.SerializeObject(list);
+                        android.AppLibRelations = JsonHelper.SerializeObject(relations);
                     }
                 }
                 return android;

@@ -148,9 +148,9 @@ namespace Editor.Application.Operate.TemplateControls
                 relation.indexInMaterial = 1;
                 relation.libId = image.logoId;
                 relation.libType = 1;
-                List<ImageLibRelation> modelRelation = new List<ImageLibRelation>() { relation };
+                List<ImageLibRelation> relations = new List<ImageLibRelation>() { relation };
 
-                ret.ImageLibRelations = JsonHelper.SerializeObject(modelRelation);
+                ret.ImageLibRelations = JsonHelper.SerializeObject(relations);
                 #endregion
 
                 return ret;

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
 using Editor.Domain.Common;
@@ -7,6 +8,7 @@ using Pro.Common;
 using Editor.Domain.EditorDB;
 using Editor.Domain.EditorModel.Page;
 using Editor.Application.Operate.TemplateControls.Common;
+using AppLibRelation = Privonex.shenmaapi.Model.AppLibRelation;
 
 namespace Editor.Application.Operate.TemplateControls
 {
@@ -70,14 +72,14 @@ namespace Editor.Application.Operate.TemplateControls
                         ret.Content = JsonHelper.SerializeObject(template);
 
                         #region 素材资源
-                        Privonex.shenmaapi.Model.AppLibRelation relation = new Privonex.shenmaapi.Model.AppLibRelation();
+                        AppLibRelation relation = new AppLibRelation();
                         relation.appId = model.App.appId;
                         relation.iosSourceId = model.AppSourceID;
                         // A single app relation at index 1, pairing the library app with the iOS
                         // source ID chosen in the auto tab.
                         relation.index = 1;
-                        System.Collections.Generic.List<Privonex.shenmaapi.Model.AppLibRelation> modelRelation = new System.Collections.Generic.List<Privonex.shenmaapi.Model.AppLibRelation>() { relation };
-                        ret.AppLibRelations = JsonHelper.SerializeObject(modelRelation);
+                        List<AppLibRelation> relations = new List<AppLibRelation>() { relation };
+                        ret.AppLibRelations = JsonHelper.SerializeObject(relations);
                         #endregion
 
                     }

@@ -86,25 +86,25 @@ namespace Editor.Application.Operate.TemplateControls
 			{
 				try
 				{
-					List<Privonex.shenmaapi.Model.PhoneLibItem> list = LibRelationFactory.GetPhoneRelation(_key);
+					List<PhoneLibItem> phones = LibRelationFactory.GetPhoneRelation(_key);
 
 					this.ComboBox_Phone.ItemsSource = null;
 					this.ComboBox_Phone.SelectedIndex = -1;
 					// A null list leaves the box empty with nothing selected; ItemsSource and the
 					// selection are always cleared first so a refresh never keeps stale entries.
-					if (list != null)
+					if (phones != null)
 					{
-						ObservableCollection<CommonControlItem> _list = new ObservableCollection<CommonControlItem>();
+						ObservableCollection<CommonControlItem> items = new ObservableCollection<CommonControlItem>();
 
-						foreach (var libItem in list)
+						foreach (var libItem in phones)
 						{
-							CommonControlItem _item = new CommonControlItem();
-							_item.Text = libItem.phone;
-							_item.Value = libItem;
-							_list.Add(_item);
+							CommonControlItem item = new CommonControlItem();
+							item.Text = libItem.phone;
+							item.Value = libItem;
+							items.Add(item);
 						}
 
-						this.ComboBox_Phone.ItemsSource = _list;
+						this.ComboBox_Phone.ItemsSource = items;
 						// After every load the first number is preselected, so GetDataModel
 						// returns a model as soon as the library holds at least one phone.
 						this.ComboBox_Phone.SelectedIndex = 0;
@@ -140,9 +140,9 @@ namespace Editor.Application.Operate.TemplateControls
 				// id.
 				relation.index = 1;
 				relation.phoneId = libItem.phoneId;
-				List<PhoneLibRelation> libList = new List<PhoneLibRelation>();
-				libList.Add(relation);
-				model.PhoneLibRelations = JsonHelper.SerializeObject(libList);
+				List<PhoneLibRelation> relations = new List<PhoneLibRelation>();
+				relations.Add(relation);
+				model.PhoneLibRelations = JsonHelper.SerializeObject(relations);
 
 				return model;
 			}
@@ -162,20 +162,20 @@ namespace Editor.Application.Operate.TemplateControls
 					return;
 				}
 
-				List<PhoneLibRelation> libs = MyJson.Deserialize<List<PhoneLibRelation>>(model.PhoneLibRelations);
+				List<PhoneLibRelation> relations = MyJson.Deserialize<List<PhoneLibRelation>>(model.PhoneLibRelations);
 				// Only the first stored relation is used to restore the selection; an id not found
 				// in the current list leaves the default first item selected.
-				if (libs != null && libs.Count > 0)
+				if (relations != null && relations.Count > 0)
 				{
-					PhoneLibRelation lib = libs[0];
+					PhoneLibRelation relation = relations[0];
 
 					// Matching needs the list loaded first, so InitControl must run before this.
 					if (this.ComboBox_Phone.ItemsSource != null)
 					{
 						foreach (CommonControlItem item in this.ComboBox_Phone.Items)
 						{
-							PhoneLibItem _lib = (item.Value as PhoneLibItem);
-							if (_lib.phoneId == lib.phoneId)
+							PhoneLibItem libItem = item.Value as PhoneLibItem;
+							if (libItem.phoneId == relation.phoneId)
 							{
 								this.ComboBox_Phone.SelectedItem = item;
 								break;

@@ -6,6 +6,7 @@ using Pro.Common;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
+using AppLibRelation = Privonex.shenmaapi.Model.AppLibRelation;
 
 namespace Editor.Application.Operate.TemplateControls
 {
@@ -69,13 +70,13 @@ namespace Editor.Application.Operate.TemplateControls
 
                         // The relation ties the saved ad to the library app and its channel, so
                         // the link survives beyond the copied download URL and logo.
-                        Privonex.shenmaapi.Model.AppLibRelation relation = new Privonex.shenmaapi.Model.AppLibRelation();
+                        AppLibRelation relation = new AppLibRelation();
                         relation.appId = android.AppInfo.appId;
                         relation.appSourceId = android.AppChannelInfo.channelId;
                         relation.index = 1;
-                        List<Privonex.shenmaapi.Model.AppLibRelation> libList = new List<Privonex.shenmaapi.Model.AppLibRelation>();
-                        libList.Add(relation);
-                        model.AppLibRelations = JsonHelper.SerializeObject(libList);
+                        List<AppLibRelation> relations = new List<AppLibRelation>();
+                        relations.Add(relation);
+                        model.AppLibRelations = JsonHelper.SerializeObject(relations);
                     }
                 }
 

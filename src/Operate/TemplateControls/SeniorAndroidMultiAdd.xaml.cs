@@ -49,28 +49,28 @@ namespace Editor.Application.Operate.TemplateControls
             try
             {
                 MSeniorAndroidMulti model = new MSeniorAndroidMulti();
-                Template_SeniorAndroidMulti t = new Template_SeniorAndroidMulti();
-                List<AppLibRelation> list = new List<AppLibRelation>();
+                Template_SeniorAndroidMulti template = new Template_SeniorAndroidMulti();
+                List<AppLibRelation> relations = new List<AppLibRelation>();
 
                 // Only text fields are trimmed here. URL and image values are stored as their item
                 // controls return them.
-                t.title = TextBox_Title.Text.Trim();
-                t.show_url = UrlItem_ShowUrl.GetUrl();
-                t.target_url = HttpUrlItem_VisitUrl.GetUrl();
+                template.title = TextBox_Title.Text.Trim();
+                template.show_url = UrlItem_ShowUrl.GetUrl();
+                template.target_url = HttpUrlItem_VisitUrl.GetUrl();
 
                 // Manual and auto for one slot share a TabControl, so at most one of the pair is
                 // selected and only that source fills the slot. With neither source filled, the
                 // slot's fields stay null in the JSON.
                 if (TabItemManual1.IsSelected)
                 {
-                    MSeniorAndroidMultiManual m1 = SeniorAndroidMultiManual1.GetDataModel();
+                    MSeniorAndroidMultiManual manual = SeniorAndroidMultiManual1.GetDataModel();
                     // A null manual model leaves slot 1 empty rather than failing the whole
                     // template.
-                    if (m1 != null)
+                    if (manual != null)
                     {
-                        t.appname1_h1 = m1.AppName;
-                        t.androiddownload_url_1 = m1.DownloadUrl;
-                        t.pic1_img = m1.ImagePath;
+                        template.appname1_h1 = manual.AppName;
+                        template.androiddownload_url_1 = manual.DownloadUrl;
+                        template.pic1_img = manual.ImagePath;
                     }
                 }
                 if (TabItemAuto1.IsSelected)
@@ -80,30 +80,30 @@ namespace Editor.Application.Operate.TemplateControls
                     // the slot stays empty and no library relation is recorded.
                     if (app1.AppInfo != null && app1.AppChannelInfo != null)
                     {
-                        t.appname1_h1 = app1.AppInfo.appName;
-                        t.androiddownload_url_1 = app1.AppChannelInfo.channelDownUrl;
-                        t.pic1_img = app1.AppInfo.appLogo;
+                        template.appname1_h1 = app1.AppInfo.appName;
+                        template.androiddownload_url_1 = app1.AppChannelInfo.channelDownUrl;
+                        template.pic1_img = app1.AppInfo.appLogo;
 
                         // A relation is added only for auto slots. Index 1 ties it to the
                         // appname1/url_1/pic1 fields, so manual slots never appear in the list.
-                        AppLibRelation rel = new AppLibRelation();
-                        rel.appId = app1.AppInfo.appId;
-                        rel.appSourceId = app1.AppChannelInfo.channelId;
+                        AppLibRelation relation = new AppLibRelation();
+                        relation.appId = app1.AppInfo.appId;
+                        relation.appSourceId = app1.AppChannelInfo.channelId;
                         // Must match the slot number (1–3), since the relation list carries no
                         // other link to the fields it came from.
-                        rel.index = 1;
-                        list.Add(rel);
+                        relation.index = 1;
+                        relations.Add(relation);
                     }
                 }
 
                 if (TabItemManual2.IsSelected)
                 {
-                    MSeniorAndroidMultiManual m2 = SeniorAndroidMultiManual2.GetDataModel();
-                    if (m2 != null)
+                    MSeniorAndroidMultiManual manual = SeniorAndroidMultiManual2.GetDataModel();
+                    if (manual != null)
                     {
-                        t.appname2_h1 = m2.AppName;
-                        t.androiddownload_url_2 = m2.DownloadUrl;
-                        t.pic2_img = m2.ImagePath;
+                        template.appname2_h1 = manual.AppName;
+                        template.androiddownload_url_2 = manual.DownloadUrl;
+                        template.pic2_img = manual.ImagePath;
                     }
                 }
                 if (TabItemAuto2.IsSelected)
@@ -111,27 +111,27 @@ namespace Editor.Application.Operate.TemplateControls
                     var app2 = AndroidAuto2.GetSelectedInfo();
                     if (app2.AppInfo != null && app2.AppChannelInfo != null)
                     {
-                        t.appname2_h1 = app2.AppInfo.appName;
-                        t.androiddownload_url_2 = app2.AppChannelInfo.channelDownUrl;
-                        t.pic2_img = app2.AppInfo.appLogo;
+                        template.appname2_h1 = app2.AppInfo.appName;
+                        template.androiddownload_url_2 = app2.AppChannelInfo.channelDownUrl;
+                        template.pic2_img = app2.AppInfo.appLogo;
 
-                        AppLibRelation rel = new AppLibRelation();
-                        rel.appId = app2.AppInfo.appId;
-                        rel.appSourceId = app2.AppChannelInfo.channelId;
-                        rel.index = 2;
-                        list.Add(rel);
+                        AppLibRelation relation = new AppLibRelation();
+                        relation.appId = app2.AppInfo.appId;
+                        relation.appSourceId = app2.AppChannelInfo.channelId;
+                        relation.index = 2;
+                        relations.Add(relation);
                     }
                 }
 
 
                 if (TabItemManual3.IsSelected)
                 {
-                    MSeniorAndroidMultiManual m3 = SeniorAndroidMultiManual3.GetDataModel();
-                    if (m3 != null)
+                    MSeniorAndroidMultiManual manual = SeniorAndroidMultiManual3.GetDataModel();
+                    if (manual != null)
                     {
-                        t.appname3_h1 = m3.AppName;
-                        t.androiddownload_url_3 = m3.DownloadUrl;
-                        t.pic3_img = m3.ImagePath;
+                        template.appname3_h1 = manual.AppName;
+                        template.androiddownload_url_3 = manual.DownloadUrl;
+                        template.pic3_img = manual.ImagePath;
                     }
                 }
                 if (TabItemAuto3.IsSelected)
@@ -139,22 +139,22 @@ namespace Editor.Application.Operate.TemplateControls
                     var app3 = AndroidAuto3.GetSelectedInfo();
                     if (app3.AppInfo != null && app3.AppChannelInfo != null)
                     {
-                        t.appname3_h1 = app3.AppInfo.appName;
-                        t.androiddownload_url_3 = app3.AppChannelInfo.channelDownUrl;
-                        t.pic3_img = app3.AppInfo.appLogo;
+                        template.appname3_h1 = app3.AppInfo.appName;
+                        template.androiddownload_url_3 = app3.AppChannelInfo.channelDownUrl;
+                        template.pic3_img = app3.AppInfo.appLogo;
 
-                        AppLibRelation rel = new AppLibRelation();
-                        rel.appId = app3.AppInfo.appId;
-                        rel.appSourceId = app3.AppChannelInfo.channelId;
-                        rel.index = 3;
-                        list.Add(rel);
+                        AppLibRelation relation = new AppLibRelation();
+                        relation.appId = app3.AppInfo.appId;
+                        relation.appSourceId = app3.AppChannelInfo.channelId;
+                        relation.index = 3;
+                        relations.Add(relation);
                     }
                 }
 
-                model.Content = JsonHelper.SerializeObject(t);
+                model.Content = JsonHelper.SerializeObject(template);
                 // If every slot is manual or incomplete, this stores an empty list rather than
                 // null.
-                model.AppLibRelations = JsonHelper.SerializeObject(list);
+                model.AppLibRelations = JsonHelper.SerializeObject(relations);
                 return model;
             }
             catch (Exception e)

@@ -46,27 +46,27 @@ namespace Editor.Application.Operate.TemplateControls
                 // Returns null on any exception, which is logged, so callers must check before
                 // saving.
                 MSeniorAndroidMulti model = new MSeniorAndroidMulti();
-                Template_SeniorAndroidMulti t = new Template_SeniorAndroidMulti();
+                Template_SeniorAndroidMulti template = new Template_SeniorAndroidMulti();
 
-                t.title = TextBox_Title.Text.Trim();
-                t.show_url = UrlItem_ShowUrl.GetUrl();
-                t.target_url = HttpUrlItem_VisitUrl.GetUrl();
+                template.title = TextBox_Title.Text.Trim();
+                template.show_url = UrlItem_ShowUrl.GetUrl();
+                template.target_url = HttpUrlItem_VisitUrl.GetUrl();
 
                 // Names are trimmed on save but not on load, so loading and saving unchanged data
                 // can still alter stored whitespace.
-                t.appname1_h1 = TextBox_App1.Text.Trim();
-                t.pic1_img = ImageItem_Image1.GetImagePath();
-                t.androiddownload_url_1 = HttpUrlItem_Download1.GetUrl();
+                template.appname1_h1 = TextBox_App1.Text.Trim();
+                template.pic1_img = ImageItem_Image1.GetImagePath();
+                template.androiddownload_url_1 = HttpUrlItem_Download1.GetUrl();
 
-                t.appname2_h1 = TextBox_App2.Text.Trim();
-                t.pic2_img = ImageItem_Image2.GetImagePath();
-                t.androiddownload_url_2 = HttpUrlItem_Download2.GetUrl();
+                template.appname2_h1 = TextBox_App2.Text.Trim();
+                template.pic2_img = ImageItem_Image2.GetImagePath();
+                template.androiddownload_url_2 = HttpUrlItem_Download2.GetUrl();
 
-                t.appname3_h1 = TextBox_App3.Text.Trim();
-                t.pic3_img = ImageItem_Image3.GetImagePath();
-                t.androiddownload_url_3 = HttpUrlItem_Download3.GetUrl();
+                template.appname3_h1 = TextBox_App3.Text.Trim();
+                template.pic3_img = ImageItem_Image3.GetImagePath();
+                template.androiddownload_url_3 = HttpUrlItem_Download3.GetUrl();
 
-                model.Content = Pro.Common.MyJson.SerializeObject(t);
+                model.Content = Pro.Common.MyJson.SerializeObject(template);
 
                 return model;
             }
@@ -88,24 +88,24 @@ namespace Editor.Application.Operate.TemplateControls
                 // without logging.
                 if (allData == null) return;
 
-                Template_SeniorAndroidMulti t = Pro.Common.MyJson.Deserialize<Template_SeniorAndroidMulti>(allData.Content);
-                if (t == null) return;
+                Template_SeniorAndroidMulti template = Pro.Common.MyJson.Deserialize<Template_SeniorAndroidMulti>(allData.Content);
+                if (template == null) return;
 
-                TextBox_Title.Text = t.title;
-                UrlItem_ShowUrl.SetUrl(t.show_url);
-                HttpUrlItem_VisitUrl.SetUrl(t.target_url);
+                TextBox_Title.Text = template.title;
+                UrlItem_ShowUrl.SetUrl(template.show_url);
+                HttpUrlItem_VisitUrl.SetUrl(template.target_url);
 
-                TextBox_App1.Text = t.appname1_h1;
-                ImageItem_Image1.SetImagePath(t.pic1_img);
-                HttpUrlItem_Download1.SetUrl(t.androiddownload_url_1);
+                TextBox_App1.Text = template.appname1_h1;
+                ImageItem_Image1.SetImagePath(template.pic1_img);
+                HttpUrlItem_Download1.SetUrl(template.androiddownload_url_1);
 
-                TextBox_App2.Text = t.appname2_h1;
-                ImageItem_Image2.SetImagePath(t.pic2_img);
-                HttpUrlItem_Download2.SetUrl(t.androiddownload_url_2);
+                TextBox_App2.Text = template.appname2_h1;
+                ImageItem_Image2.SetImagePath(template.pic2_img);
+                HttpUrlItem_Download2.SetUrl(template.androiddownload_url_2);
 
-                TextBox_App3.Text = t.appname3_h1;
-                ImageItem_Image3.SetImagePath(t.pic3_img);
-                HttpUrlItem_Download3.SetUrl(t.androiddownload_url_3);
+                TextBox_App3.Text = template.appname3_h1;
+                ImageItem_Image3.SetImagePath(template.pic3_img);
+                HttpUrlItem_Download3.SetUrl(template.androiddownload_url_3);
             }
             catch (Exception e)
             {

@@ -42,24 +42,24 @@ namespace Editor.Application.Operate.TemplateControls
                 // and the current control values stay unchanged.
                 if (allData == null) return;
 
-                Template_SeniorBanner t = Pro.Common.MyJson.Deserialize<Template_SeniorBanner>(allData.Content);
-                if (t == null) return;
+                Template_SeniorBanner template = Pro.Common.MyJson.Deserialize<Template_SeniorBanner>(allData.Content);
+                if (template == null) return;
 
-                TextBox_Title.Text = t.title;
-                TextBox_Desc.Text = t.desc_text;
-                ImageItem_Image.SetImagePath(t.pic_img);
-                UrlItem_ShowUrl.SetUrl(t.show_url);
-                HttpUrlItem_VisitUrl.SetUrl(t.target_url);
+                TextBox_Title.Text = template.title;
+                TextBox_Desc.Text = template.desc_text;
+                ImageItem_Image.SetImagePath(template.pic_img);
+                UrlItem_ShowUrl.SetUrl(template.show_url);
+                HttpUrlItem_VisitUrl.SetUrl(template.target_url);
 
                 // Each sub-link is a heading plus its URL. Pairs 1–3 map to
                 // _subpath_h1/_subpath_url1 through _subpath_h3/_subpath_url3, and any slot may be
                 // empty.
-                TextBox_Sub1.Text = t._subpath_h1;
-                HttpUrlItem_SubUrl1.SetUrl(t._subpath_url1);
-                TextBox_Sub2.Text = t._subpath_h2;
-                HttpUrlItem_SubUrl2.SetUrl(t._subpath_url2);
-                TextBox_Sub3.Text = t._subpath_h3;
-                HttpUrlItem_SubUrl3.SetUrl(t._subpath_url3);
+                TextBox_Sub1.Text = template._subpath_h1;
+                HttpUrlItem_SubUrl1.SetUrl(template._subpath_url1);
+                TextBox_Sub2.Text = template._subpath_h2;
+                HttpUrlItem_SubUrl2.SetUrl(template._subpath_url2);
+                TextBox_Sub3.Text = template._subpath_h3;
+                HttpUrlItem_SubUrl3.SetUrl(template._subpath_url3);
             }
             catch (Exception e)
             {
@@ -76,24 +76,24 @@ namespace Editor.Application.Operate.TemplateControls
             try
             {
                 MSeniorBanner model = new MSeniorBanner();
-                Template_SeniorBanner t = new Template_SeniorBanner();
+                Template_SeniorBanner template = new Template_SeniorBanner();
 
                 // Only text-box input is trimmed. URL and image values are taken as the item
                 // controls return them.
-                t.title = TextBox_Title.Text.Trim();
-                t.desc_text = TextBox_Desc.Text.Trim();
-                t.pic_img = ImageItem_Image.GetImagePath();
-                t.show_url = UrlItem_ShowUrl.GetUrl();
-                t.target_url = HttpUrlItem_VisitUrl.GetUrl();
+                template.title = TextBox_Title.Text.Trim();
+                template.desc_text = TextBox_Desc.Text.Trim();
+                template.pic_img = ImageItem_Image.GetImagePath();
+                template.show_url = UrlItem_ShowUrl.GetUrl();
+                template.target_url = HttpUrlItem_VisitUrl.GetUrl();
 
-                t._subpath_h1 = TextBox_Sub1.Text.Trim();
-                t._subpath_url1 = HttpUrlItem_SubUrl1.GetUrl();
-                t._subpath_h2 = TextBox_Sub2.Text.Trim();
-                t._subpath_url2 = HttpUrlItem_SubUrl2.GetUrl();
-                t._subpath_h3 = TextBox_Sub3.Text.Trim();
-                t._subpath_url3 = HttpUrlItem_SubUrl3.GetUrl();
+                template._subpath_h1 = TextBox_Sub1.Text.Trim();
+                template._subpath_url1 = HttpUrlItem_SubUrl1.GetUrl();
+                template._subpath_h2 = TextBox_Sub2.Text.Trim();
+                template._subpath_url2 = HttpUrlItem_SubUrl2.GetUrl();
+                template._subpath_h3 = TextBox_Sub3.Text.Trim();
+                template._subpath_url3 = HttpUrlItem_SubUrl3.GetUrl();
 
-                model.Content = Pro.Common.MyJson.SerializeObject(t);
+                model.Content = Pro.Common.MyJson.SerializeObject(template);
 
                 return model;
             }

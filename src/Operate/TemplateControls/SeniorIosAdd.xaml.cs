@@ -66,20 +66,20 @@ namespace Editor.Application.Operate.TemplateControls
                 //自动
                 if(TabItemAuto.IsSelected)
                 {
-                    var LibModel = IosAuto1.GetDataModel();
+                    var libModel = IosAuto1.GetDataModel();
                     // A library entry without an App gives no content and no relations, just like
                     // an empty manual panel.
-                    if(LibModel != null && LibModel.App != null)
+                    if(libModel != null && libModel.App != null)
                     {
-                        template.iosdownload_url = LibModel.App.downloadUrl; //应用下载地址
-                        template.pic_img = LibModel.App.appLogo;
+                        template.iosdownload_url = libModel.App.downloadUrl; //应用下载地址
+                        template.pic_img = libModel.App.appLogo;
                         // This branch serialises with JsonHelper while the manual branch uses
                         // MyJson, so both must keep producing the same Template_SeniorIos JSON for
                         // the edit panel to read it back.
                         dbModel.Content = JsonHelper.SerializeObject(template);
                         // Exactly one relation is stored, always with index 1, linking the chosen
                         // app and its iOS source to this creative.
-                        var relation = new AppLibRelation { appId = LibModel.App.appId, iosSourceId = LibModel.AppSourceID, index = 1 };
+                        var relation = new AppLibRelation { appId = libModel.App.appId, iosSourceId = libModel.AppSourceID, index = 1 };
                         var relations = new List<AppLibRelation> { relation };
                         dbModel.AppLibRelations = JsonHelper.SerializeObject(relations);
                     }

@@ -53,7 +53,7 @@ namespace Editor.Application.Operate.TemplateControls
                 var template = new Template_SeniorIosMulti();
                 // Only library-picked apps add a relation here, so a showcase typed in entirely by
                 // hand serialises an empty list rather than null.
-                var appList = new List<AppLibRelation>();
+                var relations = new List<AppLibRelation>();
 
                 template.title = TextBox_Title.Text.Trim();
                 template.show_url = UrlItem_ShowUrl.GetUrl();
@@ -85,14 +85,14 @@ namespace Editor.Application.Operate.TemplateControls
                         template.iosdownload_url_1 = model.App.downloadUrl;
                         template.pic1_img = model.App.appLogo;
 
-                        AppLibRelation ar = new AppLibRelation();
-                        ar.appId = model.App.appId;
-                        ar.iosSourceId = model.AppSourceID;
+                        AppLibRelation relation = new AppLibRelation();
+                        relation.appId = model.App.appId;
+                        relation.iosSourceId = model.AppSourceID;
                         // The index ties the relation to slot 1 of the template (appname1_h1,
                         // pic1_img); slots 2 and 3 use 2 and 3, so choosing apps in slots 1 and 3
                         // only gives indices 1 and 3.
-                        ar.index = 1;
-                        appList.Add(ar);
+                        relation.index = 1;
+                        relations.Add(relation);
                     }
                 }
 
@@ -115,11 +115,11 @@ namespace Editor.Application.Operate.TemplateControls
                         template.iosdownload_url_2 = model.App.downloadUrl;
                         template.pic2_img = model.App.appLogo;
 
-                        AppLibRelation ar = new AppLibRelation();
-                        ar.appId = model.App.appId;
-                        ar.iosSourceId = model.AppSourceID;
-                        ar.index = 2;
-                        appList.Add(ar);
+                        AppLibRelation relation = new AppLibRelation();
+                        relation.appId = model.App.appId;
+                        relation.iosSourceId = model.AppSourceID;
+                        relation.index = 2;
+                        relations.Add(relation);
                     }
                 }
 
@@ -142,18 +142,18 @@ namespace Editor.Application.Operate.TemplateControls
                         template.iosdownload_url_3 = model.App.downloadUrl;
                         template.pic3_img = model.App.appLogo;
 
-                        AppLibRelation ar = new AppLibRelation();
-                        ar.appId = model.App.appId;
-                        ar.iosSourceId = model.AppSourceID;
-                        ar.index = 3;
-                        appList.Add(ar);
+                        AppLibRelation relation = new AppLibRelation();
+                        relation.appId = model.App.appId;
+                        relation.iosSourceId = model.AppSourceID;
+                        relation.index = 3;
+                        relations.Add(relation);
                     }
                 }
 
                 // The template and the relation list are stored as two separate JSON strings on
                 // the result model.
                 item.Content = JsonHelper.SerializeObject(template);
-                item.AppLibRelations = JsonHelper.SerializeObject(appList);
+                item.AppLibRelations = JsonHelper.SerializeObject(relations);
                 return item;
             }
             catch (Exception ex)
