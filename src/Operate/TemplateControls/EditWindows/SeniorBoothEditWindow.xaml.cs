@@ -81,27 +81,27 @@ namespace Editor.Application.Operate.TemplateControls.EditWindows
             try
             {
                 //保存数据
-                MSeniorBooth aData = MyControl.GetDataModel();
+                MSeniorBooth editData = MyControl.GetDataModel();
                 // Content is parsed as JSON here; a parse failure lands in the catch below, which
                 // only logs it, so the window stays open with no message.
-                Template_SeniorBooth temp = MyJson.Deserialize<Template_SeniorBooth>(aData.Content);
-                var valid = SeniorBoothValidate.Validate(_Key, temp);
+                Template_SeniorBooth template = MyJson.Deserialize<Template_SeniorBooth>(editData.Content);
+                var result = SeniorBoothValidate.Validate(_Key, template);
                 // A null result counts as valid, so only an explicit error blocks the save.
-                if (valid != null && valid.IsError)
+                if (result != null && result.IsError)
                 {
-                    string validResult = "";
-                    if (!string.IsNullOrEmpty(valid.Message))
+                    string msg = "";
+                    if (!string.IsNullOrEmpty(result.Message))
                     {
-                        validResult = valid.Message;
+                        msg = result.Message;
                     }
                     // An error with no message still shows a dialog, just an empty one, and the
                     // window stays open for correction.
-                    MessageDialog.Show(validResult);
+                    MessageDialog.Show(msg);
                     return;
                 }
                 // Data is set only after validation passes; on a rejected or failed save it keeps
                 // its previous value.
-                Data = aData;
+                Data = editData;
                 IsSure = true;
 
                 this.Close();

@@ -71,13 +71,13 @@ namespace Editor.Application.Operate.TemplateControls.EditWindows
                 // to validate it; the model itself is what gets returned.
                 var model = this.MyControl.GetDataModel();
                 var content = MyJson.Deserialize<Template_SeniorIosMulti>(model.Content);
-                var vr = SeniorIosMultiValidate.Validate(this.mKey, content);
+                var result = SeniorIosMultiValidate.Validate(this.mKey, content);
                 // A null result counts as valid. On error the dialog stays open and IsOk keeps its
                 // previous value.
-                if (vr != null && vr.IsError)
+                if (result != null && result.IsError)
                 {
                     string msg = "";
-                    if (!string.IsNullOrEmpty(vr.Message)) msg = vr.Message;
+                    if (!string.IsNullOrEmpty(result.Message)) msg = result.Message;
                     MessageDialog.Show(msg);
                     return;
                 }

@@ -70,13 +70,13 @@ namespace Editor.Application.Operate.TemplateControls.EditWindows
                 Template_Sublink content = MyJson.Deserialize<Template_Sublink>(model.Content);
                 // Validation runs on the deserialized template, but the saved result is the
                 // control's model as returned.
-                ValidResult vr = SublinkValidate.Validate(this.Key, content);
+                ValidResult result = SublinkValidate.Validate(this.Key, content);
                 // A null result is treated as success; on error the message is shown and the
                 // dialog stays open.
-                if (vr != null && vr.IsError)
+                if (result != null && result.IsError)
                 {
                     string msg = "";
-                    if (!string.IsNullOrEmpty(vr.Message)) msg = vr.Message;
+                    if (!string.IsNullOrEmpty(result.Message)) msg = result.Message;
                     MessageDialog.Show(msg);
                     return;
                 }
