@@ -88,9 +88,9 @@ namespace Editor.Application.Operate.Report
                 #region - 请求获取报表数据 -
                 // The request window is always the last seven days up to now, whatever the combo
                 // box shows.
-                DateTime ActionStart = System.DateTime.Now.AddDays(-7);
-                DateTime ActionEnd = System.DateTime.Now;
-                Editor.Application.Command.ReportCommand.Account_Report(MyConvert.ToLong(aKey.Key), ActionStart, ActionEnd);
+                DateTime actionStart = System.DateTime.Now.AddDays(-7);
+                DateTime actionEnd = System.DateTime.Now;
+                Editor.Application.Command.ReportCommand.Account_Report(MyConvert.ToLong(aKey.Key), actionStart, actionEnd);
                 #endregion
             }
             catch (Exception ex)
@@ -145,30 +145,30 @@ namespace Editor.Application.Operate.Report
                     aKey.DBType = EDBType.SQLite3;
                     aKey.Key = Manager.MainManager.CurrentDBKey.Key;
 
-                    DateTime ActionStart = System.DateTime.Now.AddDays(-7);
-                    DateTime ActionEnd = System.DateTime.Now.AddDays(-1);
+                    DateTime actionStart = System.DateTime.Now.AddDays(-7);
+                    DateTime actionEnd = System.DateTime.Now.AddDays(-1);
                     switch (reportDateType)
                     {
                         case EReportDateType.Today:
                             {
                                 // Today gives start and end on the same date. Only the date part
                                 // is compared later, so the time of day does not matter.
-                                ActionStart = System.DateTime.Now.Date;
-                                ActionEnd = System.DateTime.Now.Date;
+                                actionStart = System.DateTime.Now.Date;
+                                actionEnd = System.DateTime.Now.Date;
                                 break;
                             }
                         case EReportDateType.Yesterday:
                             {
-                                ActionStart = System.DateTime.Now.AddDays(-1);
-                                ActionEnd = System.DateTime.Now.AddDays(-1);
+                                actionStart = System.DateTime.Now.AddDays(-1);
+                                actionEnd = System.DateTime.Now.AddDays(-1);
                                 break;
                             }
                         case EReportDateType.LastWeek:
                             {
                                 // For example, if now is the 10th, LastWeek covers the 3rd to the
                                 // 9th and excludes today.
-                                ActionStart = System.DateTime.Now.AddDays(-7);
-                                ActionEnd = System.DateTime.Now.AddDays(-1);
+                                actionStart = System.DateTime.Now.AddDays(-7);
+                                actionEnd = System.DateTime.Now.AddDays(-1);
                                 break;
                             }
                     }
@@ -176,42 +176,42 @@ namespace Editor.Application.Operate.Report
                     //检查请求条件
                     // Loading is skipped when the key and both dates match the last load, unless
                     // aReload forces it. Changing the combo box to the same range does nothing.
-                    if (this.ToCheckRefresh(aKey, ActionStart, ActionEnd) == false && aReload == false)
+                    if (this.ToCheckRefresh(aKey, actionStart, actionEnd) == false && aReload == false)
                     {
                         return;
                     }
 
                     //保存条件
                     this._ActionKey.Key = aKey.Key;
-                    this._ActionStart = ActionStart;
-                    this._ActionEnd = ActionEnd;
+                    this._ActionStart = actionStart;
+                    this._ActionEnd = actionEnd;
 
                     //多线
                     // Each load takes this call's own key and dates, which a later ToClear or load
                     // does not change.
                     ThreadPool.QueueUserWorkItem((x) =>
                     {
-                        this._Control.MyTotalReport.LoadDataSource(aKey, ActionStart, ActionEnd);
+                        this._Control.MyTotalReport.LoadDataSource(aKey, actionStart, actionEnd);
                     });
                     ThreadPool.QueueUserWorkItem((x) =>
                     {
-                        this._Control.MyClickReport.LoadDataSource(aKey, ActionStart, ActionEnd);
+                        this._Control.MyClickReport.LoadDataSource(aKey, actionStart, actionEnd);
                     });
                     ThreadPool.QueueUserWorkItem((x) =>
                     {
-                        this._Control.MyCostReport.LoadDataSource(aKey, ActionStart, ActionEnd);
+                        this._Control.MyCostReport.LoadDataSource(aKey, actionStart, actionEnd);
                     });
                     ThreadPool.QueueUserWorkItem((x) =>
                     {
-                        this._Control.MyQuerywordReport.LoadDataSource(aKey, ActionStart, ActionEnd);
+                        this._Control.MyQuerywordReport.LoadDataSource(aKey, actionStart, actionEnd);
                     });
                     ThreadPool.QueueUserWorkItem((x) =>
                     {
-                        this._Control.MyRegionReport.LoadDataSource(aKey, ActionStart, ActionEnd);
+                        this._Control.MyRegionReport.LoadDataSource(aKey, actionStart, actionEnd);
                     });
                     ThreadPool.QueueUserWorkItem((x) =>
                     {
-                        this._Control.MyKeywordReport.LoadDataSource(aKey, ActionStart, ActionEnd);
+                        this._Control.MyKeywordReport.LoadDataSource(aKey, actionStart, actionEnd);
                     });
                 }
             }
