@@ -40,7 +40,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
         {
             try
             {
-                _selectTreeHelper = new MainWindow.EditorSelectTreeHelper(MySelectTree, new Editor.Domain.CommEnum.EDataType[] { CommEnum.EDataType.FolderIOS, CommEnum.EDataType.FolderUC, CommEnum.EDataType.FolderWeChat });
+                _selectTreeHelper = new MainWindow.EditorSelectTreeHelper(MySelectTree, new Editor.Domain.CommEnum.EDataType[] { CommEnum.EDataType.Account, CommEnum.EDataType.Plan, CommEnum.EDataType.Group });
                 // Checked before the handlers are attached, so this does not trigger a search
                 // before the window has loaded the tree.
                 radioButton_All.IsChecked = true;

@@ -42,7 +42,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             {
                 mEditorSelectTreeHelper = new EditorSelectTreeHelper(MySelectTree, new Editor.Domain.CommEnum.EDataType[]
                             {
-                                 EDataType.Phone,EDataType.Application,EDataType.Image
+                                 EDataType.Account,EDataType.Plan,EDataType.Group
                             });
 
                 // IsChecked is set before the Checked handlers are attached, so the default

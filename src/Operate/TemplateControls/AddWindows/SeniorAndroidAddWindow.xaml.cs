@@ -45,7 +45,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
         {
             try
             {
-                treeHelper = new EditorSelectTreeHelper(MySelectTree, new EDataType[] { EDataType.ApkVersion, EDataType.Author, EDataType.BindGroup });
+                treeHelper = new EditorSelectTreeHelper(MySelectTree, new EDataType[] { EDataType.Account, EDataType.Plan, EDataType.Group });
 
                 // The "All" button is checked before any handler is attached, so no search runs
                 // while the window is being built; the first tree fill happens in the Loaded

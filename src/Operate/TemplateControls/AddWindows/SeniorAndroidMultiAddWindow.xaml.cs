@@ -41,9 +41,9 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             {
                 mTreeHelper = new EditorSelectTreeHelper(MySelectTree, new Domain.CommEnum.EDataType[]
                 {
-                    Domain.CommEnum.EDataType.Group,
-                    Domain.CommEnum.EDataType.Page,
-                    Domain.CommEnum.EDataType.App
+                    Domain.CommEnum.EDataType.Account,
+                    Domain.CommEnum.EDataType.Plan,
+                    Domain.CommEnum.EDataType.Group
                 });
 
                 // The radio button is checked before its handler is attached, so this initial

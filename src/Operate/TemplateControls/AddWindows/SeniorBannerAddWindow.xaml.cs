@@ -36,7 +36,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
         {
             try
             {
-                TreeHelper = new EditorSelectTreeHelper(MySelectTree, new CommEnum.EDataType[] { CommEnum.EDataType.H5, CommEnum.EDataType.PC, CommEnum.EDataType.Mobile });
+                TreeHelper = new EditorSelectTreeHelper(MySelectTree, new CommEnum.EDataType[] { CommEnum.EDataType.Account, CommEnum.EDataType.Plan, CommEnum.EDataType.Group });
                 // Set before the Checked handlers are attached, so the initial selection does not
                 // start a search while the tree is still unloaded.
                 radioButton_All.IsChecked = true;

@@ -51,8 +51,8 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             {
                 MyTreeManager = new EditorSelectTreeHelper(MySelectTree, new[]
                 {
-                    EDataType.EditorGroup, EDataType.TemplateGroup,
-                    EDataType.SeniorBookingGroup
+                    EDataType.Account, EDataType.Plan,
+                    EDataType.Group
                 });
                 InitStatus();
                 InitFunEvent();

@@ -44,7 +44,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
 
             try
             {
-                helper = new EditorSelectTreeHelper(MySelectTree, new EDataType[] { EDataType.Content, EDataType.Schedule, EDataType.Material });
+                helper = new EditorSelectTreeHelper(MySelectTree, new EDataType[] { EDataType.Account, EDataType.Plan, EDataType.Group });
 
                 // The initial check is set before the Checked handlers are attached, so it does
                 // not start a search before the tree is loaded.

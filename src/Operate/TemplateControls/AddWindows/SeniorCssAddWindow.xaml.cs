@@ -39,7 +39,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
         {
             try
             {
-                MyTreeHelper = new EditorSelectTreeHelper(MySelectTree, Editor.Domain.CommEnum.EDataType.File, Editor.Domain.CommEnum.EDataType.Seo, Editor.Domain.CommEnum.EDataType.SEONet);
+                MyTreeHelper = new EditorSelectTreeHelper(MySelectTree, Editor.Domain.CommEnum.EDataType.Account, Editor.Domain.CommEnum.EDataType.Plan, Editor.Domain.CommEnum.EDataType.Group);
                 //绑定树状图、搜索按钮
                 radioButton_All.IsChecked = true;
                 // Handlers are attached after radioButton_All is checked, so setting the default

@@ -42,12 +42,12 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
         {
             try
             {
-                // The tree offers plans, units and keywords for selection.
+                // The tree offers the account's plans and groups for selection.
                 _SelectTreeHelper = new EditorSelectTreeHelper(this.MySelectTree, new EDataType[]
                                                                                   {
+                                                                                      EDataType.Account,
                                                                                       EDataType.Plan,
-                                                                                      EDataType.Unit,
-                                                                                      EDataType.Keyword
+                                                                                      EDataType.Group
                                                                                   });
 
                 // The default filter is checked before the Checked handlers are attached, so

@@ -38,7 +38,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
         {
             try
             {
-                treeselector = new EditorSelectTreeHelper(MySelectTree, new EDataType[] {EDataType.Advertiser,EDataType.AdvCampaign,EDataType.Group });
+                treeselector = new EditorSelectTreeHelper(MySelectTree, new EDataType[] {EDataType.Account,EDataType.Plan,EDataType.Group });
                 //搜索条件所有记录设置
                 radioButton_All.IsChecked = true;
                 // Handlers are attached only after radioButton_All is checked, so the default

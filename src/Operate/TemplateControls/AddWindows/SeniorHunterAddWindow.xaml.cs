@@ -52,7 +52,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
         {
             try
             {
-                TreeHelper = new EditorSelectTreeHelper(MySelectTree, new EDataType[] { EDataType.Group,EDataType.Project, EDataType.TaskGroup });
+                TreeHelper = new EditorSelectTreeHelper(MySelectTree, new EDataType[] { EDataType.Account,EDataType.Plan, EDataType.Group });
 
                 //搜索
                 radioButton_All.IsChecked = true;

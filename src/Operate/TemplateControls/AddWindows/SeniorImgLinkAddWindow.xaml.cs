@@ -40,12 +40,12 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
         {
             try
             {
-                // The tree is built for the Libed, JumpUrl and ImgLink data types.
+                // The tree shows the account, its plans and their groups.
                 Helper = new EditorSelectTreeHelper(MySelectTree, new EDataType[]
                 {
-                    EDataType.Libed,
-                    EDataType.JumpUrl,
-                    EDataType.ImgLink
+                    EDataType.Account,
+                    EDataType.Plan,
+                    EDataType.Group
                 });
                 // The default filter is checked before its Checked handler is attached, so no
                 // search runs during construction. The tree is first filled by ToLoad in the

@@ -46,9 +46,9 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             {
                 helper = new EditorSelectTreeHelper(MySelectTree, new EDataType[]
                 {
-                    EDataType.Group,
-                    EDataType.Template,
-                    EDataType.TemplateParams
+                    EDataType.Account,
+                    EDataType.Plan,
+                    EDataType.Group
                 });
                 // Checked is set before the handlers are attached, so this initial selection does
                 // not start a search before the tree has loaded.

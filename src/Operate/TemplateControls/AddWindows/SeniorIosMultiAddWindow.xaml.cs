@@ -42,13 +42,13 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
         {
             try
             {
-                // The tree helper is built for the three IosMultiUrlReplace data types, while the
-                // Empty filter in Search tests existence of EDataType.SeniorIosMulti.
+                // The tree shows the account's plans and groups; the Empty filter in Search tests
+                // existence of EDataType.SeniorIosMulti.
                 helper = new EditorSelectTreeHelper(MySelectTree, new EDataType[] 
                 { 
-                    EDataType.IosMultiUrlReplaceApp, 
-                    EDataType.IosMultiUrlReplacePic, 
-                    EDataType.IosMultiUrlReplacePhone, 
+                    EDataType.Account, 
+                    EDataType.Plan, 
+                    EDataType.Group, 
                 });
                 // The All radio is checked before the Checked handlers are attached, so opening
                 // the window does not trigger a search before the tree is loaded.

@@ -57,7 +57,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             {
                 //0-树
                 this._SelectTreeHelper = new MainWindow.EditorSelectTreeHelper(this.MySelectTree,
-                    new EDataType[] { EDataType.Account, EDataType.Folder, EDataType.Group });
+                    new EDataType[] { EDataType.Account, EDataType.Plan, EDataType.Group });
 
                 //2-搜索
                 this.radioButton_All.IsChecked = true;
