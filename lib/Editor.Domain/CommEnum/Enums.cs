@@ -150,8 +150,6 @@ namespace Editor.Domain.CommEnum
         PLAN = Plan,
         GROUP = Group,
         KEYWORD = Keyword,
-        // The sublink add window names a level of its tree so (the tree reads its levels by position).
-        Folder = Android,
     }
 
     public enum EDBType
