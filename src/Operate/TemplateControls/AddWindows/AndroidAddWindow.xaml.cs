@@ -219,12 +219,12 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 ValidResult aValidResult = AndroidValidate.Validate(_Key, aTemplateModel);
                 if (aValidResult != null && aValidResult.IsError)
                 {
-                    string aCon = "";
+                    string aMessage = "";
                     if (!string.IsNullOrEmpty(aValidResult.Message))
                     {
-                        aCon = aValidResult.Message;
+                        aMessage = aValidResult.Message;
                     }
-                    MessageDialog.Show(aCon);
+                    MessageDialog.Show(aMessage);
                     return;
                 }
 

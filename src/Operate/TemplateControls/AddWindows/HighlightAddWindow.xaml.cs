@@ -222,16 +222,16 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 // The control's content is a JSON string. It is deserialized here only so the
                 // typed model can be validated.
                 Editor.Domain.Template.Model.Template_Highlight template = MyJson.Deserialize<Editor.Domain.Template.Model.Template_Highlight>(model.Content);
-                ValidResult vr = HighlightValidate.Validate(myKey, template);
+                ValidResult validResult = HighlightValidate.Validate(myKey, template);
                 // A null result counts as valid. Only an explicit IsError blocks the add.
-                if (vr != null && vr.IsError)
+                if (validResult != null && validResult.IsError)
                 {
                     // If the result has no message, an empty dialog is still shown, and the add is
                     // still blocked.
                     string msg = "";
-                    if (!string.IsNullOrEmpty(vr.Message))
+                    if (!string.IsNullOrEmpty(validResult.Message))
                     {
-                        msg = vr.Message;
+                        msg = validResult.Message;
                     }
                     MessageDialog.Show(msg);
                     return;

@@ -271,20 +271,20 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
         /// </summary>
         private Editor.Domain.EditorDB.MIos SaveChangeModel(Editor.Domain.Common.DBKey key, Editor.Domain.EditorDB.MIos aModel)
         {
-            var add = new Editor.Domain.EditorDB.MIos();
+            var addModel = new Editor.Domain.EditorDB.MIos();
             try
             {
                 // Defaults are applied before the copies so the copied fields are not overwritten
                 // by them.
-                BIos.SetAddDefault(key, add);
-                add.Content = aModel.Content;
-                add.AppLibRelations = aModel.AppLibRelations;
-                add.ImageLibRelations = aModel.ImageLibRelations;
-                add.PhoneLibRelations = aModel.PhoneLibRelations;
+                BIos.SetAddDefault(key, addModel);
+                addModel.Content = aModel.Content;
+                addModel.AppLibRelations = aModel.AppLibRelations;
+                addModel.ImageLibRelations = aModel.ImageLibRelations;
+                addModel.PhoneLibRelations = aModel.PhoneLibRelations;
                 // Runs after Content and the relations are set, since these calls work on the
                 // filled-in model.
-                BIos.UpdateRepeat(add);
-                BIos.UpdateBak(add);
+                BIos.UpdateRepeat(addModel);
+                BIos.UpdateBak(addModel);
             }
             catch (Exception ex)
             {
@@ -293,7 +293,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
             // If any step throws, the error is logged and goes on to the save, which then adds
             // nothing.
-            return add;
+            return addModel;
         }
 
         #endregion 

@@ -284,22 +284,22 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
         /// </summary>
         private MSeniorAndroidMulti CreateAddData(DBKey aKey, MSeniorAndroidMulti aModel)
         {
-            MSeniorAndroidMulti tempModel = new MSeniorAndroidMulti();
+            MSeniorAndroidMulti addModel = new MSeniorAndroidMulti();
 
             try
             {
                 // Defaults are applied first so the copied fields below overwrite them.
-                BSeniorAndroidMulti.SetAddDefault(aKey, tempModel);
+                BSeniorAndroidMulti.SetAddDefault(aKey, addModel);
 
-                tempModel.Content = aModel.Content;
-                tempModel.AppLibRelations = aModel.AppLibRelations;
-                tempModel.ImageLibRelations = aModel.ImageLibRelations;
-                tempModel.PhoneLibRelations = aModel.PhoneLibRelations;
+                addModel.Content = aModel.Content;
+                addModel.AppLibRelations = aModel.AppLibRelations;
+                addModel.ImageLibRelations = aModel.ImageLibRelations;
+                addModel.PhoneLibRelations = aModel.PhoneLibRelations;
 
                 // Deduplication runs before the backup step, so the backed-up values come from the
                 // already deduplicated relations.
-                BSeniorAndroidMulti.UpdateRepeat(tempModel);//内部去重
-                BSeniorAndroidMulti.UpdateBak(tempModel);//添加后置处理(对一些值进行自动备份)
+                BSeniorAndroidMulti.UpdateRepeat(addModel);//内部去重
+                BSeniorAndroidMulti.UpdateBak(addModel);//添加后置处理(对一些值进行自动备份)
             }
             catch (Exception ex)
             {
@@ -307,7 +307,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             	throw;
             }
 
-            return tempModel;
+            return addModel;
         }
 
        

@@ -26,7 +26,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
         #region 变量
 
         private DBKey key;
-        private List<long> parent;
+        private List<long> parents;
 
         private EditorSelectTreeHelper helper;
         private DispatcherTimer delayTimer;
@@ -40,7 +40,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             InitializeComponent();//初始化组件
 
             this.key = aKey;
-            this.parent = aParents;
+            this.parents = aParents;
 
             try
             {
@@ -200,7 +200,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
         {
             try
             {
-                helper.ToLoad(key, parent);
+                helper.ToLoad(key, parents);
             }
             catch (System.Exception ex)
             {
@@ -231,42 +231,42 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
 
             try
             {
-                this.parent = helper.GetSelectGroupIndex();
+                this.parents = helper.GetSelectGroupIndex();
                 // A null or empty selection stops the save, so AddSeniorBooth is never called without
                 // target groups.
-                if (this.parent == null || this.parent.Count == 0)
+                if (this.parents == null || this.parents.Count == 0)
                 {
                     MessageDialog.Show("保存失败", "应用到分组不能为空", MessageBoxButton.OK);
                     return;
                 }
 
-                MSeniorBooth dm = MyControl.GetDataModel();
+                MSeniorBooth model = MyControl.GetDataModel();
 
                 // The content is parsed back into Template_SeniorBooth only for validation. The
                 // JSON string itself is what gets saved.
-                Template_SeniorBooth tmpCheckContent = MyJson.Deserialize<Template_SeniorBooth>(dm.Content);
+                Template_SeniorBooth template = MyJson.Deserialize<Template_SeniorBooth>(model.Content);
                 //需显示验证
-                ValidResult vr = SeniorBoothValidate.Validate(key, tmpCheckContent);
+                ValidResult validResult = SeniorBoothValidate.Validate(key, template);
                 // Only an explicit error blocks the save. A null result counts as passing, and an
                 // error without a message shows an empty dialog.
-                if (vr != null && vr.IsError == true)
+                if (validResult != null && validResult.IsError == true)
                 {
                     string msg = "";
 
-                    if (!string.IsNullOrEmpty(vr.Message))
+                    if (!string.IsNullOrEmpty(validResult.Message))
                     {
-                        msg = vr.Message;
+                        msg = validResult.Message;
                     }
 
                     MessageDialog.Show(msg);
                     return;
                 }
 
-                var addModel = this.CreateAddModel(key, dm);
+                var addModel = this.CreateAddModel(key, model);
 
                 // The window closes only through the completion callback, so it stays open until
                 // AddSeniorBooth reports back.
-                AddCommand.AddSeniorBooth(key, this.parent, addModel, new System.Action<List<long>>(this.OnAddComplete));//保存模版
+                AddCommand.AddSeniorBooth(key, this.parents, addModel, new System.Action<List<long>>(this.OnAddComplete));//保存模版
             }
             catch (System.Exception ex)
             {
@@ -280,7 +280,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
         /// Builds a new model from the add defaults and copies over the content and the three
         /// library relation lists. The model from the control is not reused.
         /// </summary>
-        private MSeniorBooth CreateAddModel(DBKey key, MSeniorBooth dm)
+        private MSeniorBooth CreateAddModel(DBKey key, MSeniorBooth aModel)
         {
             MSeniorBooth newModel = new MSeniorBooth();
 
@@ -288,10 +288,10 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             {
                 BSeniorBooth.SetAddDefault(key, newModel);
 
-                newModel.Content = dm.Content;
-                newModel.AppLibRelations = dm.AppLibRelations;
-                newModel.ImageLibRelations = dm.ImageLibRelations;
-                newModel.PhoneLibRelations = dm.PhoneLibRelations;
+                newModel.Content = aModel.Content;
+                newModel.AppLibRelations = aModel.AppLibRelations;
+                newModel.ImageLibRelations = aModel.ImageLibRelations;
+                newModel.PhoneLibRelations = aModel.PhoneLibRelations;
 
                 // UpdateRepeat and UpdateBak run after the content is copied, so they work on the
                 // final content. If any step throws, the error goes on to the save.

@@ -223,10 +223,10 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                     MessageDialog.Show("请选择生成位置！", "提示", MessageBoxButton.OK);
                     return;
                 }
-                var m = MyControl.GetDataModel();
+                var model = MyControl.GetDataModel();
                 // The stored content is JSON; validation works on the deserialized template, not
                 // on the raw string.
-                var content = Pro.Common.MyJson.Deserialize<Editor.Domain.Template.Model.Template_SeniorCss>(m.Content);
+                var content = Pro.Common.MyJson.Deserialize<Editor.Domain.Template.Model.Template_SeniorCss>(model.Content);
                 var valid = Editor.Bll.Validate.Template.SeniorCssValidate.Validate(key, content);
                 // A null result counts as valid; only a result with IsError blocks the save.
                 if (valid != null && valid.IsError)
@@ -242,10 +242,10 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 }
                 // A fresh model is built from the editor's values, so defaults, repeat and backup
                 // data are set here rather than taken from the editing control's model.
-                var newM = BuildModel(key, m);
+                var addModel = BuildModel(key, model);
                 // OnAddComplete is passed as the callback that closes the window once the elements are
                 // added; the window stays open if the add never calls back.
-                Editor.Application.Command.AddCommand.AddSeniorCss(key, parentIDs, newM, OnAddComplete);
+                Editor.Application.Command.AddCommand.AddSeniorCss(key, parentIDs, addModel, OnAddComplete);
             }
             catch (Exception ex)
             {
@@ -256,33 +256,33 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
         /// 生成模型
         /// </summary>
         /// <param name="key"></param>
-        /// <param name="sourcem"></param>
+        /// <param name="aModel"></param>
         /// <returns></returns>
-        private Domain.EditorDB.MSeniorCss BuildModel(Editor.Domain.Common.DBKey key, Editor.Domain.EditorDB.MSeniorCss sourcem)
+        private Domain.EditorDB.MSeniorCss BuildModel(Editor.Domain.Common.DBKey key, Editor.Domain.EditorDB.MSeniorCss aModel)
         {
             // If a step below throws, the error is logged and goes on to the save, which then
             // adds nothing.
-            var m = new Domain.EditorDB.MSeniorCss();
+            var addModel = new Domain.EditorDB.MSeniorCss();
             try
             {
                 // Defaults are applied first so the copied content and library relations are not
                 // overwritten by them.
-                BLL.EditorDB.BSeniorCss.SetAddDefault(key, m);
-                m.Content = sourcem.Content;
-                m.AppLibRelations = sourcem.AppLibRelations;
-                m.ImageLibRelations = sourcem.ImageLibRelations;
-                m.PhoneLibRelations = sourcem.PhoneLibRelations;
+                BLL.EditorDB.BSeniorCss.SetAddDefault(key, addModel);
+                addModel.Content = aModel.Content;
+                addModel.AppLibRelations = aModel.AppLibRelations;
+                addModel.ImageLibRelations = aModel.ImageLibRelations;
+                addModel.PhoneLibRelations = aModel.PhoneLibRelations;
                 // UpdateRepeat and UpdateBak run after the content is copied, because they work on
                 // the final content.
-                BLL.EditorDB.BSeniorCss.UpdateRepeat(m);
-                BLL.EditorDB.BSeniorCss.UpdateBak(m);
+                BLL.EditorDB.BSeniorCss.UpdateRepeat(addModel);
+                BLL.EditorDB.BSeniorCss.UpdateBak(addModel);
             }
             catch (Exception ex)
             {
                 LogUtil.Print.Error(ex);
                 throw;
             }
-            return m;
+            return addModel;
         }
     }
 }

@@ -85,8 +85,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
         {
             try
             {
-                string text = this.textBox_Search.Text;
-                this.HandleTextSearch(text);
+                this.HandleTextSearch(this.textBox_Search.Text);
             }
             catch (Exception ex)
             {
@@ -216,10 +215,10 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 MSeniorDetail data = this.MyControl.GetDataModel();
 
                 //验证
-                Template_SeniorDetail detail = Pro.Common.MyJson.Deserialize<Template_SeniorDetail>(data.Content);
+                Template_SeniorDetail template = Pro.Common.MyJson.Deserialize<Template_SeniorDetail>(data.Content);
                 // A null result counts as valid. An error with no message still shows a dialog,
                 // just an empty one.
-                ValidResult result = SeniorDetailValidate.Validate(this._Key, detail);
+                ValidResult result = SeniorDetailValidate.Validate(this._Key, template);
                 if (result != null && result.IsError)
                 {
                     string msg = "";
@@ -232,10 +231,10 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                     return;
                 }
 
-                MSeniorDetail temp = this.CreateNew(this._Key, data);
+                MSeniorDetail addModel = this.CreateNew(this._Key, data);
 
                 // The window stays open until the save reports completion through OnAddComplete.
-                Command.AddCommand.AddSeniorDetail(this._Key, this._ParentIdList, temp, new Action<List<Int64>>(this.OnAddComplete));
+                Command.AddCommand.AddSeniorDetail(this._Key, this._ParentIdList, addModel, new Action<List<Int64>>(this.OnAddComplete));
             }
             catch (Exception oE)
             {
@@ -245,22 +244,22 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
 
         private MSeniorDetail CreateNew(DBKey aKey, MSeniorDetail aModel)
         {
-            MSeniorDetail temp = new MSeniorDetail();
+            MSeniorDetail addModel = new MSeniorDetail();
 
             try
             {
                 // Defaults are applied first so the copied content and library relations below
                 // override them.
-                Editor.BLL.EditorDB.BSeniorDetail.SetAddDefault(aKey, temp);
+                Editor.BLL.EditorDB.BSeniorDetail.SetAddDefault(aKey, addModel);
 
-                temp.Content = aModel.Content;
-                temp.AppLibRelations = aModel.AppLibRelations;
-                temp.ImageLibRelations= aModel.ImageLibRelations;
-                temp.PhoneLibRelations = aModel.PhoneLibRelations;
+                addModel.Content = aModel.Content;
+                addModel.AppLibRelations = aModel.AppLibRelations;
+                addModel.ImageLibRelations= aModel.ImageLibRelations;
+                addModel.PhoneLibRelations = aModel.PhoneLibRelations;
 
                 // These run last, once the copied fields are in place on the new model.
-                Editor.BLL.EditorDB.BSeniorDetail.UpdateRepeat(temp);
-                Editor.BLL.EditorDB.BSeniorDetail.UpdateBak(temp);
+                Editor.BLL.EditorDB.BSeniorDetail.UpdateRepeat(addModel);
+                Editor.BLL.EditorDB.BSeniorDetail.UpdateBak(addModel);
 
             }
             catch (Exception oE)
@@ -269,7 +268,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 throw;
             }
 
-            return temp;
+            return addModel;
         }
 
         private void OnAddComplete(List<long> obj)

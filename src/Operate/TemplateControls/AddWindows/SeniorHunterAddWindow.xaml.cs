@@ -28,7 +28,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
         /// <summary>
         /// 关联任务组
         /// </summary>
-        List<long> RelationGroupIndex;
+        List<long> Parents;
 
         EditorSelectTreeHelper TreeHelper;
 
@@ -43,7 +43,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             InitializeComponent();
 
             Key = aKey;
-            RelationGroupIndex = aParents;
+            Parents = aParents;
 
             Init();
         }
@@ -142,8 +142,8 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
 
                 // The name text is trimmed and always set on the task, even when it is empty. The
                 // radio buttons add at most one status condition on top of it.
-                string Search = textBox_Search.Text.Trim();
-                task.Search[TreeViewSearchType.Name] = Search;
+                string searchText = textBox_Search.Text.Trim();
+                task.Search[TreeViewSearchType.Name] = searchText;
 
                 if (radioButton_All.IsChecked == true)
                 {
@@ -225,7 +225,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             try
             {
                 //加载之前已选中数据
-                TreeHelper.ToLoad(Key, RelationGroupIndex);
+                TreeHelper.ToLoad(Key, Parents);
             }
             catch (Exception ex)
             {
@@ -252,8 +252,8 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             {
                 // The selection is read again from the tree on save. It replaces the list passed
                 // to the constructor, which is only used to preselect the groups on load.
-                RelationGroupIndex = TreeHelper.GetSelectGroupIndex();
-                if (RelationGroupIndex == null || RelationGroupIndex.Count == 0)
+                Parents = TreeHelper.GetSelectGroupIndex();
+                if (Parents == null || Parents.Count == 0)
                 {
                     MessageDialog.Show("请选择分组", "操作提示");
                     return;
@@ -281,7 +281,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
 
                 // AddOk is passed as the completion callback. It closes the window through
                 // InvokeHelper, so the dialog stays open until the add finishes.
-                AddCommand.AddSeniorHunter(Key, RelationGroupIndex, dbCopy, AddOk);
+                AddCommand.AddSeniorHunter(Key, Parents, dbCopy, AddOk);
             }
             catch (Exception ex)
             {

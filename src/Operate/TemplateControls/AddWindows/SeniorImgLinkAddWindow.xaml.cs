@@ -242,12 +242,12 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 // with empty text, and nothing is saved.
                 if (validResult != null && validResult.IsError)
                 {
-                    string str = "";
+                    string msg = "";
                     if (!string.IsNullOrEmpty(validResult.Message))
                     {
-                        str = validResult.Message;
+                        msg = validResult.Message;
                     }
-                    MessageDialog.Show(str);
+                    MessageDialog.Show(msg);
                     return;
                 }
 

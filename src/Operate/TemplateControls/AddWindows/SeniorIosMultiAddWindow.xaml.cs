@@ -121,12 +121,12 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 }
                 else if (radioButton_Empty.IsChecked == true)
                 {
-                    TreeViewSearchExist e = new TreeViewSearchExist();
+                    TreeViewSearchExist exist = new TreeViewSearchExist();
                     // ExistStatus 0 with type SeniorIosMulti selects folders that hold no template
                     // of this kind.
-                    e.ExistStatus = ExistFilter.Empty;
-                    e.Type = EDataType.SeniorIosMulti;
-                    task.Search[TreeViewSearchType.Exist] = e;
+                    exist.ExistStatus = ExistFilter.Empty;
+                    exist.Type = EDataType.SeniorIosMulti;
+                    task.Search[TreeViewSearchType.Exist] = exist;
                 }
                 else if (radioButton_Effective.IsChecked == true)
                 {

@@ -25,12 +25,12 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
         /// Key of the account database the dialog works in. It is set once in the constructor and
         /// used for the tree, the template control, validation and the batch add.
         /// </summary>
-        DBKey _RelationKey = null;
+        DBKey _Key = null;
         /// <summary>
         /// Group ids passed in by the caller to preselect in the tree on load. Save overwrites it
         /// with the groups actually ticked, and that list is the batch-add target.
         /// </summary>
-        List<long> _RelationGroup = null;
+        List<long> _Parents = null;
         Editor.Application.MainWindow.EditorSelectTreeHelper _SelectTreeHelper = null;
         DispatcherTimer _SearchTimer;
 
@@ -41,8 +41,8 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
         public SublinkAddWindow(DBKey aKey, List<long> aParents)
         {
             InitializeComponent();
-            _RelationKey = aKey;
-            _RelationGroup = aParents;
+            _Key = aKey;
+            _Parents = aParents;
             this.InitEvent();
         }
         #endregion
@@ -74,7 +74,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 this.Loaded += new RoutedEventHandler(SublinkAddWindow_Loaded);
 
                 //create
-                this.MyControl.InitControl(_RelationKey, this);
+                this.MyControl.InitControl(_Key, this);
 
                 //search - time
                 this._SearchTimer = new DispatcherTimer();
@@ -146,10 +146,10 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
         {
             try
             {
-                TreeViewSearchTask sTask = new TreeViewSearchTask();
-                sTask.Key = this._RelationKey;
-                String sWord = this.textBox_Search.Text.Trim();
-                sTask.Search[TreeViewSearchType.SearchWord] = sWord;
+                TreeViewSearchTask task = new TreeViewSearchTask();
+                task.Key = this._Key;
+                String searchText = this.textBox_Search.Text.Trim();
+                task.Search[TreeViewSearchType.SearchWord] = searchText;
 
                 //全部
                 if (this.radioButton_All.IsChecked == true)
@@ -160,23 +160,23 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 {
                     // Empty means groups that have no Sublink child (ExistStatus 0). The search
                     // word still applies alongside this filter.
-                    sTask.Search[TreeViewSearchType.Exist] = new TreeViewSearchExist() { Type = EDataType.Sublink, ExistStatus = ExistFilter.Empty };
+                    task.Search[TreeViewSearchType.Exist] = new TreeViewSearchExist() { Type = EDataType.Sublink, ExistStatus = ExistFilter.Empty };
                 }
                 //有效
                 else if (this.radioButton_Effective.IsChecked == true)
                 {
-                    sTask.Search[TreeViewSearchType.OnlineStatus] = EOnlineStatus.Online;
+                    task.Search[TreeViewSearchType.OnlineStatus] = EOnlineStatus.Online;
                 }
                 //暂停
                 else if (this.radioButton_Pause.IsChecked == true)
                 {
-                    sTask.Search[TreeViewSearchType.Pause] = EPause.Yes;
+                    task.Search[TreeViewSearchType.Pause] = EPause.Yes;
                 }
                 // The box is disabled while the tree searches, so edits cannot queue another
                 // search against a half-filled tree. If ToSearch throws, the catch below enables
                 // the box again.
                 this.textBox_Search.IsEnabled = false;
-                this._SelectTreeHelper.ToSearch(sTask);
+                this._SelectTreeHelper.ToSearch(task);
                 this.textBox_Search.IsEnabled = true;
             }
             catch (Exception ex)
@@ -259,7 +259,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             {
                 // The tree loads on Loaded rather than in the constructor, so the visual tree
                 // exists. The preselected groups from the caller are applied here.
-                this._SelectTreeHelper.ToLoad(this._RelationKey, this._RelationGroup);
+                this._SelectTreeHelper.ToLoad(this._Key, this._Parents);
             }
             catch (Exception ex)
             {
@@ -295,33 +295,33 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             {
                 // The target groups are read from the tree at save time, replacing the list given
                 // to the constructor.
-                this._RelationGroup = this._SelectTreeHelper.GetSelectGroupIndex();
-                if (_RelationGroup == null || _RelationGroup.Count == 0)
+                this._Parents = this._SelectTreeHelper.GetSelectGroupIndex();
+                if (_Parents == null || _Parents.Count == 0)
                 {
                     MessageDialog.Show(EStringTable.Manager.GetString(27), EStringTable.Tip.GetString(27), MessageBoxButton.OK);
                     return;
                 }
-                MSublink tModel = this.MyControl.GetDataModel();
+                MSublink model = this.MyControl.GetDataModel();
                 // The control's JSON content is deserialized into the template shape the validator
                 // expects, so validation sees exactly what will be stored.
-                Template_Sublink tCheck = MyJson.Deserialize<Template_Sublink>(tModel.Content);
-                ValidResult tResult = SublinkValidate.Validate(this._RelationKey, tCheck);
+                Template_Sublink template = MyJson.Deserialize<Template_Sublink>(model.Content);
+                ValidResult validResult = SublinkValidate.Validate(this._Key, template);
                 // A null result counts as valid. An error with no message still stops the save and
                 // shows an empty dialog.
-                if (tResult != null && tResult.IsError == true)
+                if (validResult != null && validResult.IsError == true)
                 {
                     String aError = "";
-                    if (String.IsNullOrEmpty(tResult.Message) == false)
+                    if (String.IsNullOrEmpty(validResult.Message) == false)
                     {
-                        aError = tResult.Message;
+                        aError = validResult.Message;
                     }
                     MessageDialog.Show(aError);
                     return;
                 }
-                MSublink tM = this.GetAddModel(this._RelationKey, tModel);
+                MSublink addModel = this.GetAddModel(this._Key, model);
                 // The add runs as a batch command. The window closes only through AddComplete, so
                 // it stays open if the command never calls back.
-                Editor.Application.Command.AddCommand.AddSublink(this._RelationKey, this._RelationGroup, tM, AddComplete);
+                Editor.Application.Command.AddCommand.AddSublink(this._Key, this._Parents, addModel, AddComplete);
             }
             catch (Exception ex)
             {
@@ -334,21 +334,21 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
         /// <summary>
         /// 获取模板数据
         /// </summary>
-        private MSublink GetAddModel(DBKey aKey, MSublink aContent)
+        private MSublink GetAddModel(DBKey aKey, MSublink aModel)
         {
-            MSublink rResult = new MSublink();
+            MSublink addModel = new MSublink();
             try
             {
                 // Defaults are set first so the content and library links copied after them are
                 // not overwritten. UpdateRepeat and UpdateBak run last because they depend on the
                 // final content.
-                BSublink.SetAddDefault(aKey, rResult);
-                rResult.Content = aContent.Content;
-                rResult.AppLibRelations = aContent.AppLibRelations;
-                rResult.ImageLibRelations = aContent.ImageLibRelations;
-                rResult.PhoneLibRelations = aContent.PhoneLibRelations;
-                BSublink.UpdateRepeat(rResult);
-                BSublink.UpdateBak(rResult);
+                BSublink.SetAddDefault(aKey, addModel);
+                addModel.Content = aModel.Content;
+                addModel.AppLibRelations = aModel.AppLibRelations;
+                addModel.ImageLibRelations = aModel.ImageLibRelations;
+                addModel.PhoneLibRelations = aModel.PhoneLibRelations;
+                BSublink.UpdateRepeat(addModel);
+                BSublink.UpdateBak(addModel);
             }
             catch (Exception ex)
             {
@@ -356,7 +356,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 throw;
             }
             // If a step throws, the error goes on to the save, which then adds nothing.
-            return rResult;
+            return addModel;
         }
         #endregion
     }
