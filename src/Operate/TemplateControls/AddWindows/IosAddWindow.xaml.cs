@@ -255,7 +255,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 {
                     // A new model is built so the stored entry gets the defaults for this key
                     // rather than the control's own object.
-                    var insertModel = SaveChangeModel(_key, model);
+                    var insertModel = CreateAddModel(_key, model);
                     Editor.Application.Command.AddCommand.AddIos(_key, _selectGroupIndex, insertModel, SaveSucceed);
                 }
             }
@@ -269,7 +269,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
         /// Builds the entry to insert: defaults for the key first, then the content and the three
         /// library relations copied from the form.
         /// </summary>
-        private Editor.Domain.EditorDB.MIos SaveChangeModel(Editor.Domain.Common.DBKey key, Editor.Domain.EditorDB.MIos aModel)
+        private Editor.Domain.EditorDB.MIos CreateAddModel(Editor.Domain.Common.DBKey key, Editor.Domain.EditorDB.MIos aModel)
         {
             var addModel = new Editor.Domain.EditorDB.MIos();
             try

@@ -258,7 +258,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 }
                 // The saved model is rebuilt from defaults rather than taken from the control.
                 // Only Content and the three library relations are carried over.
-                MSeniorGolden seniorGoldenSave = this.AddSaveData(_key, seniorGolden);
+                MSeniorGolden seniorGoldenSave = this.CreateAddModel(_key, seniorGolden);
                 // The window stays open after Save. It closes only when the add command calls
                 // AddCallBack.
                 AddCommand.AddSeniorGolden(this._key, this.parents, seniorGoldenSave, AddCallBack);
@@ -271,7 +271,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
         }
 
         //添加保存的数据
-        private MSeniorGolden AddSaveData(DBKey aKey, MSeniorGolden aSeniorGolden)
+        private MSeniorGolden CreateAddModel(DBKey aKey, MSeniorGolden aSeniorGolden)
         {
             //================以下参照单个新增金字塔=================
             MSeniorGolden saveSeniorGolden = new MSeniorGolden();

@@ -229,9 +229,9 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                     MessageDialog.Show(msg);
                     return;
                 }
-                // The add uses a fresh record built by SetAdd, not the control's model, so
+                // The add uses a fresh record built by CreateAddModel, not the control's model, so
                 // defaults for a new item are applied.
-                var newData = SetAdd(key, data);
+                var newData = CreateAddModel(key, data);
                 AddCommand.AddSeniorIosMulti(key, parents, newData, this.OnAddComplete);
             }
             catch (Exception ex)
@@ -242,7 +242,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
 
 
 
-        MSeniorIosMulti SetAdd(DBKey key, MSeniorIosMulti data)
+        MSeniorIosMulti CreateAddModel(DBKey key, MSeniorIosMulti data)
         {
             // If any step below throws, the error is logged and goes on to the save, which then
             // adds nothing.
