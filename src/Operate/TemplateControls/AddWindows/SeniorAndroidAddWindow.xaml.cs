@@ -51,7 +51,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 // while the window is being built; the first tree fill happens in the Loaded
                 // handler instead.
                 radioButton_All.IsChecked = true;
-                radioButton_All.Checked += RadioButton_Checked;
+                radioButton_All.Checked += RadioButton_AllChecked;
                 radioButton_Empty.Checked += RadioButton_EmptyChecked;
                 radioButton_Effective.Checked += RadioButton_EffectiveChecked;
                 radioButton_Pause.Checked += RadioButton_PauseChecked;
@@ -163,7 +163,7 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
             }
         }
 
-        private void RadioButton_Checked(object sender, RoutedEventArgs e)
+        private void RadioButton_AllChecked(object sender, RoutedEventArgs e)
         {
             OnTextSearch();
         }
