@@ -222,16 +222,16 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 // The control's content is a JSON string. It is deserialized here only so the
                 // typed model can be validated.
                 Editor.Domain.Template.Model.Template_Highlight template = MyJson.Deserialize<Editor.Domain.Template.Model.Template_Highlight>(model.Content);
-                ValidResult validResult = HighlightValidate.Validate(myKey, template);
+                ValidResult result = HighlightValidate.Validate(myKey, template);
                 // A null result counts as valid. Only an explicit IsError blocks the add.
-                if (validResult != null && validResult.IsError)
+                if (result != null && result.IsError)
                 {
                     // If the result has no message, an empty dialog is still shown, and the add is
                     // still blocked.
                     string msg = "";
-                    if (!string.IsNullOrEmpty(validResult.Message))
+                    if (!string.IsNullOrEmpty(result.Message))
                     {
-                        msg = validResult.Message;
+                        msg = result.Message;
                     }
                     MessageDialog.Show(msg);
                     return;

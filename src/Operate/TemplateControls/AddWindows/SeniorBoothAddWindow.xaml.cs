@@ -246,16 +246,16 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 // JSON string itself is what gets saved.
                 Template_SeniorBooth template = MyJson.Deserialize<Template_SeniorBooth>(model.Content);
                 //需显示验证
-                ValidResult validResult = SeniorBoothValidate.Validate(key, template);
+                ValidResult result = SeniorBoothValidate.Validate(key, template);
                 // Only an explicit error blocks the save. A null result counts as passing, and an
                 // error without a message shows an empty dialog.
-                if (validResult != null && validResult.IsError == true)
+                if (result != null && result.IsError == true)
                 {
                     string msg = "";
 
-                    if (!string.IsNullOrEmpty(validResult.Message))
+                    if (!string.IsNullOrEmpty(result.Message))
                     {
-                        msg = validResult.Message;
+                        msg = result.Message;
                     }
 
                     MessageDialog.Show(msg);

@@ -305,15 +305,15 @@ namespace Editor.Application.Operate.TemplateControls.AddWindows
                 // The control's JSON content is deserialized into the template shape the validator
                 // expects, so validation sees exactly what will be stored.
                 Template_Sublink template = MyJson.Deserialize<Template_Sublink>(model.Content);
-                ValidResult validResult = SublinkValidate.Validate(this._Key, template);
+                ValidResult result = SublinkValidate.Validate(this._Key, template);
                 // A null result counts as valid. An error with no message still stops the save and
                 // shows an empty dialog.
-                if (validResult != null && validResult.IsError == true)
+                if (result != null && result.IsError == true)
                 {
                     String aError = "";
-                    if (String.IsNullOrEmpty(validResult.Message) == false)
+                    if (String.IsNullOrEmpty(result.Message) == false)
                     {
-                        aError = validResult.Message;
+                        aError = result.Message;
                     }
                     MessageDialog.Show(aError);
                     return;
