@@ -33,14 +33,14 @@ namespace Editor.Application.Command
         /// that allows cancelling. The three values handed to ShowDialog reach the worker as
         /// args[0], args[1] and args[2], so their order must match what the worker reads.
         /// </summary>
-        internal static void URLEditToPCListPage(DBKey a, List<long> aSelectedUuid, URLEditModel model)
+        internal static void URLEditToPCListPage(DBKey aKey, List<long> aSelectedUuid, URLEditModel model)
         {
             // The statistic is recorded before the command exists, so it counts the attempt and
             // not only edits that actually ran.
             TrackingAdd(EDataType.PCListPage);
             // CreateCommand can return null. In that case no dialog is shown and no edit runs, but
             // the statistic above has already been recorded.
-            TaskCommand taskCommand = CommandManager.CreateCommand(a, CodeText.WorkURLEditPCListPage, new TaskCommand.WorkEventHandler(WorkURLEditPCListPage), ETaskType.ImportWork, true);
+            TaskCommand taskCommand = CommandManager.CreateCommand(aKey, CodeText.WorkURLEditPCListPage, new TaskCommand.WorkEventHandler(WorkURLEditPCListPage), ETaskType.ImportWork, true);
             if (taskCommand != null)
             {
                 // Cancelling is allowed here, and the worker only honours it by checking IsCancel
@@ -48,7 +48,7 @@ namespace Editor.Application.Command
                 TaskProgressBar progressBar = new TaskProgressBar(taskCommand, allowsCancel: true, showLoadImage: false, showLog: false);
                 // The argument order DBKey, selected ids, model is the contract every worker in
                 // this class relies on.
-                progressBar.ShowDialog(a, aSelectedUuid, model);
+                progressBar.ShowDialog(aKey, aSelectedUuid, model);
             }
         }
 
@@ -71,18 +71,18 @@ namespace Editor.Application.Command
                 // The casts use "as", so an argument of the wrong type or in the wrong position
                 // becomes null here instead of throwing. The failure then appears later, inside
                 // the edit call.
-                DBKey a = args[0] as DBKey;
+                DBKey aKey = args[0] as DBKey;
                 List<long> aSelectedUuid = args[1] as List<long>;
-                URLEditModel b = args[2] as URLEditModel;
+                URLEditModel aModel = args[2] as URLEditModel;
                 AdvEditResult advEditResult = new AdvEditResult();
                 // The edit receives the worker so it can report progress. The result it returns
                 // replaces the instance created on the line above.
-                advEditResult = global::Editor.BLL.EditorDB.BIdea.URLEdit(worker, a, aSelectedUuid, b);
+                advEditResult = global::Editor.BLL.EditorDB.BIdea.URLEdit(worker, aKey, aSelectedUuid, aModel);
                 // The center view and the tree are refreshed after the edit whether it succeeded
                 // or failed, because a failed batch may still have changed some rows. If the edit
                 // throws, the catch block skips this refresh.
-                MainManager.ToDisplayCenter(a);
-                MainManager.ToDisplayTree(a);
+                MainManager.ToDisplayCenter(aKey);
+                MainManager.ToDisplayTree(aKey);
                 // Only a successful result is passed on to the result check. A failure reports its
                 // message and stops there.
                 if (advEditResult.Result)
@@ -110,15 +110,15 @@ namespace Editor.Application.Command
         /// Starts the keyword URL edit. The statistic uses the PC page data type, and the arguments
         /// must keep the DBKey, ids, model order.
         /// </summary>
-        internal static void URLEditToPCPage(DBKey a, List<long> aSelectedUuid, URLEditModel model)
+        internal static void URLEditToPCPage(DBKey aKey, List<long> aSelectedUuid, URLEditModel model)
         {
             TrackingAdd(EDataType.PCPage);
             // A null command means no dialog and no edit for this request.
-            TaskCommand taskCommand = CommandManager.CreateCommand(a, CodeText.WorkURLEditPCPage, WorkURLEditPCPage, ETaskType.ImportWork, true);
+            TaskCommand taskCommand = CommandManager.CreateCommand(aKey, CodeText.WorkURLEditPCPage, WorkURLEditPCPage, ETaskType.ImportWork, true);
             if (taskCommand != null)
             {
                 TaskProgressBar progressBar = new TaskProgressBar(taskCommand, allowsCancel: true, showLoadImage: false, showLog: false);
-                progressBar.ShowDialog(a, aSelectedUuid, model);
+                progressBar.ShowDialog(aKey, aSelectedUuid, model);
             }
         }
 
@@ -135,15 +135,15 @@ namespace Editor.Application.Command
                     worker.Complate(null, null, CodeText.WorkURLEditCancel);
                     return;
                 }
-                DBKey a = args[0] as DBKey;
+                DBKey aKey = args[0] as DBKey;
                 List<long> aSelectedUuid = args[1] as List<long>;
-                URLEditModel b = args[2] as URLEditModel;
+                URLEditModel aModel = args[2] as URLEditModel;
                 AdvEditResult advEditResult = new AdvEditResult();
                 // The view refresh that follows runs on both success and failure of this keyword
                 // edit.
-                advEditResult = global::Editor.BLL.EditorDB.BKeyword.URLEdit(worker, a, aSelectedUuid, b);
-                MainManager.ToDisplayCenter(a);
-                MainManager.ToDisplayTree(a);
+                advEditResult = global::Editor.BLL.EditorDB.BKeyword.URLEdit(worker, aKey, aSelectedUuid, aModel);
+                MainManager.ToDisplayCenter(aKey);
+                MainManager.ToDisplayTree(aKey);
                 // The result check runs only when the keyword edit reports success.
                 if (advEditResult.Result)
                 {
@@ -168,16 +168,16 @@ namespace Editor.Application.Command
         /// The station page URL edit is recorded under the PCStationB data type and carried out by
         /// BAndroid in the worker.
         /// </summary>
-        internal static void URLEditToPCStationPage(DBKey a, List<long> aSelectedUuid, URLEditModel model)
+        internal static void URLEditToPCStationPage(DBKey aKey, List<long> aSelectedUuid, URLEditModel model)
         {
             TrackingAdd(EDataType.PCStationB);
             // If no command is created, nothing else happens beyond the statistic already
             // recorded.
-            TaskCommand taskCommand = CommandManager.CreateCommand(a, CodeText.WorkURLEditPCStationPage, WorkURLEditPCStationPage, ETaskType.ImportWork, true);
+            TaskCommand taskCommand = CommandManager.CreateCommand(aKey, CodeText.WorkURLEditPCStationPage, WorkURLEditPCStationPage, ETaskType.ImportWork, true);
             if (taskCommand != null)
             {
                 TaskProgressBar progressBar = new TaskProgressBar(taskCommand, allowsCancel: true, showLoadImage: false, showLog: false);
-                progressBar.ShowDialog(a, aSelectedUuid, model);
+                progressBar.ShowDialog(aKey, aSelectedUuid, model);
             }
         }
 
@@ -194,15 +194,15 @@ namespace Editor.Application.Command
                     worker.Complate(null, null, CodeText.WorkURLEditCancel);
                     return;
                 }
-                DBKey a = args[0] as DBKey;
+                DBKey aKey = args[0] as DBKey;
                 List<long> aSelectedUuid = args[1] as List<long>;
-                URLEditModel b = args[2] as URLEditModel;
+                URLEditModel aModel = args[2] as URLEditModel;
                 AdvEditResult advEditResult = new AdvEditResult();
                 // The refresh and the completion below depend only on the Result flag that this
                 // call returns.
-                advEditResult = global::Editor.BLL.EditorDB.BAndroid.URLEdit(worker, a, aSelectedUuid, b);
-                MainManager.ToDisplayCenter(a);
-                MainManager.ToDisplayTree(a);
+                advEditResult = global::Editor.BLL.EditorDB.BAndroid.URLEdit(worker, aKey, aSelectedUuid, aModel);
+                MainManager.ToDisplayCenter(aKey);
+                MainManager.ToDisplayTree(aKey);
                 if (advEditResult.Result)
                 {
                     worker.Complate(true, null, CommonText.EditorEditSucceed);
@@ -224,14 +224,14 @@ namespace Editor.Application.Command
         /// The mobile station page URL edit is recorded under MStationB and carried out by BIos in
         /// the worker.
         /// </summary>
-        internal static void URLEditToMStationPage(DBKey a, List<long> aSelectedUuid, URLEditModel model)
+        internal static void URLEditToMStationPage(DBKey aKey, List<long> aSelectedUuid, URLEditModel model)
         {
             TrackingAdd(EDataType.MStationB);
-            TaskCommand taskCommand = CommandManager.CreateCommand(a, CodeText.WorkURLEditMStationPage, WorkURLEditMStationPage, ETaskType.ImportWork, true);
+            TaskCommand taskCommand = CommandManager.CreateCommand(aKey, CodeText.WorkURLEditMStationPage, WorkURLEditMStationPage, ETaskType.ImportWork, true);
             if (taskCommand != null)
             {
                 TaskProgressBar progressBar = new TaskProgressBar(taskCommand, allowsCancel: true, showLoadImage: false, showLog: false);
-                progressBar.ShowDialog(a, aSelectedUuid, model);
+                progressBar.ShowDialog(aKey, aSelectedUuid, model);
             }
         }
 
@@ -248,14 +248,14 @@ namespace Editor.Application.Command
                     worker.Complate(null, null, CodeText.WorkURLEditCancel);
                     return;
                 }
-                DBKey a = args[0] as DBKey;
+                DBKey aKey = args[0] as DBKey;
                 List<long> aSelectedUuid = args[1] as List<long>;
-                URLEditModel b = args[2] as URLEditModel;
+                URLEditModel aModel = args[2] as URLEditModel;
                 AdvEditResult advEditResult = new AdvEditResult();
                 // Both views are refreshed after this call whatever the Result value is.
-                advEditResult = global::Editor.BLL.EditorDB.BIos.URLEdit(worker, a, aSelectedUuid, b);
-                MainManager.ToDisplayCenter(a);
-                MainManager.ToDisplayTree(a);
+                advEditResult = global::Editor.BLL.EditorDB.BIos.URLEdit(worker, aKey, aSelectedUuid, aModel);
+                MainManager.ToDisplayCenter(aKey);
+                MainManager.ToDisplayTree(aKey);
                 if (advEditResult.Result)
                 {
                     worker.Complate(true, null, CommonText.EditorEditSucceed);
@@ -276,14 +276,14 @@ namespace Editor.Application.Command
         /// <summary>
         /// The sublink URL edit is recorded under SublinkB.
         /// </summary>
-        internal static void URLEditToSublinkPage(DBKey a, List<long> aSelectedUuid, URLEditModel model)
+        internal static void URLEditToSublinkPage(DBKey aKey, List<long> aSelectedUuid, URLEditModel model)
         {
             TrackingAdd(EDataType.SublinkB);
-            TaskCommand taskCommand = CommandManager.CreateCommand(a, CodeText.WorkURLEditSublinkPage, WorkURLEditSublinkPage, ETaskType.ImportWork, true);
+            TaskCommand taskCommand = CommandManager.CreateCommand(aKey, CodeText.WorkURLEditSublinkPage, WorkURLEditSublinkPage, ETaskType.ImportWork, true);
             if (taskCommand != null)
             {
                 TaskProgressBar progressBar = new TaskProgressBar(taskCommand, allowsCancel: true, showLoadImage: false, showLog: false);
-                progressBar.ShowDialog(a, aSelectedUuid, model);
+                progressBar.ShowDialog(aKey, aSelectedUuid, model);
             }
         }
 
@@ -300,15 +300,15 @@ namespace Editor.Application.Command
                     worker.Complate(null, null, CodeText.WorkURLEditCancel);
                     return;
                 }
-                DBKey a = args[0] as DBKey;
+                DBKey aKey = args[0] as DBKey;
                 List<long> aSelectedUuid = args[1] as List<long>;
-                URLEditModel b = args[2] as URLEditModel;
+                URLEditModel aModel = args[2] as URLEditModel;
                 AdvEditResult advEditResult = new AdvEditResult();
                 // This call receives the worker so it can report progress. Its Result decides
                 // between the success and failure texts.
-                advEditResult = global::Editor.BLL.EditorDB.BSublink.URLEdit(worker, a, aSelectedUuid, b);
-                MainManager.ToDisplayCenter(a);
-                MainManager.ToDisplayTree(a);
+                advEditResult = global::Editor.BLL.EditorDB.BSublink.URLEdit(worker, aKey, aSelectedUuid, aModel);
+                MainManager.ToDisplayCenter(aKey);
+                MainManager.ToDisplayTree(aKey);
                 if (advEditResult.Result)
                 {
                     worker.Complate(true, null, CommonText.EditorEditSucceed);
@@ -329,14 +329,14 @@ namespace Editor.Application.Command
         /// <summary>
         /// The senior CSS URL edit is recorded under SeniorCssPS.
         /// </summary>
-        internal static void URLEditToSeniorCSSPage(DBKey a, List<long> aSelectedUuid, URLEditModel model)
+        internal static void URLEditToSeniorCSSPage(DBKey aKey, List<long> aSelectedUuid, URLEditModel model)
         {
             TrackingAdd(EDataType.SeniorCssPS);
-            TaskCommand taskCommand = CommandManager.CreateCommand(a, CodeText.WorkURLEditSeniorCSSPage, WorkURLEditSeniorCSSPage, ETaskType.ImportWork, true);
+            TaskCommand taskCommand = CommandManager.CreateCommand(aKey, CodeText.WorkURLEditSeniorCSSPage, WorkURLEditSeniorCSSPage, ETaskType.ImportWork, true);
             if (taskCommand != null)
             {
                 TaskProgressBar progressBar = new TaskProgressBar(taskCommand, allowsCancel: true, showLoadImage: false, showLog: false);
-                progressBar.ShowDialog(a, aSelectedUuid, model);
+                progressBar.ShowDialog(aKey, aSelectedUuid, model);
             }
         }
 
@@ -352,14 +352,14 @@ namespace Editor.Application.Command
                     worker.Complate(null, null, CodeText.WorkURLEditCancel);
                     return;
                 }
-                DBKey a = args[0] as DBKey;
+                DBKey aKey = args[0] as DBKey;
                 List<long> aSelectedUuid = args[1] as List<long>;
-                URLEditModel b = args[2] as URLEditModel;
+                URLEditModel aModel = args[2] as URLEditModel;
                 AdvEditResult advEditResult = new AdvEditResult();
                 // The result check below runs only if this edit succeeds.
-                advEditResult = global::Editor.BLL.EditorDB.BSeniorCss.URLEdit(worker, a, aSelectedUuid, b);
-                MainManager.ToDisplayCenter(a);
-                MainManager.ToDisplayTree(a);
+                advEditResult = global::Editor.BLL.EditorDB.BSeniorCss.URLEdit(worker, aKey, aSelectedUuid, aModel);
+                MainManager.ToDisplayCenter(aKey);
+                MainManager.ToDisplayTree(aKey);
                 if (advEditResult.Result)
                 {
                     worker.Complate(true, null, CommonText.EditorEditSucceed);
@@ -380,14 +380,14 @@ namespace Editor.Application.Command
         /// <summary>
         /// The senior Android URL edit is recorded under SeniorAndroid.
         /// </summary>
-        internal static void URLEditToSeniorAndroidPage(DBKey a, List<long> aSelectedUuid, URLEditModel model)
+        internal static void URLEditToSeniorAndroidPage(DBKey aKey, List<long> aSelectedUuid, URLEditModel model)
         {
             TrackingAdd(EDataType.SeniorAndroid);
-            TaskCommand taskCommand = CommandManager.CreateCommand(a, CodeText.WorkURLEditSeniorAndroidPage, WorkURLEditSeniorAndroidPage, ETaskType.ImportWork, true);
+            TaskCommand taskCommand = CommandManager.CreateCommand(aKey, CodeText.WorkURLEditSeniorAndroidPage, WorkURLEditSeniorAndroidPage, ETaskType.ImportWork, true);
             if (taskCommand != null)
             {
                 TaskProgressBar progressBar = new TaskProgressBar(taskCommand, allowsCancel: true, showLoadImage: false, showLog: false);
-                progressBar.ShowDialog(a, aSelectedUuid, model);
+                progressBar.ShowDialog(aKey, aSelectedUuid, model);
             }
         }
 
@@ -404,14 +404,14 @@ namespace Editor.Application.Command
                     worker.Complate(null, null, CodeText.WorkURLEditCancel);
                     return;
                 }
-                DBKey a = args[0] as DBKey;
+                DBKey aKey = args[0] as DBKey;
                 List<long> aSelectedUuid = args[1] as List<long>;
-                URLEditModel b = args[2] as URLEditModel;
+                URLEditModel aModel = args[2] as URLEditModel;
                 AdvEditResult advEditResult = new AdvEditResult();
                 // The views refresh after this call on both success and failure.
-                advEditResult = global::Editor.BLL.EditorDB.BSeniorAndroid.URLEdit(worker, a, aSelectedUuid, b);
-                MainManager.ToDisplayCenter(a);
-                MainManager.ToDisplayTree(a);
+                advEditResult = global::Editor.BLL.EditorDB.BSeniorAndroid.URLEdit(worker, aKey, aSelectedUuid, aModel);
+                MainManager.ToDisplayCenter(aKey);
+                MainManager.ToDisplayTree(aKey);
                 if (advEditResult.Result)
                 {
                     worker.Complate(true, null, CommonText.EditorEditSucceed);
@@ -432,14 +432,14 @@ namespace Editor.Application.Command
         /// <summary>
         /// The senior image-link URL edit is recorded under SeniorImgLinkS.
         /// </summary>
-        internal static void URLEditToSeniorImgLinkPage(DBKey a, List<long> aSelectedUuid, URLEditModel model)
+        internal static void URLEditToSeniorImgLinkPage(DBKey aKey, List<long> aSelectedUuid, URLEditModel model)
         {
             TrackingAdd(EDataType.SeniorImgLinkS);
-            TaskCommand taskCommand = CommandManager.CreateCommand(a, CodeText.WorkURLEditSeniorImgLinkPage, WorkURLEditSeniorImgLinkPage, ETaskType.ImportWork, true);
+            TaskCommand taskCommand = CommandManager.CreateCommand(aKey, CodeText.WorkURLEditSeniorImgLinkPage, WorkURLEditSeniorImgLinkPage, ETaskType.ImportWork, true);
             if (taskCommand != null)
             {
                 TaskProgressBar progressBar = new TaskProgressBar(taskCommand, allowsCancel: true, showLoadImage: false, showLog: false);
-                progressBar.ShowDialog(a, aSelectedUuid, model);
+                progressBar.ShowDialog(aKey, aSelectedUuid, model);
             }
         }
 
@@ -455,14 +455,14 @@ namespace Editor.Application.Command
                     worker.Complate(null, null, CodeText.WorkURLEditCancel);
                     return;
                 }
-                DBKey a = args[0] as DBKey;
+                DBKey aKey = args[0] as DBKey;
                 List<long> aSelectedUuid = args[1] as List<long>;
-                URLEditModel b = args[2] as URLEditModel;
+                URLEditModel aModel = args[2] as URLEditModel;
                 AdvEditResult advEditResult = new AdvEditResult();
                 // A false Result here leads to the failure text and skips the result check.
-                advEditResult = global::Editor.BLL.EditorDB.BSeniorImgLink.URLEdit(worker, a, aSelectedUuid, b);
-                MainManager.ToDisplayCenter(a);
-                MainManager.ToDisplayTree(a);
+                advEditResult = global::Editor.BLL.EditorDB.BSeniorImgLink.URLEdit(worker, aKey, aSelectedUuid, aModel);
+                MainManager.ToDisplayCenter(aKey);
+                MainManager.ToDisplayTree(aKey);
                 if (advEditResult.Result)
                 {
                     worker.Complate(true, null, CommonText.EditorEditSucceed);
@@ -484,14 +484,14 @@ namespace Editor.Application.Command
         /// The senior golden URL edit is recorded under SeniorGoldenC. Its task title comes from
         /// WorkURLEditSeniorGolden.
         /// </summary>
-        internal static void URLEditToSeniorGoldenPage(DBKey a, List<long> aSelectedUuid, URLEditModel model)
+        internal static void URLEditToSeniorGoldenPage(DBKey aKey, List<long> aSelectedUuid, URLEditModel model)
         {
             TrackingAdd(EDataType.SeniorGoldenC);
-            TaskCommand taskCommand = CommandManager.CreateCommand(a, CodeText.WorkURLEditSeniorGolden, WorkURLEditSeniorGoldenPage, ETaskType.ImportWork, true);
+            TaskCommand taskCommand = CommandManager.CreateCommand(aKey, CodeText.WorkURLEditSeniorGolden, WorkURLEditSeniorGoldenPage, ETaskType.ImportWork, true);
             if (taskCommand != null)
             {
                 TaskProgressBar progressBar = new TaskProgressBar(taskCommand, allowsCancel: true, showLoadImage: false, showLog: false);
-                progressBar.ShowDialog(a, aSelectedUuid, model);
+                progressBar.ShowDialog(aKey, aSelectedUuid, model);
             }
         }
 
@@ -508,14 +508,14 @@ namespace Editor.Application.Command
                     worker.Complate(null, null, CodeText.WorkURLEditCancel);
                     return;
                 }
-                DBKey a = args[0] as DBKey;
+                DBKey aKey = args[0] as DBKey;
                 List<long> aSelectedUuid = args[1] as List<long>;
-                URLEditModel b = args[2] as URLEditModel;
+                URLEditModel aModel = args[2] as URLEditModel;
                 AdvEditResult advEditResult = new AdvEditResult();
                 // The refresh that follows runs regardless of this Result.
-                advEditResult = global::Editor.BLL.EditorDB.BSeniorGolden.URLEdit(worker, a, aSelectedUuid, b);
-                MainManager.ToDisplayCenter(a);
-                MainManager.ToDisplayTree(a);
+                advEditResult = global::Editor.BLL.EditorDB.BSeniorGolden.URLEdit(worker, aKey, aSelectedUuid, aModel);
+                MainManager.ToDisplayCenter(aKey);
+                MainManager.ToDisplayTree(aKey);
                 if (advEditResult.Result)
                 {
                     worker.Complate(true, null, CommonText.EditorEditSucceed);
@@ -537,14 +537,14 @@ namespace Editor.Application.Command
         /// The senior Android multi URL edit is recorded under SeniorMultiAndroid, which is a
         /// separate type from the single senior Android edit.
         /// </summary>
-        internal static void URLEditToSeniorAndroidMultiPage(DBKey a, List<long> aSelectedUuid, URLEditModel model)
+        internal static void URLEditToSeniorAndroidMultiPage(DBKey aKey, List<long> aSelectedUuid, URLEditModel model)
         {
             TrackingAdd(EDataType.SeniorMultiAndroid);
-            TaskCommand taskCommand = CommandManager.CreateCommand(a, CodeText.WorkURLEditSeniorAndroidMultiPage, WorkURLEditSeniorAndroidMultiPage, ETaskType.ImportWork, true);
+            TaskCommand taskCommand = CommandManager.CreateCommand(aKey, CodeText.WorkURLEditSeniorAndroidMultiPage, WorkURLEditSeniorAndroidMultiPage, ETaskType.ImportWork, true);
             if (taskCommand != null)
             {
                 TaskProgressBar progressBar = new TaskProgressBar(taskCommand, allowsCancel: true, showLoadImage: false, showLog: false);
-                progressBar.ShowDialog(a, aSelectedUuid, model);
+                progressBar.ShowDialog(aKey, aSelectedUuid, model);
             }
         }
 
@@ -560,14 +560,14 @@ namespace Editor.Application.Command
                     worker.Complate(null, null, CodeText.WorkURLEditCancel);
                     return;
                 }
-                DBKey a = args[0] as DBKey;
+                DBKey aKey = args[0] as DBKey;
                 List<long> aSelectedUuid = args[1] as List<long>;
-                URLEditModel b = args[2] as URLEditModel;
+                URLEditModel aModel = args[2] as URLEditModel;
                 AdvEditResult advEditResult = new AdvEditResult();
                 // On success, the result check runs after completion is reported.
-                advEditResult = global::Editor.BLL.EditorDB.BSeniorAndroidMulti.URLEdit(worker, a, aSelectedUuid, b);
-                MainManager.ToDisplayCenter(a);
-                MainManager.ToDisplayTree(a);
+                advEditResult = global::Editor.BLL.EditorDB.BSeniorAndroidMulti.URLEdit(worker, aKey, aSelectedUuid, aModel);
+                MainManager.ToDisplayCenter(aKey);
+                MainManager.ToDisplayTree(aKey);
                 if (advEditResult.Result)
                 {
                     worker.Complate(true, null, CommonText.EditorEditSucceed);
@@ -588,14 +588,14 @@ namespace Editor.Application.Command
         /// <summary>
         /// The senior booth URL edit is recorded under SeniorBoothTW.
         /// </summary>
-        internal static void URLEditToSeniorBoothPage(DBKey a, List<long> aSelectedUuid, URLEditModel model)
+        internal static void URLEditToSeniorBoothPage(DBKey aKey, List<long> aSelectedUuid, URLEditModel model)
         {
             TrackingAdd(EDataType.SeniorBoothTW);
-            TaskCommand taskCommand = CommandManager.CreateCommand(a, CodeText.WorkURLEditSeniorBoothPage, WorkURLEditSeniorBoothPage, ETaskType.ImportWork, true);
+            TaskCommand taskCommand = CommandManager.CreateCommand(aKey, CodeText.WorkURLEditSeniorBoothPage, WorkURLEditSeniorBoothPage, ETaskType.ImportWork, true);
             if (taskCommand != null)
             {
                 TaskProgressBar progressBar = new TaskProgressBar(taskCommand, allowsCancel: true, showLoadImage: false, showLog: false);
-                progressBar.ShowDialog(a, aSelectedUuid, model);
+                progressBar.ShowDialog(aKey, aSelectedUuid, model);
             }
         }
 
@@ -611,14 +611,14 @@ namespace Editor.Application.Command
                     worker.Complate(null, null, CodeText.WorkURLEditCancel);
                     return;
                 }
-                DBKey a = args[0] as DBKey;
+                DBKey aKey = args[0] as DBKey;
                 List<long> aSelectedUuid = args[1] as List<long>;
-                URLEditModel b = args[2] as URLEditModel;
+                URLEditModel aModel = args[2] as URLEditModel;
                 AdvEditResult advEditResult = new AdvEditResult();
                 // The refresh and the three-state completion follow from this Result.
-                advEditResult = global::Editor.BLL.EditorDB.BSeniorBooth.URLEdit(worker, a, aSelectedUuid, b);
-                MainManager.ToDisplayCenter(a);
-                MainManager.ToDisplayTree(a);
+                advEditResult = global::Editor.BLL.EditorDB.BSeniorBooth.URLEdit(worker, aKey, aSelectedUuid, aModel);
+                MainManager.ToDisplayCenter(aKey);
+                MainManager.ToDisplayTree(aKey);
                 if (advEditResult.Result)
                 {
                     worker.Complate(true, null, CommonText.EditorEditSucceed);
@@ -639,14 +639,14 @@ namespace Editor.Application.Command
         /// <summary>
         /// The senior banner URL edit is recorded under SeniorBannerP.
         /// </summary>
-        internal static void URLEditToSeniorBannerPage(DBKey a, List<long> aSelectedUuid, URLEditModel model)
+        internal static void URLEditToSeniorBannerPage(DBKey aKey, List<long> aSelectedUuid, URLEditModel model)
         {
             TrackingAdd(EDataType.SeniorBannerP);
-            TaskCommand taskCommand = CommandManager.CreateCommand(a, CodeText.WorkURLEditSeniorBannerPage, WorkURLEditSeniorBannerPage, ETaskType.ImportWork, true);
+            TaskCommand taskCommand = CommandManager.CreateCommand(aKey, CodeText.WorkURLEditSeniorBannerPage, WorkURLEditSeniorBannerPage, ETaskType.ImportWork, true);
             if (taskCommand != null)
             {
                 TaskProgressBar progressBar = new TaskProgressBar(taskCommand, allowsCancel: true, showLoadImage: false, showLog: false);
-                progressBar.ShowDialog(a, aSelectedUuid, model);
+                progressBar.ShowDialog(aKey, aSelectedUuid, model);
             }
         }
 
@@ -662,14 +662,14 @@ namespace Editor.Application.Command
                     worker.Complate(null, null, CodeText.WorkURLEditCancel);
                     return;
                 }
-                DBKey a = args[0] as DBKey;
+                DBKey aKey = args[0] as DBKey;
                 List<long> aSelectedUuid = args[1] as List<long>;
-                URLEditModel b = args[2] as URLEditModel;
+                URLEditModel aModel = args[2] as URLEditModel;
                 AdvEditResult advEditResult = new AdvEditResult();
                 // The views refresh after this call whatever the outcome.
-                advEditResult = global::Editor.BLL.EditorDB.BSeniorBanner.URLEdit(worker, a, aSelectedUuid, b);
-                MainManager.ToDisplayCenter(a);
-                MainManager.ToDisplayTree(a);
+                advEditResult = global::Editor.BLL.EditorDB.BSeniorBanner.URLEdit(worker, aKey, aSelectedUuid, aModel);
+                MainManager.ToDisplayCenter(aKey);
+                MainManager.ToDisplayTree(aKey);
                 if (advEditResult.Result)
                 {
                     worker.Complate(true, null, CommonText.EditorEditSucceed);
@@ -690,14 +690,14 @@ namespace Editor.Application.Command
         /// <summary>
         /// The senior booking URL edit is recorded under SeniorBookingP.
         /// </summary>
-        internal static void URLEditToSeniorBookingPage(DBKey a, List<long> aSelectedUuid, URLEditModel model)
+        internal static void URLEditToSeniorBookingPage(DBKey aKey, List<long> aSelectedUuid, URLEditModel model)
         {
             TrackingAdd(EDataType.SeniorBookingP);
-            TaskCommand taskCommand = CommandManager.CreateCommand(a, CodeText.WorkURLEditSeniorBookingPage, WorkURLEditSeniorBookingPage, ETaskType.ImportWork, true);
+            TaskCommand taskCommand = CommandManager.CreateCommand(aKey, CodeText.WorkURLEditSeniorBookingPage, WorkURLEditSeniorBookingPage, ETaskType.ImportWork, true);
             if (taskCommand != null)
             {
                 TaskProgressBar progressBar = new TaskProgressBar(taskCommand, allowsCancel: true, showLoadImage: false, showLog: false);
-                progressBar.ShowDialog(a, aSelectedUuid, model);
+                progressBar.ShowDialog(aKey, aSelectedUuid, model);
             }
         }
 
@@ -713,14 +713,14 @@ namespace Editor.Application.Command
                     worker.Complate(null, null, CodeText.WorkURLEditCancel);
                     return;
                 }
-                DBKey a = args[0] as DBKey;
+                DBKey aKey = args[0] as DBKey;
                 List<long> aSelectedUuid = args[1] as List<long>;
-                URLEditModel b = args[2] as URLEditModel;
+                URLEditModel aModel = args[2] as URLEditModel;
                 AdvEditResult advEditResult = new AdvEditResult();
                 // The result check below runs only on success.
-                advEditResult = global::Editor.BLL.EditorDB.BSeniorBooking.URLEdit(worker, a, aSelectedUuid, b);
-                MainManager.ToDisplayCenter(a);
-                MainManager.ToDisplayTree(a);
+                advEditResult = global::Editor.BLL.EditorDB.BSeniorBooking.URLEdit(worker, aKey, aSelectedUuid, aModel);
+                MainManager.ToDisplayCenter(aKey);
+                MainManager.ToDisplayTree(aKey);
                 if (advEditResult.Result)
                 {
                     worker.Complate(true, null, CommonText.EditorEditSucceed);
@@ -741,14 +741,14 @@ namespace Editor.Application.Command
         /// <summary>
         /// The senior detail URL edit is recorded under SeniorDetailXQ.
         /// </summary>
-        internal static void URLEditToSeniorDetailPage(DBKey a, List<long> aSelectedUuid, URLEditModel model)
+        internal static void URLEditToSeniorDetailPage(DBKey aKey, List<long> aSelectedUuid, URLEditModel model)
         {
             TrackingAdd(EDataType.SeniorDetailXQ);
-            TaskCommand taskCommand = CommandManager.CreateCommand(a, CodeText.WorkURLEditSeniorDetailPage, WorkURLEditSeniorDetailPage, ETaskType.ImportWork, true);
+            TaskCommand taskCommand = CommandManager.CreateCommand(aKey, CodeText.WorkURLEditSeniorDetailPage, WorkURLEditSeniorDetailPage, ETaskType.ImportWork, true);
             if (taskCommand != null)
             {
                 TaskProgressBar progressBar = new TaskProgressBar(taskCommand, allowsCancel: true, showLoadImage: false, showLog: false);
-                progressBar.ShowDialog(a, aSelectedUuid, model);
+                progressBar.ShowDialog(aKey, aSelectedUuid, model);
             }
         }
 
@@ -764,14 +764,14 @@ namespace Editor.Application.Command
                     worker.Complate(null, null, CodeText.WorkURLEditCancel);
                     return;
                 }
-                DBKey a = args[0] as DBKey;
+                DBKey aKey = args[0] as DBKey;
                 List<long> aSelectedUuid = args[1] as List<long>;
-                URLEditModel b = args[2] as URLEditModel;
+                URLEditModel aModel = args[2] as URLEditModel;
                 AdvEditResult advEditResult = new AdvEditResult();
                 // The refresh runs after this call on both success and failure.
-                advEditResult = global::Editor.BLL.EditorDB.BSeniorDetail.URLEdit(worker, a, aSelectedUuid, b);
-                MainManager.ToDisplayCenter(a);
-                MainManager.ToDisplayTree(a);
+                advEditResult = global::Editor.BLL.EditorDB.BSeniorDetail.URLEdit(worker, aKey, aSelectedUuid, aModel);
+                MainManager.ToDisplayCenter(aKey);
+                MainManager.ToDisplayTree(aKey);
                 if (advEditResult.Result)
                 {
                     worker.Complate(true, null, CommonText.EditorEditSucceed);
@@ -792,14 +792,14 @@ namespace Editor.Application.Command
         /// <summary>
         /// The senior iOS URL edit is recorded under SeniorIosQZ.
         /// </summary>
-        internal static void URLEditToSeniorIosPage(DBKey a, List<long> aSelectedUuid, URLEditModel model)
+        internal static void URLEditToSeniorIosPage(DBKey aKey, List<long> aSelectedUuid, URLEditModel model)
         {
             TrackingAdd(EDataType.SeniorIosQZ);
-            TaskCommand taskCommand = CommandManager.CreateCommand(a, CodeText.WorkURLEditSeniorIosPage, WorkURLEditSeniorIosPage, ETaskType.ImportWork, true);
+            TaskCommand taskCommand = CommandManager.CreateCommand(aKey, CodeText.WorkURLEditSeniorIosPage, WorkURLEditSeniorIosPage, ETaskType.ImportWork, true);
             if (taskCommand != null)
             {
                 TaskProgressBar progressBar = new TaskProgressBar(taskCommand, allowsCancel: true, showLoadImage: false, showLog: false);
-                progressBar.ShowDialog(a, aSelectedUuid, model);
+                progressBar.ShowDialog(aKey, aSelectedUuid, model);
             }
         }
 
@@ -815,14 +815,14 @@ namespace Editor.Application.Command
                     worker.Complate(null, null, CodeText.WorkURLEditCancel);
                     return;
                 }
-                DBKey a = args[0] as DBKey;
+                DBKey aKey = args[0] as DBKey;
                 List<long> aSelectedUuid = args[1] as List<long>;
-                URLEditModel b = args[2] as URLEditModel;
+                URLEditModel aModel = args[2] as URLEditModel;
                 AdvEditResult advEditResult = new AdvEditResult();
                 // A false Result here yields the failure text with a false state.
-                advEditResult = global::Editor.BLL.EditorDB.BSeniorIos.URLEdit(worker, a, aSelectedUuid, b);
-                MainManager.ToDisplayCenter(a);
-                MainManager.ToDisplayTree(a);
+                advEditResult = global::Editor.BLL.EditorDB.BSeniorIos.URLEdit(worker, aKey, aSelectedUuid, aModel);
+                MainManager.ToDisplayCenter(aKey);
+                MainManager.ToDisplayTree(aKey);
                 if (advEditResult.Result)
                 {
                     worker.Complate(true, null, CommonText.EditorEditSucceed);
@@ -844,14 +844,14 @@ namespace Editor.Application.Command
         /// The senior iOS multi URL edit is recorded under SeniorMultiIosQZ, separate from the
         /// single senior iOS edit.
         /// </summary>
-        internal static void URLEditToSeniorIosMultiPage(DBKey a, List<long> aSelectedUuid, URLEditModel model)
+        internal static void URLEditToSeniorIosMultiPage(DBKey aKey, List<long> aSelectedUuid, URLEditModel model)
         {
             TrackingAdd(EDataType.SeniorMultiIosQZ);
-            TaskCommand taskCommand = CommandManager.CreateCommand(a, CodeText.WorkURLEditSeniorIosMultiPage, WorkURLEditSeniorIosMultiPage, ETaskType.ImportWork, true);
+            TaskCommand taskCommand = CommandManager.CreateCommand(aKey, CodeText.WorkURLEditSeniorIosMultiPage, WorkURLEditSeniorIosMultiPage, ETaskType.ImportWork, true);
             if (taskCommand != null)
             {
                 TaskProgressBar progressBar = new TaskProgressBar(taskCommand, allowsCancel: true, showLoadImage: false, showLog: false);
-                progressBar.ShowDialog(a, aSelectedUuid, model);
+                progressBar.ShowDialog(aKey, aSelectedUuid, model);
             }
         }
 
@@ -867,14 +867,14 @@ namespace Editor.Application.Command
                     worker.Complate(null, null, CodeText.WorkURLEditCancel);
                     return;
                 }
-                DBKey a = args[0] as DBKey;
+                DBKey aKey = args[0] as DBKey;
                 List<long> aSelectedUuid = args[1] as List<long>;
-                URLEditModel b = args[2] as URLEditModel;
+                URLEditModel aModel = args[2] as URLEditModel;
                 AdvEditResult advEditResult = new AdvEditResult();
                 // On success, completion is reported first and the result check runs after it.
-                advEditResult = global::Editor.BLL.EditorDB.BSeniorIosMulti.URLEdit(worker, a, aSelectedUuid, b);
-                MainManager.ToDisplayCenter(a);
-                MainManager.ToDisplayTree(a);
+                advEditResult = global::Editor.BLL.EditorDB.BSeniorIosMulti.URLEdit(worker, aKey, aSelectedUuid, aModel);
+                MainManager.ToDisplayCenter(aKey);
+                MainManager.ToDisplayTree(aKey);
                 if (advEditResult.Result)
                 {
                     worker.Complate(true, null, CommonText.EditorEditSucceed);
@@ -895,14 +895,14 @@ namespace Editor.Application.Command
         /// <summary>
         /// The senior hunter URL edit is recorded under SeniorHunterS.
         /// </summary>
-        internal static void URLEditToSeniorHunterPage(DBKey a, List<long> aSelectedUuid, URLEditModel model)
+        internal static void URLEditToSeniorHunterPage(DBKey aKey, List<long> aSelectedUuid, URLEditModel model)
         {
             TrackingAdd(EDataType.SeniorHunterS);
-            TaskCommand taskCommand = CommandManager.CreateCommand(a, CodeText.WorkURLEditSeniorHunterPage, WorkURLEditSeniorHunterPage, ETaskType.ImportWork, true);
+            TaskCommand taskCommand = CommandManager.CreateCommand(aKey, CodeText.WorkURLEditSeniorHunterPage, WorkURLEditSeniorHunterPage, ETaskType.ImportWork, true);
             if (taskCommand != null)
             {
                 TaskProgressBar progressBar = new TaskProgressBar(taskCommand, allowsCancel: true, showLoadImage: false, showLog: false);
-                progressBar.ShowDialog(a, aSelectedUuid, model);
+                progressBar.ShowDialog(aKey, aSelectedUuid, model);
             }
         }
 
@@ -919,14 +919,14 @@ namespace Editor.Application.Command
                     worker.Complate(null, null, CodeText.WorkURLEditCancel);
                     return;
                 }
-                DBKey a = args[0] as DBKey;
+                DBKey aKey = args[0] as DBKey;
                 List<long> aSelectedUuid = args[1] as List<long>;
-                URLEditModel b = args[2] as URLEditModel;
+                URLEditModel aModel = args[2] as URLEditModel;
                 AdvEditResult advEditResult = new AdvEditResult();
                 // The views refresh after this call on both success and failure.
-                advEditResult = global::Editor.BLL.EditorDB.BSeniorHunter.URLEdit(worker, a, aSelectedUuid, b);
-                MainManager.ToDisplayCenter(a);
-                MainManager.ToDisplayTree(a);
+                advEditResult = global::Editor.BLL.EditorDB.BSeniorHunter.URLEdit(worker, aKey, aSelectedUuid, aModel);
+                MainManager.ToDisplayCenter(aKey);
+                MainManager.ToDisplayTree(aKey);
                 if (advEditResult.Result)
                 {
                     worker.Complate(true, null, CommonText.EditorEditSucceed);
