@@ -107,12 +107,9 @@ namespace Editor.Application.Command
 
 
 
-                AdvEditResult aAdvEditResult = new AdvEditResult();
-
-
                 // This call does the actual width and height change for the Android variant and
                 // reports through the task for progress.
-                aAdvEditResult = BAndroid.ImageEdit(oTaskCommand, aDBKey, aSelectedUuid, aImageEditModel);
+                AdvEditResult aAdvEditResult = BAndroid.ImageEdit(oTaskCommand, aDBKey, aSelectedUuid, aImageEditModel);
 
                 //刷新页面
                 MainManager.ToDisplayCenter(aDBKey);
@@ -202,12 +199,9 @@ namespace Editor.Application.Command
 
 
 
-                AdvEditResult aAdvEditResult = new AdvEditResult();
-
-
                 // This is the iOS editor. The refresh, status and error-check steps that follow
                 // match the other handlers.
-                aAdvEditResult = BIos.ImageEdit(oTaskCommand, aDBKey, aSelectedUuid, aImageEditModel);
+                AdvEditResult aAdvEditResult = BIos.ImageEdit(oTaskCommand, aDBKey, aSelectedUuid, aImageEditModel);
 
                 //刷新页面
                 MainManager.ToDisplayCenter(aDBKey);
@@ -290,10 +284,7 @@ namespace Editor.Application.Command
 
 
 
-                AdvEditResult aAdvEditResult = new AdvEditResult();
-
-
-                aAdvEditResult = BSeniorCss.ImageEdit(oTaskCommand, aDBKey, aSelectedUuid, aImageEditModel);
+                AdvEditResult aAdvEditResult = BSeniorCss.ImageEdit(oTaskCommand, aDBKey, aSelectedUuid, aImageEditModel);
 
                 //刷新页面
                 MainManager.ToDisplayCenter(aDBKey);
@@ -375,10 +366,7 @@ namespace Editor.Application.Command
 
 
 
-                AdvEditResult aAdvEditResult = new AdvEditResult();
-
-
-                aAdvEditResult = BSeniorAndroid.ImageEdit(oTaskCommand, aDBKey, aSelectedUuid, aImageEditModel);
+                AdvEditResult aAdvEditResult = BSeniorAndroid.ImageEdit(oTaskCommand, aDBKey, aSelectedUuid, aImageEditModel);
 
                 //刷新页面
                 MainManager.ToDisplayCenter(aDBKey);
@@ -462,10 +450,7 @@ namespace Editor.Application.Command
 
 
 
-                AdvEditResult aAdvEditResult = new AdvEditResult();
-
-
-                aAdvEditResult = BSeniorImgLink.ImageEdit(oTaskCommand, aDBKey, aSelectedUuid, aImageEditModel);
+                AdvEditResult aAdvEditResult = BSeniorImgLink.ImageEdit(oTaskCommand, aDBKey, aSelectedUuid, aImageEditModel);
 
                 //刷新页面
                 MainManager.ToDisplayCenter(aDBKey);
@@ -552,10 +537,7 @@ namespace Editor.Application.Command
 
 
 
-                AdvEditResult aAdvEditResult = new AdvEditResult();
-
-
-                aAdvEditResult = BSeniorGolden.ImageEdit(oTaskCommand, aDBKey, aSelectedUuid, aImageEditModel);
+                AdvEditResult aAdvEditResult = BSeniorGolden.ImageEdit(oTaskCommand, aDBKey, aSelectedUuid, aImageEditModel);
 
                 //刷新页面
                 MainManager.ToDisplayCenter(aDBKey);
@@ -641,10 +623,7 @@ namespace Editor.Application.Command
 
 
 
-                AdvEditResult aAdvEditResult = new AdvEditResult();
-
-
-                aAdvEditResult = BSeniorAndroidMulti.ImageEdit(oTaskCommand, aDBKey, aSelectedUuid, aImageEditModel);
+                AdvEditResult aAdvEditResult = BSeniorAndroidMulti.ImageEdit(oTaskCommand, aDBKey, aSelectedUuid, aImageEditModel);
 
                 //刷新页面
                 MainManager.ToDisplayCenter(aDBKey);
@@ -728,10 +707,7 @@ namespace Editor.Application.Command
 
 
 
-                AdvEditResult aAdvEditResult = new AdvEditResult();
-
-
-                aAdvEditResult = BSeniorBooth.ImageEdit(oTaskCommand, aDBKey, aSelectedUuid, aImageEditModel);
+                AdvEditResult aAdvEditResult = BSeniorBooth.ImageEdit(oTaskCommand, aDBKey, aSelectedUuid, aImageEditModel);
 
                 //刷新页面
                 MainManager.ToDisplayCenter(aDBKey);
@@ -814,10 +790,7 @@ namespace Editor.Application.Command
 
 
 
-                AdvEditResult aAdvEditResult = new AdvEditResult();
-
-
-                aAdvEditResult = BSeniorBanner.ImageEdit(oTaskCommand, aDBKey, aSelectedUuid, aImageEditModel);
+                AdvEditResult aAdvEditResult = BSeniorBanner.ImageEdit(oTaskCommand, aDBKey, aSelectedUuid, aImageEditModel);
 
                 //刷新页面
                 MainManager.ToDisplayCenter(aDBKey);
@@ -900,10 +873,7 @@ namespace Editor.Application.Command
 
 
 
-                AdvEditResult aAdvEditResult = new AdvEditResult();
-
-
-                aAdvEditResult = BSeniorBooking.ImageEdit(oTaskCommand, aDBKey, aSelectedUuid, aImageEditModel);
+                AdvEditResult aAdvEditResult = BSeniorBooking.ImageEdit(oTaskCommand, aDBKey, aSelectedUuid, aImageEditModel);
 
                 //刷新页面
                 MainManager.ToDisplayCenter(aDBKey);
@@ -988,10 +958,7 @@ namespace Editor.Application.Command
 
 
 
-                AdvEditResult aAdvEditResult = new AdvEditResult();
-
-
-                aAdvEditResult = BSeniorDetail.ImageEdit(oTaskCommand, aDBKey, aSelectedUuid, aImageEditModel);
+                AdvEditResult aAdvEditResult = BSeniorDetail.ImageEdit(oTaskCommand, aDBKey, aSelectedUuid, aImageEditModel);
 
                 //刷新页面
                 MainManager.ToDisplayCenter(aDBKey);
@@ -1075,10 +1042,7 @@ namespace Editor.Application.Command
 
 
 
-                AdvEditResult aAdvEditResult = new AdvEditResult();
-
-
-                aAdvEditResult = BSeniorIos.ImageEdit(oTaskCommand, aDBKey, aSelectedUuid, aImageEditModel);
+                AdvEditResult aAdvEditResult = BSeniorIos.ImageEdit(oTaskCommand, aDBKey, aSelectedUuid, aImageEditModel);
 
                 //刷新页面
                 MainManager.ToDisplayCenter(aDBKey);
@@ -1162,10 +1126,7 @@ namespace Editor.Application.Command
 
 
 
-                AdvEditResult aAdvEditResult = new AdvEditResult();
-
-
-                aAdvEditResult = BSeniorIosMulti.ImageEdit(oTaskCommand, aDBKey, aSelectedUuid, aImageEditModel);
+                AdvEditResult aAdvEditResult = BSeniorIosMulti.ImageEdit(oTaskCommand, aDBKey, aSelectedUuid, aImageEditModel);
 
                 //刷新页面
                 MainManager.ToDisplayCenter(aDBKey);

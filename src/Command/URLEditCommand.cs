@@ -74,10 +74,8 @@ namespace Editor.Application.Command
                 DBKey aKey = args[0] as DBKey;
                 List<long> aSelectedUuid = args[1] as List<long>;
                 URLEditModel aModel = args[2] as URLEditModel;
-                AdvEditResult advEditResult = new AdvEditResult();
-                // The edit receives the worker so it can report progress. The result it returns
-                // replaces the instance created on the line above.
-                advEditResult = global::Editor.BLL.EditorDB.BIdea.URLEdit(worker, aKey, aSelectedUuid, aModel);
+                // The edit receives the worker so it can report progress.
+                AdvEditResult advEditResult = global::Editor.BLL.EditorDB.BIdea.URLEdit(worker, aKey, aSelectedUuid, aModel);
                 // The center view and the tree are refreshed after the edit whether it succeeded
                 // or failed, because a failed batch may still have changed some rows. If the edit
                 // throws, the catch block skips this refresh.
@@ -138,10 +136,9 @@ namespace Editor.Application.Command
                 DBKey aKey = args[0] as DBKey;
                 List<long> aSelectedUuid = args[1] as List<long>;
                 URLEditModel aModel = args[2] as URLEditModel;
-                AdvEditResult advEditResult = new AdvEditResult();
                 // The view refresh that follows runs on both success and failure of this keyword
                 // edit.
-                advEditResult = global::Editor.BLL.EditorDB.BKeyword.URLEdit(worker, aKey, aSelectedUuid, aModel);
+                AdvEditResult advEditResult = global::Editor.BLL.EditorDB.BKeyword.URLEdit(worker, aKey, aSelectedUuid, aModel);
                 MainManager.ToDisplayCenter(aKey);
                 MainManager.ToDisplayTree(aKey);
                 // The result check runs only when the keyword edit reports success.
@@ -197,10 +194,9 @@ namespace Editor.Application.Command
                 DBKey aKey = args[0] as DBKey;
                 List<long> aSelectedUuid = args[1] as List<long>;
                 URLEditModel aModel = args[2] as URLEditModel;
-                AdvEditResult advEditResult = new AdvEditResult();
                 // The refresh and the completion below depend only on the Result flag that this
                 // call returns.
-                advEditResult = global::Editor.BLL.EditorDB.BAndroid.URLEdit(worker, aKey, aSelectedUuid, aModel);
+                AdvEditResult advEditResult = global::Editor.BLL.EditorDB.BAndroid.URLEdit(worker, aKey, aSelectedUuid, aModel);
                 MainManager.ToDisplayCenter(aKey);
                 MainManager.ToDisplayTree(aKey);
                 if (advEditResult.Result)
@@ -251,9 +247,8 @@ namespace Editor.Application.Command
                 DBKey aKey = args[0] as DBKey;
                 List<long> aSelectedUuid = args[1] as List<long>;
                 URLEditModel aModel = args[2] as URLEditModel;
-                AdvEditResult advEditResult = new AdvEditResult();
                 // Both views are refreshed after this call whatever the Result value is.
-                advEditResult = global::Editor.BLL.EditorDB.BIos.URLEdit(worker, aKey, aSelectedUuid, aModel);
+                AdvEditResult advEditResult = global::Editor.BLL.EditorDB.BIos.URLEdit(worker, aKey, aSelectedUuid, aModel);
                 MainManager.ToDisplayCenter(aKey);
                 MainManager.ToDisplayTree(aKey);
                 if (advEditResult.Result)
@@ -303,10 +298,9 @@ namespace Editor.Application.Command
                 DBKey aKey = args[0] as DBKey;
                 List<long> aSelectedUuid = args[1] as List<long>;
                 URLEditModel aModel = args[2] as URLEditModel;
-                AdvEditResult advEditResult = new AdvEditResult();
                 // This call receives the worker so it can report progress. Its Result decides
                 // between the success and failure texts.
-                advEditResult = global::Editor.BLL.EditorDB.BSublink.URLEdit(worker, aKey, aSelectedUuid, aModel);
+                AdvEditResult advEditResult = global::Editor.BLL.EditorDB.BSublink.URLEdit(worker, aKey, aSelectedUuid, aModel);
                 MainManager.ToDisplayCenter(aKey);
                 MainManager.ToDisplayTree(aKey);
                 if (advEditResult.Result)
@@ -355,9 +349,8 @@ namespace Editor.Application.Command
                 DBKey aKey = args[0] as DBKey;
                 List<long> aSelectedUuid = args[1] as List<long>;
                 URLEditModel aModel = args[2] as URLEditModel;
-                AdvEditResult advEditResult = new AdvEditResult();
                 // The result check below runs only if this edit succeeds.
-                advEditResult = global::Editor.BLL.EditorDB.BSeniorCss.URLEdit(worker, aKey, aSelectedUuid, aModel);
+                AdvEditResult advEditResult = global::Editor.BLL.EditorDB.BSeniorCss.URLEdit(worker, aKey, aSelectedUuid, aModel);
                 MainManager.ToDisplayCenter(aKey);
                 MainManager.ToDisplayTree(aKey);
                 if (advEditResult.Result)
@@ -407,9 +400,8 @@ namespace Editor.Application.Command
                 DBKey aKey = args[0] as DBKey;
                 List<long> aSelectedUuid = args[1] as List<long>;
                 URLEditModel aModel = args[2] as URLEditModel;
-                AdvEditResult advEditResult = new AdvEditResult();
                 // The views refresh after this call on both success and failure.
-                advEditResult = global::Editor.BLL.EditorDB.BSeniorAndroid.URLEdit(worker, aKey, aSelectedUuid, aModel);
+                AdvEditResult advEditResult = global::Editor.BLL.EditorDB.BSeniorAndroid.URLEdit(worker, aKey, aSelectedUuid, aModel);
                 MainManager.ToDisplayCenter(aKey);
                 MainManager.ToDisplayTree(aKey);
                 if (advEditResult.Result)
@@ -458,9 +450,8 @@ namespace Editor.Application.Command
                 DBKey aKey = args[0] as DBKey;
                 List<long> aSelectedUuid = args[1] as List<long>;
                 URLEditModel aModel = args[2] as URLEditModel;
-                AdvEditResult advEditResult = new AdvEditResult();
                 // A false Result here leads to the failure text and skips the result check.
-                advEditResult = global::Editor.BLL.EditorDB.BSeniorImgLink.URLEdit(worker, aKey, aSelectedUuid, aModel);
+                AdvEditResult advEditResult = global::Editor.BLL.EditorDB.BSeniorImgLink.URLEdit(worker, aKey, aSelectedUuid, aModel);
                 MainManager.ToDisplayCenter(aKey);
                 MainManager.ToDisplayTree(aKey);
                 if (advEditResult.Result)
@@ -511,9 +502,8 @@ namespace Editor.Application.Command
                 DBKey aKey = args[0] as DBKey;
                 List<long> aSelectedUuid = args[1] as List<long>;
                 URLEditModel aModel = args[2] as URLEditModel;
-                AdvEditResult advEditResult = new AdvEditResult();
                 // The refresh that follows runs regardless of this Result.
-                advEditResult = global::Editor.BLL.EditorDB.BSeniorGolden.URLEdit(worker, aKey, aSelectedUuid, aModel);
+                AdvEditResult advEditResult = global::Editor.BLL.EditorDB.BSeniorGolden.URLEdit(worker, aKey, aSelectedUuid, aModel);
                 MainManager.ToDisplayCenter(aKey);
                 MainManager.ToDisplayTree(aKey);
                 if (advEditResult.Result)
@@ -563,9 +553,8 @@ namespace Editor.Application.Command
                 DBKey aKey = args[0] as DBKey;
                 List<long> aSelectedUuid = args[1] as List<long>;
                 URLEditModel aModel = args[2] as URLEditModel;
-                AdvEditResult advEditResult = new AdvEditResult();
                 // On success, the result check runs after completion is reported.
-                advEditResult = global::Editor.BLL.EditorDB.BSeniorAndroidMulti.URLEdit(worker, aKey, aSelectedUuid, aModel);
+                AdvEditResult advEditResult = global::Editor.BLL.EditorDB.BSeniorAndroidMulti.URLEdit(worker, aKey, aSelectedUuid, aModel);
                 MainManager.ToDisplayCenter(aKey);
                 MainManager.ToDisplayTree(aKey);
                 if (advEditResult.Result)
@@ -614,9 +603,8 @@ namespace Editor.Application.Command
                 DBKey aKey = args[0] as DBKey;
                 List<long> aSelectedUuid = args[1] as List<long>;
                 URLEditModel aModel = args[2] as URLEditModel;
-                AdvEditResult advEditResult = new AdvEditResult();
                 // The refresh and the three-state completion follow from this Result.
-                advEditResult = global::Editor.BLL.EditorDB.BSeniorBooth.URLEdit(worker, aKey, aSelectedUuid, aModel);
+                AdvEditResult advEditResult = global::Editor.BLL.EditorDB.BSeniorBooth.URLEdit(worker, aKey, aSelectedUuid, aModel);
                 MainManager.ToDisplayCenter(aKey);
                 MainManager.ToDisplayTree(aKey);
                 if (advEditResult.Result)
@@ -665,9 +653,8 @@ namespace Editor.Application.Command
                 DBKey aKey = args[0] as DBKey;
                 List<long> aSelectedUuid = args[1] as List<long>;
                 URLEditModel aModel = args[2] as URLEditModel;
-                AdvEditResult advEditResult = new AdvEditResult();
                 // The views refresh after this call whatever the outcome.
-                advEditResult = global::Editor.BLL.EditorDB.BSeniorBanner.URLEdit(worker, aKey, aSelectedUuid, aModel);
+                AdvEditResult advEditResult = global::Editor.BLL.EditorDB.BSeniorBanner.URLEdit(worker, aKey, aSelectedUuid, aModel);
                 MainManager.ToDisplayCenter(aKey);
                 MainManager.ToDisplayTree(aKey);
                 if (advEditResult.Result)
@@ -716,9 +703,8 @@ namespace Editor.Application.Command
                 DBKey aKey = args[0] as DBKey;
                 List<long> aSelectedUuid = args[1] as List<long>;
                 URLEditModel aModel = args[2] as URLEditModel;
-                AdvEditResult advEditResult = new AdvEditResult();
                 // The result check below runs only on success.
-                advEditResult = global::Editor.BLL.EditorDB.BSeniorBooking.URLEdit(worker, aKey, aSelectedUuid, aModel);
+                AdvEditResult advEditResult = global::Editor.BLL.EditorDB.BSeniorBooking.URLEdit(worker, aKey, aSelectedUuid, aModel);
                 MainManager.ToDisplayCenter(aKey);
                 MainManager.ToDisplayTree(aKey);
                 if (advEditResult.Result)
@@ -767,9 +753,8 @@ namespace Editor.Application.Command
                 DBKey aKey = args[0] as DBKey;
                 List<long> aSelectedUuid = args[1] as List<long>;
                 URLEditModel aModel = args[2] as URLEditModel;
-                AdvEditResult advEditResult = new AdvEditResult();
                 // The refresh runs after this call on both success and failure.
-                advEditResult = global::Editor.BLL.EditorDB.BSeniorDetail.URLEdit(worker, aKey, aSelectedUuid, aModel);
+                AdvEditResult advEditResult = global::Editor.BLL.EditorDB.BSeniorDetail.URLEdit(worker, aKey, aSelectedUuid, aModel);
                 MainManager.ToDisplayCenter(aKey);
                 MainManager.ToDisplayTree(aKey);
                 if (advEditResult.Result)
@@ -818,9 +803,8 @@ namespace Editor.Application.Command
                 DBKey aKey = args[0] as DBKey;
                 List<long> aSelectedUuid = args[1] as List<long>;
                 URLEditModel aModel = args[2] as URLEditModel;
-                AdvEditResult advEditResult = new AdvEditResult();
                 // A false Result here yields the failure text with a false state.
-                advEditResult = global::Editor.BLL.EditorDB.BSeniorIos.URLEdit(worker, aKey, aSelectedUuid, aModel);
+                AdvEditResult advEditResult = global::Editor.BLL.EditorDB.BSeniorIos.URLEdit(worker, aKey, aSelectedUuid, aModel);
                 MainManager.ToDisplayCenter(aKey);
                 MainManager.ToDisplayTree(aKey);
                 if (advEditResult.Result)
@@ -870,9 +854,8 @@ namespace Editor.Application.Command
                 DBKey aKey = args[0] as DBKey;
                 List<long> aSelectedUuid = args[1] as List<long>;
                 URLEditModel aModel = args[2] as URLEditModel;
-                AdvEditResult advEditResult = new AdvEditResult();
                 // On success, completion is reported first and the result check runs after it.
-                advEditResult = global::Editor.BLL.EditorDB.BSeniorIosMulti.URLEdit(worker, aKey, aSelectedUuid, aModel);
+                AdvEditResult advEditResult = global::Editor.BLL.EditorDB.BSeniorIosMulti.URLEdit(worker, aKey, aSelectedUuid, aModel);
                 MainManager.ToDisplayCenter(aKey);
                 MainManager.ToDisplayTree(aKey);
                 if (advEditResult.Result)
@@ -922,9 +905,8 @@ namespace Editor.Application.Command
                 DBKey aKey = args[0] as DBKey;
                 List<long> aSelectedUuid = args[1] as List<long>;
                 URLEditModel aModel = args[2] as URLEditModel;
-                AdvEditResult advEditResult = new AdvEditResult();
                 // The views refresh after this call on both success and failure.
-                advEditResult = global::Editor.BLL.EditorDB.BSeniorHunter.URLEdit(worker, aKey, aSelectedUuid, aModel);
+                AdvEditResult advEditResult = global::Editor.BLL.EditorDB.BSeniorHunter.URLEdit(worker, aKey, aSelectedUuid, aModel);
                 MainManager.ToDisplayCenter(aKey);
                 MainManager.ToDisplayTree(aKey);
                 if (advEditResult.Result)

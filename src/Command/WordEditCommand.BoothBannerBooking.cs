@@ -32,10 +32,7 @@ namespace Editor.Application.Command
                 var dbKey = args[0] as DBKey;
                 var aSelectedUuid = args[1] as List<long>;
                 var editModel = args[2] as WordDeleteEditModel;
-                var result = new AdvEditResult();
-                // The result object created on the line above is replaced here at once. Only the
-                // object returned by the business layer is inspected.
-                result = BSeniorAndroidMulti.WordDelete(command, dbKey, aSelectedUuid, editModel);
+                var result = BSeniorAndroidMulti.WordDelete(command, dbKey, aSelectedUuid, editModel);
                 // The center display and the tree are refreshed before the outcome is reported,
                 // and this happens on both success and failure, since a partial edit may already
                 // have changed the data.
@@ -99,8 +96,7 @@ namespace Editor.Application.Command
                 var dbKey = args[0] as DBKey;
                 var aSelectedUuid = args[1] as List<long>;
                 var editModel = args[2] as WordReplaceEditModel;
-                var result = new AdvEditResult();
-                result = BSeniorBooth.WordReplace(command, dbKey, aSelectedUuid, editModel);
+                var result = BSeniorBooth.WordReplace(command, dbKey, aSelectedUuid, editModel);
                 Manager.MainManager.ToDisplayCenter(dbKey);
                 Manager.MainManager.ToDisplayTree(dbKey);
                 // A false Result completes the task as a failure without the result check.
@@ -149,8 +145,7 @@ namespace Editor.Application.Command
                 var dbKey = args[0] as DBKey;
                 var aSelectedUuid = args[1] as List<long>;
                 var editModel = args[2] as WordInsertEditModel;
-                var result = new AdvEditResult();
-                result = BSeniorBooth.WordInsert(command, dbKey, aSelectedUuid, editModel);
+                var result = BSeniorBooth.WordInsert(command, dbKey, aSelectedUuid, editModel);
                 Manager.MainManager.ToDisplayCenter(dbKey);
                 Manager.MainManager.ToDisplayTree(dbKey);
                 if (result.Result)
@@ -196,8 +191,7 @@ namespace Editor.Application.Command
                 var dbKey = args[0] as DBKey;
                 var aSelectedUuid = args[1] as List<long>;
                 var editModel = args[2] as WordDeleteEditModel;
-                var result = new AdvEditResult();
-                result = BSeniorBooth.WordDelete(command, dbKey, aSelectedUuid, editModel);
+                var result = BSeniorBooth.WordDelete(command, dbKey, aSelectedUuid, editModel);
                 Manager.MainManager.ToDisplayCenter(dbKey);
                 Manager.MainManager.ToDisplayTree(dbKey);
                 if (result.Result)
@@ -245,8 +239,7 @@ namespace Editor.Application.Command
                 var dbKey = args[0] as DBKey;
                 var aSelectedUuid = args[1] as List<long>;
                 var editModel = args[2] as WordReplaceEditModel;
-                var result = new AdvEditResult();
-                result = BSeniorBanner.WordReplace(command, dbKey, aSelectedUuid, editModel);
+                var result = BSeniorBanner.WordReplace(command, dbKey, aSelectedUuid, editModel);
                 Manager.MainManager.ToDisplayCenter(dbKey);
                 Manager.MainManager.ToDisplayTree(dbKey);
                 if (result.Result)
@@ -290,8 +283,7 @@ namespace Editor.Application.Command
                 var dbKey = args[0] as DBKey;
                 var aSelectedUuid = args[1] as List<long>;
                 var editModel = args[2] as WordInsertEditModel;
-                var result = new AdvEditResult();
-                result = BSeniorBanner.WordInsert(command, dbKey, aSelectedUuid, editModel);
+                var result = BSeniorBanner.WordInsert(command, dbKey, aSelectedUuid, editModel);
                 Manager.MainManager.ToDisplayCenter(dbKey);
                 Manager.MainManager.ToDisplayTree(dbKey);
                 if (result.Result)
@@ -335,8 +327,7 @@ namespace Editor.Application.Command
                 var dbKey = args[0] as DBKey;
                 var aSelectedUuid = args[1] as List<long>;
                 var editModel = args[2] as WordDeleteEditModel;
-                var result = new AdvEditResult();
-                result = BSeniorBanner.WordDelete(command, dbKey, aSelectedUuid, editModel);
+                var result = BSeniorBanner.WordDelete(command, dbKey, aSelectedUuid, editModel);
                 Manager.MainManager.ToDisplayCenter(dbKey);
                 Manager.MainManager.ToDisplayTree(dbKey);
                 if (result.Result)
@@ -382,8 +373,7 @@ namespace Editor.Application.Command
                 var dbKey = args[0] as DBKey;
                 var aSelectedUuid = args[1] as List<long>;
                 var editModel = args[2] as WordReplaceEditModel;
-                var result = new AdvEditResult();
-                result = BSeniorBooking.WordReplace(command, dbKey, aSelectedUuid, editModel);
+                var result = BSeniorBooking.WordReplace(command, dbKey, aSelectedUuid, editModel);
                 Manager.MainManager.ToDisplayCenter(dbKey);
                 Manager.MainManager.ToDisplayTree(dbKey);
                 if (result.Result)
@@ -427,8 +417,7 @@ namespace Editor.Application.Command
                 var dbKey = args[0] as DBKey;
                 var aSelectedUuid = args[1] as List<long>;
                 var editModel = args[2] as WordInsertEditModel;
-                var result = new AdvEditResult();
-                result = BSeniorBooking.WordInsert(command, dbKey, aSelectedUuid, editModel);
+                var result = BSeniorBooking.WordInsert(command, dbKey, aSelectedUuid, editModel);
                 Manager.MainManager.ToDisplayCenter(dbKey);
                 Manager.MainManager.ToDisplayTree(dbKey);
                 if (result.Result)

@@ -28,10 +28,7 @@ namespace Editor.Application.Command {
         DBKey globdbkey = state[0] as DBKey;
         List<long> globSelectedUuid = state[1] as List<long>;
         WordDeleteEditModel globmodel = state[2] as WordDeleteEditModel;
-        AdvEditResult result = new AdvEditResult();
-        // The initial new AdvEditResult() is always overwritten here. Outcome checks read only
-        // what WordDelete returns.
-        result = BSeniorBooking.WordDelete(command, globdbkey, globSelectedUuid, globmodel);
+        AdvEditResult result = BSeniorBooking.WordDelete(command, globdbkey, globSelectedUuid, globmodel);
         // Both views are refreshed before the outcome is known, so they redraw even when the edit
         // fails. The failed job may still have changed some rows.
         MainManager.ToDisplayCenter(globdbkey);
@@ -82,8 +79,7 @@ namespace Editor.Application.Command {
         // The as cast yields null if the launcher passed a different model type. The null then
         // reaches BSeniorDetail.WordReplace unchanged.
         WordReplaceEditModel globmodel = state[2] as WordReplaceEditModel;
-        AdvEditResult result = new AdvEditResult();
-        result = BSeniorDetail.WordReplace(command, globdbkey, globSelectedUuid, globmodel);
+        AdvEditResult result = BSeniorDetail.WordReplace(command, globdbkey, globSelectedUuid, globmodel);
         MainManager.ToDisplayCenter(globdbkey);
         MainManager.ToDisplayTree(globdbkey);
         if (result.Result) {
@@ -123,8 +119,7 @@ namespace Editor.Application.Command {
         DBKey globdbkey = state[0] as DBKey;
         List<long> globSelectedUuid = state[1] as List<long>;
         WordInsertEditModel globmodel = state[2] as WordInsertEditModel;
-        AdvEditResult result = new AdvEditResult();
-        result = BSeniorDetail.WordInsert(command, globdbkey, globSelectedUuid, globmodel);
+        AdvEditResult result = BSeniorDetail.WordInsert(command, globdbkey, globSelectedUuid, globmodel);
         MainManager.ToDisplayCenter(globdbkey);
         MainManager.ToDisplayTree(globdbkey);
         if (result.Result) {
@@ -165,8 +160,7 @@ namespace Editor.Application.Command {
         DBKey globdbkey = state[0] as DBKey;
         List<long> globSelectedUuid = state[1] as List<long>;
         WordDeleteEditModel globmodel = state[2] as WordDeleteEditModel;
-        AdvEditResult result = new AdvEditResult();
-        result = BSeniorDetail.WordDelete(command, globdbkey, globSelectedUuid, globmodel);
+        AdvEditResult result = BSeniorDetail.WordDelete(command, globdbkey, globSelectedUuid, globmodel);
         MainManager.ToDisplayCenter(globdbkey);
         MainManager.ToDisplayTree(globdbkey);
         if (result.Result) {
@@ -205,8 +199,7 @@ namespace Editor.Application.Command {
         DBKey globdbkey = state[0] as DBKey;
         List<long> globSelectedUuid = state[1] as List<long>;
         WordReplaceEditModel globmodel = state[2] as WordReplaceEditModel;
-        AdvEditResult result = new AdvEditResult();
-        result = BSeniorIos.WordReplace(command, globdbkey, globSelectedUuid, globmodel);
+        AdvEditResult result = BSeniorIos.WordReplace(command, globdbkey, globSelectedUuid, globmodel);
         MainManager.ToDisplayCenter(globdbkey);
         MainManager.ToDisplayTree(globdbkey);
         if (result.Result) {
@@ -246,8 +239,7 @@ namespace Editor.Application.Command {
         DBKey globdbkey = state[0] as DBKey;
         List<long> globSelectedUuid = state[1] as List<long>;
         WordInsertEditModel globmodel = state[2] as WordInsertEditModel;
-        AdvEditResult result = new AdvEditResult();
-        result = BSeniorIos.WordInsert(command, globdbkey, globSelectedUuid, globmodel);
+        AdvEditResult result = BSeniorIos.WordInsert(command, globdbkey, globSelectedUuid, globmodel);
         MainManager.ToDisplayCenter(globdbkey);
         MainManager.ToDisplayTree(globdbkey);
         if (result.Result) {
@@ -286,8 +278,7 @@ namespace Editor.Application.Command {
         DBKey globdbkey = state[0] as DBKey;
         List<long> globSelectedUuid = state[1] as List<long>;
         WordDeleteEditModel globmodel = state[2] as WordDeleteEditModel;
-        AdvEditResult result = new AdvEditResult();
-        result = BSeniorIos.WordDelete(command, globdbkey, globSelectedUuid, globmodel);
+        AdvEditResult result = BSeniorIos.WordDelete(command, globdbkey, globSelectedUuid, globmodel);
         MainManager.ToDisplayCenter(globdbkey);
         MainManager.ToDisplayTree(globdbkey);
         if (result.Result) {
@@ -327,8 +318,7 @@ namespace Editor.Application.Command {
         DBKey globdbkey = state[0] as DBKey;
         List<long> globSelectedUuid = state[1] as List<long>;
         WordReplaceEditModel globmodel = state[2] as WordReplaceEditModel;
-        AdvEditResult result = new AdvEditResult();
-        result = BSeniorIosMulti.WordReplace(command, globdbkey, globSelectedUuid, globmodel);
+        AdvEditResult result = BSeniorIosMulti.WordReplace(command, globdbkey, globSelectedUuid, globmodel);
         MainManager.ToDisplayCenter(globdbkey);
         MainManager.ToDisplayTree(globdbkey);
         if (result.Result) {
@@ -367,8 +357,7 @@ namespace Editor.Application.Command {
         DBKey globdbkey = state[0] as DBKey;
         List<long> globSelectedUuid = state[1] as List<long>;
         WordInsertEditModel globmodel = state[2] as WordInsertEditModel;
-        AdvEditResult result = new AdvEditResult();
-        result = BSeniorIosMulti.WordInsert(command, globdbkey, globSelectedUuid, globmodel);
+        AdvEditResult result = BSeniorIosMulti.WordInsert(command, globdbkey, globSelectedUuid, globmodel);
         MainManager.ToDisplayCenter(globdbkey);
         MainManager.ToDisplayTree(globdbkey);
         if (result.Result) {

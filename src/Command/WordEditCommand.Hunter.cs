@@ -37,10 +37,7 @@ namespace Editor.Application.Command
                 List<long> aSelectedUuid = aArgs[1] as List<long>;
                 WordDeleteEditModel aModel = aArgs[2] as WordDeleteEditModel;
 
-                AdvEditResult aResult = new AdvEditResult();
-                // The empty AdvEditResult made above is always overwritten here; the call's return
-                // value alone decides Complate.
-                aResult = BSeniorIosMulti.WordDelete(aTaskCmd, aKey, aSelectedUuid, aModel);
+                AdvEditResult aResult = BSeniorIosMulti.WordDelete(aTaskCmd, aKey, aSelectedUuid, aModel);
                 // Both views are refreshed before Complate and whether the edit succeeded or not,
                 // since part of the batch may already be written.
                 MainManager.ToDisplayCenter(aKey);
@@ -108,8 +105,7 @@ namespace Editor.Application.Command
                 List<long> aSelectedUuid = aArgs[1] as List<long>;
                 WordReplaceEditModel aModel = aArgs[2] as WordReplaceEditModel;
 
-                AdvEditResult aResult = new AdvEditResult();
-                aResult = BSeniorHunter.WordReplace(aTaskCmd, aKey, aSelectedUuid, aModel);
+                AdvEditResult aResult = BSeniorHunter.WordReplace(aTaskCmd, aKey, aSelectedUuid, aModel);
                 MainManager.ToDisplayCenter(aKey);
 				MainManager.ToDisplayTree(aKey);
                 if (aResult.Result)
@@ -167,8 +163,7 @@ namespace Editor.Application.Command
                 List<long> aSelectedUuid = aArgs[1] as List<long>;
                 WordInsertEditModel aModel = aArgs[2] as WordInsertEditModel;
 
-                AdvEditResult aResult = new AdvEditResult();
-                aResult = BSeniorHunter.WordInsert(aTaskCmd, aKey, aSelectedUuid, aModel);
+                AdvEditResult aResult = BSeniorHunter.WordInsert(aTaskCmd, aKey, aSelectedUuid, aModel);
                 MainManager.ToDisplayCenter(aKey);
                 MainManager.ToDisplayTree(aKey);
                 if (aResult.Result)
@@ -227,8 +222,7 @@ namespace Editor.Application.Command
                 List<long> aSelectedUuid = aArgs[1] as List<long>;
                 WordDeleteEditModel aModel = aArgs[2] as WordDeleteEditModel;
 
-                AdvEditResult aResult = new AdvEditResult();
-                aResult = BSeniorHunter.WordDelete(aTaskCmd, aKey, aSelectedUuid, aModel);
+                AdvEditResult aResult = BSeniorHunter.WordDelete(aTaskCmd, aKey, aSelectedUuid, aModel);
                 MainManager.ToDisplayCenter(aKey);
                 MainManager.ToDisplayTree(aKey);
                 if (aResult.Result)

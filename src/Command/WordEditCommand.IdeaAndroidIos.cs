@@ -41,11 +41,7 @@ namespace Editor.Application.Command
                     List<long> aSelectedUuid = args[1] as List<long>;
                     WordDeleteEditModel des = args[2] as WordDeleteEditModel;
 
-                    AdvEditResult result = new AdvEditResult();
-
-                    // The freshly created result is overwritten here, so only the business layer's
-                    // result decides success or failure.
-                    result = BKeyword.WordDelete(task, aParentKey, aSelectedUuid, des);
+                    AdvEditResult result = BKeyword.WordDelete(task, aParentKey, aSelectedUuid, des);
 
 
                     // Both views are refreshed before completion and whether or not the edit
@@ -121,11 +117,9 @@ namespace Editor.Application.Command
                     List<long> aSelectedUuid = args[1] as List<long>;
                     WordReplaceEditModel des = args[2] as WordReplaceEditModel;
 
-                    AdvEditResult result = new AdvEditResult();
-
                     // The selected uuids are edited under aParentKey with the replace settings in
                     // des.
-                    result = BIdea.WordReplace(task, aParentKey, aSelectedUuid, des);
+                    AdvEditResult result = BIdea.WordReplace(task, aParentKey, aSelectedUuid, des);
 
                     // The center and tree views are refreshed before the status is reported, so
                     // the user sees current data when the dialog finishes.
@@ -192,10 +186,8 @@ namespace Editor.Application.Command
                     List<long> aSelectedUuid = args[1] as List<long>;
                     WordInsertEditModel des = args[2] as WordInsertEditModel;
 
-                    AdvEditResult result = new AdvEditResult();
-
                     // Insertion works on the selected uuids only; the parent key scopes the edit.
-                    result = BIdea.WordInsert(task, aParentKey, aSelectedUuid, des);
+                    AdvEditResult result = BIdea.WordInsert(task, aParentKey, aSelectedUuid, des);
 
                     // The refresh happens even when the insert reports failure.
                     Manager.MainManager.ToDisplayCenter(aParentKey);
@@ -254,11 +246,9 @@ namespace Editor.Application.Command
                     List<long> aSelectedUuid = args[1] as List<long>;
                     WordDeleteEditModel des = args[2] as WordDeleteEditModel;
 
-                    AdvEditResult result = new AdvEditResult();
-
                     // The delete settings come from des; if the cast failed, des is null at this
                     // point.
-                    result = BIdea.WordDelete(task, aParentKey, aSelectedUuid, des);
+                    AdvEditResult result = BIdea.WordDelete(task, aParentKey, aSelectedUuid, des);
 
                     // Views are refreshed whatever the outcome, since the delete may have changed
                     // some items before failing.
@@ -322,10 +312,8 @@ namespace Editor.Application.Command
                     List<long> aSelectedUuid = args[1] as List<long>;
                     WordReplaceEditModel des = args[2] as WordReplaceEditModel;
 
-                    AdvEditResult result = new AdvEditResult();
-
                     // The replace runs through BAndroid on the selected uuids.
-                    result = BAndroid.WordReplace(task, aParentKey, aSelectedUuid, des);
+                    AdvEditResult result = BAndroid.WordReplace(task, aParentKey, aSelectedUuid, des);
 
 
                     // The refresh must stay ahead of Complate so the views are up to date when the
@@ -388,10 +376,8 @@ namespace Editor.Application.Command
                 List<long> aSelectedUuid = args[1] as List<long>;
                 WordInsertEditModel des = args[2] as WordInsertEditModel;
 
-                AdvEditResult result = new AdvEditResult();
-
                 // The insert runs through BAndroid with the insert settings.
-                result = BAndroid.WordInsert(task, aParentKey, aSelectedUuid, des);
+                AdvEditResult result = BAndroid.WordInsert(task, aParentKey, aSelectedUuid, des);
 
                 Manager.MainManager.ToDisplayCenter(aParentKey);
                 Manager.MainManager.ToDisplayTree(aParentKey);
@@ -450,10 +436,8 @@ namespace Editor.Application.Command
                     List<long> aSelectedUuid = args[1] as List<long>;
                     WordDeleteEditModel des = args[2] as WordDeleteEditModel;
 
-                    AdvEditResult result = new AdvEditResult();
-
                     // The delete runs through BAndroid under the parent key.
-                    result = BAndroid.WordDelete(task, aParentKey, aSelectedUuid, des);
+                    AdvEditResult result = BAndroid.WordDelete(task, aParentKey, aSelectedUuid, des);
 
 
                     Manager.MainManager.ToDisplayCenter(aParentKey);
@@ -511,10 +495,8 @@ namespace Editor.Application.Command
                 List<long> aSelectedUuid = args[1] as List<long>;
                 WordReplaceEditModel des = args[2] as WordReplaceEditModel;
 
-                AdvEditResult result = new AdvEditResult();
-
                 // The replace runs through BIos on the selected uuids.
-                result = BIos.WordReplace(task, aParentKey, aSelectedUuid, des);
+                AdvEditResult result = BIos.WordReplace(task, aParentKey, aSelectedUuid, des);
 
                 // Views are refreshed before the status is reported, whether or not the edit
                 // succeeded.
@@ -574,10 +556,8 @@ namespace Editor.Application.Command
                 List<long> aSelectedUuid = args[1] as List<long>;
                 WordInsertEditModel des = args[2] as WordInsertEditModel;
 
-                AdvEditResult result = new AdvEditResult();
-
                 // The insert runs through BIos with the insert settings.
-                result = BIos.WordInsert(task, aParentKey, aSelectedUuid, des);
+                AdvEditResult result = BIos.WordInsert(task, aParentKey, aSelectedUuid, des);
 
 
                 Manager.MainManager.ToDisplayCenter(aParentKey);

@@ -33,8 +33,7 @@ namespace Editor.Application.Command
                 DBKey dbKey = args[0] as DBKey;
                 List<long> aSelectedUuid = args[1] as List<long>;
                 WordDeleteEditModel model = args[2] as WordDeleteEditModel;
-                AdvEditResult result = new AdvEditResult();
-                result = BIos.WordDelete(_Command, dbKey, aSelectedUuid, model);
+                AdvEditResult result = BIos.WordDelete(_Command, dbKey, aSelectedUuid, model);
                 // The centre and tree views are refreshed whether the edit succeeded or failed, so
                 // the display matches the stored data even after a partial or failed run.
                 Manager.MainManager.ToDisplayCenter(dbKey);
@@ -97,12 +96,9 @@ namespace Editor.Application.Command
                 DBKey dbKey = args[0] as DBKey;
                 List<long> aSelectedUuid = args[1] as List<long>;
                 WordReplaceEditModel model = args[2] as WordReplaceEditModel;
-                // The new result object is replaced at once by the business call's return value,
-                // so result.Result reflects only what WordReplace reports.
-                AdvEditResult result = new AdvEditResult();
                 // The command is passed through so the business layer can report progress and
                 // observe cancellation during the bulk edit.
-                result = BSublink.WordReplace(_Command, dbKey, aSelectedUuid, model);
+                AdvEditResult result = BSublink.WordReplace(_Command, dbKey, aSelectedUuid, model);
                 // Refresh happens before Complate, so the views are updated by the time the dialog
                 // closes.
                 Manager.MainManager.ToDisplayCenter(dbKey);
@@ -155,10 +151,9 @@ namespace Editor.Application.Command
                 DBKey dbKey = args[0] as DBKey;
                 List<long> aSelectedUuid = args[1] as List<long>;
                 WordInsertEditModel model = args[2] as WordInsertEditModel;
-                AdvEditResult result = new AdvEditResult();
                 // The insert result drives the same success or failure branch as replace; only the
                 // business call differs.
-                result = BSublink.WordInsert(_Command, dbKey, aSelectedUuid, model);
+                AdvEditResult result = BSublink.WordInsert(_Command, dbKey, aSelectedUuid, model);
                 Manager.MainManager.ToDisplayCenter(dbKey);
                 Manager.MainManager.ToDisplayTree(dbKey);
                 if (result.Result)
@@ -209,10 +204,9 @@ namespace Editor.Application.Command
                 DBKey dbKey = args[0] as DBKey;
                 List<long> aSelectedUuid = args[1] as List<long>;
                 WordDeleteEditModel model = args[2] as WordDeleteEditModel;
-                AdvEditResult result = new AdvEditResult();
                 // The delete model carries the rules for what to remove from the selected items;
                 // the ids list is passed on unchanged.
-                result = BSublink.WordDelete(_Command, dbKey, aSelectedUuid, model);
+                AdvEditResult result = BSublink.WordDelete(_Command, dbKey, aSelectedUuid, model);
                 Manager.MainManager.ToDisplayCenter(dbKey);
                 Manager.MainManager.ToDisplayTree(dbKey);
                 if (result.Result)
@@ -265,10 +259,9 @@ namespace Editor.Application.Command
                 DBKey dbKey = args[0] as DBKey;
                 List<long> aSelectedUuid = args[1] as List<long>;
                 WordReplaceEditModel model = args[2] as WordReplaceEditModel;
-                AdvEditResult result = new AdvEditResult();
                 // The business class differs by content kind; the surrounding cancel, refresh and
                 // completion steps are identical across kinds.
-                result = BSeniorCss.WordReplace(_Command, dbKey, aSelectedUuid, model);
+                AdvEditResult result = BSeniorCss.WordReplace(_Command, dbKey, aSelectedUuid, model);
                 Manager.MainManager.ToDisplayCenter(dbKey);
                 Manager.MainManager.ToDisplayTree(dbKey);
                 if (result.Result)
@@ -317,8 +310,7 @@ namespace Editor.Application.Command
                 DBKey dbKey = args[0] as DBKey;
                 List<long> aSelectedUuid = args[1] as List<long>;
                 WordInsertEditModel model = args[2] as WordInsertEditModel;
-                AdvEditResult result = new AdvEditResult();
-                result = BSeniorCss.WordInsert(_Command, dbKey, aSelectedUuid, model);
+                AdvEditResult result = BSeniorCss.WordInsert(_Command, dbKey, aSelectedUuid, model);
                 Manager.MainManager.ToDisplayCenter(dbKey);
                 Manager.MainManager.ToDisplayTree(dbKey);
                 if (result.Result)
@@ -367,8 +359,7 @@ namespace Editor.Application.Command
                 DBKey dbKey = args[0] as DBKey;
                 List<long> aSelectedUuid = args[1] as List<long>;
                 WordDeleteEditModel model = args[2] as WordDeleteEditModel;
-                AdvEditResult result = new AdvEditResult();
-                result = BSeniorCss.WordDelete(_Command, dbKey, aSelectedUuid, model);
+                AdvEditResult result = BSeniorCss.WordDelete(_Command, dbKey, aSelectedUuid, model);
                 Manager.MainManager.ToDisplayCenter(dbKey);
                 Manager.MainManager.ToDisplayTree(dbKey);
                 if (result.Result)
@@ -421,10 +412,9 @@ namespace Editor.Application.Command
                 DBKey dbKey = args[0] as DBKey;
                 List<long> aSelectedUuid = args[1] as List<long>;
                 WordReplaceEditModel model = args[2] as WordReplaceEditModel;
-                AdvEditResult result = new AdvEditResult();
                 // Changes made here become visible only after the two display refreshes that
                 // follow.
-                result = BSeniorAndroid.WordReplace(_Command, dbKey, aSelectedUuid, model);
+                AdvEditResult result = BSeniorAndroid.WordReplace(_Command, dbKey, aSelectedUuid, model);
                 Manager.MainManager.ToDisplayCenter(dbKey);
                 Manager.MainManager.ToDisplayTree(dbKey);
                 if (result.Result)
@@ -473,8 +463,7 @@ namespace Editor.Application.Command
                 DBKey dbKey = args[0] as DBKey;
                 List<long> aSelectedUuid = args[1] as List<long>;
                 WordInsertEditModel model = args[2] as WordInsertEditModel;
-                AdvEditResult result = new AdvEditResult();
-                result = BSeniorAndroid.WordInsert(_Command, dbKey, aSelectedUuid, model);
+                AdvEditResult result = BSeniorAndroid.WordInsert(_Command, dbKey, aSelectedUuid, model);
                 Manager.MainManager.ToDisplayCenter(dbKey);
                 Manager.MainManager.ToDisplayTree(dbKey);
                 if (result.Result)

@@ -83,10 +83,8 @@ namespace Editor.Application.Command
 				DBKey dbKey = args[0] as DBKey;
 				List<Int64> lstUuid = args[1] as List<Int64>;
 				WordReplaceEditModel entity = args[2] as WordReplaceEditModel;
-                // This instance is always overwritten by the BLL result on the next statement.
-                AdvEditResult result = new AdvEditResult();
                 #region 数据修改操作
-                result = Editor.BLL.EditorDB.BPlan.WordReplace(eCommand, dbKey, lstUuid, entity);
+                AdvEditResult result = Editor.BLL.EditorDB.BPlan.WordReplace(eCommand, dbKey, lstUuid, entity);
 				#endregion
 
 				// Both views are refreshed before the result is inspected, so the display also
@@ -151,11 +149,10 @@ namespace Editor.Application.Command
 				DBKey dbKey = args[0] as DBKey;
 				List<Int64> lstUuid = args[1] as List<Int64>;
 				WordInsertEditModel entity = args[2] as WordInsertEditModel;
-                AdvEditResult result = new AdvEditResult();
                 #region 数据修改操作
                 // Any edits the BLL applied before throwing are not refreshed in the views,
                 // because the catch skips the refresh.
-                result = Editor.BLL.EditorDB.BPlan.WordInsert(eCommand, dbKey, lstUuid, entity);
+                AdvEditResult result = Editor.BLL.EditorDB.BPlan.WordInsert(eCommand, dbKey, lstUuid, entity);
 				#endregion
 
 				MainManager.ToDisplayCenter(dbKey);
@@ -208,9 +205,8 @@ namespace Editor.Application.Command
 				DBKey dbKey = args[0] as DBKey;
 				List<Int64> lstUuid = args[1] as List<Int64>;
 				WordDeleteEditModel entity = args[2] as WordDeleteEditModel;
-                AdvEditResult result = new AdvEditResult();
                 #region 数据修改操作
-                result = Editor.BLL.EditorDB.BPlan.WordDelete(eCommand, dbKey, lstUuid, entity);
+                AdvEditResult result = Editor.BLL.EditorDB.BPlan.WordDelete(eCommand, dbKey, lstUuid, entity);
 				#endregion
 
 				MainManager.ToDisplayCenter(dbKey);
@@ -262,9 +258,8 @@ namespace Editor.Application.Command
 				DBKey dbKey = args[0] as DBKey;
 				List<Int64> lstUuid = args[1] as List<Int64>;
 				WordReplaceEditModel entity = args[2] as WordReplaceEditModel;
-                AdvEditResult result = new AdvEditResult();
                 #region 数据修改操作
-                result = Editor.BLL.EditorDB.BGroup.WordReplace(eCommand, dbKey, lstUuid, entity);
+                AdvEditResult result = Editor.BLL.EditorDB.BGroup.WordReplace(eCommand, dbKey, lstUuid, entity);
 				#endregion
 
 				MainManager.ToDisplayCenter(dbKey);
@@ -316,9 +311,8 @@ namespace Editor.Application.Command
 				DBKey dbKey = args[0] as DBKey;
 				List<Int64> lstUuid = args[1] as List<Int64>;
 				WordInsertEditModel entity = args[2] as WordInsertEditModel;
-                AdvEditResult result = new AdvEditResult();
                 #region 数据修改操作
-                result = Editor.BLL.EditorDB.BGroup.WordInsert(eCommand, dbKey, lstUuid, entity);
+                AdvEditResult result = Editor.BLL.EditorDB.BGroup.WordInsert(eCommand, dbKey, lstUuid, entity);
 				#endregion
 
 				MainManager.ToDisplayCenter(dbKey);
@@ -370,9 +364,8 @@ namespace Editor.Application.Command
 				DBKey dbKey = args[0] as DBKey;
 				List<Int64> lstUuid = args[1] as List<Int64>;
 				WordDeleteEditModel entity = args[2] as WordDeleteEditModel;
-                AdvEditResult result = new AdvEditResult();
                 #region 数据修改操作
-                result = Editor.BLL.EditorDB.BGroup.WordDelete(eCommand, dbKey, lstUuid, entity);
+                AdvEditResult result = Editor.BLL.EditorDB.BGroup.WordDelete(eCommand, dbKey, lstUuid, entity);
 				#endregion
 
 				MainManager.ToDisplayCenter(dbKey);
@@ -425,9 +418,8 @@ namespace Editor.Application.Command
 				DBKey dbKey = args[0] as DBKey;
 				List<Int64> lstUuid = args[1] as List<Int64>;
 				WordReplaceEditModel entity = args[2] as WordReplaceEditModel;
-                AdvEditResult result = new AdvEditResult();
                 #region 数据修改操作
-                result = Editor.BLL.EditorDB.BKeyword.WordReplace(eCommand, dbKey, lstUuid, entity);
+                AdvEditResult result = Editor.BLL.EditorDB.BKeyword.WordReplace(eCommand, dbKey, lstUuid, entity);
 				#endregion
 
 				MainManager.ToDisplayCenter(dbKey);
@@ -480,9 +472,8 @@ namespace Editor.Application.Command
 				DBKey dbKey = args[0] as DBKey;
 				List<Int64> lstUuid = args[1] as List<Int64>;
 				WordInsertEditModel entity = args[2] as WordInsertEditModel;
-                AdvEditResult result = new AdvEditResult();
                 #region 数据修改操作
-                result = Editor.BLL.EditorDB.BKeyword.WordInsert(eCommand, dbKey, lstUuid, entity);
+                AdvEditResult result = Editor.BLL.EditorDB.BKeyword.WordInsert(eCommand, dbKey, lstUuid, entity);
 				#endregion
 
 				MainManager.ToDisplayCenter(dbKey);
