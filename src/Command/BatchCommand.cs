@@ -69,15 +69,15 @@ namespace Editor.Application.Command
                     InvokeHelper.InvokeOnCheck(System.Windows.Application.Current, action, System.Windows.Threading.DispatcherPriority.Normal);
                     return;
                 }
-                catch (Exception arg)
+                catch (Exception ex)
                 {
-                    BLLFactory.GetInstance().Print.Error(arg);
+                    BLLFactory.GetInstance().Print.Error(ex);
                     return;
                 }
             }
-            catch (Exception arg2)
+            catch (Exception ex)
             {
-                BLLFactory.GetInstance().Print.Error(arg2);
+                BLLFactory.GetInstance().Print.Error(ex);
             }
         }
         #endregion
@@ -109,15 +109,15 @@ namespace Editor.Application.Command
                     InvokeHelper.InvokeOnCheck(System.Windows.Application.Current, action, System.Windows.Threading.DispatcherPriority.Normal);
                     return;
                 }
-                catch (Exception arg)
+                catch (Exception ex)
                 {
-                    BLLFactory.GetInstance().Print.Error(arg);
+                    BLLFactory.GetInstance().Print.Error(ex);
                     return;
                 }
             }
-            catch (Exception arg2)
+            catch (Exception ex)
             {
-                BLLFactory.GetInstance().Print.Error(arg2);
+                BLLFactory.GetInstance().Print.Error(ex);
             }
         }
         #endregion
@@ -149,15 +149,15 @@ namespace Editor.Application.Command
                     InvokeHelper.InvokeOnCheck(System.Windows.Application.Current, action, System.Windows.Threading.DispatcherPriority.Normal);
                     return;
                 }
-                catch (Exception arg)
+                catch (Exception ex)
                 {
-                    BLLFactory.GetInstance().Print.Error(arg);
+                    BLLFactory.GetInstance().Print.Error(ex);
                     return;
                 }
             }
-            catch (Exception arg2)
+            catch (Exception ex)
             {
-                BLLFactory.GetInstance().Print.Error(arg2);
+                BLLFactory.GetInstance().Print.Error(ex);
             }
         }
         #endregion

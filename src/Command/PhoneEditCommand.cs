@@ -17,7 +17,7 @@ namespace Editor.Application.Command
             Jwsem.Tracking.TrackingManager.Click(Jwsem.Tracking.model.EModuleCode.PC, (long)Jwsem.Tracking.model.EPCFunctionID.PhoneNumber,"客户端-编辑器-" + eDataType.GetAttachBinderData());
         }
 
-        internal static void PhoneEdit(DBKey aKey, List<long> aSelectedUuid, PhoneEditModel PhoneEditModel)
+        internal static void PhoneEdit(DBKey aKey, List<long> aSelectedUuid, PhoneEditModel phoneEditModel)
         {
             // Records the usage click before the task is created, so it is counted even when no
             // task starts.
@@ -27,7 +27,7 @@ namespace Editor.Application.Command
             {
                 var progress_bar = new TaskProgressBar(task_command, true, false);
                 // Argument order must match PhoneEdit_Excute: key, selected ids, edit model.
-                progress_bar.ShowDialog(new object[] { aKey, aSelectedUuid, PhoneEditModel });
+                progress_bar.ShowDialog(new object[] { aKey, aSelectedUuid, phoneEditModel });
             }
         }
 
