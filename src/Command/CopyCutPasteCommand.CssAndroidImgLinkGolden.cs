@@ -20,7 +20,7 @@ namespace Editor.Application.Command
             // CreateCommand returns null and no work is done.
             TrackingPaste(Domain.CommEnum.EDataType.ReleaseUnit);
             var task = CommandManager.CreateCommand(aKey, "release粘贴",
-              (comTask, lo) =>
+              (comTask, args) =>
               {
                   try
                   {
@@ -31,12 +31,12 @@ namespace Editor.Application.Command
                           comTask.Complate(null, null, "任务被手动取消");
                           return;
                       }
-                      // These casts expect lo to hold the three values handed to ShowDialog below,
+                      // These casts expect args to hold the three values handed to ShowDialog below,
                       // in the same order: DBKey, id list, then the model. Reordering either side
                       // turns these into nulls rather than errors.
-                      var db = lo[0] as DBKey;
-                      var parentUuid = lo[1] as List<long>;
-                      var copy = lo[2] as CopyCutPasteModel;
+                      var db = args[0] as DBKey;
+                      var parentUuid = args[1] as List<long>;
+                      var copy = args[2] as CopyCutPasteModel;
                       // Paste reports false when it stops before finishing. Work already written
                       // by then is not rolled back here.
                       var succ = BSeniorCss.Paste(comTask, db, parentUuid, copy);
@@ -73,7 +73,7 @@ namespace Editor.Application.Command
                   }
               }, Domain.CommEnum.ETaskType.WorkExpendTime, true);
             // CreateCommand can return null, and then no dialog is shown. These arguments are what
-            // the worker reads back from lo.
+            // the worker reads back from args.
             if (task != null)
             {
                 TaskProgressBar bar = new TaskProgressBar(task, true, false, false);
@@ -89,7 +89,7 @@ namespace Editor.Application.Command
             // Same flow as the release paste, with the Android paste doing the work.
             TrackingPaste(Domain.CommEnum.EDataType.AndroidUnit);
             var task = CommandManager.CreateCommand(aKey, "Android粘贴",
-              (comTask, lo) =>
+              (comTask, args) =>
               {
                   try
                   {
@@ -98,9 +98,9 @@ namespace Editor.Application.Command
                           comTask.Complate(null, null, "任务被手动取消");
                           return;
                       }
-                      var db = lo[0] as DBKey;
-                      var parentUuid = lo[1] as List<long>;
-                      var copy = lo[2] as CopyCutPasteModel;
+                      var db = args[0] as DBKey;
+                      var parentUuid = args[1] as List<long>;
+                      var copy = args[2] as CopyCutPasteModel;
                       // Returns false when the paste stops before finishing. Rows already written
                       // are kept.
                       var succ = BSeniorAndroid.Paste(comTask, db, parentUuid, copy);
@@ -146,7 +146,7 @@ namespace Editor.Application.Command
             // shared clip state, and the paste reads them later.
             TrackingCopy(Domain.CommEnum.EDataType.AndroidUnit);
             var task = CommandManager.CreateCommand(aKey, "Android复制",
-              (comTask, lo) =>
+              (comTask, args) =>
               {
                   try
                   {
@@ -155,9 +155,9 @@ namespace Editor.Application.Command
                           comTask.Complate(null, null, "任务被手动取消");
                           return;
                       }
-                      var db = lo[0] as DBKey;
-                      var parentUuid = lo[1] as List<long>;
-                      var exportType = lo[2] as ExportSelectModel;
+                      var db = args[0] as DBKey;
+                      var parentUuid = args[1] as List<long>;
+                      var exportType = args[2] as ExportSelectModel;
 
                       InvokeHelper.Invoke(System.Windows.Application.Current, () =>
                       {
@@ -190,7 +190,7 @@ namespace Editor.Application.Command
             // paste that follows, and the state is cleared only when that paste succeeds.
             TrackingCut(Domain.CommEnum.EDataType.AndroidUnit);
             var task = CommandManager.CreateCommand(aKey, "Android剪切",
-              (comTask, lo) =>
+              (comTask, args) =>
               {
                   try
                   {
@@ -199,9 +199,9 @@ namespace Editor.Application.Command
                           comTask.Complate(null, null, "任务被手动取消");
                           return;
                       }
-                      var db = lo[0] as DBKey;
-                      var parentUuid = lo[1] as List<long>;
-                      var exportType = lo[2] as ExportSelectModel;
+                      var db = args[0] as DBKey;
+                      var parentUuid = args[1] as List<long>;
+                      var exportType = args[2] as ExportSelectModel;
                       InvokeHelper.Invoke(System.Windows.Application.Current, () =>
                       {
                       }, DispatcherPriority.Normal);
@@ -232,7 +232,7 @@ namespace Editor.Application.Command
             // refresh, clear the cut state on success.
             TrackingPaste(Domain.CommEnum.EDataType.ImgLinkUnit);
             var task = CommandManager.CreateCommand(aKey, "图文链接粘贴",
-        (comTask, lo) =>
+        (comTask, args) =>
         {
             try
             {
@@ -241,9 +241,9 @@ namespace Editor.Application.Command
                     comTask.Complate(null, null, "任务被手动取消");
                     return;
                 }
-                var db = lo[0] as DBKey;
-                var parentUuid = lo[1] as List<long>;
-                var copy = lo[2] as CopyCutPasteModel;
+                var db = args[0] as DBKey;
+                var parentUuid = args[1] as List<long>;
+                var copy = args[2] as CopyCutPasteModel;
                 // Returns false when stopped part way. Both views are still refreshed below.
                 var succ = BSeniorImgLink.Paste(comTask, db, parentUuid, copy);
 
@@ -285,7 +285,7 @@ namespace Editor.Application.Command
             // Records the image-link selection as a copy source. No rows are read or written.
             TrackingCopy(Domain.CommEnum.EDataType.ImgLinkUnit);
             var task = CommandManager.CreateCommand(aKey, "图文链接复制",
-              (comTask, lo) =>
+              (comTask, args) =>
               {
                   try
                   {
@@ -294,9 +294,9 @@ namespace Editor.Application.Command
                           comTask.Complate(null, null, "任务被手动取消");
                           return;
                       }
-                      var db = lo[0] as DBKey;
-                      var parentUuid = lo[1] as List<long>;
-                      var exportType = lo[2] as ExportSelectModel;
+                      var db = args[0] as DBKey;
+                      var parentUuid = args[1] as List<long>;
+                      var exportType = args[2] as ExportSelectModel;
 
                       InvokeHelper.Invoke(System.Windows.Application.Current, () =>
                       {
@@ -327,7 +327,7 @@ namespace Editor.Application.Command
             // succeeds.
             TrackingCut(Domain.CommEnum.EDataType.ImgLinkUnit);
             var task = CommandManager.CreateCommand(aKey, "图文链接剪切",
-              (comTask, lo) =>
+              (comTask, args) =>
               {
                   try
                   {
@@ -336,9 +336,9 @@ namespace Editor.Application.Command
                           comTask.Complate(null, null, "任务被手动取消");
                           return;
                       }
-                      var db = lo[0] as DBKey;
-                      var parentUuid = lo[1] as List<long>;
-                      var exportType = lo[2] as ExportSelectModel;
+                      var db = args[0] as DBKey;
+                      var parentUuid = args[1] as List<long>;
+                      var exportType = args[2] as ExportSelectModel;
                       InvokeHelper.Invoke(System.Windows.Application.Current, () =>
                       {
                       }, DispatcherPriority.Normal);
@@ -365,7 +365,7 @@ namespace Editor.Application.Command
         {
             TrackingCopy(Domain.CommEnum.EDataType.GoldenUnit);
             var task = CommandManager.CreateCommand(aKey, "黄金眼复制",
-              (comTask, lo) =>
+              (comTask, args) =>
               {
                   try
                   {
@@ -374,9 +374,9 @@ namespace Editor.Application.Command
                           comTask.Complate(null, null, "任务被手动取消");
                           return;
                       }
-                      var db = lo[0] as DBKey;
-                      var parentUuid = lo[1] as List<long>;
-                      var exportType = lo[2] as ExportSelectModel;
+                      var db = args[0] as DBKey;
+                      var parentUuid = args[1] as List<long>;
+                      var exportType = args[2] as ExportSelectModel;
 
                       InvokeHelper.Invoke(System.Windows.Application.Current, () =>
                       {
@@ -406,7 +406,7 @@ namespace Editor.Application.Command
         {
             TrackingCut(Domain.CommEnum.EDataType.GoldenUnit);
             var task = CommandManager.CreateCommand(aKey, "黄金眼剪切",
-              (comTask, lo) =>
+              (comTask, args) =>
               {
                   try
                   {
@@ -415,9 +415,9 @@ namespace Editor.Application.Command
                           comTask.Complate(null, null, "任务被手动取消");
                           return;
                       }
-                      var db = lo[0] as DBKey;
-                      var parentUuid = lo[1] as List<long>;
-                      var exportType = lo[2] as ExportSelectModel;
+                      var db = args[0] as DBKey;
+                      var parentUuid = args[1] as List<long>;
+                      var exportType = args[2] as ExportSelectModel;
                       InvokeHelper.Invoke(System.Windows.Application.Current, () =>
                       {
                       }, DispatcherPriority.Normal);
@@ -445,7 +445,7 @@ namespace Editor.Application.Command
             // states as the other paste commands.
             TrackingPaste(Domain.CommEnum.EDataType.GoldenUnit);
             var task = CommandManager.CreateCommand(aKey, "黄金眼粘贴",
-              (comTask, lo) =>
+              (comTask, args) =>
               {
                   try
                   {
@@ -454,9 +454,9 @@ namespace Editor.Application.Command
                           comTask.Complate(null, null, "任务被手动取消");
                           return;
                       }
-                      var db = lo[0] as DBKey;
-                      var parentUuid = lo[1] as List<long>;
-                      var copy = lo[2] as CopyCutPasteModel;
+                      var db = args[0] as DBKey;
+                      var parentUuid = args[1] as List<long>;
+                      var copy = args[2] as CopyCutPasteModel;
                       // Returns false when stopped part way. Rows already pasted remain.
                       var succ = BSeniorGolden.Paste(comTask, db, parentUuid, copy);
 

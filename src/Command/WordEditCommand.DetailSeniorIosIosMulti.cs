@@ -25,14 +25,14 @@ namespace Editor.Application.Command {
           command.Complate(null, null, "用户取消");
           return;
         }
-        DBKey globdbkey = state[0] as DBKey;
-        List<long> globSelectedUuid = state[1] as List<long>;
-        WordDeleteEditModel globmodel = state[2] as WordDeleteEditModel;
-        AdvEditResult result = BSeniorBooking.WordDelete(command, globdbkey, globSelectedUuid, globmodel);
+        DBKey dbKey = state[0] as DBKey;
+        List<long> selectedUuid = state[1] as List<long>;
+        WordDeleteEditModel model = state[2] as WordDeleteEditModel;
+        AdvEditResult result = BSeniorBooking.WordDelete(command, dbKey, selectedUuid, model);
         // Both views are refreshed before the outcome is known, so they redraw even when the edit
         // fails. The failed job may still have changed some rows.
-        MainManager.ToDisplayCenter(globdbkey);
-        MainManager.ToDisplayTree(globdbkey);
+        MainManager.ToDisplayCenter(dbKey);
+        MainManager.ToDisplayTree(dbKey);
         if (result.Result) {
           // Complate is called before the check, so the job ends first and CheckManager then
           // inspects the outcome. Only a successful result is passed to the check.
@@ -51,16 +51,16 @@ namespace Editor.Application.Command {
     /// Launcher pattern shared by every public method here. Record the tracking event first, then
     /// create the task command. The state array order must match the indices the worker reads.
     /// </summary>
-    internal static void DetailWordReplace(DBKey globdbkey, List<long> globSelectedUuid, WordReplaceEditModel globmodel) {
+    internal static void DetailWordReplace(DBKey aKey, List<long> aSelectedUuid, WordReplaceEditModel aModel) {
       TrackingReplace(EDataType.Detail);
-      TaskCommand cmd = CommandManager.CreateCommand(globdbkey, "替换", DetailWordReplaceWork, ETaskType.Task, true);
+      TaskCommand cmd = CommandManager.CreateCommand(aKey, "替换", DetailWordReplaceWork, ETaskType.Task, true);
       // CreateCommand can return null, and then no dialog is shown and no work runs. The tracking
       // call above has already fired by this point.
       if (cmd != null) {
         TaskProgressBar bar = new TaskProgressBar(cmd);
         // ShowDialog blocks the caller until the dialog closes. The array passed here becomes the
         // worker's state argument.
-        bar.ShowDialog(new object[] { globdbkey, globSelectedUuid, globmodel });
+        bar.ShowDialog(new object[] { aKey, aSelectedUuid, aModel });
       }
     }
 
@@ -74,14 +74,14 @@ namespace Editor.Application.Command {
           command.Complate(null, null, "用户取消");
           return;
         }
-        DBKey globdbkey = state[0] as DBKey;
-        List<long> globSelectedUuid = state[1] as List<long>;
+        DBKey dbKey = state[0] as DBKey;
+        List<long> selectedUuid = state[1] as List<long>;
         // The as cast yields null if the launcher passed a different model type. The null then
         // reaches BSeniorDetail.WordReplace unchanged.
-        WordReplaceEditModel globmodel = state[2] as WordReplaceEditModel;
-        AdvEditResult result = BSeniorDetail.WordReplace(command, globdbkey, globSelectedUuid, globmodel);
-        MainManager.ToDisplayCenter(globdbkey);
-        MainManager.ToDisplayTree(globdbkey);
+        WordReplaceEditModel model = state[2] as WordReplaceEditModel;
+        AdvEditResult result = BSeniorDetail.WordReplace(command, dbKey, selectedUuid, model);
+        MainManager.ToDisplayCenter(dbKey);
+        MainManager.ToDisplayTree(dbKey);
         if (result.Result) {
           command.Complate(true, null, "替换成功");
           CheckManager.AdvEditResultCheck(result);
@@ -98,12 +98,12 @@ namespace Editor.Application.Command {
     /// Insert launcher for the detail kind. The command is given the text 替换 (replace), the same as
     /// the replace launcher, not a separate insert label.
     /// </summary>
-    internal static void DetailWordInsert(DBKey globdbkey, List<long> globSelectedUuid, WordInsertEditModel globmodel) {
+    internal static void DetailWordInsert(DBKey aKey, List<long> aSelectedUuid, WordInsertEditModel aModel) {
       TrackingInsert(EDataType.Detail);
-      TaskCommand cmd = CommandManager.CreateCommand(globdbkey, "替换", DetailWordInsertWork, ETaskType.Task, true);
+      TaskCommand cmd = CommandManager.CreateCommand(aKey, "替换", DetailWordInsertWork, ETaskType.Task, true);
       if (cmd != null) {
         TaskProgressBar bar = new TaskProgressBar(cmd);
-        bar.ShowDialog(new object[] { globdbkey, globSelectedUuid, globmodel });
+        bar.ShowDialog(new object[] { aKey, aSelectedUuid, aModel });
       }
     }
 
@@ -116,12 +116,12 @@ namespace Editor.Application.Command {
           command.Complate(null, null, "用户取消");
           return;
         }
-        DBKey globdbkey = state[0] as DBKey;
-        List<long> globSelectedUuid = state[1] as List<long>;
-        WordInsertEditModel globmodel = state[2] as WordInsertEditModel;
-        AdvEditResult result = BSeniorDetail.WordInsert(command, globdbkey, globSelectedUuid, globmodel);
-        MainManager.ToDisplayCenter(globdbkey);
-        MainManager.ToDisplayTree(globdbkey);
+        DBKey dbKey = state[0] as DBKey;
+        List<long> selectedUuid = state[1] as List<long>;
+        WordInsertEditModel model = state[2] as WordInsertEditModel;
+        AdvEditResult result = BSeniorDetail.WordInsert(command, dbKey, selectedUuid, model);
+        MainManager.ToDisplayCenter(dbKey);
+        MainManager.ToDisplayTree(dbKey);
         if (result.Result) {
           command.Complate(true, null, "替换成功");
           CheckManager.AdvEditResultCheck(result);
@@ -138,12 +138,12 @@ namespace Editor.Application.Command {
     /// Delete launcher for the detail kind. It has the same blocking dialog flow as the replace
     /// launcher.
     /// </summary>
-    internal static void DetailWordDelete(DBKey globdbkey, List<long> globSelectedUuid, WordDeleteEditModel globmodel) {
+    internal static void DetailWordDelete(DBKey aKey, List<long> aSelectedUuid, WordDeleteEditModel aModel) {
       TrackingDelete(EDataType.Detail);
-      TaskCommand cmd = CommandManager.CreateCommand(globdbkey, "删除", DetailWordDeleteWork, ETaskType.Task, true);
+      TaskCommand cmd = CommandManager.CreateCommand(aKey, "删除", DetailWordDeleteWork, ETaskType.Task, true);
       if (cmd != null) {
         TaskProgressBar bar = new TaskProgressBar(cmd);
-        bar.ShowDialog(new object[] { globdbkey, globSelectedUuid, globmodel });
+        bar.ShowDialog(new object[] { aKey, aSelectedUuid, aModel });
       }
     }
 
@@ -157,12 +157,12 @@ namespace Editor.Application.Command {
           command.Complate(null, null, "用户取消");
           return;
         }
-        DBKey globdbkey = state[0] as DBKey;
-        List<long> globSelectedUuid = state[1] as List<long>;
-        WordDeleteEditModel globmodel = state[2] as WordDeleteEditModel;
-        AdvEditResult result = BSeniorDetail.WordDelete(command, globdbkey, globSelectedUuid, globmodel);
-        MainManager.ToDisplayCenter(globdbkey);
-        MainManager.ToDisplayTree(globdbkey);
+        DBKey dbKey = state[0] as DBKey;
+        List<long> selectedUuid = state[1] as List<long>;
+        WordDeleteEditModel model = state[2] as WordDeleteEditModel;
+        AdvEditResult result = BSeniorDetail.WordDelete(command, dbKey, selectedUuid, model);
+        MainManager.ToDisplayCenter(dbKey);
+        MainManager.ToDisplayTree(dbKey);
         if (result.Result) {
           command.Complate(true, null, "删除成功");
           CheckManager.AdvEditResultCheck(result);
@@ -178,12 +178,12 @@ namespace Editor.Application.Command {
     /// <summary>
     /// iOS-kind replace launcher. Tracking is recorded under EDataType.iOS.
     /// </summary>
-    internal static void SeniorIosWordReplace(DBKey globdbkey, List<long> globSelectedUuid, WordReplaceEditModel globmodel) {
+    internal static void SeniorIosWordReplace(DBKey aKey, List<long> aSelectedUuid, WordReplaceEditModel aModel) {
       TrackingReplace(EDataType.iOS);
-      TaskCommand cmd = CommandManager.CreateCommand(globdbkey, "替换", SeniorIosWordReplaceWork, ETaskType.Task, true);
+      TaskCommand cmd = CommandManager.CreateCommand(aKey, "替换", SeniorIosWordReplaceWork, ETaskType.Task, true);
       if (cmd != null) {
         TaskProgressBar bar = new TaskProgressBar(cmd);
-        bar.ShowDialog(new object[] { globdbkey, globSelectedUuid, globmodel });
+        bar.ShowDialog(new object[] { aKey, aSelectedUuid, aModel });
       }
     }
 
@@ -196,12 +196,12 @@ namespace Editor.Application.Command {
           command.Complate(null, null, "用户取消");
           return;
         }
-        DBKey globdbkey = state[0] as DBKey;
-        List<long> globSelectedUuid = state[1] as List<long>;
-        WordReplaceEditModel globmodel = state[2] as WordReplaceEditModel;
-        AdvEditResult result = BSeniorIos.WordReplace(command, globdbkey, globSelectedUuid, globmodel);
-        MainManager.ToDisplayCenter(globdbkey);
-        MainManager.ToDisplayTree(globdbkey);
+        DBKey dbKey = state[0] as DBKey;
+        List<long> selectedUuid = state[1] as List<long>;
+        WordReplaceEditModel model = state[2] as WordReplaceEditModel;
+        AdvEditResult result = BSeniorIos.WordReplace(command, dbKey, selectedUuid, model);
+        MainManager.ToDisplayCenter(dbKey);
+        MainManager.ToDisplayTree(dbKey);
         if (result.Result) {
           command.Complate(true, null, "替换成功");
           CheckManager.AdvEditResultCheck(result);
@@ -217,12 +217,12 @@ namespace Editor.Application.Command {
     /// <summary>
     /// iOS-kind insert launcher. The command text is 替换, the same as the replace launcher.
     /// </summary>
-    internal static void SeniorIosWordInsert(DBKey globdbkey, List<long> globSelectedUuid, WordInsertEditModel globmodel) {
+    internal static void SeniorIosWordInsert(DBKey aKey, List<long> aSelectedUuid, WordInsertEditModel aModel) {
       TrackingInsert(EDataType.iOS);
-      TaskCommand cmd = CommandManager.CreateCommand(globdbkey, "替换", SeniorIosWordInsertWork, ETaskType.Task, true);
+      TaskCommand cmd = CommandManager.CreateCommand(aKey, "替换", SeniorIosWordInsertWork, ETaskType.Task, true);
       if (cmd != null) {
         TaskProgressBar bar = new TaskProgressBar(cmd);
-        bar.ShowDialog(new object[] { globdbkey, globSelectedUuid, globmodel });
+        bar.ShowDialog(new object[] { aKey, aSelectedUuid, aModel });
       }
     }
 
@@ -236,12 +236,12 @@ namespace Editor.Application.Command {
           command.Complate(null, null, "用户取消");
           return;
         }
-        DBKey globdbkey = state[0] as DBKey;
-        List<long> globSelectedUuid = state[1] as List<long>;
-        WordInsertEditModel globmodel = state[2] as WordInsertEditModel;
-        AdvEditResult result = BSeniorIos.WordInsert(command, globdbkey, globSelectedUuid, globmodel);
-        MainManager.ToDisplayCenter(globdbkey);
-        MainManager.ToDisplayTree(globdbkey);
+        DBKey dbKey = state[0] as DBKey;
+        List<long> selectedUuid = state[1] as List<long>;
+        WordInsertEditModel model = state[2] as WordInsertEditModel;
+        AdvEditResult result = BSeniorIos.WordInsert(command, dbKey, selectedUuid, model);
+        MainManager.ToDisplayCenter(dbKey);
+        MainManager.ToDisplayTree(dbKey);
         if (result.Result) {
           command.Complate(true, null, "替换成功");
           CheckManager.AdvEditResultCheck(result);
@@ -257,12 +257,12 @@ namespace Editor.Application.Command {
     /// <summary>
     /// iOS-kind delete launcher. Tracking is recorded under EDataType.iOS.
     /// </summary>
-    internal static void SeniorIosWordDelete(DBKey globdbkey, List<long> globSelectedUuid, WordDeleteEditModel globmodel) {
+    internal static void SeniorIosWordDelete(DBKey aKey, List<long> aSelectedUuid, WordDeleteEditModel aModel) {
       TrackingDelete(EDataType.iOS);
-      TaskCommand cmd = CommandManager.CreateCommand(globdbkey, "删除", SeniorIosWordDeleteWork, ETaskType.Task, true);
+      TaskCommand cmd = CommandManager.CreateCommand(aKey, "删除", SeniorIosWordDeleteWork, ETaskType.Task, true);
       if (cmd != null) {
         TaskProgressBar bar = new TaskProgressBar(cmd);
-        bar.ShowDialog(new object[] { globdbkey, globSelectedUuid, globmodel });
+        bar.ShowDialog(new object[] { aKey, aSelectedUuid, aModel });
       }
     }
 
@@ -275,12 +275,12 @@ namespace Editor.Application.Command {
           command.Complate(null, null, "用户取消");
           return;
         }
-        DBKey globdbkey = state[0] as DBKey;
-        List<long> globSelectedUuid = state[1] as List<long>;
-        WordDeleteEditModel globmodel = state[2] as WordDeleteEditModel;
-        AdvEditResult result = BSeniorIos.WordDelete(command, globdbkey, globSelectedUuid, globmodel);
-        MainManager.ToDisplayCenter(globdbkey);
-        MainManager.ToDisplayTree(globdbkey);
+        DBKey dbKey = state[0] as DBKey;
+        List<long> selectedUuid = state[1] as List<long>;
+        WordDeleteEditModel model = state[2] as WordDeleteEditModel;
+        AdvEditResult result = BSeniorIos.WordDelete(command, dbKey, selectedUuid, model);
+        MainManager.ToDisplayCenter(dbKey);
+        MainManager.ToDisplayTree(dbKey);
         if (result.Result) {
           command.Complate(true, null, "删除成功");
           CheckManager.AdvEditResultCheck(result);
@@ -297,12 +297,12 @@ namespace Editor.Application.Command {
     /// Launchers named IosMulti record tracking under EDataType.NewsPaper, not EDataType.iOS. Their
     /// work goes to BSeniorIosMulti.
     /// </summary>
-    internal static void IosMultiWordReplace(DBKey globdbkey, List<long> globSelectedUuid, WordReplaceEditModel globmodel) {
+    internal static void IosMultiWordReplace(DBKey aKey, List<long> aSelectedUuid, WordReplaceEditModel aModel) {
       TrackingReplace(EDataType.NewsPaper);
-      TaskCommand cmd = CommandManager.CreateCommand(globdbkey, "替换", IosMultiWordReplaceWork, ETaskType.Task, true);
+      TaskCommand cmd = CommandManager.CreateCommand(aKey, "替换", IosMultiWordReplaceWork, ETaskType.Task, true);
       if (cmd != null) {
         TaskProgressBar bar = new TaskProgressBar(cmd);
-        bar.ShowDialog(new object[] { globdbkey, globSelectedUuid, globmodel });
+        bar.ShowDialog(new object[] { aKey, aSelectedUuid, aModel });
       }
     }
 
@@ -315,12 +315,12 @@ namespace Editor.Application.Command {
           command.Complate(null, null, "用户取消");
           return;
         }
-        DBKey globdbkey = state[0] as DBKey;
-        List<long> globSelectedUuid = state[1] as List<long>;
-        WordReplaceEditModel globmodel = state[2] as WordReplaceEditModel;
-        AdvEditResult result = BSeniorIosMulti.WordReplace(command, globdbkey, globSelectedUuid, globmodel);
-        MainManager.ToDisplayCenter(globdbkey);
-        MainManager.ToDisplayTree(globdbkey);
+        DBKey dbKey = state[0] as DBKey;
+        List<long> selectedUuid = state[1] as List<long>;
+        WordReplaceEditModel model = state[2] as WordReplaceEditModel;
+        AdvEditResult result = BSeniorIosMulti.WordReplace(command, dbKey, selectedUuid, model);
+        MainManager.ToDisplayCenter(dbKey);
+        MainManager.ToDisplayTree(dbKey);
         if (result.Result) {
           command.Complate(true, null, "替换成功");
           CheckManager.AdvEditResultCheck(result);
@@ -336,12 +336,12 @@ namespace Editor.Application.Command {
     /// <summary>
     /// IosMulti insert launcher. The command text is 替换, and tracking uses EDataType.NewsPaper.
     /// </summary>
-    internal static void IosMultiWordInsert(DBKey globdbkey, List<long> globSelectedUuid, WordInsertEditModel globmodel) {
+    internal static void IosMultiWordInsert(DBKey aKey, List<long> aSelectedUuid, WordInsertEditModel aModel) {
       TrackingInsert(EDataType.NewsPaper);
-      TaskCommand cmd = CommandManager.CreateCommand(globdbkey, "替换", IosMultiWordInsertWork, ETaskType.Task, true);
+      TaskCommand cmd = CommandManager.CreateCommand(aKey, "替换", IosMultiWordInsertWork, ETaskType.Task, true);
       if (cmd != null) {
         TaskProgressBar bar = new TaskProgressBar(cmd);
-        bar.ShowDialog(new object[] { globdbkey, globSelectedUuid, globmodel });
+        bar.ShowDialog(new object[] { aKey, aSelectedUuid, aModel });
       }
     }
 
@@ -354,12 +354,12 @@ namespace Editor.Application.Command {
           command.Complate(null, null, "用户取消");
           return;
         }
-        DBKey globdbkey = state[0] as DBKey;
-        List<long> globSelectedUuid = state[1] as List<long>;
-        WordInsertEditModel globmodel = state[2] as WordInsertEditModel;
-        AdvEditResult result = BSeniorIosMulti.WordInsert(command, globdbkey, globSelectedUuid, globmodel);
-        MainManager.ToDisplayCenter(globdbkey);
-        MainManager.ToDisplayTree(globdbkey);
+        DBKey dbKey = state[0] as DBKey;
+        List<long> selectedUuid = state[1] as List<long>;
+        WordInsertEditModel model = state[2] as WordInsertEditModel;
+        AdvEditResult result = BSeniorIosMulti.WordInsert(command, dbKey, selectedUuid, model);
+        MainManager.ToDisplayCenter(dbKey);
+        MainManager.ToDisplayTree(dbKey);
         if (result.Result) {
           command.Complate(true, null, "替换成功");
           CheckManager.AdvEditResultCheck(result);
@@ -375,12 +375,12 @@ namespace Editor.Application.Command {
     /// <summary>
     /// IosMulti delete launcher. It passes IosMultiWordDeleteWork.
     /// </summary>
-    internal static void IosMultiWordDelete(DBKey globdbkey, List<long> globSelectedUuid, WordDeleteEditModel globmodel) {
+    internal static void IosMultiWordDelete(DBKey aKey, List<long> aSelectedUuid, WordDeleteEditModel aModel) {
       TrackingDelete(EDataType.NewsPaper);
-      TaskCommand cmd = CommandManager.CreateCommand(globdbkey, "删除", IosMultiWordDeleteWork, ETaskType.Task, true);
+      TaskCommand cmd = CommandManager.CreateCommand(aKey, "删除", IosMultiWordDeleteWork, ETaskType.Task, true);
       if (cmd != null) {
         TaskProgressBar bar = new TaskProgressBar(cmd);
-        bar.ShowDialog(new object[] { globdbkey, globSelectedUuid, globmodel });
+        bar.ShowDialog(new object[] { aKey, aSelectedUuid, aModel });
       }
     }
     #endregion

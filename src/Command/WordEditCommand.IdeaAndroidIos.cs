@@ -39,9 +39,9 @@ namespace Editor.Application.Command
                     // the type does not match.
                     DBKey aParentKey = args[0] as DBKey;
                     List<long> aSelectedUuid = args[1] as List<long>;
-                    WordDeleteEditModel des = args[2] as WordDeleteEditModel;
+                    WordDeleteEditModel model = args[2] as WordDeleteEditModel;
 
-                    AdvEditResult result = BKeyword.WordDelete(task, aParentKey, aSelectedUuid, des);
+                    AdvEditResult result = BKeyword.WordDelete(task, aParentKey, aSelectedUuid, model);
 
 
                     // Both views are refreshed before completion and whether or not the edit
@@ -115,11 +115,11 @@ namespace Editor.Application.Command
 
                     DBKey aParentKey = args[0] as DBKey;
                     List<long> aSelectedUuid = args[1] as List<long>;
-                    WordReplaceEditModel des = args[2] as WordReplaceEditModel;
+                    WordReplaceEditModel model = args[2] as WordReplaceEditModel;
 
                     // The selected uuids are edited under aParentKey with the replace settings in
-                    // des.
-                    AdvEditResult result = BIdea.WordReplace(task, aParentKey, aSelectedUuid, des);
+                    // model.
+                    AdvEditResult result = BIdea.WordReplace(task, aParentKey, aSelectedUuid, model);
 
                     // The center and tree views are refreshed before the status is reported, so
                     // the user sees current data when the dialog finishes.
@@ -184,10 +184,10 @@ namespace Editor.Application.Command
 
                     DBKey aParentKey = args[0] as DBKey;
                     List<long> aSelectedUuid = args[1] as List<long>;
-                    WordInsertEditModel des = args[2] as WordInsertEditModel;
+                    WordInsertEditModel model = args[2] as WordInsertEditModel;
 
                     // Insertion works on the selected uuids only; the parent key scopes the edit.
-                    AdvEditResult result = BIdea.WordInsert(task, aParentKey, aSelectedUuid, des);
+                    AdvEditResult result = BIdea.WordInsert(task, aParentKey, aSelectedUuid, model);
 
                     // The refresh happens even when the insert reports failure.
                     Manager.MainManager.ToDisplayCenter(aParentKey);
@@ -244,11 +244,11 @@ namespace Editor.Application.Command
 
                     DBKey aParentKey = args[0] as DBKey;
                     List<long> aSelectedUuid = args[1] as List<long>;
-                    WordDeleteEditModel des = args[2] as WordDeleteEditModel;
+                    WordDeleteEditModel model = args[2] as WordDeleteEditModel;
 
-                    // The delete settings come from des; if the cast failed, des is null at this
+                    // The delete settings come from model; if the cast failed, model is null at this
                     // point.
-                    AdvEditResult result = BIdea.WordDelete(task, aParentKey, aSelectedUuid, des);
+                    AdvEditResult result = BIdea.WordDelete(task, aParentKey, aSelectedUuid, model);
 
                     // Views are refreshed whatever the outcome, since the delete may have changed
                     // some items before failing.
@@ -310,10 +310,10 @@ namespace Editor.Application.Command
 
                     DBKey aParentKey = args[0] as DBKey;
                     List<long> aSelectedUuid = args[1] as List<long>;
-                    WordReplaceEditModel des = args[2] as WordReplaceEditModel;
+                    WordReplaceEditModel model = args[2] as WordReplaceEditModel;
 
                     // The replace runs through BAndroid on the selected uuids.
-                    AdvEditResult result = BAndroid.WordReplace(task, aParentKey, aSelectedUuid, des);
+                    AdvEditResult result = BAndroid.WordReplace(task, aParentKey, aSelectedUuid, model);
 
 
                     // The refresh must stay ahead of Complate so the views are up to date when the
@@ -374,10 +374,10 @@ namespace Editor.Application.Command
 
                 DBKey aParentKey = args[0] as DBKey;
                 List<long> aSelectedUuid = args[1] as List<long>;
-                WordInsertEditModel des = args[2] as WordInsertEditModel;
+                WordInsertEditModel model = args[2] as WordInsertEditModel;
 
                 // The insert runs through BAndroid with the insert settings.
-                AdvEditResult result = BAndroid.WordInsert(task, aParentKey, aSelectedUuid, des);
+                AdvEditResult result = BAndroid.WordInsert(task, aParentKey, aSelectedUuid, model);
 
                 Manager.MainManager.ToDisplayCenter(aParentKey);
                 Manager.MainManager.ToDisplayTree(aParentKey);
@@ -434,10 +434,10 @@ namespace Editor.Application.Command
 
                     DBKey aParentKey = args[0] as DBKey;
                     List<long> aSelectedUuid = args[1] as List<long>;
-                    WordDeleteEditModel des = args[2] as WordDeleteEditModel;
+                    WordDeleteEditModel model = args[2] as WordDeleteEditModel;
 
                     // The delete runs through BAndroid under the parent key.
-                    AdvEditResult result = BAndroid.WordDelete(task, aParentKey, aSelectedUuid, des);
+                    AdvEditResult result = BAndroid.WordDelete(task, aParentKey, aSelectedUuid, model);
 
 
                     Manager.MainManager.ToDisplayCenter(aParentKey);
@@ -493,10 +493,10 @@ namespace Editor.Application.Command
 
                 DBKey aParentKey = args[0] as DBKey;
                 List<long> aSelectedUuid = args[1] as List<long>;
-                WordReplaceEditModel des = args[2] as WordReplaceEditModel;
+                WordReplaceEditModel model = args[2] as WordReplaceEditModel;
 
                 // The replace runs through BIos on the selected uuids.
-                AdvEditResult result = BIos.WordReplace(task, aParentKey, aSelectedUuid, des);
+                AdvEditResult result = BIos.WordReplace(task, aParentKey, aSelectedUuid, model);
 
                 // Views are refreshed before the status is reported, whether or not the edit
                 // succeeded.
@@ -554,10 +554,10 @@ namespace Editor.Application.Command
 
                 DBKey aParentKey = args[0] as DBKey;
                 List<long> aSelectedUuid = args[1] as List<long>;
-                WordInsertEditModel des = args[2] as WordInsertEditModel;
+                WordInsertEditModel model = args[2] as WordInsertEditModel;
 
                 // The insert runs through BIos with the insert settings.
-                AdvEditResult result = BIos.WordInsert(task, aParentKey, aSelectedUuid, des);
+                AdvEditResult result = BIos.WordInsert(task, aParentKey, aSelectedUuid, model);
 
 
                 Manager.MainManager.ToDisplayCenter(aParentKey);
