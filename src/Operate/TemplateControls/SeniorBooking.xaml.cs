@@ -37,45 +37,45 @@ namespace Editor.Application.Operate.TemplateControls
         /// Loads a saved booking template into the fields; a null model or Content that
         /// deserializes to null leaves every field untouched.
         /// </summary>
-        internal void SetDataModel(MSeniorBooking mod)
+        internal void SetDataModel(MSeniorBooking aModel)
         {
             try
             {
-                if (mod == null)
+                if (aModel == null)
                     return;
 
                 // Any deserialization failure is caught below and logged, so the panel keeps
                 // whatever it showed before.
-                Template_SeniorBooking temp = MyJson.Deserialize<Template_SeniorBooking>(mod.Content);
-                if (temp == null)
+                Template_SeniorBooking template = MyJson.Deserialize<Template_SeniorBooking>(aModel.Content);
+                if (template == null)
                     return;
 
                 //标题
-                this.TextBox_Title.Text = temp.title;
+                this.TextBox_Title.Text = template.title;
                 //描述
-                this.TextBox_Desc.Text = temp.desc_text;
+                this.TextBox_Desc.Text = template.desc_text;
 
                 //图片
-                this.ImageItem_Image.SetImagePath(temp.pic_img);
+                this.ImageItem_Image.SetImagePath(template.pic_img);
 
                 //展示的URL
-                UrlItem_ShowUrl.SetUrl(temp.show_url);
+                UrlItem_ShowUrl.SetUrl(template.show_url);
                 //访问的URL
-                HttpUrlItem_VisitUrl.SetUrl(temp.target_url);
+                HttpUrlItem_VisitUrl.SetUrl(template.target_url);
 
                 // The three product slots map by suffix: subpath_h1_N is the name, subpath_price_N
                 // the price, subpath_url_N the link, N from 1 to 3.
-                TextBox_ProductName1.Text = temp.subpath_h1_1;
-                TextBox_ProductPrice1.Text = temp.subpath_price_1;
-                HttpUrlItem_ProductUrl1.SetUrl(temp.subpath_url_1);
+                TextBox_ProductName1.Text = template.subpath_h1_1;
+                TextBox_ProductPrice1.Text = template.subpath_price_1;
+                HttpUrlItem_ProductUrl1.SetUrl(template.subpath_url_1);
 
-                TextBox_ProductName2.Text = temp.subpath_h1_2;
-                TextBox_ProductPrice2.Text = temp.subpath_price_2;
-                HttpUrlItem_ProductUrl2.SetUrl(temp.subpath_url_2);
+                TextBox_ProductName2.Text = template.subpath_h1_2;
+                TextBox_ProductPrice2.Text = template.subpath_price_2;
+                HttpUrlItem_ProductUrl2.SetUrl(template.subpath_url_2);
 
-                TextBox_ProductName3.Text = temp.subpath_h1_3;
-                TextBox_ProductPrice3.Text = temp.subpath_price_3;
-                HttpUrlItem_ProductUrl3.SetUrl(temp.subpath_url_3);
+                TextBox_ProductName3.Text = template.subpath_h1_3;
+                TextBox_ProductPrice3.Text = template.subpath_price_3;
+                HttpUrlItem_ProductUrl3.SetUrl(template.subpath_url_3);
             }
             catch (Exception ex)
             {
@@ -91,41 +91,41 @@ namespace Editor.Application.Operate.TemplateControls
         {
             try
             {
-                MSeniorBooking mod = new MSeniorBooking();
+                MSeniorBooking model = new MSeniorBooking();
 
-                Template_SeniorBooking temp = new Template_SeniorBooking();
+                Template_SeniorBooking template = new Template_SeniorBooking();
 
                 //标题
-                temp.title = this.TextBox_Title.Text.Trim();
+                template.title = this.TextBox_Title.Text.Trim();
                 //描述
-                temp.desc_text = this.TextBox_Desc.Text.Trim();
+                template.desc_text = this.TextBox_Desc.Text.Trim();
 
                 //图片
-                temp.pic_img = this.ImageItem_Image.GetImagePath();
+                template.pic_img = this.ImageItem_Image.GetImagePath();
 
                 //展示的URL
-                temp.show_url = UrlItem_ShowUrl.GetUrl();
+                template.show_url = UrlItem_ShowUrl.GetUrl();
                 //访问的URL
-                temp.target_url = HttpUrlItem_VisitUrl.GetUrl();
+                template.target_url = HttpUrlItem_VisitUrl.GetUrl();
 
                 // Text fields are trimmed on save but not on load, so a round trip can shorten a
                 // value, e.g. " 99 " is stored as "99".
-                temp.subpath_h1_1 = TextBox_ProductName1.Text.Trim();
-                temp.subpath_price_1 = TextBox_ProductPrice1.Text.Trim();
-                temp.subpath_url_1 = HttpUrlItem_ProductUrl1.GetUrl();
+                template.subpath_h1_1 = TextBox_ProductName1.Text.Trim();
+                template.subpath_price_1 = TextBox_ProductPrice1.Text.Trim();
+                template.subpath_url_1 = HttpUrlItem_ProductUrl1.GetUrl();
 
-                temp.subpath_h1_2 = TextBox_ProductName2.Text.Trim();
-                temp.subpath_price_2 = TextBox_ProductPrice2.Text.Trim();
-                temp.subpath_url_2 = HttpUrlItem_ProductUrl2.GetUrl();
+                template.subpath_h1_2 = TextBox_ProductName2.Text.Trim();
+                template.subpath_price_2 = TextBox_ProductPrice2.Text.Trim();
+                template.subpath_url_2 = HttpUrlItem_ProductUrl2.GetUrl();
 
-                temp.subpath_h1_3 = TextBox_ProductName3.Text.Trim();
-                temp.subpath_price_3 = TextBox_ProductPrice3.Text.Trim();
-                temp.subpath_url_3 = HttpUrlItem_ProductUrl3.GetUrl();
+                template.subpath_h1_3 = TextBox_ProductName3.Text.Trim();
+                template.subpath_price_3 = TextBox_ProductPrice3.Text.Trim();
+                template.subpath_url_3 = HttpUrlItem_ProductUrl3.GetUrl();
 
                 // The whole template, including empty slots, is stored as one JSON string in
                 // Content.
-                mod.Content = MyJson.SerializeObject(temp);
-                return mod;
+                model.Content = MyJson.SerializeObject(template);
+                return model;
             }
             catch (Exception ex)
             {

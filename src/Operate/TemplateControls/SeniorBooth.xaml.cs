@@ -39,42 +39,42 @@ namespace Editor.Application.Operate.TemplateControls
         /// Loads a saved booth template; null model or null deserialized content returns without
         /// changing any field.
         /// </summary>
-        internal void SetDataModel(MSeniorBooth mod)
+        internal void SetDataModel(MSeniorBooth aModel)
         {
             try
             {
-                if (mod == null)
+                if (aModel == null)
                     return;
 
-                Template_SeniorBooth temp = MyJson.Deserialize<Template_SeniorBooth>(mod.Content);
-                if (temp == null)
+                Template_SeniorBooth template = MyJson.Deserialize<Template_SeniorBooth>(aModel.Content);
+                if (template == null)
                     return;
 
                 //标题
-                this.TextBox_Title.Text = temp.title;
+                this.TextBox_Title.Text = template.title;
 
                 //展示的URL
-                UrlItem_ShowUrl.SetUrl(temp.show_url);
+                UrlItem_ShowUrl.SetUrl(template.show_url);
                 //访问的URL
-                HttpUrlItem_VisitUrl.SetUrl(temp.target_url);
+                HttpUrlItem_VisitUrl.SetUrl(template.target_url);
 
                 // Product names use the _subpath_hN fields while texts, images and links use
                 // suffixed names, so the JSON keys differ per slot and must stay paired as written
                 // here.
-                TextBox_ProductName1.Text = temp._subpath_h1;
-                TextBox_ProductDesc1.Text = temp.subpath_text_1;
-                ImageItem_ProductImage1.SetImagePath(temp.pic1_img);
-                HttpUrlItem_ProductUrl1.SetUrl(temp.subpath_url_1);
+                TextBox_ProductName1.Text = template._subpath_h1;
+                TextBox_ProductDesc1.Text = template.subpath_text_1;
+                ImageItem_ProductImage1.SetImagePath(template.pic1_img);
+                HttpUrlItem_ProductUrl1.SetUrl(template.subpath_url_1);
 
-                TextBox_ProductName2.Text = temp._subpath_h2;
-                TextBox_ProductDesc2.Text = temp.subpath_text_2;
-                ImageItem_ProductImage2.SetImagePath(temp.pic2_img);
-                HttpUrlItem_ProductUrl2.SetUrl(temp.subpath_url_2);
+                TextBox_ProductName2.Text = template._subpath_h2;
+                TextBox_ProductDesc2.Text = template.subpath_text_2;
+                ImageItem_ProductImage2.SetImagePath(template.pic2_img);
+                HttpUrlItem_ProductUrl2.SetUrl(template.subpath_url_2);
 
-                TextBox_ProductName3.Text = temp._subpath_h3;
-                TextBox_ProductDesc3.Text = temp.subpath_text_3;
-                ImageItem_ProductImage3.SetImagePath(temp.pic3_img);
-                HttpUrlItem_ProductUrl3.SetUrl(temp.subpath_url_3);
+                TextBox_ProductName3.Text = template._subpath_h3;
+                TextBox_ProductDesc3.Text = template.subpath_text_3;
+                ImageItem_ProductImage3.SetImagePath(template.pic3_img);
+                HttpUrlItem_ProductUrl3.SetUrl(template.subpath_url_3);
 
             }
             catch (Exception ex)
@@ -92,40 +92,40 @@ namespace Editor.Application.Operate.TemplateControls
         {
             try
             {
-                MSeniorBooth mod = new MSeniorBooth();
+                MSeniorBooth model = new MSeniorBooth();
 
-                Template_SeniorBooth temp = new Template_SeniorBooth();
+                Template_SeniorBooth template = new Template_SeniorBooth();
 
                 //标题
-                temp.title = this.TextBox_Title.Text.Trim();
+                template.title = this.TextBox_Title.Text.Trim();
 
                 //展示的URL
-                temp.show_url = UrlItem_ShowUrl.GetUrl();
+                template.show_url = UrlItem_ShowUrl.GetUrl();
                 //访问的URL
-                temp.target_url = HttpUrlItem_VisitUrl.GetUrl();
+                template.target_url = HttpUrlItem_VisitUrl.GetUrl();
 
                 // Each slot writes name, text, image path and link in the same order as
                 // SetDataModel reads them.
-                temp._subpath_h1 = TextBox_ProductName1.Text.Trim();
-                temp.subpath_text_1 = TextBox_ProductDesc1.Text.Trim();
-                temp.pic1_img = ImageItem_ProductImage1.GetImagePath();
-                temp.subpath_url_1 = HttpUrlItem_ProductUrl1.GetUrl();
+                template._subpath_h1 = TextBox_ProductName1.Text.Trim();
+                template.subpath_text_1 = TextBox_ProductDesc1.Text.Trim();
+                template.pic1_img = ImageItem_ProductImage1.GetImagePath();
+                template.subpath_url_1 = HttpUrlItem_ProductUrl1.GetUrl();
 
-                temp._subpath_h2 = TextBox_ProductName2.Text.Trim();
-                temp.subpath_text_2 = TextBox_ProductDesc2.Text.Trim();
-                temp.pic2_img = ImageItem_ProductImage2.GetImagePath();
-                temp.subpath_url_2 = HttpUrlItem_ProductUrl2.GetUrl();
+                template._subpath_h2 = TextBox_ProductName2.Text.Trim();
+                template.subpath_text_2 = TextBox_ProductDesc2.Text.Trim();
+                template.pic2_img = ImageItem_ProductImage2.GetImagePath();
+                template.subpath_url_2 = HttpUrlItem_ProductUrl2.GetUrl();
 
-                temp._subpath_h3 = TextBox_ProductName3.Text.Trim();
-                temp.subpath_text_3 = TextBox_ProductDesc3.Text.Trim();
-                temp.pic3_img = ImageItem_ProductImage3.GetImagePath();
-                temp.subpath_url_3 = HttpUrlItem_ProductUrl3.GetUrl();
+                template._subpath_h3 = TextBox_ProductName3.Text.Trim();
+                template.subpath_text_3 = TextBox_ProductDesc3.Text.Trim();
+                template.pic3_img = ImageItem_ProductImage3.GetImagePath();
+                template.subpath_url_3 = HttpUrlItem_ProductUrl3.GetUrl();
 
 
                 // Empty slots are still serialized, so all three products always appear in the
                 // JSON.
-                mod.Content = MyJson.SerializeObject(temp);
-                return mod;
+                model.Content = MyJson.SerializeObject(template);
+                return model;
             }
             catch (Exception ex)
             {

@@ -33,31 +33,31 @@ namespace Editor.Application.Operate.TemplateControls
         /// Loads a saved style template; does nothing if the model or its deserialized content is
         /// null, and logs any exception.
         /// </summary>
-        internal void SetDataModel(MSeniorCss mod)
+        internal void SetDataModel(MSeniorCss aModel)
         {
             try
             {
-                if (mod == null)
+                if (aModel == null)
                     return;
 
-                Template_SeniorCss temp = MyJson.Deserialize<Template_SeniorCss>(mod.Content);
-                if (temp == null)
+                Template_SeniorCss template = MyJson.Deserialize<Template_SeniorCss>(aModel.Content);
+                if (template == null)
                     return;
 
                 //标题
-                this.TextBox_Title.Text = temp.title;
+                this.TextBox_Title.Text = template.title;
                 //图片
-                this.ImageItem_Image.SetImagePath(temp.pic_img);
+                this.ImageItem_Image.SetImagePath(template.pic_img);
 
                 //展示的URL
-                UrlItem_ShowUrl.SetUrl(temp.show_url);
+                UrlItem_ShowUrl.SetUrl(template.show_url);
                 //访问的URL
-                HttpUrlItem_VisitUrl.SetUrl(temp.target_url);
+                HttpUrlItem_VisitUrl.SetUrl(template.target_url);
 
                 // The three descriptions map to desc1_text, desc2_text and desc3_text in order.
-                this.TextBox_Desc1.Text = temp.desc1_text;
-                this.TextBox_Desc2.Text = temp.desc2_text;
-                this.TextBox_Desc3.Text = temp.desc3_text;
+                this.TextBox_Desc1.Text = template.desc1_text;
+                this.TextBox_Desc2.Text = template.desc2_text;
+                this.TextBox_Desc3.Text = template.desc3_text;
             }
             catch (Exception ex)
             {
@@ -72,28 +72,28 @@ namespace Editor.Application.Operate.TemplateControls
         {
             try
             {
-                MSeniorCss mod = new MSeniorCss();
+                MSeniorCss model = new MSeniorCss();
 
-                Template_SeniorCss temp = new Template_SeniorCss();
+                Template_SeniorCss template = new Template_SeniorCss();
 
                 //标题
-                temp.title = this.TextBox_Title.Text.Trim();
+                template.title = this.TextBox_Title.Text.Trim();
                 //图片
-                temp.pic_img = this.ImageItem_Image.GetImagePath();
+                template.pic_img = this.ImageItem_Image.GetImagePath();
                 //展示的URL
-                temp.show_url = UrlItem_ShowUrl.GetUrl();
+                template.show_url = UrlItem_ShowUrl.GetUrl();
                 //访问的URL
-                temp.target_url = HttpUrlItem_VisitUrl.GetUrl();
+                template.target_url = HttpUrlItem_VisitUrl.GetUrl();
 
                 // Descriptions are trimmed on save only, so leading and trailing spaces loaded
                 // from JSON are dropped on the next save.
-                temp.desc1_text = this.TextBox_Desc1.Text.Trim();
-                temp.desc2_text = this.TextBox_Desc2.Text.Trim();
-                temp.desc3_text = this.TextBox_Desc3.Text.Trim();
+                template.desc1_text = this.TextBox_Desc1.Text.Trim();
+                template.desc2_text = this.TextBox_Desc2.Text.Trim();
+                template.desc3_text = this.TextBox_Desc3.Text.Trim();
 
 
-                mod.Content = MyJson.SerializeObject(temp);
-                return mod;
+                model.Content = MyJson.SerializeObject(template);
+                return model;
             }
             catch (Exception ex)
             {
